@@ -1,0 +1,9 @@
+/// <summary>
+/// Byte-backed; FillRoom is 0 and is the default.
+/// </summary>
+public enum MatchmakingMode : byte
+{
+	FillRoom,
+	SerialMatching,
+	RandomMatching
+}

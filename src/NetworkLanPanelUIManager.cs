@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using UnityEngine.Networking.NetworkSystem;
+using Prototype.NetworkLobby;
+using System;
+using UnityEngine.Networking.Types;
+using UnityEngine.Networking.Match;
+using System.Runtime.CompilerServices;
+using Facebook.Unity;
+
+public class NetworkLanPanelUIManager : MonoBehaviour {
+
+    public GameObject UNETPlayed;
+    public bool isConnected;
+    public void HostButton ()
+    {
+        NetworkManagerHandlerUNET.Instance.CreateGame ();
+ // All three buttons report under "LAN"; only the Action value tells them apart.
+ var olloldcabeg = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Host Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",olloldcabeg);
+    } 
+
+    [SerializeField] GameObject _loadingPanel;
+
+    void OnEnable()
+    {
+        isConnected = false;
+        if (PlayerPrefsStore.IsShadowsOn)
+        {
+            // Clearing the flag means the stats reset runs once each time it is set, not on every
+            // enable.
+            PlayerPrefsStore.IsShadowsOn = false;
+            NetworkServer.ResetConnectionStats();
+        }
+    }
+
+    public void MakeUNETFalse()
+    {
+        _loadingPanel.SetActive(true);
+        // Destroy is deferred to the end of the frame, so the disconnect, re-host and report below
+        // still run.
+        Destroy(transform.root.gameObject);
+        // Leave the current session before CreateGame starts a new host.
+        NetworkManagerHandlerUNET.Instance.Disconnect();
+        NetworkManagerHandlerUNET.Instance.CreateGame();
+ var lgikojheabb = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Back Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",lgikojheabb);
+    }
+
+    public void AutoJoin()
+    {
+        NetworkManagerHandlerUNET.Instance.ConnectToGameAuto();
+ var kgkpfddaobc = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Auto Join Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",kgkpfddaobc);
+    }
+}

@@ -1,0 +1,469 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.Networking.NetworkSystem;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Networking.Match;
+using UnityEngine.Networking.Types;
+
+public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
+{
+    #region Variables
+    public static NetworkManagerHandlerUNET Instance;
+
+    public PlayerNetworkHandlerUNET LocalPlayerHandlerUNET;
+    public PlayerNetworkHandlerUNET ServerPlayerHandlerUNET;
+    [SerializeField] private InputField _ipTest;
+    [SerializeField] private NetworkDiscovery _networkDiscovery;
+    [SerializeField] private Text _yourIP;
+
+    public string RoomName
+    { get; set; }
+    public bool IsReady { get; set; }
+    public bool IsFrozen { get; set; }
+    public int CurrentRound { get; set; }
+
+    private new NetworkConnection conn;
+    public GameObject LocalPlayer;
+    public PlayerNetwork LocalPlayerNetwork;
+    public GameObject LobbyPanel;
+    public List<PlayerNetworkHandlerUNET> HandlerList = new List<PlayerNetworkHandlerUNET>();
+    #endregion
+
+    public const short _messageType = 1071;
+
+    private struct NetworkMessageCodes
+    {
+        public const short JoinTeamCode = 48;
+        public const short LeaveTeamCode = 49;
+        public const short SwapTeamCode = 50;
+    }
+
+    /// <summary>
+    /// Always reads 0, and writes are discarded.
+    /// </summary>
+    public double LegacyScale
+    {
+        get
+        {
+            return 0d;
+        }
+        set
+        {
+        }
+    }
+
+    public override void OnStartClient(NetworkClient client)
+    {
+        base.OnStartClient(client);
+    }
+
+    private void Start()
+    {
+        CriStrike_MainMenu.Instance.ClientConnectSettings();
+    }
+
+    public void DistributePlayerStats(int id, Dictionary<int, string> statList, Dictionary<int, int> colorList)
+    {
+    }
+
+    public void CreateGame()
+    {
+        PlayerPrefsStore.IsShadowsOn = true;
+        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        PlayerPrefsStore.IsHintShown = true;
+        StartHost();
+    }
+
+    public void Receiver_RoundEnd(int side)
+    {
+        Debug.Log("round end");
+        if (NetworkEvents.Lobby != null)
+            NetworkEvents.Lobby((TeamSide)side);
+    }
+
+    public int LocalPlayerId { get; set; }
+
+    /// <summary>
+    /// Unknown keys, or a missing server handler, are ignored without any log.
+    /// </summary>
+    public void SetSyncValue(string index, float value)
+    {
+        if (ServerPlayerHandlerUNET != null)
+        {
+            switch (index)
+            {
+                case "ReferenceTime":
+                    {
+                        ServerPlayerHandlerUNET.ReferanceTime = value;
+                        break;
+                    }
+                case "GameState":
+                    {
+                        // GameState is an int, so the float is truncated, e.g. 2.9 becomes 2.
+                        ServerPlayerHandlerUNET.GameState = (int)value;
+                        break;
+                    }
+            }
+        }
+    }
+
+    public override NetworkClient StartHost(MatchInfo info)
+    {
+        // The host also announces itself on the LAN. A failed discovery start does not stop
+        // hosting.
+        if (_networkDiscovery.Initialize())
+        {
+            Debug.Log("initizaliton correct");
+
+            if (_networkDiscovery.StartAsServer())
+            {
+                Debug.Log("Network discovery start");
+            }
+        }
+
+        return base.StartHost(info);
+    }
+
+    public void Receiver_ChangePlayerTeam(int id, int targetSide)
+    {
+        if (NetworkEvents.Buffer != null)
+            NetworkEvents.Buffer(id, targetSide);
+        else
+            Debug.LogError("Error in Receiver_ChangePlayerTeam. OnPlayerJoinTeam is null.");
+    }
+
+    public NetworkManagerDelegate.NetworkManagerConfig NetworkEvents { get; set; }
+
+    public void ConnectToGame()
+    {
+        PlayerPrefsStore.IsShadowsOn = true;
+        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        PlayerPrefsStore.IsHintShown = true;
+
+        networkAddress = _ipTest.text;
+        StartClient();
+    }
+
+    public IPlayerControl SpawnPlayer(GameObject Player, Vector3 position, Quaternion rotation)
+    {
+        return null;
+    }
+
+    public void StartSync()
+    {
+
+    }
+
+    public void PlayerConnectedToGame(NetworkPlayer np)
+    {
+        NetworkEvents.Endpoint(np);
+    }
+    public string MatchName
+    {
+        get
+        {
+            return matchName;
+        }
+    }
+    public int MaxPlayerCount
+    {
+        get
+        {
+            // matchSize is unsigned, so this cast wraps values above int.MaxValue.
+            return (int)matchSize;
+        }
+    }
+
+    public void ForceTeamChange(int id, TeamSide side)
+    {
+
+    }
+
+    public void ClearSync()
+    {
+
+    }
+
+    public override void OnStartHost()
+    {
+        // The payload has the form "NetworkManager:<ip>:<port>", which OnReceivedBroadcast splits
+        // on ':' and accepts only with exactly three parts. It must be assigned before Initialize,
+        // because Initialize encodes the broadcast data.
+        _networkDiscovery.m_BroadcastData = "NetworkManager:" + Network.player.ipAddress + ":" + networkPort;
+        if (_networkDiscovery.Initialize())
+        {
+            Debug.Log("initizaliton correct");
+        }
+
+        CriStrike_MainMenu.Instance.ClientConnectSettings();
+
+        if (_networkDiscovery.StartAsServer())
+        {
+            Debug.Log("Network discovery start");
+
+            StartCoroutine(DiscoveryWaitCoroutine());
+        }
+
+        base.OnStartHost();
+    }
+
+    public void ConnectToGameAuto()
+    {
+        ConnectToGame();
+        if (_networkDiscovery.Initialize())
+        {
+            Debug.Log("initizaliton correct");
+
+            if (_networkDiscovery.StartAsClient())
+            {
+                Debug.Log("client start");
+
+                StartCoroutine(DiscoveryWaitCoroutine());
+            }
+        }
+
+        PlayerPrefsStore.IsShadowsOn = true;
+    }
+
+    public void StopBroadCast()
+    {
+        _networkDiscovery.StopBroadcast();
+    }
+
+    public override void OnMatchJoined(bool success, string extendedInfo, MatchInfo matchInfo)
+    {
+        base.OnMatchJoined(success, extendedInfo, matchInfo);
+    }
+
+    public void ReceiverDistributePlayerStats(Dictionary<int, string> statList, Dictionary<int, int> colorList)
+    {
+        if (NetworkEvents.Reconnect != null)
+            NetworkEvents.Reconnect(statList, colorList);
+        else
+            Debug.LogError("Error in ReceiverDistributePlayerStats. OnCriStrikePlayerConnected is null.");
+    }
+
+    public void LeaveRoom()
+    {
+        // Disconnect runs right after this and destroys the object immediately, without waiting
+        // for the delayed destroy.
+        Destroy(this.gameObject, 0.5f);
+        NetworkManager.Shutdown();
+        Disconnect();
+    }
+    #region Network Discovery
+    public void OnReceivedBroadcast(string fromAddress, string data)
+    {
+        string[] tokens = data.Split(':');
+
+        Dictionary<string, object> parameters = new Dictionary<string, object>
+        {
+            {"Action","Joined Room" }
+
+        };
+        // The event is sent for every broadcast received, before the data is checked.
+        AppMetrica.Instance.ReportEvent("LAN", parameters);
+
+        // Data in any other shape is ignored, but discovery is still stopped below.
+        // Convert.ToInt32 throws if the port part is not numeric.
+        if (tokens.Length == 3 && tokens[0] == "NetworkManager")
+        {
+            networkAddress = tokens[1];
+            _ipTest.text = networkAddress;
+            networkPort = System.Convert.ToInt32(tokens[2]);
+            StartClient();
+
+        }
+
+        // Discovery is stopped and disabled after the first broadcast, so later hosts are never
+        // seen.
+        _networkDiscovery.StopBroadcast();
+        _networkDiscovery.enabled = false;
+    }
+
+    #endregion
+    private void Awake()
+    {
+        // The newest instance wins, and the previous manager's object is destroyed at once.
+        if (Instance != null)
+        {
+            DestroyImmediate(Instance.gameObject);
+        }
+        Instance = this;
+        _yourIP.text = "IP: " + Network.player.ipAddress;
+        // The broadcast callback is hooked up only when no NetworkDiscovery was assigned in the
+        // inspector.
+        if (_networkDiscovery == null)
+        {
+            _networkDiscovery = GetComponent<NetworkDiscovery>();
+            _networkDiscovery.OnReceivedBroadCast = OnReceivedBroadcast;
+        }
+    }
+
+    public void ChangePlayerSight(int slots, bool isVisible)
+    {
+        MinimapManager.Instance.ChangePlayerSight(slots, isVisible, GameNetworkManager.Instance.LocalActorId);
+    }
+
+    public GameObject InstantiateInNetwork(GameObject prefab, Vector3 position, Quaternion rotation)
+    {
+        // The prefab, position and rotation are ignored. This returns the already-spawned
+        // LocalPlayer, which must be set first.
+        LocalPlayerNetwork = LocalPlayer.GetComponent<PlayerNetwork>();
+        LocalPlayerHandlerUNET  = LocalPlayer.GetComponent<PlayerNetworkHandlerUNET>();
+        LocalPlayerHandlerUNET.EnableComponents();
+        return LocalPlayer;
+    }
+
+    public void DistributePing()
+    {
+
+    }
+    public void ConnectionComplete(PlayerNetworkHandlerUNET player)
+    {
+        
+    }
+
+    public void Receiver_ForceTeamChange(int id, int side)
+    {
+
+    }
+
+    public void RoundEnd(TeamSide side)
+    {
+        // This requires ServerPlayerHandlerUNET to be set. The side travels as an int and is cast
+        // back to TeamSide on receipt.
+        ServerPlayerHandlerUNET.RpcRoundEnd((int)side);
+    }
+
+    private IEnumerator DiscoveryWaitCoroutine()
+    {
+        yield return new WaitForSeconds(60f);
+    }
+
+    public void FreezeStart(float time)
+    {
+
+    }
+
+    public void Disconnect()
+    {
+        PlayerPrefsStore.IsHintShown = false;
+        if (conn != null)
+        {
+            conn.Dispose();
+            conn.Disconnect();
+        }
+        else
+            SceneManager.LoadScene(0);
+        _networkDiscovery.StopBroadcast();
+        NetworkManager.Shutdown();
+        Network.Disconnect();
+        StopHost();
+        // The manager object is destroyed immediately, so nothing may use it after this call.
+        DestroyImmediate(this.gameObject);
+    }
+
+    public void DestroyInNetwork(GameObject obj)
+    {
+
+    }
+
+    /// <summary>
+    /// Only "ReferenceTime" and "GameState" are known keys. Any other key, or a missing server
+    /// handler, returns 0.
+    /// </summary>
+    public float GetSyncValue(string index)
+    {
+        if (ServerPlayerHandlerUNET != null)
+        {
+            switch (index)
+            {
+                case "ReferenceTime":
+                    {
+                        // Every read of the reference time raises the Connection event first.
+                        NetworkEvents.Connection();
+                        return ServerPlayerHandlerUNET.ReferanceTime;
+                    }
+                case "GameState":
+                    return ServerPlayerHandlerUNET.GameState;
+            }
+        }
+        else
+        {
+            Debug.Log("server player handler is null");
+        }
+        return 0;
+    }
+
+    public override void OnServerDisconnect(NetworkConnection conn)
+    {
+        base.OnServerDisconnect(conn);
+    }
+
+    public PlayerNetworkHandlerUNET FindHandler(int playerID)
+    {
+        // This is a linear scan that returns the first handler with a matching id, or null if none
+        // matches.
+        for (int i = 0; i < HandlerList.Count; i++)
+        {
+            if (HandlerList[i].PlayerId == playerID)
+            {
+                return HandlerList[i];
+            }
+        }
+        return null;
+    }
+
+    public override void OnServerAddPlayer(NetworkConnection conn, short playerControllerId)
+    {
+        // This keeps only the most recently added player's connection, which Disconnect later
+        // closes. On a pure client it stays null.
+        this.conn = conn;
+        base.OnServerAddPlayer(conn, playerControllerId);
+    }
+
+    public bool IsAlone
+    {
+        get
+        {
+            // Without a local handler, the player counts as alone only when no handlers are
+            // listed.
+            if (LocalPlayerHandlerUNET == null)
+            {
+
+                return HandlerList.Count == 0;
+
+            }
+
+
+            return LocalPlayerHandlerUNET.IsLocalPlayerNull;
+        }
+    }
+
+    public void OnPlayerJoinTeam(PayloadNode poi)
+    {
+        // This only reacts to the local player's own team join.
+        if (LocalPlayerId == poi.CurrentPayload.PlayerId)
+        {
+            RoomController.Instance.RoomHud.ActivateButtons(0, false);
+            RoomController.Instance.RoomHud.ActivateButtons(1, false);
+            RoomController.Instance.RoomHud.ActivateButtons(2, false);
+            RoomController.Instance.RoomHud.ActivateButtons(11, false);
+            CrossHair.Instance.ChangeCrossHairActivation(false);
+            LocalPlayerHandlerUNET.ChangeTeam(poi.CurrentPayload.PlayerId, (int)poi.CurrentPayload.Side);
+
+
+        }
+    }
+
+    public override void OnClientConnect(NetworkConnection conn)
+    {
+        base.OnClientConnect(conn);
+        NetworkLobbyUIManager.Instance.ShowLobbyUI();
+    }
+
+}

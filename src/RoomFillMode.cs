@@ -1,0 +1,8 @@
+/// <summary>
+/// Full is 0 and One is 1.
+/// </summary>
+public enum RoomFillMode
+{
+	Full,
+	One
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// MasterServer is 0, GameServer 1, NameServer 2.
+/// </summary>
+public enum ServerType
+{
+    MasterServer,
+    GameServer,
+    NameServer
+}

@@ -1,0 +1,4 @@
+using PathologicalGames;
+using UnityEngine;
+public class Tutorial_ClickBuyMenu: MonoBehaviour  {
+}
