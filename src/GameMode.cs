@@ -3,6 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class GameMode
 {
+	/// <summary>The mode PlayerPrefsStore.CurrentGameMode holds until a mode is chosen.</summary>
+	public static GameMode FFA = new GameMode { gameMode = GameMode2.FreeForAll };
+
 	public GameMode2 gameMode;
 	public int roundDuration;
 	public int levelForUnlock;

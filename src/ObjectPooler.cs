@@ -32,7 +32,7 @@ public class ObjectPooler : MonoBehaviour {
     }
 
     public GameObject GetPooledObject (SurfaceType surfaceType) {
-        if (surfaceType != SurfaceType.Concrete) {
+        if (surfaceType != SurfaceType.CONCRETE) {
             return null;
         }
 

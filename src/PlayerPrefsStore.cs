@@ -202,7 +202,7 @@ public class PlayerPrefsStore
 	public static Color ThemeColorMuted =  ParseHexColor(ColorToHexString(new Color32(153, 153, 153, 255)));
 
 
-	public static KeepAliveMode ActivePreset =null;
+	public static KeepAliveMode ActivePreset =KeepAliveMode.None;
 
 
 	public static KeyCode[] PrimaryKeyBindings = new KeyCode[]

@@ -1,5 +1,6 @@
 /// <summary>
-/// Values rise in round order from EnterRoom (0) to GameEnd (4).
+/// Values rise in round order from EnterRoom (0) to GameEnd (4). None (also PlayerNotSelected) is
+/// the phase before the first one; WarmUp and Restart come after them.
 /// </summary>
 public enum RoundPhase
 {
@@ -7,5 +8,9 @@ public enum RoundPhase
     RoundStart,
     Playing,
     RoundEnd,
-    GameEnd
+    GameEnd,
+    None,
+    PlayerNotSelected = None,
+    WarmUp,
+    Restart
 }

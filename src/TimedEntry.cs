@@ -1,4 +1,5 @@
 using System;
+using ItemKind = Region;
 
 /// <summary>
 /// Holds one server region with a display name, a free note and a measured ping. The fields are

@@ -1,0 +1,280 @@
+// Stand-in for Unity's animation types: nothing moves on screen, but the legacy Animation plays its
+// clips' states over the stand-in engine's time and sends their AnimationEvents by name, an Animator
+// keeps its parameters, and an AnimationCurve evaluates its keys.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+
+        public int intParameter { get; set; }
+
+        public float time { get; set; }
+    }
+
+    public class AnimationClip : Object
+    {
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+        public float length { get; set; } = 1f;
+
+        public float frameRate { get; set; } = 30f;
+
+        public void AddEvent(AnimationEvent evt)
+        {
+            events.Add(evt);
+        }
+    }
+
+    public class AnimationState
+    {
+        internal AnimationClip clip;
+
+        public float speed { get; set; } = 1f;
+
+        public float time { get; set; }
+
+        public float length => clip.length;
+
+        public string name { get; internal set; }
+    }
+
+    public class Animation : Behaviour
+    {
+        readonly List<AnimationState> states = new List<AnimationState>();
+        readonly Queue<string> queued = new Queue<string>();
+        AnimationState playing;
+
+        public AnimationClip clip { get; set; }
+
+        public bool isPlaying => playing != null;
+
+        public AnimationState this[string name] => State(name);
+
+        AnimationState State(string name)
+        {
+            AnimationState state = states.FirstOrDefault(s => s.name == name);
+            if (state == null && clip != null && clip.name == name)
+            {
+                AddClip(clip, name);
+                state = states.Last();
+            }
+            return state;
+        }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            states.RemoveAll(s => s.name == newName);
+            states.Add(new AnimationState { clip = clip, name = newName });
+        }
+
+        public AnimationClip GetClip(string name)
+        {
+            return State(name)?.clip;
+        }
+
+        public bool Play()
+        {
+            return clip != null && Play(clip.name);
+        }
+
+        public bool Play(string animation)
+        {
+            AnimationState state = State(animation);
+            if (state == null)
+            {
+                return false;
+            }
+            queued.Clear();
+            playing = state;
+            return true;
+        }
+
+        public void PlayQueued(string animation)
+        {
+            if (playing == null)
+            {
+                Play(animation);
+            }
+            else
+            {
+                queued.Enqueue(animation);
+            }
+        }
+
+        public void CrossFade(string animation)
+        {
+            Play(animation);
+        }
+
+        public void Rewind(string name)
+        {
+            AnimationState state = State(name);
+            if (state != null)
+            {
+                state.time = 0f;
+            }
+        }
+
+        public void Stop()
+        {
+            if (playing != null)
+            {
+                playing.time = 0f;
+            }
+            playing = null;
+            queued.Clear();
+        }
+
+        void Update()
+        {
+            if (playing == null)
+            {
+                return;
+            }
+            AnimationState state = playing;
+            float from = state.time;
+            state.time += Time.deltaTime * state.speed;
+            foreach (AnimationEvent evt in state.clip.events.ToList())
+            {
+                if (evt.time >= from && evt.time < state.time || evt.time == 0f && from == 0f)
+                {
+                    gameObject.SendMessage(evt.functionName, evt.intParameter);
+                }
+            }
+            if (state.time >= state.length)
+            {
+                state.time = 0f;
+                playing = null;
+                if (queued.Count > 0)
+                {
+                    Play(queued.Dequeue());
+                }
+            }
+        }
+    }
+
+    public enum AvatarIKGoal
+    {
+        LeftFoot,
+        RightFoot,
+        LeftHand,
+        RightHand
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+        readonly List<string> layers = new List<string>();
+
+        public float speed { get; set; } = 1f;
+
+        public static int StringToHash(string name)
+        {
+            unchecked
+            {
+                int hash = (int)2166136261;
+                foreach (char c in name)
+                {
+                    hash = (hash ^ c) * 16777619;
+                }
+                return hash;
+            }
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            parameters[StringToHash(name)] = value;
+        }
+
+        public void SetFloat(int id, float value)
+        {
+            parameters[id] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f;
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            parameters[StringToHash(name)] = value;
+        }
+
+        public void SetBool(int id, bool value)
+        {
+            parameters[id] = value;
+        }
+
+        public bool GetBool(string name)
+        {
+            return parameters.TryGetValue(StringToHash(name), out object v) && (bool)v;
+        }
+
+        public void Play(int stateNameHash, int layer)
+        {
+        }
+
+        public int GetLayerIndex(string layerName)
+        {
+            if (!layers.Contains(layerName))
+            {
+                layers.Add(layerName);
+            }
+            return layers.IndexOf(layerName);
+        }
+
+        public void SetIKPositionWeight(AvatarIKGoal goal, float value)
+        {
+        }
+
+        public void SetIKRotationWeight(AvatarIKGoal goal, float value)
+        {
+        }
+
+        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition)
+        {
+        }
+
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation)
+        {
+        }
+    }
+
+    public class AnimationCurve
+    {
+        readonly List<Vector2> keys = new List<Vector2>();
+
+        public int AddKey(float time, float value)
+        {
+            keys.Add(new Vector2(time, value));
+            return keys.Count - 1;
+        }
+
+        public float Evaluate(float time)
+        {
+            if (keys.Count == 0)
+            {
+                return 0f;
+            }
+            List<Vector2> sorted = keys.OrderBy(k => k.x).ToList();
+            if (time <= sorted[0].x)
+            {
+                return sorted[0].y;
+            }
+            for (int i = 1; i < sorted.Count; i++)
+            {
+                if (time <= sorted[i].x)
+                {
+                    float t = (time - sorted[i - 1].x) / (sorted[i].x - sorted[i - 1].x);
+                    return sorted[i - 1].y + (sorted[i].y - sorted[i - 1].y) * t;
+                }
+            }
+            return sorted[sorted.Count - 1].y;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for Unity's AudioClip, AudioSource and AudioListener: nothing is heard; a source keeps its
+// clip, volume and play state, and a clip its length.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+
+        public float volume { get; set; } = 1f;
+
+        public float pitch { get; set; } = 1f;
+
+        public bool loop { get; set; }
+
+        public bool mute { get; set; }
+
+        public bool playOnAwake { get; set; } = true;
+
+        public bool isPlaying { get; private set; }
+
+        public float time { get; set; }
+
+
+        public void Play()
+        {
+            isPlaying = clip != null;
+            time = 0f;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public void Pause()
+        {
+            isPlaying = false;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+        }
+    }
+}

@@ -1,0 +1,274 @@
+// Stand-in for Unity's rendering types (Renderer and its kinds, Material, Shader, Texture, Camera,
+// Light, RenderSettings, Gizmos): nothing is drawn; they keep the values that the scripts set and read.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material[] materials = new Material[0];
+
+        public bool enabled { get; set; } = true;
+
+        /// <summary>Whether a camera sees the renderer; the stand-in draws nothing, so it is what the host sets (false by default).</summary>
+        public bool isVisible { get; set; }
+
+        public Material material
+        {
+            get => materials.Length > 0 ? materials[0] : null;
+            set => materials = new[] { value };
+        }
+
+        public Material sharedMaterial
+        {
+            get => material;
+            set => material = value;
+        }
+
+        public Material[] sharedMaterials
+        {
+            get => (Material[])materials.Clone();
+            set => materials = (Material[])value.Clone();
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        readonly List<Vector3> positions = new List<Vector3>();
+
+        public int positionCount
+        {
+            get => positions.Count;
+            set
+            {
+                while (positions.Count < value)
+                {
+                    positions.Add(Vector3.zero);
+                }
+                positions.RemoveRange(value, positions.Count - value);
+            }
+        }
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            positions[index] = position;
+        }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<int, object> properties = new Dictionary<int, object>();
+
+        public Material(Material source)
+        {
+            name = source.name;
+            properties = new Dictionary<int, object>(source.properties);
+        }
+
+        public Material(Shader shader)
+        {
+        }
+
+        public Color color
+        {
+            get => GetColor("_Color");
+            set => SetColor("_Color", value);
+        }
+
+        public void SetColor(string name, Color value)
+        {
+            properties[Shader.PropertyToID(name)] = value;
+        }
+
+        public Color GetColor(string name)
+        {
+            return properties.TryGetValue(Shader.PropertyToID(name), out object v) ? (Color)v : Color.white;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            SetFloat(Shader.PropertyToID(name), value);
+        }
+
+        public void SetFloat(int nameID, float value)
+        {
+            properties[nameID] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return properties.TryGetValue(Shader.PropertyToID(name), out object v) ? (float)v : 0f;
+        }
+
+        public void SetTexture(string name, Texture value)
+        {
+            properties[Shader.PropertyToID(name)] = value;
+        }
+    }
+
+    public class Shader : Object
+    {
+        static readonly List<string> ids = new List<string>();
+
+        public static int PropertyToID(string name)
+        {
+            if (!ids.Contains(name))
+            {
+                ids.Add(name);
+            }
+            return ids.IndexOf(name);
+        }
+
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+
+        public int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefaultTagged();
+
+        public float fieldOfView { get; set; } = 60f;
+
+        public float nearClipPlane { get; set; } = 0.3f;
+
+        public float farClipPlane { get; set; } = 1000f;
+
+        public int cullingMask { get; set; } = -1;
+
+        public Color backgroundColor { get; set; }
+
+        public DepthTextureMode depthTextureMode { get; set; }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float f = Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+            float depth = local.z == 0f ? 1e-5f : local.z;
+            return new Vector3(Screen.width / 2f + local.x * f / depth, Screen.height / 2f + local.y * f / depth, local.z);
+        }
+
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            float f = Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+            var local = new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f, f);
+            return new Ray(transform.position, transform.rotation * local);
+        }
+
+        public void Render()
+        {
+        }
+    }
+
+    static class CameraListExtensions
+    {
+        internal static Camera FirstOrDefaultTagged(this Camera[] cameras)
+        {
+            foreach (Camera c in cameras)
+            {
+                if (c.enabled && c.CompareTag("MainCamera"))
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+    }
+
+    [System.Flags]
+    public enum DepthTextureMode
+    {
+        None = 0,
+        Depth = 1,
+        DepthNormals = 2
+    }
+
+    public class Light : Behaviour
+    {
+        public float intensity { get; set; } = 1f;
+
+        public Color color { get; set; } = Color.white;
+
+        public float range { get; set; } = 10f;
+    }
+
+    public static class ColorUtility
+    {
+        public static string ToHtmlStringRGB(Color color)
+        {
+            return Hex(color.r) + Hex(color.g) + Hex(color.b);
+        }
+
+        static string Hex(float channel)
+        {
+            return ((byte)Mathf.Clamp(Mathf.RoundToInt(channel * 255f), 0, 255)).ToString("X2");
+        }
+    }
+
+    public enum FogMode
+    {
+        Linear = 1,
+        Exponential = 2,
+        ExponentialSquared = 3
+    }
+
+    public static class RenderSettings
+    {
+        public static bool fog { get; set; }
+
+        public static Color fogColor { get; set; }
+
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+
+        public static float fogDensity { get; set; }
+
+        public static float fogStartDistance { get; set; }
+
+        public static float fogEndDistance { get; set; } = 300f;
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+
+        public static void DrawSphere(Vector3 center, float radius)
+        {
+        }
+    }
+}
