@@ -65,10 +65,10 @@ public class Tutorial_Enemy : MonoBehaviour {
             _weaponRigidbodies[i].isKinematic = false;
         }
         _weapon.transform.SetParent(null);
-        bodyAnimator.SwitchWeaponFive(WeaponSlot.Primary, null);
-        bodyAnimator.PlayDeathAnimationB(true);
+        bodyAnimator.ChangeWeapon(WeaponSlot.Primary, null);
+        bodyAnimator.PlayerKillAnimation(true);
         DisablePlayerTriggers();
-        leftAreaDone.TriggerAndHideNext();
+        leftAreaDone.ActivateNexts();
         this.enemyDead = false;
     }
 }
