@@ -244,11 +244,6 @@ namespace UnityEngine
             invocations.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Any(i => i.Owner == owner && i.Method == method);
-        }
-
         internal static void ScheduleDestroy(Object obj, float delay)
         {
             destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));

@@ -74,16 +74,6 @@ namespace UnityEngine
     {
         readonly Dictionary<int, object> properties = new Dictionary<int, object>();
 
-        public Material(Material source)
-        {
-            name = source.name;
-            properties = new Dictionary<int, object>(source.properties);
-        }
-
-        public Material(Shader shader)
-        {
-        }
-
         public Color color
         {
             get => GetColor("_Color");
@@ -133,11 +123,6 @@ namespace UnityEngine
             }
             return ids.IndexOf(name);
         }
-
-        public static Shader Find(string name)
-        {
-            return new Shader { name = name };
-        }
     }
 
     public class Texture : Object
@@ -158,19 +143,9 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefaultTagged();
-
         public float fieldOfView { get; set; } = 60f;
 
-        public float nearClipPlane { get; set; } = 0.3f;
-
-        public float farClipPlane { get; set; } = 1000f;
-
-        public int cullingMask { get; set; } = -1;
-
         public Color backgroundColor { get; set; }
-
-        public DepthTextureMode depthTextureMode { get; set; }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
@@ -192,21 +167,6 @@ namespace UnityEngine
         }
     }
 
-    static class CameraListExtensions
-    {
-        internal static Camera FirstOrDefaultTagged(this Camera[] cameras)
-        {
-            foreach (Camera c in cameras)
-            {
-                if (c.enabled && c.CompareTag("MainCamera"))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-    }
-
     [System.Flags]
     public enum DepthTextureMode
     {
@@ -220,8 +180,6 @@ namespace UnityEngine
         public float intensity { get; set; } = 1f;
 
         public Color color { get; set; } = Color.white;
-
-        public float range { get; set; } = 10f;
     }
 
     public static class ColorUtility
