@@ -391,6 +391,11 @@ namespace UnityEngine
         /// parameter takes the value.</summary>
         internal static object CallMessage(Component c, string name, object value)
         {
+            MethodInfo plain = Find(c.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0);
+            if (value == null && plain != null)
+            {
+                return Invoke(c, plain, new object[0]);
+            }
             foreach (MethodInfo m in Find(c.GetType(), name))
             {
                 ParameterInfo[] ps = m.GetParameters();
@@ -399,7 +404,6 @@ namespace UnityEngine
                     return Invoke(c, m, new[] { value });
                 }
             }
-            MethodInfo plain = Find(c.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0);
             return plain == null ? null : Invoke(c, plain, new object[0]);
         }
 
