@@ -19,15 +19,15 @@ namespace UnityEngine.PostProcessing
         }
         private Texture2D spectrumTexture;
 
-        public override bool IsRendererActive
+        public override bool IsSupported
         {
             get
             {
                 bool result;
                 // Off when disabled or when intensity is zero or negative.
-                if (MJELEHNIKCG.enabled && MJELEHNIKCG.settings.intensity > 0f)
+                if (model.enabled && model.settings.intensity > 0f)
                 {
-                    result = !MCAGLCCHKKM.CGJFAENKMGE;
+                    result = !context.interrupted;
                 }
                 else
                 {
@@ -37,9 +37,9 @@ namespace UnityEngine.PostProcessing
             }
         }
 
-        public override void ApplyRgbSpectrum(Material material)
+        public override void Render(Material material)
         {
-            ChromaticAberrationModel.Settings settings = MJELEHNIKCG.settings;
+            ChromaticAberrationModel.Settings settings = model.settings;
             Texture2D spectralTexture = settings.spectralTexture;
             if (spectralTexture == null)
             {
@@ -72,8 +72,8 @@ namespace UnityEngine.PostProcessing
 
         public override void Release()
         {
-            ColorSpaceState.EFALBOMHANK(spectrumTexture);
-            // Clearing the field makes the next ApplyRgbSpectrum build a new lookup rather than
+            ColorSpaceState.Destroy(spectrumTexture);
+            // Clearing the field makes the next Render build a new lookup rather than
             // reuse the released one.
             spectrumTexture = null;
         }

@@ -18,11 +18,11 @@ namespace UnityEngine.PostProcessing
         {
             get
             {
-                return LayerSettings.enabled && !PostProcessUtils.interrupted;
+                return model.enabled && !context.interrupted;
             }
         }
 
-        public override void ReleaseTextures()
+        public override void Release()
         {
             m_NoiseTextures = null;
         }
@@ -35,7 +35,7 @@ namespace UnityEngine.PostProcessing
 
             var offset = new Vector2(UnityEngine.Random.value, UnityEngine.Random.value);
 
-            // Textures load lazily here, and load again after ReleaseTextures clears the array.
+            // Textures load lazily here, and load again after Release clears the array.
             if (m_NoiseTextures == null)
                 InitNoiseTextures();
 
@@ -45,7 +45,7 @@ namespace UnityEngine.PostProcessing
             // The xy scale is how often the texture repeats across the screen: 1920 pixels over a
             // 64-pixel texture gives 30.
             material.SetVector(ShaderIds.DitherCoordsId,
-                    new Vector4((float)PostProcessUtils.screenWidth / (float)tex.width, (float)PostProcessUtils.screenHeight / (float)tex.height, offset.x, offset.y));
+                    new Vector4((float)context.width / (float)tex.width, (float)context.height / (float)tex.height, offset.x, offset.y));
         }
 
         void InitNoiseTextures()

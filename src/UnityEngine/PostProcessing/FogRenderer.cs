@@ -7,8 +7,8 @@ namespace UnityEngine.PostProcessing
         const string ShaderName = "Hidden/Post FX/Fog";
         public override void Render(UnityEngine.Rendering.CommandBuffer commandBuffer)
         {
-            FogModel.Settings settings = LayerSettings.settings;
-            Material material = PostProcessUtils.materialFactory.Get(ShaderName);
+            FogModel.Settings settings = model.settings;
+            Material material = context.materialFactory.Get(ShaderName);
             // Clears keywords left from an earlier frame so at most one fog mode keyword is set; a
             // mode outside the three cases leaves none enabled.
             material.shaderKeywords = null;
@@ -33,10 +33,10 @@ namespace UnityEngine.PostProcessing
                     material.EnableKeyword("FOG_EXP2");
                     break;
             }
-            RenderTextureFormat format = PostProcessUtils.isHdr
+            RenderTextureFormat format = context.isHdr
                 ? RenderTextureFormat.DefaultHDR
                 : RenderTextureFormat.Default;
-            commandBuffer.GetTemporaryRT(FogRenderer.ShaderIds.TempRtId, PostProcessUtils.width, PostProcessUtils.height, 24, FilterMode.Bilinear, format);
+            commandBuffer.GetTemporaryRT(FogRenderer.ShaderIds.TempRtId, context.width, context.height, 24, FilterMode.Bilinear, format);
             // The scene is copied out first because the camera target cannot be both source and
             // destination of the fog blit.
             commandBuffer.Blit(BuiltinRenderTextureType.CameraTarget, FogRenderer.ShaderIds.TempRtId);
@@ -54,7 +54,7 @@ namespace UnityEngine.PostProcessing
             // Fog depends on scene distance, so the camera must produce a depth texture.
             return DepthTextureMode.Depth;
         }
-        public override bool IsEnabledForView => LayerSettings.enabled && PostProcessUtils.isGBufferAvailable && RenderSettings.fog && !PostProcessUtils.interrupted;
+        public override bool IsEnabledForView => model.enabled && context.isGBufferAvailable && RenderSettings.fog && !context.interrupted;
         static class ShaderIds
         {
             internal static readonly int FogColorId = Shader.PropertyToID("_FogColor");

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.Assertions namespace: DitheringEffect imports it and calls nothing.
+namespace UnityEngine.Assertions
+{
+    public static class Assert
+    {
+    }
+}
