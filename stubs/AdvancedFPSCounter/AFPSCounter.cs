@@ -7,13 +7,13 @@ namespace CodeStage.AdvancedFPSCounter
 {
     public class AFPSCounter : MonoBehaviour
     {
-        public static AFPSCounter Instance { get; private set; }
+        public static AFPSCounter BAJBEGAPFPC { get; private set; }
 
         public readonly FPSCounterData fpsCounter = new FPSCounterData();
 
         void Awake()
         {
-            Instance = this;
+            BAJBEGAPFPC = this;
         }
     }
 
@@ -22,7 +22,7 @@ namespace CodeStage.AdvancedFPSCounter
         /// <summary>The last camera render time handed in, in milliseconds.</summary>
         public float LastRenderTime { get; private set; }
 
-        public void AddRenderTime(float milliseconds)
+        public void FBLADIMDJJP(float milliseconds)
         {
             LastRenderTime = milliseconds;
         }

@@ -73,11 +73,57 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<int, object> properties = new Dictionary<int, object>();
+        readonly HashSet<string> keywords = new HashSet<string>();
+
+        public string[] shaderKeywords
+        {
+            get => new List<string>(keywords).ToArray();
+            set
+            {
+                keywords.Clear();
+                keywords.UnionWith(value ?? new string[0]);
+            }
+        }
+
+        public void EnableKeyword(string keyword)
+        {
+            keywords.Add(keyword);
+        }
+
+        public bool IsKeywordEnabled(string keyword)
+        {
+            return keywords.Contains(keyword);
+        }
+
+        public void SetColor(int nameID, Color value)
+        {
+            properties[nameID] = value;
+        }
+
+        public void SetVector(int nameID, Vector4 value)
+        {
+            properties[nameID] = value;
+        }
+
+        public Vector4 GetVector(int nameID)
+        {
+            return properties.TryGetValue(nameID, out object v) ? (Vector4)v : default(Vector4);
+        }
+
+        public void SetTexture(int nameID, Texture value)
+        {
+            properties[nameID] = value;
+        }
 
         public Color color
         {
             get => GetColor("_Color");
             set => SetColor("_Color", value);
+        }
+
+        public Material(Shader shader)
+        {
+            name = shader?.name;
         }
 
         public void SetColor(string name, Color value)
@@ -123,6 +169,11 @@ namespace UnityEngine
             }
             return ids.IndexOf(name);
         }
+
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
     }
 
     public class Texture : Object
@@ -130,14 +181,83 @@ namespace UnityEngine
         public int width { get; protected set; }
 
         public int height { get; protected set; }
+
+        public FilterMode filterMode { get; set; }
+
+        public TextureWrapMode wrapMode { get; set; }
+
+        public int anisoLevel { get; set; }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
+        Color[] pixels;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
+        {
+        }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width;
             this.height = height;
+            pixels = new Color[width * height];
+        }
+
+        public void SetPixels(Color[] colors)
+        {
+            pixels = (Color[])colors.Clone();
+        }
+
+        public void Apply()
+        {
+        }
+    }
+
+    public enum TextureFormat
+    {
+        RGB24 = 3,
+        RGBA32 = 4
+    }
+
+    public enum TextureWrapMode
+    {
+        Repeat,
+        Clamp
+    }
+
+    public enum FilterMode
+    {
+        Point,
+        Bilinear,
+        Trilinear
+    }
+
+    public enum RenderTextureFormat
+    {
+        Default = 7,
+        DefaultHDR = 9
+    }
+
+    /// <summary>Unity's Resources: the game's art is not in the first commit, so a load gives a blank
+    /// placeholder of the asked type, named by its path.</summary>
+    public static class Resources
+    {
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path, System.Type systemTypeInstance)
+        {
+            Object blank = systemTypeInstance == typeof(Texture2D) ? new Texture2D(1, 1) : (Object)System.Activator.CreateInstance(systemTypeInstance, true);
+            blank.name = path;
+            return blank;
+        }
+
+        public static T GetBuiltinResource<T>(string path) where T : Object
+        {
+            return Load<T>(path);
         }
     }
 
