@@ -29,7 +29,7 @@ public class AnotherSceneManager : MonoBehaviour
 		if(Button("Report Event"))
 		{
 		   AppMetrica.Instance.ReportEvent(displayableEvent);
-		   messageOverlay.ShowMessage("Report: " + displayableEvent);
+		   messageOverlay.Show("Report: " + displayableEvent);
 		   displayableEvent = DefaultEventName;
 		}
 	}
@@ -57,7 +57,7 @@ public class AnotherSceneManager : MonoBehaviour
 		   // Sends whatever name is in the event field and leaves it unchanged, then empties the
 		   // parameters.
 		   AppMetrica.Instance.ReportEvent(displayableEvent, customParams);
-		   messageOverlay.ShowMessage("Report with params");
+		   messageOverlay.Show("Report with params");
 		   customParams.Clear();
 		}
 	}

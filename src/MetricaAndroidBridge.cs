@@ -14,7 +14,7 @@ public class MetricaAndroidBridge : MetricaBase
     public override void ReportEvent(string message, Dictionary<string, object> parameters)
     {
         if (metricaClass != null)
-            metricaClass.CallStatic("reportEvent", message, DalroNix.HPKDCMEPNFJ.MHNINCABILA(parameters));
+            metricaClass.CallStatic("reportEvent", message, DalroNix.JSONEncoder.Encode(parameters));
 
     }
 

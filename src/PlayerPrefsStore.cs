@@ -9,6 +9,7 @@ public class PlayerPrefsStore
 	public static Vector2 TouchEndPosition = new Vector2(60.0f, 0.0f);
 	public static int SelectedModeIndex = 50;
 	public static bool IsMenuOpen = false;
+	public static bool IsOfflineMode = false;
 	public static bool IsSoundMuted = false;
 	public static bool IsMusicOn = false;
 	public static bool IsVibrationOn = false;

@@ -55,7 +55,7 @@ namespace CriticalStrike
         }
         private void Start()
         {
-            clickCount = PlayerPrefs.GetInt("LaunchNumber", 0);
+            clickCount = PlayerPrefs.GetInt("AdClicks", 0);
         }
         /// <summary>
         /// Every subscription here has a matching removal in OnDisable, so a disabled or destroyed

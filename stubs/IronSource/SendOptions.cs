@@ -1,0 +1,4 @@
+// Stand-in for the ad-mediation SDK's banner position (renamed SendOptions in src).
+public enum SendOptions
+{
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ServicesTests : Stage
+{
+    static string Captured(Action act)
+    {
+        TextWriter old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try { act(); } finally { Console.SetOut(old); }
+        return writer.ToString();
+    }
+
+    [Fact]
+    public void RewardedFreeGoldShowsNothingWhileNoAdIsReady()
+    {
+        var ads = new GameObject("Ads").AddComponent<UnityAdManager>();
+        var second = new GameObject("Ads2").AddComponent<UnityAdManager>();
+        Engine.RunFrame();
+        Assert.Same(ads, UnityAdManager.Instance);
+        Assert.True(second == null);
+        Assert.False(UnityAdManager.Instance.IsUnityRewardedReady());
+        string log = Captured(() => UnityAdManager.Instance.UnityAds_ShowRewarded());
+        Assert.DoesNotContain("Unity Ads", log);
+    }
+
+    [Fact]
+    public void AnalyticsEventReachesTheConsoleThroughAppMetricaInstance()
+    {
+        string log = Captured(() =>
+        {
+            AppMetrica.Instance.ReportEvent("Map Click", new Dictionary<string, object> { { "map", "Dust" }, { "players", 4 } });
+            AppMetrica.Instance.SetEnvironmentValue("environment", "test");
+        });
+        Assert.IsType<NoOpMetricaReporter>(AppMetrica.Instance);
+        Assert.Contains("AppMetrica event: Map Click {\"map\":\"Dust\",\"players\":4}", log);
+        Assert.Contains("AppMetrica environment: environment = test", log);
+    }
+
+    [Fact]
+    public void ForcedUpdateVersionFallsBackToZeroWithoutRemoteSettings()
+    {
+        var test = new GameObject("Version").AddComponent<TestVersion>();
+        test.Input_ApplicationVersion = new GameObject("App").AddComponent<Text>();
+        test.Input_RemoteVersion = new GameObject("Remote").AddComponent<Text>();
+        Engine.RunFrame();
+        Assert.Equal("1", test.Input_ApplicationVersion.text);
+        Assert.Equal("0", test.Input_RemoteVersion.text);
+    }
+}
