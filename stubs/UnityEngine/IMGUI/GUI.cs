@@ -128,6 +128,11 @@ namespace UnityEngine
             return text;
         }
 
+        public static string TextArea(string text, GUIStyle style, params GUILayoutOption[] options)
+        {
+            return text;
+        }
+
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options)
         {
             return screenRect;

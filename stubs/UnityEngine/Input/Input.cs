@@ -46,6 +46,8 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
 
         public Vector2 position { get; set; }
+
+        public Vector2 deltaPosition { get; set; }
     }
 
     public static class Input
