@@ -6,5 +6,6 @@ public enum ConnectionPhase {
 	Connecting,
 	Connected,
 	Disconnecting,
-	InitializingApplication
+	InitializingApplication,
+	ConnectedToMaster = Connected
 }

@@ -157,7 +157,7 @@ public class GameRoom : RoomDescriptor {
     /// set, or no expected values are given, the local properties are merged and listeners called
     /// right away; with expected values while online, neither happens here.
     /// </summary>
-    public void MergeCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false) {
+    public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false) {
         if (propertiesToSet == null) {
             return;
         }
@@ -230,8 +230,8 @@ public class GameRoom : RoomDescriptor {
         if (options == null) {
             options = new RoomOptions();
         }
-        GCIHNFGEMDA = options.IsVisible;
-        ABNAEBFMNFJ = options.IsOpen;
+        GCIHNFGEMDA = options.IsBroadcasting;
+        ABNAEBFMNFJ = options.IsPublishing;
         KPJHBJKFDJF = options.Stage;
         // Always false for rooms built here.
         LJGEOJOHKIP = false;

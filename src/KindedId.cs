@@ -30,6 +30,14 @@ public struct KindedId
 
   public int Id => this.id;
 
+  public int Score => this.id;
+
+  public int PlayerId => this.id;
+
+  public TeamSide Team => this.kind;
+
+  public TeamSide Side => this.kind;
+
   public int ReadId()
   {
     return this.id;

@@ -18,6 +18,12 @@ public class NetworkPlayer : IPlayerInfo{
 	public int PlayerID { get { return _playerId; } set { _playerId = value; } }
 	public bool IsAccessable { get { return true; } }
 
+	bool IPlayerInfo.IsAlive { get { return IsAccessable; } }
+	bool IPlayerInfo.IsGrounded { get { return IsMine; } }
+	bool IPlayerInfo.IsScoped { get { return IsMaster; } }
+	int IPlayerInfo.Score { get { return PlayerID; } set { PlayerID = value; } }
+	string IPlayerInfo.PlayerName2 { get { return PlayerName; } }
+
 	/// <summary>
 	/// ConnectionID is 0 when the caller leaves it out.
 	/// </summary>

@@ -75,6 +75,10 @@ public struct RecordId
 		}
 	}
 
+	public int PlayerId => value;
+
+	public int OwnerActorId => value;
+
 	public int ReadValue12()
 	{
 		return value;

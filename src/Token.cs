@@ -22,6 +22,12 @@ public struct Token
 
 	public TeamSide Kind => kind;
 
+	public string NickName => text;
+
+	public int ActorNumber => start;
+
+	public TeamSide TeamIndex => kind;
+
 	public bool IsSpecial => isSpecial;
 
 	public bool HasSpecialFlag()
