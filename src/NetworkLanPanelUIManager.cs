@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using UnityEngine.Networking.NetworkSystem;
-using Prototype.NetworkLobby;
 using System;
 using UnityEngine.Networking.Types;
 using UnityEngine.Networking.Match;

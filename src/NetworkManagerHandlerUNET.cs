@@ -19,11 +19,11 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
     [SerializeField] private NetworkDiscovery _networkDiscovery;
     [SerializeField] private Text _yourIP;
 
-    public string RoomName
+    public string LocalPlayerName
     { get; set; }
     public bool IsReady { get; set; }
-    public bool IsFrozen { get; set; }
-    public int CurrentRound { get; set; }
+    public bool IsInRoom { get; set; }
+    public int CurrentPlayerNumber { get; set; }
 
     private new NetworkConnection conn;
     public GameObject LocalPlayer;
@@ -42,16 +42,13 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
     }
 
     /// <summary>
-    /// Always reads 0, and writes are discarded.
+    /// The server clock synced by PlayerNetworkManagerRouterUNET; 0 while there is none.
     /// </summary>
-    public double LegacyScale
+    public double ServerTimestamp
     {
         get
         {
-            return 0d;
-        }
-        set
-        {
+            return PlayerNetworkManagerRouterUNET.Instance == null ? 0d : PlayerNetworkManagerRouterUNET.Instance.SyncedTime;
         }
     }
 
@@ -67,6 +64,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
 
     public void DistributePlayerStats(int id, Dictionary<int, string> statList, Dictionary<int, int> colorList)
     {
+        FindHandler(id).DistributeStats(statList, colorList);
     }
 
     public void CreateGame()
@@ -80,8 +78,8 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
     public void Receiver_RoundEnd(int side)
     {
         Debug.Log("round end");
-        if (NetworkEvents.Lobby != null)
-            NetworkEvents.Lobby((TeamSide)side);
+        if (PlayerEvents.Lobby != null)
+            PlayerEvents.Lobby((TeamSide)side);
     }
 
     public int LocalPlayerId { get; set; }
@@ -129,13 +127,13 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
 
     public void Receiver_ChangePlayerTeam(int id, int targetSide)
     {
-        if (NetworkEvents.Buffer != null)
-            NetworkEvents.Buffer(id, targetSide);
+        if (PlayerEvents.Buffer != null)
+            PlayerEvents.Buffer(id, targetSide);
         else
             Debug.LogError("Error in Receiver_ChangePlayerTeam. OnPlayerJoinTeam is null.");
     }
 
-    public NetworkManagerDelegate.NetworkManagerConfig NetworkEvents { get; set; }
+    public NetworkManagerDelegate.NetworkManagerConfig PlayerEvents { get; set; }
 
     public void ConnectToGame()
     {
@@ -159,16 +157,16 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
 
     public void PlayerConnectedToGame(NetworkPlayer np)
     {
-        NetworkEvents.Endpoint(np);
+        PlayerEvents.Endpoint(np);
     }
-    public string MatchName
+    public string ServerRegion
     {
         get
         {
             return matchName;
         }
     }
-    public int MaxPlayerCount
+    public int PlayerCount
     {
         get
         {
@@ -240,8 +238,8 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
 
     public void ReceiverDistributePlayerStats(Dictionary<int, string> statList, Dictionary<int, int> colorList)
     {
-        if (NetworkEvents.Reconnect != null)
-            NetworkEvents.Reconnect(statList, colorList);
+        if (PlayerEvents.Reconnect != null)
+            PlayerEvents.Reconnect(statList, colorList);
         else
             Debug.LogError("Error in ReceiverDistributePlayerStats. OnCriStrikePlayerConnected is null.");
     }
@@ -384,8 +382,6 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
             {
                 case "ReferenceTime":
                     {
-                        // Every read of the reference time raises the Connection event first.
-                        NetworkEvents.Connection();
                         return ServerPlayerHandlerUNET.ReferanceTime;
                     }
                 case "GameState":
@@ -426,7 +422,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
         base.OnServerAddPlayer(conn, playerControllerId);
     }
 
-    public bool IsAlone
+    public bool IsMasterActive
     {
         get
         {
@@ -447,14 +443,14 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
     public void OnPlayerJoinTeam(PayloadNode poi)
     {
         // This only reacts to the local player's own team join.
-        if (LocalPlayerId == poi.CurrentPayload.PlayerId)
+        if (LocalPlayerId == poi.CurrentPayload.Id)
         {
             RoomController.Instance.RoomHud.ActivateButtons(0, false);
             RoomController.Instance.RoomHud.ActivateButtons(1, false);
             RoomController.Instance.RoomHud.ActivateButtons(2, false);
             RoomController.Instance.RoomHud.ActivateButtons(11, false);
             CrossHair.Instance.ChangeCrossHairActivation(false);
-            LocalPlayerHandlerUNET.ChangeTeam(poi.CurrentPayload.PlayerId, (int)poi.CurrentPayload.Side);
+            LocalPlayerHandlerUNET.ChangeTeam(poi.CurrentPayload.Id, (int)poi.CurrentPayload.Kind);
 
 
         }

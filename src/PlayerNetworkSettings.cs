@@ -193,11 +193,3 @@ public class TeamCharacter
     public int Team;
     public GameObject Character;
 }
-
-[Serializable]
-public class CharacterSounds
-{
-    public AudioClip[] WalkingSounds;
-    public AudioClip[] HitSounds;
-    public AudioClip[] LadderSounds;
-}

@@ -124,6 +124,10 @@ public class PlayerStats  {
 		return Health <= 1;
 	}
 
+	public bool IsInBattle(){
+		return !IsDead();
+	}
+
 	public void SetPingPositive(int ping){
 		if (ping > 0)
 			Ping = ping;

@@ -90,7 +90,7 @@ public class UnetLobbyPlayer : NetworkLobbyPlayer
     [Command]
     private void CmdChangePlayerName(string newName)
     {
-        PlayerName = newName;
+        SetSyncVar(newName, ref PlayerName, 1u);
     }
 
     static UnetLobbyPlayer()

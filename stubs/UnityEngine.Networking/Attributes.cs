@@ -1,4 +1,5 @@
-// Stand-in for Unity's UNET (UnityEngine.Networking) attributes: they mark synced fields and commands.
+// Stand-in for Unity's UNET (UnityEngine.Networking) attributes: they mark synced fields, commands and
+// client RPCs (the weaved code that sends them is written out in the scripts).
 using System;
 
 namespace UnityEngine.Networking
@@ -11,6 +12,11 @@ namespace UnityEngine.Networking
 
     [AttributeUsage(AttributeTargets.Method)]
     public class CommandAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class ClientRpcAttribute : Attribute
     {
     }
 }

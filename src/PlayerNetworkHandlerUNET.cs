@@ -1,0 +1,243 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+/// <summary>
+/// The LAN (UNET) twin of PlayerNetworkHandlerPhoton on the game player that the lobby spawns: PlayerNetwork
+/// reaches the network through it, and the host's player also carries the synced ReferenceTime and
+/// GameState for NetworkManagerHandlerUNET. Player events go as one command to the server, which
+/// computes damage itself and hands the rest on to every copy as one client RPC.
+/// </summary>
+public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlayerInfo
+{
+    private enum Relay { Fire, Reload, Weapon, Damage, Hit, Kill, Respawn, Team, RoundEnd, Stats }
+
+    private const int kCmdRelay = 1352071411;
+    private const int kRpcRelay = -1183428126;
+
+    [SyncVar] private int _playerId;
+    [SyncVar] private string _playerName;
+    [SyncVar] private float _referanceTime;
+    [SyncVar] private int _gameState;
+
+    private PlayerNetworkDelegate.PlayerNetworkConfig _onPlayerNetworkDelegate;
+
+    public int PlayerId { get { return _playerId; } }
+    public int Score { get { return _playerId; } set { _playerId = value; } }
+    public string PlayerName2 { get { return _playerName; } }
+    public bool IsGrounded { get { return isLocalPlayer; } }
+    // Only the host computes damage and holds the master role.
+    public bool IsScoped { get { return isServer; } }
+    public bool IsLocalPlayerNull { get { return isServer; } }
+    // A player's objects are destroyed when its connection goes, so a live handler has its owner.
+    public bool IsAlive { get { return true; } }
+    public bool IsReady { get; set; }
+    public Transform CameraTransform { get; set; }
+    public Transform WeaponTransform { get; set; }
+    public Vector3 SpawnPosition { get; set; }
+    // Movement is not synced on the LAN, so the remote movement state stays 0.
+    public int Health { get { return 0; } }
+    public PlayerNetworkDelegate.PlayerNetworkConfig Team { get { return _onPlayerNetworkDelegate; } set { _onPlayerNetworkDelegate = value; } }
+
+    public float ReferanceTime
+    {
+        get { return _referanceTime; }
+        set
+        {
+            SetSyncVar(value, ref _referanceTime, 1u);
+            NetworkManagerHandlerUNET.Instance.PlayerEvents.Connection();
+        }
+    }
+
+    public int GameState
+    {
+        get { return _gameState; }
+        set { SetSyncVar(value, ref _gameState, 2u); }
+    }
+
+    private void Awake()
+    {
+        WeaponTransform = transform;
+    }
+
+    /// <summary>The player id is the owner's connection id (the host's is 0); the name is the one its
+    /// lobby player carried.</summary>
+    public override void OnStartServer()
+    {
+        _playerId = connectionToClient.connectionId;
+        foreach (UnetLobbyPlayer lobbyPlayer in FindObjectsOfType<UnetLobbyPlayer>())
+        {
+            if (lobbyPlayer.isServer && lobbyPlayer.connectionToClient == connectionToClient)
+                _playerName = lobbyPlayer.PlayerName;
+        }
+    }
+
+    /// <summary>Registers this copy with the LAN manager: the local player, and the host's player
+    /// (connection 0) that carries the synced values; a process's first copies of these win.</summary>
+    public void InitializePlayerNetworkHandler()
+    {
+        NetworkManagerHandlerUNET manager = NetworkManagerHandlerUNET.Instance;
+        if (isLocalPlayer && manager.LocalPlayer == null)
+        {
+            manager.LocalPlayer = gameObject;
+            manager.LocalPlayerHandlerUNET = this;
+            manager.LocalPlayerId = PlayerId;
+        }
+        if (PlayerId == 0 && manager.ServerPlayerHandlerUNET == null)
+            manager.ServerPlayerHandlerUNET = this;
+        manager.HandlerList.Add(this);
+        manager.PlayerConnectedToGame(new NetworkPlayer(isLocalPlayer, PlayerId == 0, PlayerId, PlayerName2, PlayerId));
+        GetComponent<PlayerNetwork>().Init(true);
+        manager.ConnectionComplete(this);
+    }
+
+    /// <summary>The player object exists from the play scene's start; spawning it registers the local
+    /// player as a new Photon player's Start does.</summary>
+    public void EnableComponents()
+    {
+        GetComponent<PlayerNetwork>().Init(true);
+    }
+
+    public void DestroyItsComponents()
+    {
+    }
+
+    public void OnPlayerSpawn() { Send(Relay.Respawn, 0, 0); }
+    public void PlayerFire() { Send(Relay.Fire, 0, 0); }
+    public void PlayerReload() { Send(Relay.Reload, 0, 0); }
+    public void ChangeWeapon(int weaponId, int skinId) { Send(Relay.Weapon, weaponId, skinId); }
+    public void DamagePlayer(int attackerId, int encodedDamage) { Send(Relay.Damage, attackerId, encodedDamage); }
+    public void ReceiveDamage(int encodedHit) { Send(Relay.Hit, encodedHit, 0); }
+    public void KillPlayer(int killerId, int encodedKill) { Send(Relay.Kill, killerId, encodedKill); }
+    public void ChangeTeam(int id, int side) { Send(Relay.Team, id, side); }
+    public void RpcRoundEnd(int side) { Send(Relay.RoundEnd, side, 0); }
+
+    /// <summary>From the host to this player's owner only.</summary>
+    public void DistributeStats(Dictionary<int, string> stats, Dictionary<int, int> scores)
+    {
+        CallRpcRelay(Relay.Stats, 0, 0, stats, scores);
+    }
+
+    private void Send(Relay relay, int a, int b)
+    {
+        if (isServer)
+        {
+            CmdRelay(relay, a, b);
+            return;
+        }
+        NetworkWriter writer = Header(5, kCmdRelay);
+        writer.WritePackedUInt32((uint)relay);
+        writer.WritePackedUInt32((uint)a);
+        writer.WritePackedUInt32((uint)b);
+        SendCommandInternal(writer, 0, "CmdRelay");
+    }
+
+    [Command]
+    private void CmdRelay(Relay relay, int a, int b)
+    {
+        if (relay == Relay.Damage)
+        {
+            if (Team.Scores != null)
+                Team.Scores(a, b);
+            return;
+        }
+        CallRpcRelay(relay, a, b, null, null);
+    }
+
+    private void CallRpcRelay(Relay relay, int a, int b, Dictionary<int, string> stats, Dictionary<int, int> scores)
+    {
+        NetworkWriter writer = Header(2, kRpcRelay);
+        writer.WritePackedUInt32((uint)relay);
+        writer.WritePackedUInt32((uint)a);
+        writer.WritePackedUInt32((uint)b);
+        if (relay == Relay.Stats)
+        {
+            writer.WritePackedUInt32((uint)stats.Count);
+            foreach (KeyValuePair<int, string> stat in stats)
+            {
+                writer.WritePackedUInt32((uint)stat.Key);
+                writer.Write(stat.Value);
+                writer.WritePackedUInt32((uint)scores[stat.Key]);
+            }
+        }
+        SendRPCInternal(writer, 0, "RpcRelay");
+    }
+
+    /// <summary>Like the Photon handler's "Others", the sender's own copy skips what it already did
+    /// (the owner for its fire, reload, weapon, respawn and team; the host for the round end).</summary>
+    [ClientRpc]
+    private void RpcRelay(Relay relay, int a, int b, NetworkReader reader)
+    {
+        NetworkManagerHandlerUNET manager = NetworkManagerHandlerUNET.Instance;
+        switch (relay)
+        {
+            case Relay.Fire: if (!isLocalPlayer && Team.Spawn != null) Team.Spawn(); break;
+            case Relay.Reload: if (!isLocalPlayer && Team.Inventory != null) Team.Inventory(); break;
+            case Relay.Weapon: if (!isLocalPlayer && Team != null && Team.Team != null) Team.Team(a, b); break;
+            case Relay.Respawn: if (!isLocalPlayer && Team.Profile != null) Team.Profile(); break;
+            case Relay.Hit: if (Team.Chat != null) Team.Chat(a); break;
+            case Relay.Kill: if (Team.Turn != null) Team.Turn(a, b); break;
+            case Relay.Team: if (!isLocalPlayer) manager.Receiver_ChangePlayerTeam(a, b); break;
+            case Relay.RoundEnd: if (!isServer) manager.Receiver_RoundEnd(a); break;
+            case Relay.Stats:
+                Dictionary<int, string> stats = new Dictionary<int, string>();
+                Dictionary<int, int> scores = new Dictionary<int, int>();
+                for (int i = (int)reader.ReadPackedUInt32(); i > 0; i--)
+                {
+                    int id = (int)reader.ReadPackedUInt32();
+                    stats[id] = reader.ReadString();
+                    scores[id] = (int)reader.ReadPackedUInt32();
+                }
+                if (isLocalPlayer)
+                    manager.ReceiverDistributePlayerStats(stats, scores);
+                break;
+        }
+    }
+
+    private NetworkWriter Header(short messageType, int hash)
+    {
+        NetworkWriter writer = new NetworkWriter();
+        writer.Write((short)0);
+        writer.Write(messageType);
+        writer.WritePackedUInt32((uint)hash);
+        writer.Write(GetComponent<NetworkIdentity>().netId);
+        return writer;
+    }
+
+    static PlayerNetworkHandlerUNET()
+    {
+        NetworkBehaviour.RegisterCommandDelegate(typeof(PlayerNetworkHandlerUNET), kCmdRelay, InvokeCmdRelay);
+        NetworkBehaviour.RegisterRpcDelegate(typeof(PlayerNetworkHandlerUNET), kRpcRelay, InvokeRpcRelay);
+        NetworkCRC.RegisterBehaviour("PlayerNetworkHandlerUNET", 0);
+    }
+
+    private static void InvokeCmdRelay(NetworkBehaviour obj, NetworkReader reader)
+    {
+        ((PlayerNetworkHandlerUNET)obj).CmdRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32());
+    }
+
+    private static void InvokeRpcRelay(NetworkBehaviour obj, NetworkReader reader)
+    {
+        ((PlayerNetworkHandlerUNET)obj).RpcRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), reader);
+    }
+
+    public override bool OnSerialize(NetworkWriter writer, bool initialState)
+    {
+        writer.WritePackedUInt32((uint)_playerId);
+        writer.Write(_playerName);
+        writer.Write(_referanceTime);
+        writer.WritePackedUInt32((uint)_gameState);
+        return true;
+    }
+
+    /// <summary>A change of the synced values raises Connection, as the room's property change does online.</summary>
+    public override void OnDeserialize(NetworkReader reader, bool initialState)
+    {
+        _playerId = (int)reader.ReadPackedUInt32();
+        _playerName = reader.ReadString();
+        _referanceTime = reader.ReadSingle();
+        _gameState = (int)reader.ReadPackedUInt32();
+        if (!initialState)
+            NetworkManagerHandlerUNET.Instance.PlayerEvents.Connection();
+    }
+}

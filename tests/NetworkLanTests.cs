@@ -1,0 +1,169 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class NetworkLanTests : Stage
+{
+    [Fact]
+    public void ServerClockReachesAJoinedClient()
+    {
+        new GameObject("Host").AddComponent<NetworkManager>().StartHost();
+        var peer = new GameObject("Peer").AddComponent<NetworkManager>();
+        peer.networkAddress = Network.player.ipAddress;
+        Assert.True(peer.StartClient().isConnected);
+        var clock = new GameObject("Clock", typeof(NetworkIdentity)).AddComponent<PlayerNetworkManagerRouterUNET>();
+        NetworkServer.Spawn(clock.gameObject);
+        PlayerNetworkManagerRouterUNET view = PlayerNetworkManagerRouterUNET.Instance;
+        Assert.NotSame(clock, view);
+
+        Engine.RunFrames((int)(2.5f / Time.deltaTime));
+        Assert.Equal(2f, clock.SyncedTime);
+        Assert.True(view.SyncedTime >= 2f);
+        clock.SyncedTime = 50f;
+        Assert.Equal(50f, view.SyncedTime);
+    }
+
+    [Fact]
+    public void DamageKillAndStatCodesRoundTrip()
+    {
+        int damage = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition(999, 10), new TilePosition(2, 10), new TilePosition(7, 10));
+        Assert.Equal(new[] { 999, 2, 7 }, SequenceCodecHelpers.DecomposeMixedRadixTen(damage, new[] { 10, 10, 10 }));
+        int hit = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition(110, 100), new TilePosition(3, 10));
+        Assert.Equal(new[] { 110, 3 }, SequenceCodecHelpers.DecomposeMixedRadixTen(hit, new[] { 100, 10 }));
+        Assert.Equal(110f, SequenceCodecHelpers.RemapToRangeThird(0f, 0f, 12f, 110f, 10f));
+        Assert.Equal(70f, SequenceCodecHelpers.RemapToRangeThird(15f, 0f, 30f, 120f, 20f));
+
+        int[] stats = { 100, 1, 3, 12, 7, 0 };
+        int[] widths = { 3, 1, 2, 2, 2, 2 };
+        var parts = new TilePosition[stats.Length];
+        for (int i = 0; i < stats.Length; i++)
+            parts[i] = new TilePosition(stats[i], widths[i]);
+        string text = SequenceCodecHelpers.JoinZeroPaddedValues(parts);
+        Assert.Equal("100103120700", text);
+        Assert.Equal(stats, SequenceCodecHelpers.ParseDigitGroupsParams(text, widths));
+    }
+
+#if LAN_LOBBY
+    // The LAN lobby through the project's classes: on once NetworkManagerHandlerUNET, the lobby
+    // classes and their menu, match and AppMetrica callers are in the build.
+    GameObject panel;
+    NetworkLobbyUIManager lobbyUi;
+    UnetLobbyPlayer lobbyPrefab;
+    NetworkManagerHandlerUNET lan;
+    NetworkLanPanelUIManager lanPanel;
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+    }
+
+    static T Make<T>(string name, Component parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent?.transform);
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>The menu's LAN panel, lobby panel and LAN manager, the lobby player and game player
+    /// prefabs, and the "Map" play scene.</summary>
+    void BuildMenu()
+    {
+        new GameObject("Profile").AddComponent<PlayerProfile>();
+        var menu = new GameObject("Menu");
+        menu.SetActive(false);
+        CriStrike_MainMenu.Instance = menu.AddComponent<CriStrike_MainMenu>();
+        CriStrike_MainMenu.Instance.availableGameModes = new GameMode[0];
+        panel = new GameObject("LobbyPanel");
+        panel.SetActive(false);
+        lobbyUi = Make<NetworkLobbyUIManager>("LobbyUI");
+        Set(lobbyUi, "_lobbyPanel", panel);
+        Set(lobbyUi, "_lobbyPanelPlayerListPanel", new GameObject("PlayerList"));
+        lobbyPrefab = Make<UnetLobbyPlayer>("LobbyPlayer");
+        lobbyPrefab.gameObject.AddComponent<NetworkIdentity>();
+        Set(lobbyPrefab, "_readyImage", Make<Image>("Ready", lobbyPrefab));
+        Set(lobbyPrefab, "_textPlayerName", Make<Text>("Name", lobbyPrefab));
+        var manager = new GameObject("LAN");
+        manager.SetActive(false);
+        manager.AddComponent<NetworkDiscovery>();
+        lan = manager.AddComponent<NetworkManagerHandlerUNET>();
+        Set(lan, "_yourIP", Make<Text>("YourIP"));
+        Set(lan, "_ipTest", Make<InputField>("IP"));
+        lan.lobbyPlayerPrefab = lobbyPrefab;
+        lan.gamePlayerPrefab = new GameObject("GamePlayer", typeof(NetworkIdentity));
+        Object.DontDestroyOnLoad(lan.gamePlayerPrefab);
+        lan.playScene = "Map";
+        manager.SetActive(true);
+        lanPanel = Make<NetworkLanPanelUIManager>("LanPanel");
+        SceneManager.Register(1, "Map", () => new GameObject("MapRoot"));
+        Engine.RunFrame();
+    }
+
+    [Fact]
+    public void HostedGameIsBroadcastJoinedAndNamesSync()
+    {
+        BuildMenu();
+        lanPanel.HostButton();
+        Assert.True(panel.activeSelf);
+
+        var peer = Make<NetworkLobbyManager>("Peer");
+        peer.lobbyPlayerPrefab = lobbyPrefab;
+        var listener = peer.gameObject.AddComponent<NetworkDiscovery>();
+        string heard = null;
+        listener.OnReceivedBroadCast = (from, data) => heard = data;
+        listener.Initialize();
+        listener.StartAsClient();
+        Engine.RunFrames(40);
+        Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + lan.networkPort, heard);
+
+        peer.networkAddress = heard.Split(':')[1];
+        Assert.True(peer.StartClient().isConnected);
+        Engine.RunFrames(2);
+        UnetLobbyPlayer[] views = Object.FindObjectsOfType<UnetLobbyPlayer>();
+        Assert.Equal(5, views.Length);
+        foreach (UnetLobbyPlayer view in views)
+        {
+            if (view != lobbyPrefab)
+                Assert.Equal(PlayerProfile.Instance.PlayerName, view.PlayerName);
+        }
+    }
+
+    [Fact]
+    public void JoinedClientGetsReadyAndBothReachThePlayScene()
+    {
+        BuildMenu();
+        var host = Make<NetworkLobbyManager>("HostPeer");
+        host.lobbyPlayerPrefab = lobbyPrefab;
+        host.gamePlayerPrefab = lan.gamePlayerPrefab;
+        host.playScene = "Map";
+        var discovery = host.gameObject.AddComponent<NetworkDiscovery>();
+        discovery.m_BroadcastData = "NetworkManager:" + Network.player.ipAddress + ":" + host.networkPort;
+        discovery.Initialize();
+        discovery.StartAsServer();
+        host.StartHost();
+        Engine.RunFrame();
+
+        lanPanel.AutoJoin();
+        Engine.RunFrames(40);
+        Assert.True(lan.client.isConnected);
+        Assert.False(lan.GetComponent<NetworkDiscovery>().enabled);
+        Assert.True(panel.activeSelf);
+
+        lobbyUi.OnClickReady();
+        Assert.True(lobbyUi.LocalLobbyPlayer.GetComponentInChildren<Image>().enabled);
+        Engine.RunFrame();
+        Assert.NotEqual("Map", SceneManager.GetActiveScene().name);
+        foreach (UnetLobbyPlayer view in Object.FindObjectsOfType<UnetLobbyPlayer>())
+        {
+            if (view.isServer && view.isLocalPlayer)
+                view.SendReadyToBeginMessage();
+        }
+        Engine.RunFrame();
+        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        Assert.True(NetworkManagerHandlerUNET.Instance == lan);
+        Assert.Equal(4, System.Array.FindAll(Object.FindObjectsOfType<NetworkIdentity>(), i => i.gameObject.name.StartsWith("GamePlayer(Clone)")).Length);
+    }
+#endif
+}
