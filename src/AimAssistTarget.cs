@@ -30,6 +30,7 @@ public class AimAssistTarget : MonoBehaviour
 		// Registers only while active; AimAssistManager.Instance must already exist when this
 		// enables.
 		AimAssistManager.Instance.AimAssistTargets.Add(this);
+		IsEnabled = true;
 	}
 	
 	private void OnDisable()
@@ -64,6 +65,7 @@ public class AimAssistTarget : MonoBehaviour
 
 			return _isVisible;
 		}
+		set { _isVisible = value; }
 	}
 	
 	public bool IsTargetable

@@ -205,7 +205,7 @@ public class CrossHair : MonoBehaviour
     private void OnKill(ContentRecord obj)
     {
         // Only kills credited to the local actor flash the kill marker.
-        if (obj.Payload.OKOFGDBBMEE == GameNetworkManager.Instance.LocalActorId)
+        if (obj.Payload.StartIndex == GameNetworkManager.Instance.LocalActorId)
         {
             ShowKillIndicator(false, true);
         }
@@ -530,7 +530,7 @@ public class CrossHair : MonoBehaviour
 
         // Only aim-type weapons with an AimFOV of 35 get halved aimed sizes, such as 36 becoming
         // 18.
-        if (weaponData.AimType == WeaponData.EAimType.Aim && weaponData.AimFOV == 35)
+        if (weaponData.AimType == ScopeMode.CameraOnly && weaponData.AimFOV == 35)
         {
             _StandSize = StandSize / 2;
             _CrouchSize = CrouchSize / 2;

@@ -12,7 +12,7 @@ public class DamageManager : ScriptableObject
         _hitBox = hit.transform.GetComponent<HitBox>();
         // Only a player of another rank takes damage, except in free-for-all, where every body hit
         // counts.
-        if (state.Rank != _hitBox.playerNetwork.Rank ||
+        if (state.Rank != _hitBox.playerNetwork.TeamIndex ||
                 RoomController.Instance.currentGameMode.gameMode == GameMode2.FreeForAll)
         {
             // One three-slot buffer is refilled for every hit: count, body part index, then zero.
@@ -27,13 +27,13 @@ public class DamageManager : ScriptableObject
     protected virtual void HandleBodyHits(RaycastResultPool pool)
     {
         // An inactive particle state skips every hit in the result.
-        if (pool.Result.ParticleState.IsActive)
+        if (pool.Result.Source.IsActive)
         {
             for (int i = 0; i < pool.Result.Hits.Count; i++)
             {
                 if (pool.Result.Hits[i].transform.CompareTag("Body"))
                 {
-                    ApplyBodyHit(pool.Result.Hits[i], pool.Result.ParticleState);
+                    ApplyBodyHit(pool.Result.Hits[i], pool.Result.Source);
                 }
                 else
                 {

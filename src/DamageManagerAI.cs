@@ -10,7 +10,7 @@ public class DamageManagerAI : DamageManager
         _hitBox = raycastHit.transform.GetComponent<HitBox>();
         // Damage is skipped when the shot's Rank equals the hit box owner's actor, except in
         // free-for-all.
-        if (infoHelper.Rank != _hitBox.playerNetwork.ownerActor ||
+        if (infoHelper.Rank != _hitBox.playerNetwork.TeamIndex ||
             RoomController.Instance.currentGameMode.gameMode == GameMode2.FreeForAll)
         {
             _hitDataList[0] = infoHelper.Count;
@@ -29,11 +29,11 @@ public class DamageManagerAI : DamageManager
             PlayerStatManager.Instance.Find(_aiHitBox.PlayerID).PlayerTeamValue)
         {
             // Damage comes from the local player's weapon config, keyed by Count.
-            _aiHitBox.ApplyDamage(GameNetworkManager.Instance.LocalPlayer.GameConfigData.GetWeaponDataByID(infoHelper.Count).Damage, 
+            _aiHitBox.ApplyDamage(GameNetworkManager.Instance.LocalPlayer.WeaponView.GetWeaponDataByID(infoHelper.Count).Damage, 
                 infoHelper.Index, infoHelper.Count);
             if (infoHelper.IsActive)
             {
-                MessageBus.Raise<Envelope2>(Envelope2.FromContentProperty(default(DamageEventOptions)));
+                MessageBus.Publish<Envelope2>(Envelope2.FromContentProperty(default(DamageEventOptions)));
             }
         }
     }
@@ -42,15 +42,15 @@ public class DamageManagerAI : DamageManager
     {
         // Every hit in the list is handled, so one shot can damage several hit boxes. Other tags
         // are ignored.
-        for (int i = 0; i < rayCastList.Result.raycasts.Count; i++)
+        for (int i = 0; i < rayCastList.Result.Hits.Count; i++)
         {
-            if (rayCastList.Result.raycasts[i].transform.CompareTag("LocalHitBox"))
+            if (rayCastList.Result.Hits[i].transform.CompareTag("LocalHitBox"))
             {
-                ApplyBodyHit(rayCastList.Result.raycasts[i], rayCastList.Result.info);
+                ApplyBodyHit(rayCastList.Result.Hits[i], rayCastList.Result.Source);
             }
-            else if (rayCastList.Result.raycasts[i].transform.CompareTag("HitBox"))
+            else if (rayCastList.Result.Hits[i].transform.CompareTag("HitBox"))
             {
-                ApplyWeaponHitDamage(rayCastList.Result.raycasts[i], rayCastList.Result.info);
+                ApplyWeaponHitDamage(rayCastList.Result.Hits[i], rayCastList.Result.Source);
             }
         }
     }

@@ -7,11 +7,11 @@ public class DamageManagerTutorial : DamageManager
 
     protected override void HandleBodyHits(RaycastResultPool projectileDamageInfo)
     {
-        for (int i = 0; i < projectileDamageInfo.Result.BulletHitResults.Count; i++)
+        for (int i = 0; i < projectileDamageInfo.Result.Hits.Count; i++)
         {
-            if (projectileDamageInfo.Result.BulletHitResults[i].transform.CompareTag("TutorialBody"))
+            if (projectileDamageInfo.Result.Hits[i].transform.CompareTag("TutorialBody"))
             {
-                Headshot(projectileDamageInfo.Result.BulletHitResults[i], projectileDamageInfo.Result.ParticleState);
+                Headshot(projectileDamageInfo.Result.Hits[i], projectileDamageInfo.Result.Source);
             }
         }
     }
@@ -28,7 +28,7 @@ public class DamageManagerTutorial : DamageManager
 
         // Only standing targets count, so hits on a target that is already dropping are not
         // counted twice.
-        if (practiceTarget.currentRotationState != Behaviours.RotableObjectBehaviour.RotationState.Up) return;
+        if (practiceTarget.currentRotationState != PracticeTargetBehaviour.RotationState.Normal) return;
 
         practiceTarget.StartDrop();
         practiceTargetHitCount++;
@@ -37,7 +37,7 @@ public class DamageManagerTutorial : DamageManager
         // stays down.
         if (practiceTargetHitCount == 1)
         {
-            Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.ControlTypes.HitWithSecondary);
+            Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.TriggerType.HitWithSecondary);
         }
         else
         {
@@ -47,7 +47,7 @@ public class DamageManagerTutorial : DamageManager
         // Completed fires on the fourth counted hit and again on any further one.
         if (practiceTargetHitCount >= 4)
         {
-            Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.ControlTypes.Completed);
+            Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.TriggerType.Completed);
         }
     }
 }

@@ -246,7 +246,7 @@ public class FPSController : MonoBehaviour
 		}
 		else if (RaycastManager.instance.ClosestHit.Value.collider.CompareTag("HitBox"))
 		{
-			if (!RaycastManager.instance.ClosestHit.Value.transform.GetComponent<AimAssistRouter>().Target.GBPNGNANDGD)
+			if (!RaycastManager.instance.ClosestHit.Value.transform.GetComponent<AimAssistRouter>().Target.IsDead)
 			{
 				bool flag = RaycastManager.instance.ClosestHit.Value.transform.GetComponent<AimAssistRouter>().Target.CheckTeam(GameNetworkManager.Instance.LocalPlayerTeam);
 				CrossHair.Instance.ChangeCrossHairImageState(flag ? ((RoomController.Instance.currentGameMode.gameMode != GameMode2.FreeForAll) ? Relationship.Friend : Relationship.Enemy) : Relationship.Enemy);

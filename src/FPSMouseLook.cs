@@ -371,7 +371,7 @@ public partial class FPSMouseLook : MonoBehaviour
 
 	private bool TryGetTargetDirection(AimAssistTarget candidate, out Vector3 direction, out float distance)
 	{
-		Vector3 position = candidate.AimPoint.position;
+		Vector3 position = candidate.TargetTransform.position;
 		// This succeeds when the ray to the aim point hits any targetable body or hitbox.
 		visibilityCheckTarget = RaycastForTarget(position, 100f);
 		if (visibilityCheckTarget != null)
@@ -383,6 +383,11 @@ public partial class FPSMouseLook : MonoBehaviour
 		direction = emptyVector;
 		distance = 0f;
 		return false;
+	}
+
+	private List<AimAssistTarget> GetTargets(int team)
+	{
+		return AimAssistManager.Instance.AimAssistTargets.FindAll(t => !t.CheckTeam(team));
 	}
 
 	private bool IsWithinTargetAngle(Vector3 direction, float distance, out float angleFactor)

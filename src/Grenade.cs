@@ -79,7 +79,7 @@ public class Grenade : MonoBehaviour
 		};
 		// Team check applies in deathmatch, defuse or a ready room; otherwise every player in
 		// range is damaged.
-		bool flag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEATHMATCH || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.IsRoomReady;
+		bool flag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.IsRoomReady;
 		if (flag)
 		{
 			bool flag2 = this.ownerTeam != component.TeamIndex;

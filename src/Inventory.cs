@@ -40,12 +40,12 @@ public class Inventory : MonoBehaviour
     public bool IsOutOfAmmo()
     {
         // Unlimited weapons never count as out of ammo.
-        return CurrentWeapon.AmmoData.ClipContent == 0 && CurrentWeapon.AmmoData.SpareContent == 0 && CurrentWeapon.Unlimited == false;
+        return CurrentWeapon.AmmoData.Clip == 0 && CurrentWeapon.AmmoData.Reserve == 0 && CurrentWeapon.Unlimited == false;
     }
 
     public bool IsAmmoFull()
     {
-        return CurrentWeapon.AmmoData.ClipContent == CurrentWeapon.AmmoCountPerClip;
+        return CurrentWeapon.AmmoData.Clip == CurrentWeapon.AmmoCountPerClip;
     }
 
     #region Bomb
@@ -55,7 +55,7 @@ public class Inventory : MonoBehaviour
         if (!_weaponsDictionary.ContainsKey(WeaponSlot.Special))
         {
             _weaponsDictionary.Add(WeaponSlot.Special, _bombData);
-            _weaponsDictionary[WeaponSlot.Special].SetupWeaponReferences();
+            _weaponsDictionary[WeaponSlot.Special].InitializeAmmoData();
         }
 
     }
@@ -98,7 +98,7 @@ public class Inventory : MonoBehaviour
         if (_weaponsDictionary.ContainsKey(evt.Weapon.SlotType))
         {
             _weaponsDictionary[evt.Weapon.SlotType] = evt.Weapon;
-            _weaponsDictionary[evt.Weapon.SlotType].SetupWeaponReferences();
+            _weaponsDictionary[evt.Weapon.SlotType].InitializeAmmoData();
         }
         else
         {
@@ -127,7 +127,7 @@ public class Inventory : MonoBehaviour
 
     void OnFire(Envelope evt)
     {
-        if (evt.Body.ConsumesAmmo && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsRoomReady)
+        if (evt.Body.IsVisible && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsRoomReady)
         {
             DeductAmmo();
         }
@@ -240,7 +240,7 @@ public class Inventory : MonoBehaviour
 
     public void DeductAmmo()
     {
-        CurrentWeapon.AmmoData.DecrementClip();
+        CurrentWeapon.AmmoData.ConsumeClip();
         MessageBus.Publish(SourceHolder.WithSource11(CurrentWeapon.AmmoData));
         IsFiring = true;
         // Passing FireRate waits out the current shot before any reload begins.
@@ -263,7 +263,7 @@ public class Inventory : MonoBehaviour
         {
             if (item.Value != null && item.Value.AmmoData != null)
             {
-                item.Value.AmmoData.ResetClipData();
+                item.Value.AmmoData.RestoreAmmo();
             }
         }
     }
@@ -274,7 +274,7 @@ public class Inventory : MonoBehaviour
         {
             if (item.Value != null)
             {
-                item.Value.SetupWeaponReferences();
+                item.Value.InitializeAmmoData();
             }
         }
     }
@@ -366,7 +366,7 @@ public class Inventory : MonoBehaviour
         StartCoroutine(_switchWeaponsEnumerator);
 
         GameNetworkManager.Instance.LocalPlayer.ChangeWeapon(CurrentWeapon.ID, WeaponViewManager.Instance.SkinIndex);
-        PlayerStatManager.Instance.LocalPlayer.EquippedWeaponHasChanged(CurrentWeapon.ID, WeaponViewManager.Instance.SkinIndex);
+        PlayerStatManager.Instance.LocalPlayer.SetWeaponAndSkinSix(CurrentWeapon.ID, WeaponViewManager.Instance.SkinIndex);
     }
 
     IEnumerator DeployRoutine(WeaponData weaponData)
@@ -389,7 +389,7 @@ public class Inventory : MonoBehaviour
 
     public bool HasAmmo()
     {
-        return CurrentWeapon.AmmoData.ClipContent > 0 || CurrentWeapon.Unlimited == true;
+        return CurrentWeapon.AmmoData.Clip > 0 || CurrentWeapon.Unlimited == true;
     }
 
     public bool CanFire()
@@ -406,12 +406,12 @@ public class Inventory : MonoBehaviour
 
     public bool IsLastRoundInClip()
     {
-        return CurrentWeapon.AmmoData.GetClipContent() == 1;
+        return CurrentWeapon.AmmoData.Clip == 1;
     }
 
     public bool IsSpareAmmoDepleted()
     {
-        return CurrentWeapon.AmmoData.SpareContent == 0;
+        return CurrentWeapon.AmmoData.Reserve == 0;
     }
 
     /// <summary>

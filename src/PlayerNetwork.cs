@@ -348,7 +348,7 @@ public class PlayerNetwork : MonoBehaviour
 
         isCharacterReady = true;
 
-        PlayerKind kind = IsLocal ? PlayerKind.Local : PlayerKind.Remote;
+        PlayerKind kind = IsLocal ? PlayerKind.LocalPlayer : PlayerKind.RemotePlayer;
         MiniMapPlayer = MinimapManager.Instance.CreateMinimapPlayer(PlayerName, kind, transform, PlayerId);
     }
 

@@ -63,12 +63,12 @@ public class RaycastManager : MonoBehaviour
 
 	void OnEnable()
 	{
-		MessageBus.Subscribe2<Envelope>(OnFireEnvelope);
+		MessageBus.Subscribe<Envelope>(OnFireEnvelope);
 	}
 
 	void OnDisable()
 	{
-		MessageBus.Unsubscribe2<Envelope>(OnFireEnvelope);
+		MessageBus.Unsubscribe<Envelope>(OnFireEnvelope);
 	}
 
 	void OnFireEnvelope(Envelope envelope)
@@ -154,23 +154,23 @@ public class RaycastManager : MonoBehaviour
 	void BroadcastRayResult()
 	{
 		_weaponEquipResult = new RaycastResult(_rayRayHits, payload);
-		MessageBus.Raise<RaycastResultPool>(RaycastResultPool.CreateFromSource(_weaponEquipResult));
+		MessageBus.Publish<RaycastResultPool>(RaycastResultPool.Create(_weaponEquipResult));
 	}
 
 	void BroadcastShootResults()
 	{
-		MessageBus.Raise<ItemList>(ItemList.CreateFromSource(_shootEpResults));
+		MessageBus.Publish<ItemList>(ItemList.CreateFromSource(_shootEpResults));
 	}
 
 	void PerformCastLeft()
 	{
-		if (!Inventory.Instance2.CurrentWeapon)
+		if (!Inventory.Instance.CurrentWeapon)
 		{
 			return;
 		}
 		leftRay.origin = fpsController.playerCamera.position;
 		leftRay.direction = fpsController.playerCamera.forward;
-		maxRaysLength = Inventory.Instance2.CurrentWeapon != null ? Inventory.Instance2.CurrentWeapon.Range : 100f;
+		maxRaysLength = Inventory.Instance.CurrentWeapon != null ? Inventory.Instance.CurrentWeapon.Range : 100f;
 
 		// Distances are zeroed because the loop below scans the whole buffer, not just this
 		// frame's hits; stale entries then fail the greater-than-zero test.

@@ -154,7 +154,7 @@ public class WeaponView : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(_weaponData.ReloadTime);
 		
-		_weaponData.AmmoData.LoadMag(RoomFillMode.Full);
+		_weaponData.AmmoData.Reload(RoomFillMode.Full);
 		
 		IsReloading = false;
 		

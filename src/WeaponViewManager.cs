@@ -101,7 +101,7 @@ public class WeaponViewManager : MonoBehaviour
 
     private void OnWeaponFire(Envelope envelope)
     {
-        if (envelope.Body.Value)
+        if (envelope.Body.IsActive)
         {
             weaponViews[activeWeaponView].PlayFire(1);
             this.weaponViews[this.activeWeaponView].ShowMuzzleFlash();
@@ -153,7 +153,7 @@ public class WeaponViewManager : MonoBehaviour
                 if (PlayerPrefs.HasKey("Skin_" + weaponComponent.WeaponInfo.name) && weaponComponent.MainRenderer)
                 {
                     int curWeaponSkin = PlayerPrefs.GetInt("Skin_" + weaponComponent.WeaponInfo.name);
-                    if (PlayerPrefsStore.IsRoomReady && weaponComponent.WeaponInfo.SlotType == WeaponData.WeaponSlotType.PrimaryWeapon)
+                    if (PlayerPrefsStore.IsRoomReady && weaponComponent.WeaponInfo.SlotType == WeaponSlot.Primary)
                     {
                         curWeaponSkin = 30;
                     }

@@ -69,7 +69,7 @@ public class WeaponViewShotgun : WeaponView
         AnimationSource.Play(_reloadStart.name);
         // Queues one reload clip per missing shell. With 8 per clip and 5 loaded, 3 clips play and
         // each fires InsertShell once.
-        int shellsToLoad = _weaponData.AmmoCountPerClip - _weaponData.AmmoData.CurClip;
+        int shellsToLoad = _weaponData.AmmoCountPerClip - _weaponData.AmmoData.Clip;
         for (int i = 0; i < shellsToLoad; i++)
         {
             AnimationState _animState = AnimationSource.PlayQueued(_reload.name);
@@ -89,9 +89,9 @@ public class WeaponViewShotgun : WeaponView
     /// </summary>
     private void InsertShell()
     {
-        _weaponData.AmmoData.SetAmmoRefill(RoomFillMode.One);
+        _weaponData.AmmoData.Reload(RoomFillMode.One);
         // The reload ends only once the clip is exactly full, normally on the last queued clip.
-        if (_weaponData.AmmoData.CurClip == _weaponData.AmmoCountPerClip)
+        if (_weaponData.AmmoData.Clip == _weaponData.AmmoCountPerClip)
         {
             IsReloading = false;
             Inventory.Instance.IsScoped = false;

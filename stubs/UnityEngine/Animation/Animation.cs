@@ -17,7 +17,9 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        readonly List<AnimationEvent> added = new List<AnimationEvent>();
+
+        public AnimationEvent[] events => added.ToArray();
 
         public float length { get; set; } = 1f;
 
@@ -25,7 +27,7 @@ namespace UnityEngine
 
         public void AddEvent(AnimationEvent evt)
         {
-            events.Add(evt);
+            added.Add(evt);
         }
     }
 
@@ -93,7 +95,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void PlayQueued(string animation)
+        public AnimationState PlayQueued(string animation)
         {
             if (playing == null)
             {
@@ -103,6 +105,7 @@ namespace UnityEngine
             {
                 queued.Enqueue(animation);
             }
+            return State(animation);
         }
 
         public void CrossFade(string animation)
@@ -138,7 +141,7 @@ namespace UnityEngine
             AnimationState state = playing;
             float from = state.time;
             state.time += Time.deltaTime * state.speed;
-            foreach (AnimationEvent evt in state.clip.events.ToList())
+            foreach (AnimationEvent evt in state.clip.events)
             {
                 if (evt.time >= from && evt.time < state.time || evt.time == 0f && from == 0f)
                 {
