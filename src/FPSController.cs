@@ -146,14 +146,14 @@ public class FPSController : MonoBehaviour
 			{
 				if (GameNetworkManager.Instance.LocalPlayerTeam == 2 && !PlayerPrefsStore.IsRankedMode && PlayerPrefsStore.KillStreak == GameNetworkManager.Instance.LocalActorId)
 				{
-					RoomController.Instance.RoomHud.ActivateButtons(7, isActive: true);
+					RoomController.Instance.RoomHud.ActivateButtons(7, true);
 					canPlant = true;
 				}
 			}
 		}
 		if (playerNetwork.IsLocal && other.CompareTag("C4") && GameNetworkManager.Instance.LocalPlayerTeam == 1 && PlayerPrefsStore.IsRankedMode)
 		{
-			RoomController.Instance.RoomHud.ActivateButtons(8, isActive: true);
+			RoomController.Instance.RoomHud.ActivateButtons(8, true);
 			canDefuse = true;
 		}
 	}
@@ -180,13 +180,13 @@ public class FPSController : MonoBehaviour
 		}
 		if (playerNetwork.IsLocal && other.CompareTag("C4") && canDefuse)
 		{
-			RoomController.Instance.RoomHud.ActivateButtons(8, isActive: false);
-			RoomController.Instance.DefuseUI.Click_DefuseButton(b: false);
+			RoomController.Instance.RoomHud.ActivateButtons(8, false);
+			RoomController.Instance.DefuseUI.Click_DefuseButton(false);
 		}
 		if (playerNetwork.IsLocal && (other.CompareTag("A") || other.CompareTag("B")) && canPlant)
 		{
-			RoomController.Instance.RoomHud.ActivateButtons(7, isActive: false);
-			RoomController.Instance.DefuseUI.Click_PlantButton(b: false);
+			RoomController.Instance.RoomHud.ActivateButtons(7, false);
+			RoomController.Instance.DefuseUI.Click_PlantButton(false);
 			canPlant = false;
 		}
 	}
