@@ -17,13 +17,13 @@ public partial class EffectManager : MonoBehaviour
 
         // Keep the enumerator in the slot, because StopCoroutine can only halt a routine started
         // from an IEnumerator when it is handed that same instance later.
-        bulletTraceRoutines[bulletTraceIndex] = BuildTraceRoutineExtra(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
     private void SubscribeShotBulletTraces()
     {
-        MessageBus.Subscribe<ItemList>(ApplyHitDecals);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutineForHits(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -67,26 +67,26 @@ public partial class EffectManager : MonoBehaviour
     {
         // Every list read with i must hold at least as many entries as the list that sets the loop
         // bound, or the indexing throws.
-        for (int i = 1; i < itemList.IBFAOCCOKMP().Count; i++)
+        for (int i = 1; i < itemList.Items.Count; i++)
         {
-            if (itemList.Items[i].CPDDALEOGHP())
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.EKEMKIKAJIP()[i].HNJCDDECKMB())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    ShowHitBulletTrace(itemList.OADJLGCOGAN()[i].AJMHHIOOPIK(), itemList.MCDCNADKOML()[i].FMKJBJHLDFP());
+                    ShowHitBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
                     // On a miss the trace ends at a fixed reach rather than at a surface. For
                     // example, a point (0,1,0) plus the vector (0,0,1) times a
                     // BulletTraceNonHitDistance of 100 gives an end of (0,1,100).
-                    ShowMissedBulletTrace(itemList.CBIBLECFLOK()[i].CCMNCCBAIPH(), itemList.MCDCNADKOML()[i].KAPOCIONNGC() + itemList.Items[i].OKIOJBKGHJF() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    ShowMissedBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.Items[i].AADPOFJLGFE())
+            if (itemList.Items[i].IsHidden)
             {
-                StartDecal(itemList.IBFAOCCOKMP()[i].IALKEOKCBGA(), itemList.GetItems()[i].AJILOGCLMEF());
+                InstantiateDecal(itemList.Items[i].GetVelocity(), itemList.GetItems()[i].GetNormal());
             }
         }
     }
@@ -102,7 +102,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(decalRoutines[decalIndex]);
         }
 
-        decalRoutines[decalIndex] = CreateDecalRoutine(start, end);
+        decalRoutines[decalIndex] = CreateDecal(start, end);
         StartCoroutine(decalRoutines[decalIndex]);
     }
 
@@ -148,7 +148,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void SubscribeShotHitEffects()
     {
-        MessageBus.Subscribe<ItemList>(ApplyHitEffectsFromSecond);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     private void InitializeBulletTracePoolShownAlt()
@@ -183,7 +183,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void SubscribeShotDecals()
     {
-        MessageBus.Subscribe<ItemList>(ApplyAlternateHitEffects);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     /// <summary>
@@ -194,21 +194,21 @@ public partial class EffectManager : MonoBehaviour
     {
         for (int i = 1; i < itemList.GetItemsList().Count; i++)
         {
-            if (itemList.GetItemsList()[i].DKPAJCPAGFH())
+            if (itemList.GetItemsList()[i].GetIsActive())
             {
-                if (itemList.OADJLGCOGAN()[i].NLKPHEHLEHP())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    RestartTraceRoutineAlt(itemList.GetItemsList()[i].OAPDLDPBJHN(), itemList.CBIBLECFLOK()[i].KALMHEBOALO());
+                    InstantiateBulletTrace(itemList.GetItemsList()[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
-                    ShowBulletTraceEnd(itemList.GetItems()[i].KAPOCIONNGC(), itemList.EKEMKIKAJIP()[i].LALKBBKCBPE() + itemList.OADJLGCOGAN()[i].KKACKCHJNIF() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    ShowBulletTraceEnd(itemList.GetItems()[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.GetItems()[i].KPKLKDPAMLJ())
+            if (itemList.GetItems()[i].IsHidden)
             {
-                RestartDecalCoroutine(itemList.EKEMKIKAJIP()[i].FMIEAGNGLNO(), itemList.OADJLGCOGAN()[i].PMJNHAAJDNF());
+                InstantiateDecal(itemList.Items[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
@@ -219,8 +219,8 @@ public partial class EffectManager : MonoBehaviour
     /// </summary>
     private void ClearAllEffects()
     {
-        CreateBulletTracePoolPlayer();
-        CreateHiddenDecalPoolTurn();
+        CreateTracePoolForAwake();
+        CreateDecalPoolOnAwake();
     }
 
     public void ShowBulletTraceSegment(Vector3 start, Vector3 end)
@@ -230,7 +230,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = BuildTraceRoutineExtra(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -241,7 +241,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = CreateBulletTraceRoutineAlt(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -262,12 +262,12 @@ public partial class EffectManager : MonoBehaviour
 
     private void SubscribeShotTraceEvents()
     {
-        MessageBus.Subscribe<ItemList>(ApplyDecalHits);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     private void UnsubscribeShotHitEffects()
     {
-        MessageBus.Unsubscribe<ItemList>(ApplyHitEffectsFromSecond);
+        MessageBus.Unsubscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     /// <summary>
@@ -277,12 +277,7 @@ public partial class EffectManager : MonoBehaviour
     private IEnumerator CreateTraceRoutine(Vector3 start, Vector3 end)
     {
         // Owner gives the routine a reference back to this manager.
-        return new BulletTraceRoutine
-        {
-            Origin = start,
-            EndPoint = end,
-            Owner = this
-        };
+        return CreateTraceRoutine2(start, end);
     }
 
     /// <summary>
@@ -295,39 +290,34 @@ public partial class EffectManager : MonoBehaviour
         // This loop visits every entry from index 0.
         for (int i = 0; i < itemList.GetItems().Count; i++)
         {
-            if (itemList.MCDCNADKOML()[i].DKPAJCPAGFH())
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.Items[i].HNJCDDECKMB())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    ShowMissedBulletTrace(itemList.CBIBLECFLOK()[i].JDGLPBCJAIH(), itemList.MCDCNADKOML()[i].FMIEAGNGLNO());
+                    ShowMissedBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
-                    ShowHitBulletTrace(itemList.OADJLGCOGAN()[i].CCMNCCBAIPH(), itemList.CBIBLECFLOK()[i].KBLKNMLEOEP() + itemList.OADJLGCOGAN()[i].BHCLBMIEJEF() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    ShowHitBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.Items[i].FMMPDNKCLKN())
+            if (itemList.Items[i].IsHidden)
             {
-                ReplayDecalCoroutine(itemList.GetItems()[i].OADEHHKFDOG(), itemList.IBFAOCCOKMP()[i].FPEEIIKHELD());
+                InstantiateDecal(itemList.GetItems()[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
 
     private IEnumerator CreateTraceRoutineAlt(Vector3 start, Vector3 end)
     {
-        return new BulletTraceRoutine
-        {
-            Origin = start,
-            EndPoint = end,
-            Owner = this
-        };
+        return CreateTraceRoutine2(start, end);
     }
 
     private void ClearBulletTracesAndDecals()
     {
-        CreateBulletTracePoolLong();
-        CreateHiddenDecalPoolTurn();
+        CreateTracePoolForAwake();
+        CreateDecalPoolOnAwake();
     }
 
     /// <summary>
@@ -335,13 +325,13 @@ public partial class EffectManager : MonoBehaviour
     /// </summary>
     private void ResubscribeShotBulletTraces()
     {
-        MessageBus.Subscribe<ItemList>(ApplyHitDecals);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     private void ResetEffectPools()
     {
-        CreateHiddenTracePoolSaturn();
-        CreateDecalPoolInactive();
+        CreateTracePoolForAwake();
+        CreateDecalPoolOnAwake();
     }
 
     public void ShowTracedHit(Vector3 start, Vector3 end)
@@ -351,7 +341,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutineForHits(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -362,7 +352,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void UnsubscribeShotImpacts()
     {
-        MessageBus.Unsubscribe<ItemList>(ApplyRemoteShotEffects);
+        MessageBus.Unsubscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     private void UnsubscribeShotBullets()
@@ -377,7 +367,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = BuildTraceRoutineLate(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -389,21 +379,21 @@ public partial class EffectManager : MonoBehaviour
     {
         for (int i = 0; i < itemList.GetItemsList().Count; i++)
         {
-            if (itemList.CBIBLECFLOK()[i].HNCEAGANEMF())
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.EKEMKIKAJIP()[i].GCCKEPMEJLC())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    StartTraceCoroutine(itemList.CBIBLECFLOK()[i].LALKBBKCBPE(), itemList.GetItems()[i].IALKEOKCBGA());
+                    InstantiateBulletTrace(itemList.Items[i].GetOrigin(), itemList.GetItems()[i].GetVelocity());
                 }
                 else
                 {
-                    ShowMissedBulletTrace(itemList.OADJLGCOGAN()[i].NPPDKDMICGG(), itemList.EKEMKIKAJIP()[i].EBEHEKOGIAC() + itemList.GetItems()[i].NFGONLEGGNL() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    ShowMissedBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.GetItems()[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.GetItemsList()[i].IHEIDLAOOBF())
+            if (itemList.GetItemsList()[i].IsHidden)
             {
-                StartDecalRoutine(itemList.GetItemsList()[i].NJKFNIMCAGJ(), itemList.Items[i].CACGCKKGEBG());
+                InstantiateDecal(itemList.GetItemsList()[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
@@ -412,21 +402,21 @@ public partial class EffectManager : MonoBehaviour
     {
         for (int i = 1; i < itemList.Items.Count; i++)
         {
-            if (itemList.CBIBLECFLOK()[i].GGMCCNJKFNK())
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.IBFAOCCOKMP()[i].KOOBDGNGFDM())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    ShowTraceImpact(itemList.EKEMKIKAJIP()[i].KBLKNMLEOEP(), itemList.EKEMKIKAJIP()[i].OOPBGHMKOFN());
+                    ShowTraceImpact(itemList.Items[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
-                    StartTraceRoutine(itemList.GetItemsList()[i].OAPDLDPBJHN(), itemList.IBFAOCCOKMP()[i].IGBALOLBJLH() + itemList.OADJLGCOGAN()[i].LPJHFLKANBE() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    InstantiateBulletTrace(itemList.GetItemsList()[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.GetItems()[i].HMMGDBAOHBI())
+            if (itemList.GetItems()[i].IsHidden)
             {
-                StartDecal(itemList.MCDCNADKOML()[i].OLBPFMKAEBP(), itemList.Items[i].CACGCKKGEBG());
+                InstantiateDecal(itemList.Items[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
@@ -463,23 +453,23 @@ public partial class EffectManager : MonoBehaviour
 
     private void ProcessShotSpawns(ItemList itemList)
     {
-        for (int i = 0; i < itemList.IBFAOCCOKMP().Count; i++)
+        for (int i = 0; i < itemList.Items.Count; i++)
         {
-            if (itemList.GetItems()[i].KOPDHMEAGID())
+            if (itemList.GetItems()[i].GetIsActive())
             {
-                if (itemList.CBIBLECFLOK()[i].IOFIDCFDMOH())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    StartTraceRoutine(itemList.OADJLGCOGAN()[i].HJADPNGKHAB(), itemList.EKEMKIKAJIP()[i].NEJHCOGEBPG());
+                    InstantiateBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
-                    ShowBulletTraceSegment(itemList.GetItemsList()[i].ADCLFDBOKFB(), itemList.IBFAOCCOKMP()[i].CCMNCCBAIPH() + itemList.OADJLGCOGAN()[i].ACAIABLBJNH() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    ShowBulletTraceSegment(itemList.GetItemsList()[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.GetItems()[i].PBILDCABPAK())
+            if (itemList.GetItems()[i].IsHidden)
             {
-                InstantiateDecal(itemList.Items[i].KOGBBANNKKN(), itemList.MCDCNADKOML()[i].KHAEHCIMCIB());
+                InstantiateDecal(itemList.Items[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
@@ -511,7 +501,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = BuildTraceRoutineAlt(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
@@ -522,42 +512,42 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(bulletTraceRoutines[bulletTraceIndex]);
         }
 
-        bulletTraceRoutines[bulletTraceIndex] = CreateBulletTraceRoutine(start, end);
+        bulletTraceRoutines[bulletTraceIndex] = CreateTraceRoutine2(start, end);
         StartCoroutine(bulletTraceRoutines[bulletTraceIndex]);
     }
 
     private void ClearPoolsAndHandlers()
     {
-        CreateVisibleTracePool();
-        CreateHiddenDecalPoolFromOne();
+        CreateTracePoolForAwake();
+        CreateDecalPoolOnAwake();
     }
 
     private void ProcessShotBullets(ItemList itemList)
     {
-        for (int i = 1; i < itemList.IBFAOCCOKMP().Count; i++)
+        for (int i = 1; i < itemList.Items.Count; i++)
         {
-            if (itemList.CBIBLECFLOK()[i].CGKIGALAFPK)
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.GetItems()[i].ODGLHIJDANE())
+                if (itemList.GetItems()[i].GetIsGrounded())
                 {
-                    ShowTracedHit(itemList.GetItems()[i].KAPOCIONNGC(), itemList.CBIBLECFLOK()[i].GLEDDGJAKFC());
+                    ShowTracedHit(itemList.GetItems()[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
-                    InstantiateBulletTrace(itemList.MCDCNADKOML()[i].EBEHEKOGIAC(), itemList.GetItems()[i].KAPOCIONNGC() + itemList.CBIBLECFLOK()[i].CNHHPGIPBHC() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    InstantiateBulletTrace(itemList.Items[i].GetOrigin(), itemList.GetItems()[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.CBIBLECFLOK()[i].PLNLOAFIMMG())
+            if (itemList.Items[i].IsHidden)
             {
-                StartDecalRoutine(itemList.OADJLGCOGAN()[i].OADEHHKFDOG(), itemList.IBFAOCCOKMP()[i].GJJHNJAEMHM());
+                InstantiateDecal(itemList.Items[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
 
     private void SubscribeShotBullets()
     {
-        MessageBus.Subscribe<ItemList>(ApplyShotEffects);
+        MessageBus.Subscribe<ItemList>(ApplyNetworkShotEffects);
     }
 
     /// <summary>
@@ -565,7 +555,7 @@ public partial class EffectManager : MonoBehaviour
     /// </summary>
     private void InitializePoolsWithBulletTraces()
     {
-        CreateBulletTracePoolLong();
+        CreateTracePoolForAwake();
         InitializeDecalPoolHiddenAlt();
     }
 
@@ -594,7 +584,7 @@ public partial class EffectManager : MonoBehaviour
             StopCoroutine(decalRoutines[decalIndex]);
         }
 
-        decalRoutines[decalIndex] = BuildDecalRoutineAlt(start, end);
+        decalRoutines[decalIndex] = CreateDecal(start, end);
         StartCoroutine(decalRoutines[decalIndex]);
     }
 
@@ -615,8 +605,8 @@ public partial class EffectManager : MonoBehaviour
 
     private void ResetPoolsAndSubscriptions()
     {
-        CreateHiddenTracePoolMenu();
-        CreateDecalPoolHidden();
+        CreateTracePoolForAwake();
+        CreateDecalPoolOnAwake();
     }
 
     private void InitializeDecalPoolHiddenAlt()
@@ -646,26 +636,26 @@ public partial class EffectManager : MonoBehaviour
 
     private void ProcessShotPenetrations(ItemList itemList)
     {
-        for (int i = 1; i < itemList.IBFAOCCOKMP().Count; i++)
+        for (int i = 1; i < itemList.Items.Count; i++)
         {
-            if (itemList.IBFAOCCOKMP()[i].CAMEJFHEBPF())
+            if (itemList.Items[i].GetIsActive())
             {
-                if (itemList.Items[i].NIPHKKDGJIJ())
+                if (itemList.Items[i].GetIsGrounded())
                 {
-                    ShowPenetratingTrace(itemList.GetItems()[i].CCMNCCBAIPH(), itemList.CBIBLECFLOK()[i].NEJHCOGEBPG());
+                    ShowPenetratingTrace(itemList.GetItems()[i].GetOrigin(), itemList.Items[i].GetVelocity());
                 }
                 else
                 {
                     // The end point is again a base point plus a vector scaled by
                     // BulletTraceNonHitDistance, so doubling that setting doubles the length of
                     // the drawn miss.
-                    StartTraceRoutine(itemList.IBFAOCCOKMP()[i].ADCLFDBOKFB(), itemList.EKEMKIKAJIP()[i].GMAOAKMPHJE + itemList.OADJLGCOGAN()[i].HMJFBMEDFPK() * _effectManagerSettings.BulletTraceNonHitDistance);
+                    InstantiateBulletTrace(itemList.Items[i].GetOrigin(), itemList.Items[i].GetOrigin() + itemList.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
                 }
             }
 
-            if (itemList.CBIBLECFLOK()[i].AADPOFJLGFE())
+            if (itemList.Items[i].IsHidden)
             {
-                StartDecalSequence(itemList.GetItems()[i].HFGADHLHOEN(), itemList.CBIBLECFLOK()[i].PMJNHAAJDNF());
+                InstantiateDecal(itemList.GetItems()[i].GetVelocity(), itemList.Items[i].GetNormal());
             }
         }
     }
@@ -676,11 +666,6 @@ public partial class EffectManager : MonoBehaviour
     /// </summary>
     private IEnumerator CreateMissTraceRoutine(Vector3 start, Vector3 end)
     {
-        return new BulletTraceRoutine
-        {
-            Origin = start,
-            EndPoint = end,
-            Owner = this
-        };
+        return CreateTraceRoutine2(start, end);
     }
 }

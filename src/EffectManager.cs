@@ -77,7 +77,7 @@ public partial class EffectManager : MonoBehaviour
 		{
 			StopCoroutine(decalRoutines[decalIndex]);
 		}
-		decalRoutines[decalIndex] = CreateDecalRoutine(position, direction);
+		decalRoutines[decalIndex] = CreateDecal(position, direction);
 		StartCoroutine(decalRoutines[decalIndex]);
 	}
 
@@ -85,24 +85,24 @@ public partial class EffectManager : MonoBehaviour
 	{
 		for (int i = 0; i < shotData.Items.Count; i++)
 		{
-			if (shotData.Items[i].ShowTrace)
+			if (shotData.Items[i].GetIsActive())
 			{
-				if (shotData.Items[i].IsHit)
+				if (shotData.Items[i].GetIsGrounded())
 				{
-					InstantiateBulletTrace(shotData.Items[i].Origin, shotData.Items[i].HitPoint);
+					InstantiateBulletTrace(shotData.Items[i].GetOrigin(), shotData.Items[i].GetVelocity());
 				}
 				else
 				{
 					// A miss has no hit point, so the trace ends a fixed distance along Direction:
 					// origin (0,0,0), direction (0,0,1) and distance 50 end at (0,0,50).
-					InstantiateBulletTrace(shotData.Items[i].Origin, shotData.Items[i].Origin + shotData.Items[i].Direction * _effectManagerSettings.BulletTraceNonHitDistance);
+					InstantiateBulletTrace(shotData.Items[i].GetOrigin(), shotData.Items[i].GetOrigin() + shotData.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
 				}
 			}
 			// Decal placement is independent of ShowTrace and reads HitPoint without checking
 			// IsHit.
-			if (shotData.Items[i].ShowDecal)
+			if (shotData.Items[i].IsHidden)
 			{
-				InstantiateDecal(shotData.Items[i].HitPoint, shotData.Items[i].HitNormal);
+				InstantiateDecal(shotData.Items[i].GetVelocity(), shotData.Items[i].GetNormal());
 			}
 		}
 	}

@@ -394,6 +394,14 @@ public class InGameController : MonoBehaviour
     /// </summary>
     float ServerClientTimeDeltaSeconds { get { return Mathf.Round(((float)GameNetworkManager.Instance.ServerTime - mFreezeStartTime) * 10.0f) / 10.0f; } }
 
+    /// <summary>
+    /// Runs the action after the delay, as a coroutine on this controller.
+    /// </summary>
+    public void Invoke2(System.Action action, float delay)
+    {
+        DelayedActionRunner.DelayAction(this, action, delay);
+    }
+
     public GameModeBase GetActiveGameMode()
     {
         return mCurrrentGameModeBase;

@@ -4,8 +4,13 @@ using UnityEngine;
 
 public partial class LightningScript : MonoBehaviour
 {
-    private sealed partial class LightningFlashRoutine : IEnumerator, System.IDisposable, IEnumerator<object>
+    private sealed partial class LightningFlashRoutine
     {
+        internal LightningScript owner;
+        internal object CurrentValue;
+        internal bool IsDisposing;
+        internal int State;
+
         public bool MoveNextFlashOn()
         {
             // State is set to -1 before the switch, so a call after the routine has finished or
@@ -44,7 +49,7 @@ public partial class LightningScript : MonoBehaviour
                     owner.gunCamera.backgroundColor = owner.mainBackgroundColor;
                     owner.lightningSpriteRenderer.enabled = false;
                     // The next step starts only after the light, background and sprite are reset.
-                    owner.StartCoroutine(owner.GleamRoutine());
+                    owner.StartCoroutine(owner.CreateHideRoutineC());
                     State = -1;
                     break;
             }
@@ -107,7 +112,7 @@ public partial class LightningScript : MonoBehaviour
         }
     }
 
-    private sealed partial class DisposableEnumerator : IEnumerator, System.IDisposable, IEnumerator<object>
+    private sealed partial class DisposableEnumerator
     {
         internal LightningScript Owner;
         internal object CurrentValue;

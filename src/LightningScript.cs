@@ -4,6 +4,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class LightningScript : MonoBehaviour {
+    // The refresh copies below read the saved player name under this key and roll the flash delay
+    // from this range.
+    public string playerNameKey;
+    public float minFlashDelay, maxFlashDelay;
+    float currentFlashDelay;
     /// <summary>
     /// Looks up the player's camera object by the saved player name plus a fixed suffix. When it is
     /// found, both delays are re-rolled, the background is reset and the flash chain starts once.
@@ -16,7 +21,7 @@ public partial class LightningScript : MonoBehaviour {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "_CameraToWorldMatrix" );
         if ( cameraObject != null ) {
             // Both delays are rolled again on every successful lookup, not only the first one.
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             // The sky starts in its normal colour before any flash tints it.
@@ -24,7 +29,7 @@ public partial class LightningScript : MonoBehaviour {
             // The flag keeps repeated refreshes from starting a second SurgeRoutine chain next to
             // the first.
             if ( !coroutineRunning ) {
-                StartCoroutine( SurgeRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
@@ -32,9 +37,9 @@ public partial class LightningScript : MonoBehaviour {
             // that are already running go on tinting that camera.
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( LightningLoopRoutine() );
-            StopCoroutine( BuzzRoutine() );
-            StopCoroutine( MuteRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutineJ() );
         }
     }
@@ -76,7 +81,7 @@ public partial class LightningScript : MonoBehaviour {
             // The next routine is started before yield break so the chain outlives this routine.
             // All of them run on this component, so disabling or destroying its GameObject ends
             // the whole chain.
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -106,7 +111,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = true;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = true;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -131,14 +136,14 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( SparkRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
     /// <summary>
     /// The light begins off, so the scene stays unlit until the first flash enables it.
     /// </summary>
-    private void Start() {
+    private void StartUnlit() {
         lightObject.enabled = false;
     }
     /// <summary>
@@ -186,7 +191,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -239,7 +244,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( ClearRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -272,7 +277,7 @@ public partial class LightningScript : MonoBehaviour {
     /// Uses the placement at depth 642. Afterwards the light stays on while the sprite is hidden,
     /// and ClearRoutine takes over.
     /// </summary>
-    private IEnumerator CreateHideRoutineC() {
+    private IEnumerator CreateHideRoutineK() {
         while ( true ) {
             lightObject.enabled = true;
             lightObject.intensity = UnityEngine.Random.Range( minIntensity, maxIntensity );
@@ -289,7 +294,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = true;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( ClearRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -340,7 +345,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( SparkRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -379,21 +384,21 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromNetworkDiscovery() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "NetworkDiscovery StartAsServer already started" );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( ScorchRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = false;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( BoltRoutine() );
-            StopCoroutine( ShimmerRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineB() );
-            StopCoroutine( GustRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
         }
     }
     /// <summary>
@@ -454,7 +459,7 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromTimeText() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "Time: {0}\nText: {1}" );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
@@ -466,8 +471,8 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = false;
             StopCoroutine( CreateFlashRoutineF() );
-            StopCoroutine( AltFlickerRoutine() );
-            StopCoroutine( WaneRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( RumbleRoutine() );
         }
     }
@@ -520,7 +525,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( ClearRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -544,7 +549,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( ClearRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -568,7 +573,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -593,7 +598,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = true;
-            StartCoroutine( SparkRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -618,7 +623,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -646,7 +651,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = true;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = true;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -657,19 +662,19 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromLaunchNumber() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "LaunchNumber" );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( BurstRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = false;
-            StopCoroutine( ScorchRoutine() );
-            StopCoroutine( ShimmerRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineB() );
             StopCoroutine( SputterRoutine() );
         }
@@ -694,7 +699,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -705,21 +710,21 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromNetworkManager() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "NetworkManager:" );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( BurstRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = false;
             }
         } else {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( ThunderRoutine() );
-            StopCoroutine( DebugFlickerRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineD() );
-            StopCoroutine( ThrobRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
         }
     }
     /// <summary>
@@ -821,7 +826,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( DebugFlickerRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }
@@ -885,20 +890,20 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromTileOffset() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "_TileMaxOffs" );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( ScorchRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = false;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = false;
-            StopCoroutine( ScorchRoutine() );
-            StopCoroutine( DrawRoutine() );
-            StopCoroutine( IdleWaitRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutine() );
         }
     }
@@ -909,20 +914,20 @@ public partial class LightningScript : MonoBehaviour {
     private void RefreshFromCallText() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "\" call." );
         if ( cameraObject != null ) {
-            currentTotalDelay = UnityEngine.Random.Range( minDelay, maxDelay );
+            currentTotalDelay = UnityEngine.Random.Range( minWaitTime, maxWaitTime );
             currentFlashDelay = UnityEngine.Random.Range( minFlashDelay, maxFlashDelay );
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( SpikeRoutine() );
+                StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = false;
             }
         } else {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
             StopCoroutine( CreateFlashRoutineC() );
-            StopCoroutine( ClearRoutine() );
-            StopCoroutine( PauseRoutine() );
+            StopCoroutine( CreateHideRoutineC() );
+            StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( SputterRoutine() );
         }
     }
@@ -950,7 +955,7 @@ public partial class LightningScript : MonoBehaviour {
             lightObject.enabled = false;
             gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
-            StartCoroutine( ClearRoutine() );
+            StartCoroutine( CreateHideRoutineC() );
             yield break;
         }
     }

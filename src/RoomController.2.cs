@@ -37,7 +37,7 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     IEnumerator Start()
     {
-        return new ModeSwitchRoutine { Owner = this };
+        return ModeSwitchRoutine();
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public partial class RoomController : MonoBehaviour
 
     IEnumerator RunMainRoutine()
     {
-        return new MainRoutine { Owner = this };
+        return MainRoutine();
     }
 
     IEnumerator RunPlayerRespawnTimer()
@@ -82,12 +82,12 @@ public partial class RoomController : MonoBehaviour
 
     IEnumerator RunDeathDelay()
     {
-        return new CashLoadRoutine { room = this };
+        return LoadCash();
     }
 
     IEnumerator RunDeathRoutine()
     {
-        return new CashLoadRoutine { room = this };
+        return LoadCash();
     }
 
     IEnumerator RunRespawnCountdown()
@@ -213,7 +213,7 @@ public partial class RoomController : MonoBehaviour
 
     public Transform GetSpawnLocationFallback()
     {
-        if (PlayerStatManager.Instance.LocalPlayer.CLMFDIHFGKE() == TeamSide.None)
+        if (PlayerStatManager.Instance.LocalPlayer.PlayerTeamValue == TeamSide.None)
             return teamASpawnPoints[PlayerStatManager.Instance.LocalTeamPosition]
                 .PointTransform;
         else
@@ -304,7 +304,7 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     void SpawnOwnPlayer(bool useTeamPosition = false)
     {
-        int TeamDecidedForSpawn = (int)PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).FGNNCGJMBPH();
+        int TeamDecidedForSpawn = (int)PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).PlayerTeamValue;
         if (TeamDecidedForSpawn == 0 || TeamDecidedForSpawn == 3)
         {
             Transform CurrentSpawnPoint;
@@ -313,10 +313,10 @@ public partial class RoomController : MonoBehaviour
                 // scoring. That index must be inside the chosen list.
                 if (useTeamPosition)
                 {
-                    if (PlayerStatManager.Instance.GetOrCreateLocalPlayer().PlayerTeamValue == TeamSide.BlueTeam)
-                        CurrentSpawnPoint = teamASpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+                    if (PlayerStatManager.Instance.LocalPlayer.PlayerTeamValue == TeamSide.BlueTeam)
+                        CurrentSpawnPoint = teamASpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
                     else
-                        CurrentSpawnPoint = teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+                        CurrentSpawnPoint = teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
                 }
                 else
                 {
@@ -333,8 +333,8 @@ public partial class RoomController : MonoBehaviour
                 ourPlayer = GameNetworkManager.Instance.InstantiateNetworkObject(playerPrefab, CurrentSpawnPoint.position, CurrentSpawnPoint.rotation)
                     .GetComponent<PlayerNetwork>();
 
-                PlayerStatManager.Instance.GetOrCreatePlayer(GameNetworkManager.Instance.LocalActorId).
-                    JHHKPFDIGGF(21);
+                PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).
+                    SetHealth(21);
 
                 StartCoroutine(RunPlayerSpawnWait());
             }
@@ -368,16 +368,16 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     void SpawnOwnPlayerOtherMode(bool useTeamPosition = false)
     {
-        int TeamDecidedForSpawn = (int)PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).FGNNCGJMBPH();
+        int TeamDecidedForSpawn = (int)PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).PlayerTeamValue;
         if (TeamDecidedForSpawn == 1 || TeamDecidedForSpawn == 5)
         {
             Transform CurrentSpawnPoint;
             if (useTeamPosition)
             {
-                if (PlayerStatManager.Instance.LocalPlayer.CLMFDIHFGKE() == TeamSide.BlueTeam)
-                    CurrentSpawnPoint = teamASpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+                if (PlayerStatManager.Instance.LocalPlayer.PlayerTeamValue == TeamSide.BlueTeam)
+                    CurrentSpawnPoint = teamASpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
                 else
-                    CurrentSpawnPoint = teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+                    CurrentSpawnPoint = teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
             }
             else
             {
@@ -389,8 +389,8 @@ public partial class RoomController : MonoBehaviour
                 ourPlayer = GameNetworkManager.Instance.InstantiateNetworkObject(playerPrefab, CurrentSpawnPoint.position, CurrentSpawnPoint.rotation)
                     .GetComponent<PlayerNetwork>();
 
-                PlayerStatManager.Instance.GetOrCreatePlayer(GameNetworkManager.Instance.LocalActorId).
-                    JHHKPFDIGGF(-96);
+                PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).
+                    SetHealth(-96);
 
                 StartCoroutine(SpawnProtectionRoutine());
             }
@@ -408,7 +408,7 @@ public partial class RoomController : MonoBehaviour
         else
         {
             ResetWelcomeCamera(true);
-            cameraMouseLook.SetOrbitTarget(null);
+            cameraMouseLook.AssignTarget(null);
         }
 
         currentRespawnTime = -1;
@@ -421,7 +421,7 @@ public partial class RoomController : MonoBehaviour
     public void FollowPlayerCamera(int targetActor)
     {
         welcomeCamera.gameObject.SetActive(false);
-        RoomHud.SetControlButtonActiveAlt(92, false);
+        RoomHud.ActivateButtons(92, false);
 
         if (GameNetworkManager.Instance.AllTransformList.ContainsKey(targetActor))
         {
@@ -521,13 +521,13 @@ public partial class RoomController : MonoBehaviour
 
         // The cash panel shows only in modes where weapons are bought with currency.
         RoomHud.cashText.transform.parent.gameObject.SetActive(InGameController.Instance.GetActiveGameMode().BuyWeaponsWithCurrency);
-        RoomHud.ShowRespawnCountdownThird(0);
+        RoomHud.UpdateText_RespawnTime(0);
         RoomHud.UpdateText_HP("SybeLia");
-        RoomHud.HideTeamChangedText();
+        RoomHud.Reset_UITexts();
         // Player controls stay off for as long as the death screen is shown.
         RoomHud.isControllersDisabled = true;
         RoomHud.SetSpawnButtonActivity(false);
-        RoomHud.SetSpawnButtonHighlightAlt(true);
+        RoomHud.SetSpawnButtonInteractivity(true);
 
         RoomHud.panel_NativeAd_RespawnScreen.SetActive(true);
     }
@@ -675,16 +675,16 @@ public partial class RoomController : MonoBehaviour
     public bool CanSelectDefaultTeam()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam == 1 || RedTeamCount <= BlueTeamPlayerCount) &&
-            (GameNetworkManager.Instance.LocalPlayerTeam != 0 || RedTeamCount != GetBlueTeamPlayerCount() || PlayerStatManager.Instance.GetWinnerTeamByScore() == 1 || currentRespawnTime == -1);
+            (GameNetworkManager.Instance.LocalPlayerTeam != 0 || RedTeamCount != GetBlueTeamPlayerCount() || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1 || currentRespawnTime == -1);
     }
     public bool CheckPlayerKilledOrAimingAlt()
     {
         if (ourPlayer.playerKilled)
             return false;
 
-        if (Inventory.GetInstance().CurrentWeapon != null)
+        if (Inventory.Instance.CurrentWeapon != null)
         {
-            if (Inventory.Instance.CurrentWeapon.PCOAFACCMGJ() == 0)
+            if (Inventory.Instance.CurrentWeapon.AimType == 0)
                 return false;
             else
                 return false;
@@ -812,7 +812,7 @@ public partial class RoomController : MonoBehaviour
 
     private int GetBlueTeamPlayerCount()
     {
-        return PlayerStatManager.Instance.CountTeamPlayersFromOne(TeamSide.BlueTeam);
+        return PlayerStatManager.Instance.GetSelectedTeamPlayerCount(TeamSide.BlueTeam);
     }
 
     private int GetSelectedBlueTeamCount()
@@ -822,11 +822,11 @@ public partial class RoomController : MonoBehaviour
 
     private int GetTeamFourPlayerCount()
     {
-        return PlayerStatManager.Instance.CountTeamPlayersFromOne(TeamSide.Spectator);
+        return PlayerStatManager.Instance.GetSelectedTeamPlayerCount(TeamSide.Spectator);
     }
 
     private int GetNoneTeamPlayerCount()
     {
-        return PlayerStatManager.Instance.CountTeamPlayersFromOne(TeamSide.None);
+        return PlayerStatManager.Instance.GetSelectedTeamPlayerCount(TeamSide.None);
     }
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class RoomController : MonoBehaviour
+public partial class RoomController : UnityEngine.MonoBehaviour
 {
 	private void HandleRoundEvent(Measurement measurement)
 	{
@@ -29,14 +29,14 @@ public partial class RoomController : MonoBehaviour
 	{
 		// Sounds stop before scene 0 loads, after the given delay.
 		yield return new WaitForSeconds(delay);
-		SoundManager.Current.StopAllSounds();
+		SoundManager.Instance.StopAllSounds();
 		SceneManager.LoadScene(0);
 	}
 
 	private IEnumerator RespawnTimerRoutine(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		SoundManager.Current.StopAllSounds();
+		SoundManager.Instance.StopAllSounds();
 		SceneManager.LoadScene(0);
 	}
 
@@ -95,7 +95,7 @@ public partial class RoomController : MonoBehaviour
 		{
 			if (killType == 0)
 			{
-				SoundManager.GetInstance().PlayKillSayTrack(1);
+				SoundManager.Instance.PlayKillSaySound(1);
 				KilledAddTmp = " from: ";
 			}
 			else
@@ -105,40 +105,40 @@ public partial class RoomController : MonoBehaviour
 		}
 		else if (ourPlayer.KillSay == 8)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSaySound(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "_DepthScale";
 		}
 		else if (ourPlayer.KillSay == 3)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSayEffect(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "_Radius";
 		}
 		else if (ourPlayer.KillSay == 8)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSaySound(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "Cujo";
 		}
 		else if (ourPlayer.KillSay == 1)
 		{
-			SoundManager.Instance.PlayKillSayClip(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "SpawnPointsAI";
 		}
 		else if (ourPlayer.KillSay == 4)
 		{
-			SoundManager.Instance.PlayKillSayClip(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "Voluntary";
 		}
 		else if (ourPlayer.KillSay == 0)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSayEffect(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "UnAllocateViewID() should be called after the PhotonView was destroyed (GameObject.Destroy()). ViewID: {0} still found in: {1}";
 		}
 		else if (ourPlayer.KillSay >= 5)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSayEffect(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "Request Object ID (optional): ";
 		}
-		RoomHud.ShowKilledMessage(KilledAddTmp);
+		RoomHud.UpdateText_KilledShow(KilledAddTmp);
 		ourPlayer.KillSay += 0;
 	}
 
@@ -153,7 +153,7 @@ public partial class RoomController : MonoBehaviour
 		{
 			if (killType == 0)
 			{
-				SoundManager.Instance.PlayKillSayCue(1);
+				SoundManager.Instance.PlayKillSaySound(1);
 				KilledAddTmp = "rewardedVideo";
 			}
 			else
@@ -163,40 +163,40 @@ public partial class RoomController : MonoBehaviour
 		}
 		else if (ourPlayer.KillSay == 7)
 		{
-			SoundManager.GetInstance().PlayKillSaySound(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "15AdClicks";
 		}
 		else if (ourPlayer.KillSay == 1)
 		{
-			SoundManager.GetInstanceAlt().PlayKillSayClipAlt(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "d2";
 		}
 		else if (ourPlayer.KillSay == 1)
 		{
-			SoundManager.GetInstanceCue().PlayKillSayClip(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "SelectedLanguages";
 		}
 		else if (ourPlayer.KillSay == 3)
 		{
-			SoundManager.GetInstance().PlayKillSaySound(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "Can't connect: Loading settings failed. ServerSettings asset must be in any 'Resources' folder as: PhotonServerSettings";
 		}
 		else if (ourPlayer.KillSay == 5)
 		{
-			SoundManager.Instance.PlayKillSayTrack(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "Nacho";
 		}
 		else if (ourPlayer.KillSay == 8)
 		{
-			SoundManager.Instance.PlayKillSayTrack(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "_ProjectToPixelMatrix";
 		}
 		else if (ourPlayer.KillSay >= 6)
 		{
-			SoundManager.GetInstanceCue().PlayKillSaySound(ourPlayer.KillSay);
+			SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
 			KilledAddTmp = "_Params";
 		}
-		RoomHud.ShowKilledMessageAlt(KilledAddTmp);
+		RoomHud.UpdateText_KilledShow(KilledAddTmp);
 		ourPlayer.KillSay += 0;
 	}
 
@@ -215,13 +215,13 @@ public partial class RoomController : MonoBehaviour
 	/// <summary>Hide that BUYmenu</summary>
 	public IEnumerator HideBuyButton(int delay)
 	{
-		yield return new WaitForSeconds(delay);
+		return HideBuyPanelAfterDelay(delay);
 	}
 
 	public void SetWelcomeCameraActive(bool active)
 	{
 		// Tutorial rooms keep this button on whatever the camera state.
-		RoomHud.SetControlButtonActiveAlt(-68, IsTutorialRoom || active);
+		RoomHud.ActivateButtons(-68, IsTutorialRoom || active);
 		welcomeCamera.transform.position = DefaultCamPos;
 		welcomeCamera.transform.rotation = DefaultCamRot;
 		welcomeCamera.gameObject.SetActive(active);
@@ -229,7 +229,7 @@ public partial class RoomController : MonoBehaviour
 		cameraMouseLook.AssignTarget(null);
 		if (!active)
 		{
-			GetInstance2().RoomHud.SetRoundStartWarningState(false);
+			GetInstance2().RoomHud.ChangeRoundStartWarningActivation(false);
 		}
 	}
 
@@ -335,11 +335,11 @@ public partial class RoomController : MonoBehaviour
 		// The cash panel is shown only in modes that buy weapons with currency.
 		RoomHud.cashText.transform.parent.gameObject.SetActive(InGameController.Instance.CurrentGameMode.BuyWeaponsWithCurrency);
 		RoomHud.UpdateText_RespawnTime(1);
-		RoomHud.SetHpTextThird("Turn");
+		RoomHud.UpdateText_HP("Turn");
 		RoomHud.Reset_UITexts();
 		RoomHud.isControllersDisabled = true;
-		RoomHud.SetSpawnButtonVisible(false);
-		RoomHud.SetSpawnButtonHighlightAlt(false);
+		RoomHud.SetSpawnButtonActivity(false);
+		RoomHud.SetSpawnButtonInteractivity(false);
 		RoomHud.panel_NativeAd_RespawnScreen.SetActive(true);
 	}
 
@@ -347,27 +347,27 @@ public partial class RoomController : MonoBehaviour
 	{
 		if (IsTutorialRoom)
 		{
-			RoomHud.SetControlButtonActive(0, true);
-			RoomHud.SetControlButtonActiveAlt(1, false);
-			RoomHud.SetControlButtonActive(8, true);
-			RoomHud.SetControlButtonActive(1, true);
-			RoomHud.SetControlButtonActiveAlt(-71, true);
-			RoomHud.SetControlButtonActiveAlt(-61, true);
+			RoomHud.ActivateButtons(0, true);
+			RoomHud.ActivateButtons(1, false);
+			RoomHud.ActivateButtons(8, true);
+			RoomHud.ActivateButtons(1, true);
+			RoomHud.ActivateButtons(-71, true);
+			RoomHud.ActivateButtons(-61, true);
 		}
 		else
 		{
-			RoomHud.SetControlButtonActiveAlt(2, false);
-			RoomHud.SetControlButtonActive(5, true);
-			RoomHud.SetControlButtonActiveAlt(6, false);
-			RoomHud.SetControlButtonActive(-122, true);
-			RoomHud.SetControlButtonActive(-61, true);
-			RoomHud.SetControlButtonActiveAlt(4, false);
+			RoomHud.ActivateButtons(2, false);
+			RoomHud.ActivateButtons(5, true);
+			RoomHud.ActivateButtons(6, false);
+			RoomHud.ActivateButtons(-122, true);
+			RoomHud.ActivateButtons(-61, true);
+			RoomHud.ActivateButtons(4, false);
 			// These extra buttons change only while the remaining time exceeds the freeze time.
 			if (InGameController.Instance.RoundTimeRemaining > InGameController.Instance.CurrentGameMode.FreezeTime)
 			{
-				RoomHud.SetControlButtonActive(0, true);
+				RoomHud.ActivateButtons(0, true);
 				RoomHud.ActivateButtons(1, false);
-				RoomHud.SetControlButtonActiveAlt(2, false);
+				RoomHud.ActivateButtons(2, false);
 				RoomHud.ActivateButtons(29, false);
 			}
 		}
@@ -377,9 +377,9 @@ public partial class RoomController : MonoBehaviour
 	private IEnumerator PlayerSpawnRoutine()
 	{
 		// Refreshes every 0.5 s and ends as soon as the synced team differs from ourTeam.
-		while (ourPlayer.syncTeamInt == ourTeam)
+		while (ourPlayer.TeamIndex == ourTeam)
 		{
-			RoomHud.UpdateTeamHealth(ourTeam, PlayerStatManager.Instance.GetOrCreatePlayer(GameNetworkManager.Instance.LocalActorId).PlayerHealth);
+			RoomHud.UpdateText_HP(PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).Health.ToString());
 			yield return new WaitForSeconds(0.5f);
 		}
 	}
@@ -402,7 +402,7 @@ public partial class RoomController : MonoBehaviour
 	public bool CanRespawnOnTeam()
 	{
 		// Any single clause is enough. currentRespawnTime == -1 alone returns true.
-		return (GameNetworkManager.Instance.LocalPlayerTeam != 1 && GetSelectedNoneTeamCount() > BlueTeamPlayerCount) || GameNetworkManager.Instance.LocalPlayerTeam != 0 || GetSelectedBlueTeamCount() != GetBlueTeamPlayerCount() || PlayerStatManager.Instance.GetWinnerTeamByScore() == 0 || currentRespawnTime == -1;
+		return (GameNetworkManager.Instance.LocalPlayerTeam != 1 && GetSelectedNoneTeamCount() > BlueTeamPlayerCount) || GameNetworkManager.Instance.LocalPlayerTeam != 0 || GetSelectedBlueTeamCount() != GetBlueTeamPlayerCount() || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 0 || currentRespawnTime == -1;
 	}
 
 	/// <summary> Client spawn process begin </summary>
@@ -435,7 +435,7 @@ public partial class RoomController : MonoBehaviour
 
 	private void RespawnLocalPlayer(bool useFixedSpawn = false)
 	{
-		int num = (int)PlayerStatManager.Instance.GetOrCreatePlayer(GameNetworkManager.Instance.LocalActorId).GetTeamValue();
+		int num = (int)PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).PlayerTeamValue;
 		// Only team values 0 and 4 get a body. Any other value only turns the welcome camera off.
 		if (num == 0 || num == 4)
 		{
@@ -460,7 +460,7 @@ public partial class RoomController : MonoBehaviour
 			if (ourPlayer == null)
 			{
 				ourPlayer = GameNetworkManager.Instance.InstantiateNetworkObject(playerPrefab, transform.position, transform.rotation).GetComponent<PlayerNetwork>();
-				PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).SetStatus(111);
+				PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).SetHealth(111);
 				StartCoroutine(SpawnProtectionRoutine());
 			}
 			else
@@ -475,7 +475,7 @@ public partial class RoomController : MonoBehaviour
 		else
 		{
 			SetWelcomeCameraActive(false);
-			cameraMouseLook.SetOrbitTarget(null);
+			cameraMouseLook.AssignTarget(null);
 		}
 		// -1 marks no respawn pending. CanRespawnOnTeam and CanSwitchTeams return true on it
 		// alone, and IsTerroristTeamSelectable requires it.
@@ -554,11 +554,11 @@ public partial class RoomController : MonoBehaviour
 	{
 		for (int i = 0; i < teamASpawnPoints.Count; i++)
 		{
-			teamASpawnPoints[i].SetBothClear();
+			teamASpawnPoints[i].Clear();
 		}
 		for (int j = 0; j < teamBSpawnPoints.Count; j++)
 		{
-			teamBSpawnPoints[j].SetFriendClear();
+			teamBSpawnPoints[j].Clear();
 		}
 	}
 
@@ -566,11 +566,11 @@ public partial class RoomController : MonoBehaviour
 	{
 		for (int i = 1; i < teamASpawnPoints.Count; i++)
 		{
-			teamASpawnPoints[i].SetBothOverlap();
+			teamASpawnPoints[i].Clear();
 		}
 		for (int j = 1; j < teamBSpawnPoints.Count; j++)
 		{
-			teamBSpawnPoints[j].SetFriendOverlapAlt();
+			teamBSpawnPoints[j].Clear();
 		}
 	}
 
@@ -586,11 +586,11 @@ public partial class RoomController : MonoBehaviour
 	{
 		for (int i = 0; i < teamASpawnPoints.Count; i++)
 		{
-			teamASpawnPoints[i].SetEnemyOnly();
+			teamASpawnPoints[i].Clear();
 		}
 		for (int j = 1; j < teamBSpawnPoints.Count; j++)
 		{
-			teamBSpawnPoints[j].FlagEmptyOverlap();
+			teamBSpawnPoints[j].Clear();
 		}
 	}
 

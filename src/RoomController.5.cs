@@ -8,7 +8,7 @@ using Facebook.Unity;
 
 public partial class RoomController : MonoBehaviour
 {
-  private sealed partial class BuyPanelRoutine : IEnumerator, IDisposable, IEnumerator<object>
+  private sealed partial class BuyPanelRoutine
   {
     internal int DelaySeconds;
     internal object CurrentValue;
@@ -35,10 +35,10 @@ public partial class RoomController : MonoBehaviour
     }
   }
   
-  private sealed partial class MainRoutine : IEnumerator, IDisposable, IEnumerator<object>
+  private sealed partial class MainRoutineStub
   {
     [DebuggerHidden]
-    public MainRoutine() : base()
+    public MainRoutineStub() : base()
     {
     }
   }

@@ -7,8 +7,8 @@ public partial class RoomController : MonoBehaviour
 	private IEnumerator HideBuyPanelAfterDelay(int DelaySeconds)
 	{
 		yield return new WaitForSeconds((float)DelaySeconds);
-		Instance.RoomHud.ActivateButtons(10, active: false);
-		Instance.RoomHud.ChangeBuyPanelActivation(activation: false);
+		Instance.RoomHud.ActivateButtons(10, false);
+		Instance.RoomHud.ChangeBuyPanelActivation(false);
 	}
 
 	private IEnumerator FadeOutHitDetector()

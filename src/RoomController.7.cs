@@ -18,4 +18,15 @@ public partial class RoomController : MonoBehaviour {
         PlayerPrefsStore.ActivePreset = KeepAliveMode.Ping;
         RoomHud.LeaveRoom();
     }
+
+    /// <summary>
+    /// Shows the in-game loading screen for a non-zero state and hides it for 0.
+    /// </summary>
+    private void LoadingScreen(int state)
+    {
+        if (InGameData.Instance && InGameData.Instance.loadingScreen)
+        {
+            InGameData.Instance.loadingScreen.SetActive(state != 0);
+        }
+    }
 }

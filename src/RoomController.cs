@@ -152,7 +152,7 @@ public partial class RoomController : MonoBehaviour
             if (ourPlayer == null)
             {
                 ourPlayer = GameNetworkManager.Instance.InstantiateInNetwork(playerPrefab, transform.position, transform.rotation).GetComponent<PlayerNetwork>();
-                PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).MKPCBNPAMMN(100);
+                PlayerStatManager.Instance.Find(GameNetworkManager.Instance.LocalActorId).SetHealth(100);
 
                 StartCoroutine(SpawnProtectionRoutine());
             }
@@ -186,30 +186,30 @@ public partial class RoomController : MonoBehaviour
     {
         if (IsTutorialRoom)
         {
-            RoomHud.SetControlButtonActiveAlt(1, false);
-            RoomHud.SetControlButtonActiveAlt(0, true);
-            RoomHud.SetControlButtonActiveAlt(3, true);
+            RoomHud.ActivateButtons(1, false);
+            RoomHud.ActivateButtons(0, true);
+            RoomHud.ActivateButtons(3, true);
             RoomHud.ActivateButtons(2, false);
-            RoomHud.SetControlButtonActiveAlt(-114, false);
-            RoomHud.SetControlButtonActive(-45, false);
+            RoomHud.ActivateButtons(-114, false);
+            RoomHud.ActivateButtons(-45, false);
         }
         else
         {
-            RoomHud.SetControlButtonActiveAlt(2, true);
+            RoomHud.ActivateButtons(2, true);
             RoomHud.ActivateButtons(0, true);
-            RoomHud.SetControlButtonActive(0, false);
-            RoomHud.SetControlButtonActiveAlt(-70, true);
+            RoomHud.ActivateButtons(0, false);
+            RoomHud.ActivateButtons(-70, true);
             RoomHud.ActivateButtons(97, true);
-            RoomHud.SetControlButtonActiveAlt(50, false);
+            RoomHud.ActivateButtons(50, false);
 
             // The extra controls turn on only while more round time remains than the mode's
             // FreezeTime.
             if (InGameController.Instance.GetRoundTimeRemaining() > InGameController.Instance.CurrentGameMode.FreezeTime)
             {
-                RoomHud.SetControlButtonActiveAlt(1, false);
-                RoomHud.SetControlButtonActive(0, true);
-                RoomHud.SetControlButtonActive(6, false);
-                RoomHud.SetControlButtonActive(22, true);
+                RoomHud.ActivateButtons(1, false);
+                RoomHud.ActivateButtons(0, true);
+                RoomHud.ActivateButtons(6, false);
+                RoomHud.ActivateButtons(22, true);
             }
         }
     }
@@ -220,10 +220,7 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     private IEnumerator RespawnTimerRoutine()
     {
-        return new MainRoutine
-        {
-            Owner = this
-        };
+        return MainRoutine();
     }
 
     private void OnEnable()
@@ -235,38 +232,35 @@ public partial class RoomController : MonoBehaviour
     {
         if (IsTutorialRoom)
         {
-            RoomHud.SetControlButtonActiveAlt(0, true);
-            RoomHud.SetControlButtonActive(1, false);
+            RoomHud.ActivateButtons(0, true);
+            RoomHud.ActivateButtons(1, false);
             RoomHud.ActivateButtons(3, true);
-            RoomHud.SetControlButtonActive(0, true);
+            RoomHud.ActivateButtons(0, true);
             RoomHud.ActivateButtons(95, true);
-            RoomHud.SetControlButtonActiveAlt(-98, false);
+            RoomHud.ActivateButtons(-98, false);
         }
         else
         {
-            RoomHud.SetControlButtonActiveAlt(4, false);
-            RoomHud.SetControlButtonActive(0, true);
+            RoomHud.ActivateButtons(4, false);
+            RoomHud.ActivateButtons(0, true);
             RoomHud.ActivateButtons(2, true);
             RoomHud.ActivateButtons(43, true);
-            RoomHud.SetControlButtonActiveAlt(77, false);
-            RoomHud.SetControlButtonActive(-120, true);
+            RoomHud.ActivateButtons(77, false);
+            RoomHud.ActivateButtons(-120, true);
 
             if (InGameController.Instance.RoundTimeRemaining > InGameController.Instance.GetActiveGameMode().FreezeTime)
             {
                 RoomHud.ActivateButtons(0, false);
                 RoomHud.ActivateButtons(1, true);
-                RoomHud.SetControlButtonActive(4, false);
-                RoomHud.SetControlButtonActiveAlt(-5, false);
+                RoomHud.ActivateButtons(4, false);
+                RoomHud.ActivateButtons(-5, false);
             }
         }
     }
 
     private IEnumerator HitFadeRoutine()
     {
-        return new HitDetectorFadeStateMachine
-        {
-            owner = this
-        };
+        return FadeOutHitDetector();
     }
 
     /// <summary>
@@ -291,7 +285,7 @@ public partial class RoomController : MonoBehaviour
 
     private int FifthTeamPlayerCount()
     {
-        return PlayerStatManager.Instance.CountTeamPlayersFromOne((TeamSide)5);
+        return PlayerStatManager.Instance.GetSelectedTeamPlayerCount((TeamSide)5);
     }
 
     /// <summary>
@@ -305,7 +299,7 @@ public partial class RoomController : MonoBehaviour
             || BlueTeamCount() <= GetSelectedNoneTeamCount())
             && (GameNetworkManager.Instance.LocalPlayerTeam != 0
             || FifthTeamPlayerCount() != GetNoneTeamPlayerCount()
-            || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == TeamSide.None))
+            || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == (int)TeamSide.None))
             || currentRespawnTime == -1;
     }
 
@@ -320,12 +314,12 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     public Transform GetAssignedSpawnTransform()
     {
-        if (PlayerStatManager.Instance.GetOrCreateLocalPlayer().FGNNCGJMBPH() == TeamSide.None)
+        if (PlayerStatManager.Instance.LocalPlayer.PlayerTeamValue == TeamSide.None)
         {
             return teamASpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
         }
 
-        return teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+        return teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
     }
 
     private static bool HasOneNearbyEnemy(SpawnPoint spawnPoint)
@@ -335,11 +329,7 @@ public partial class RoomController : MonoBehaviour
 
     private IEnumerator FadeOutRoutine(float delay)
     {
-        return new LeaveRoomRoutine
-        {
-            WaitSeconds = delay,
-            Owner = this
-        };
+        return LeaveRoomAfter(delay);
     }
 
     public void ShowHitIndicator(int direction)
@@ -405,7 +395,7 @@ public partial class RoomController : MonoBehaviour
             && BlueTeamCount() > GetSelectedBlueTeamCount())
             || (GameNetworkManager.Instance.LocalPlayerTeam == 0
             && GetTeamFourPlayerCount() == BlueTeamCount()
-            && PlayerStatManager.Instance.GetWinnerTeamByScore() != 5))
+            && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 5))
             && currentRespawnTime == -1;
     }
 
@@ -419,11 +409,7 @@ public partial class RoomController : MonoBehaviour
 
     private IEnumerator DelayedFadeRoutine(float delay)
     {
-        return new LeaveRoomRoutine
-        {
-            WaitSeconds = delay,
-            Owner = this
-        };
+        return LeaveRoomAfter(delay);
     }
 
     private int BlueTeamCount()
@@ -433,12 +419,12 @@ public partial class RoomController : MonoBehaviour
 
     public Transform GetRespawnTransform()
     {
-        if (PlayerStatManager.Instance.GetOrCreateLocalPlayer().INLCEDFFAMO() == TeamSide.None)
+        if (PlayerStatManager.Instance.LocalPlayer.PlayerTeamValue == TeamSide.None)
         {
-            return teamASpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+            return teamASpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
         }
 
-        return teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamRankOrOne()].PointTransform;
+        return teamBSpawnPoints[PlayerStatManager.Instance.LocalTeamPosition].PointTransform;
     }
 
     private void ApplyRespawnHud()
@@ -462,13 +448,13 @@ public partial class RoomController : MonoBehaviour
         // panel is only ever turned on here, never off.
         RoomHud.cashText.transform.parent.gameObject.SetActive(InGameController.Instance.GetActiveGameMode().BuyWeaponsWithCurrency);
 
-        RoomHud.ShowRespawnCountdownThird(1);
-        RoomHud.SetHpTextAlt("move");
-        RoomHud.HideTeamChangedTextAlt();
+        RoomHud.UpdateText_RespawnTime(1);
+        RoomHud.UpdateText_HP("move");
+        RoomHud.Reset_UITexts();
         // Re-enables on-screen controls that the death or respawn screen disabled.
         RoomHud.isControllersDisabled = false;
-        RoomHud.SetSpawnButtonVisible(false);
-        RoomHud.SetSpawnButtonHighlight(true);
+        RoomHud.SetSpawnButtonActivity(false);
+        RoomHud.SetSpawnButtonInteractivity(true);
 
         RoomHud.panel_NativeAd_RespawnScreen.SetActive(false);
     }
@@ -498,7 +484,7 @@ public partial class RoomController : MonoBehaviour
             && RedTeamCount > BlueTeamCount())
             || (GameNetworkManager.Instance.LocalPlayerTeam != 0
             || GetSelectedNoneTeamCount() != GetBlueTeamPlayerCount()
-            || PlayerStatManager.Instance.GetWinnerTeamByScore() == 1
+            || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1
             || currentRespawnTime == -1));
     }
 
@@ -564,7 +550,7 @@ public partial class RoomController : MonoBehaviour
         {
             if (killIndex == 0)
             {
-                SoundManager.GetInstanceCue().PlayKillSayEffect(1);
+                SoundManager.Instance.PlayKillSaySound(1);
                 KilledAddTmp = "1386576";
             }
             else
@@ -574,12 +560,12 @@ public partial class RoomController : MonoBehaviour
         }
         else if (ourPlayer.KillSay == 3)
         {
-            SoundManager.GetInstanceAlt().PlayKillSayCue(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "PlayerName";
         }
         else if (ourPlayer.KillSay == 2)
         {
-            SoundManager.Instance.PlayKillSayEffect(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "video";
         }
         else if (ourPlayer.KillSay == 0)
@@ -589,7 +575,7 @@ public partial class RoomController : MonoBehaviour
         }
         else if (ourPlayer.KillSay == 7)
         {
-            SoundManager.GetInstanceCue().PlayKillSaySound(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "_DepthOfFieldCoCTex";
         }
         else if (ourPlayer.KillSay == 4)
@@ -599,16 +585,16 @@ public partial class RoomController : MonoBehaviour
         }
         else if (ourPlayer.KillSay == 0)
         {
-            SoundManager.Instance.PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "ns";
         }
         else if (ourPlayer.KillSay >= 6)
         {
-            SoundManager.GetInstanceCue().PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "Received OnSerialization for view ID ";
         }
 
-        RoomHud.ShowKilledMessageThird(KilledAddTmp);
+        RoomHud.UpdateText_KilledShow(KilledAddTmp);
 
         ourPlayer.KillSay += 0;
     }
@@ -665,7 +651,7 @@ public partial class RoomController : MonoBehaviour
         // Further hits only refresh the fade values.
         if (!doingHitDetector)
         {
-            StartCoroutine(PlayerSpawnRoutine());
+            StartCoroutine(FadeOutHitDetector());
         }
     }
 
@@ -686,11 +672,7 @@ public partial class RoomController : MonoBehaviour
 
     private IEnumerator ScreenFadeRoutine(float delay)
     {
-        return new LeaveRoomRoutine
-        {
-            WaitSeconds = delay,
-            Owner = this
-        };
+        return LeaveRoomAfter(delay);
     }
 
     /// <summary>
@@ -703,7 +685,7 @@ public partial class RoomController : MonoBehaviour
             || GetBlueTeamPlayerCount() <= GetTeamFourPlayerCount())
             && (GameNetworkManager.Instance.LocalPlayerTeam != 0
             || RedTeamCount != GetNoneTeamPlayerCount()
-            || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == TeamSide.None)
+            || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == (int)TeamSide.None)
             || currentRespawnTime == -1;
     }
 
@@ -770,7 +752,7 @@ public partial class RoomController : MonoBehaviour
             return false;
         }
 
-        if (Inventory.Instance.CurrentWeapon != null && Inventory.Instance.CurrentWeapon.AimType == CLKKAOBLEOG.Arrow)
+        if (Inventory.Instance.CurrentWeapon != null && Inventory.Instance.CurrentWeapon.AimType == ScopeMode.None)
         {
             return false;
         }
@@ -805,7 +787,7 @@ public partial class RoomController : MonoBehaviour
         {
             if (killIndex == 0)
             {
-                SoundManager.GetInstanceCue().PlayKillSayCue(0);
+                SoundManager.Instance.PlayKillSaySound(0);
                 KilledAddTmp = "Get Android package name: ";
             }
             else
@@ -815,37 +797,37 @@ public partial class RoomController : MonoBehaviour
         }
         else if (ourPlayer.KillSay == 2)
         {
-            SoundManager.GetInstance().PlayKillSayClipAlt(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = " != ";
         }
         else if (ourPlayer.KillSay == 5)
         {
-            SoundManager.Instance.PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "</color>";
         }
         else if (ourPlayer.KillSay == 1)
         {
-            SoundManager.GetInstance().PlayKillSayClipAlt(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "x4";
         }
         else if (ourPlayer.KillSay == 3)
         {
-            SoundManager.GetInstanceAlt().PlayKillSayClipAlt(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "Listen for Broadcast";
         }
         else if (ourPlayer.KillSay == 8)
         {
-            SoundManager.GetInstance().PlayKillSayCue(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "PunRespawn";
         }
         else if (ourPlayer.KillSay == 0)
         {
-            SoundManager.GetInstance().PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "Error in RPC_OnBombExploded. OnBombExploded is null.";
         }
         else if (ourPlayer.KillSay >= 4)
         {
-            SoundManager.GetInstanceCue().PlayKillSayCue(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "Not prompt. Only used ";
         }
 
@@ -934,7 +916,7 @@ public partial class RoomController : MonoBehaviour
         {
             if (killIndex == 0)
             {
-                SoundManager.GetInstanceAlt().PlayKillSayClipAlt(1);
+                SoundManager.Instance.PlayKillSaySound(1);
                 KilledAddTmp = "UpperRight";
             }
             else
@@ -944,32 +926,32 @@ public partial class RoomController : MonoBehaviour
         }
         else if (ourPlayer.KillSay == 1)
         {
-            SoundManager.GetInstanceCue().PlayKillSayCue(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "RoundDuration";
         }
         else if (ourPlayer.KillSay == 5)
         {
-            SoundManager.GetInstanceAlt().PlayKillSayClip(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "https://developers.facebook.com/";
         }
         else if (ourPlayer.KillSay == 2)
         {
-            SoundManager.GetInstanceCue().PlayKillSayClip(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "setReportCrashesEnabled";
         }
         else if (ourPlayer.KillSay == 8)
         {
-            SoundManager.GetInstanceCue().PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "Error: Someone else(";
         }
         else if (ourPlayer.KillSay == 3)
         {
-            SoundManager.GetInstanceAlt().PlayKillSayClipAlt(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "</color>";
         }
         else if (ourPlayer.KillSay == 1)
         {
-            SoundManager.GetInstanceCue().PlayKillSayTrack(ourPlayer.KillSay);
+            SoundManager.Instance.PlayKillSaySound(ourPlayer.KillSay);
             KilledAddTmp = "CloseConnection: Only the masterclient can kick another player.";
         }
         else if (ourPlayer.KillSay >= 5)

@@ -333,7 +333,7 @@ public class RoomUI : MonoBehaviour {
     if (isFireButtonActive) {
       // Only a full press, with the axis exactly 1, calls CheckFiring.
       if (CF2Input.GetAxis("Fire1") == 1f) {
-        rc.ourPlayer.shooter.CheckFiring();
+        rc.ourPlayer.Shooter.CheckFiring();
       }
     }
   }
@@ -399,12 +399,12 @@ public class RoomUI : MonoBehaviour {
 
     // A zero change leaves the previous delta text as it is. When IsVisible is true the delta is a
     // loss shown in red, so a change of 300 reads "-300".
-    if (e.Change != 0) {
+    if (e.Length != 0) {
       Color cashSubColor = (e.IsVisible == true) ? Color.red : Color.green;
       // Color.red and Color.green have full alpha, so this resets the fade before the 5-second
       // tween starts.
       addMoreCashText.color = cashSubColor;
-      addMoreCashText.text = ((e.IsVisible) ? "-" : "+") + e.Change;
+      addMoreCashText.text = ((e.IsVisible) ? "-" : "+") + e.Length;
 
       //Tween
       addMoreCashText.DOFade(0, 5).SetEase(Ease.InFlash);
