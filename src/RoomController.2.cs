@@ -131,10 +131,10 @@ public partial class RoomController : MonoBehaviour
     void RefreshSpawnProximity()
     {
         ClearSpawnPoints();
-        for (int i = 0; i < AllPlayers.Count; i++)
+        for (int i = 0; i < GameNetworkManager.Instance.AllTransformList.Count; i++)
         {
-            var CurrentPlayerKey = AllPlayers.ElementAt(i).Key;
-            var CurrentPlayerValue = AllPlayers.ElementAt(i).Value;
+            var CurrentPlayerKey = GameNetworkManager.Instance.AllTransformList.ElementAt(i).Key;
+            var CurrentPlayerValue = GameNetworkManager.Instance.AllTransformList.ElementAt(i).Value;
 
             // Entries whose Transform is null or destroyed are skipped, so they add nothing to any
             // point.
