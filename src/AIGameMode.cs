@@ -55,10 +55,10 @@ public class AIGameMode : GameModeBase
     /// &amp;&amp; binds tighter than ||, so a currentRespawnTime of -1 returns true whatever the
     /// team counts are. The team checks only matter when that time is something else.
     /// </summary>
-    public override bool CanRespawnTeamB()
+    public bool CanRespawnTeamB()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam == 4 || TeamACount <= TeamBCount)
-                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByScore() == 0)
+                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 0)
                 || RoomController.GetRoomInstance().currentRespawnTime == -1;
     }
 
@@ -70,10 +70,10 @@ public class AIGameMode : GameModeBase
                 && RoomController.Instance.currentRespawnTime == -1;
     }
 
-    public override bool CanRespawnTeamC()
+    public bool CanRespawnTeamC()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam == 4 || TeamACount <= TeamBCount)
-                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetLeadingTeamByKills() == 5)
+                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 5)
                 || RoomController.GetCurrentInstance().currentRespawnTime == -1;
     }
 
@@ -86,27 +86,27 @@ public class AIGameMode : GameModeBase
                 && RoomController.Instance.currentRespawnTime == -1;
     }
 
-    public override bool CanRespawnTeamH()
+    public bool CanRespawnTeamH()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam != 5 && TeamACount > TeamBCount || GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 2)
                 && RoomController.GetCurrentInstance().currentRespawnTime == -1;
     }
 
-    public override bool CanRespawnTeamD()
+    public bool CanRespawnTeamD()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam == 2 || TeamACount <= TeamBCount)
-                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetLeadingTeamByKills() == 2)
+                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 2)
                 || RoomController.GetInstance().currentRespawnTime == -1;
     }
 
-    public override bool CanRespawnTeamF()
+    public bool CanRespawnTeamF()
     {
         return (GameNetworkManager.Instance.LocalPlayerTeam == 4 || TeamACount <= TeamBCount)
-                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetLeadingTeamByKills() == 1)
+                && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1)
                 || RoomController.GetRoomInstance().currentRespawnTime == -1;
     }
 
-    public override bool CanRespawnTeamG()
+    public bool CanRespawnTeamG()
     {
         // All three parts must hold. The second part alone already requires local team 0 and equal
         // team counts.
@@ -119,27 +119,27 @@ public class AIGameMode : GameModeBase
     /// GetModeKillLimit, GetModeRoundCountAlt and GetModeRoundCount all return the same stored
     /// value. Changing the storage for one changes all three.
     /// </summary>
-    public override int GetModeKillLimit()
+    public int GetModeKillLimit()
     {
-        return PlayerPrefsStore.LoadLifeRobberValue();
+        return PlayerPrefsStore.AiGameModeCount;
     }
 
-    public override int GetModeRoundCountAlt()
+    public int GetModeRoundCountAlt()
     {
-        return PlayerPrefsStore.LoadLifeRobberValue();
+        return PlayerPrefsStore.AiGameModeCount;
     }
 
-    public override int GetModeRoundCount()
+    public int GetModeRoundCount()
     {
-        return PlayerPrefsStore.LoadLifeRobberValue();
+        return PlayerPrefsStore.AiGameModeCount;
     }
 
-    public override int GetTeamCountForMode()
+    public int GetTeamCountForMode()
     {
-        return PlayerPrefsStore.LoadEncodingValue();
+        return PlayerPrefsStore.AiGameModeCount;
     }
 
-    public override void SetModeCount(int value)
+    public void SetModeCount(int value)
     {
         PlayerPrefsStore.AiGameModeCount = value;
     }
@@ -148,22 +148,22 @@ public class AIGameMode : GameModeBase
     /// Writes the same slot as SetModeKillLimit, so setting the round count overwrites the kill
     /// limit and the reverse.
     /// </summary>
-    public override void SetModeRoundCount(int value)
+    public void SetModeRoundCount(int value)
     {
-        PlayerPrefsStore.SaveIntPref02(value);
+        PlayerPrefsStore.AiGameModeCount = value;
     }
 
-    public override void SetModeTimer(int value)
+    public void SetModeTimer(int value)
     {
-        PlayerPrefsStore.SaveIntPref01(value);
+        PlayerPrefsStore.AiGameModeCount = value;
     }
 
-    public override void SetModeKillLimit(int value)
+    public void SetModeKillLimit(int value)
     {
-        PlayerPrefsStore.SaveIntPref02(value);
+        PlayerPrefsStore.AiGameModeCount = value;
     }
 
-    public override void OnModeSync()
+    public void OnModeSync()
     {
         // Pass
     }
@@ -176,7 +176,7 @@ public class AIGameMode : GameModeBase
     /// </summary>
     public override void EndRound()
     {
-        AISpawnManager.Instance.HideAllFromSecondHealthScript();
+        AISpawnManager.Instance.HideAllHealthScripts();
         ReportRoundEnd(string.Empty);
         int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
         if (winnerTeam != 0)
@@ -202,30 +202,26 @@ public class AIGameMode : GameModeBase
             InGameController.Instance.StartCoroutine(LeaveRoomAfterDelay());
     }
 
-    /// <summary>
-    /// Compares the value from LoadEncodingValue, the same one GetTeamCountForMode returns, with
-    /// the threshold, not AiGameModeCount.
-    /// </summary>
-    public override void ShowWinScreenTdm()
+    public void ShowWinScreenTdm()
     {
-        AISpawnManager.Instance.HideAllHealthScriptsD();
+        AISpawnManager.Instance.HideAllHealthScripts();
         ReportRoundEnd(string.Empty);
-        int winnerTeam = PlayerStatManager.Instance.GetLeadingTeamByKills();
+        int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
         if (winnerTeam != 0)
         {
             if (PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.TeamDeathmatch)
-                SoundManager.GetInstanceCue().SetWinVolumeLevel(winnerTeam);
+                SoundManager.Instance.PlayWinSound(winnerTeam);
             PlayerProfile.Instance.SyncGamesPlayed();
         }
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
-            RoomController.GetInstance2().RoomHud.CDJHMCJMCJI(4);
+            RoomController.GetInstance2().RoomHud.UpdateImage_WinScreen(4);
         else
-            RoomController.GetInstance().RoomHud.CDJHMCJMCJI(winnerTeam == 0 ? 0 : winnerTeam);
+            RoomController.GetInstance().RoomHud.UpdateImage_WinScreen(winnerTeam == 0 ? 0 : winnerTeam);
         if (RoomController.GetRoomInstance().ourPlayer)
             GameNetworkManager.Instance.DestroyInNetwork(RoomController.Instance.ourPlayer.gameObject);
         RoomController.GetRoomInstance().ResetWelcomeCamera(false);
-        RoomController.GetCurrentInstance().RoomHud.FPHBMGADPCK(true);
-        if (PlayerPrefsStore.LoadEncodingValue() >= _howManyGamePlayerCanPlayAIMode)
+        RoomController.GetCurrentInstance().RoomHud.ChangeBuyPanelActivation(true);
+        if (PlayerPrefsStore.AiGameModeCount >= _howManyGamePlayerCanPlayAIMode)
             InGameController.Instance.StartCoroutine(LeaveRoomAfterDelay());
     }
 
@@ -239,43 +235,43 @@ public class AIGameMode : GameModeBase
         RoomController.Instance.RoomHud.LeaveRoom();
     }
 
-    public override void SetModeScore(int value)
+    public void SetModeScore(int value)
     {
         PlayerPrefsStore.AiGameModeCount = value;
     }
 
-    public override void ActivateModeForSpawns()
+    public void ActivateModeForSpawns()
     {
         base.DeinitializeMode();
-        GetSpawnManagerFive().DLIAIPPGMCK();
+        GetSpawnManagerFive().ClearHealthScripts();
         PlayerPrefsStore.IsGraphicsHigh = true;
     }
 
     public override void DeinitializeMode()
     {
         base.DeinitializeMode();
-        AISpawnManager.EFALBOMHANK();
+        AISpawnManager.ClearHealthScripts();
         PlayerPrefsStore.IsGraphicsHigh = false;
     }
 
-    public override void DeactivateModeSpawns()
+    public void DeactivateModeSpawns()
     {
         base.DeinitializeMode();
-        GetSpawnManagerSix().EFALBOMHANK();
+        GetSpawnManagerSix().ClearHealthScripts();
         PlayerPrefsStore.IsGraphicsHigh = false;
     }
 
-    public override void RequestEnterRoomNow()
+    public void RequestEnterRoomNow()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingMerged(RoundPhase.EnterRoom));
     }
 
-    public override void RequestRoundStartAgain()
+    public void RequestRoundStartAgain()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingCopy(RoundPhase.RoundStart));
     }
 
-    public override void RequestRoundStart()
+    public void RequestRoundStart()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingValue(RoundPhase.RoundStart));
     }
@@ -287,7 +283,7 @@ public class AIGameMode : GameModeBase
     public override void InitializeMode()
     {
         base.InitializeMode();
-        AISpawnManager.ClearAndSetInstanceE();
+        AISpawnManager.ClearAndSetInstance();
         PlayerPrefsStore.IsGraphicsHigh = true;
         _aiSpawned = false;
     }
@@ -312,25 +308,25 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnGameEndReset(BindingPair data)
+    protected void OnGameEndReset(BindingPair data)
     {
         if (data.ReadSecondEntry() == RoundPhase.GameEnd)
         {
             PlayerStatManager.Instance.ResetAll();
-            RoomController.GetInstance2().RoomHud.DBAPLENPKCP(1, 0);
+            RoomController.GetInstance2().RoomHud.UpdateRoundScorePanel(1, 0);
             if (_aiSpawned)
-                AISpawnManager.Instance.StartRespawnAllRoutine();
+                AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.GetInstance3().ourTeam == 0 || RoomController.GetInstance().ourTeam == 8)
                 RoomController.GetInstance3().EnterSpawnScreen(false);
         }
     }
 
-    protected override void OnRoundEndCheckTeams(BindingPair data)
+    protected void OnRoundEndCheckTeams(BindingPair data)
     {
         if (data.ReadSecondEntry() == RoundPhase.RoundEnd)
         {
-            PlayerStatManager.Instance.ClearAllPlayerStats();
-            RoomController.GetInstance().RoomHud.DBAPLENPKCP(0, 0);
+            PlayerStatManager.Instance.ResetAll();
+            RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(0, 0);
             if (_aiSpawned)
                 AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.GetRoomInstance().ourTeam == 0 || RoomController.Instance.ourTeam == 0)
@@ -338,25 +334,25 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnRoundResetTeams(BindingPair data)
+    protected void OnRoundResetTeams(BindingPair data)
     {
         if (data.ReadSecondValue() == RoundPhase.RoundEnd)
         {
             PlayerStatManager.Instance.ResetAll();
-            RoomController.GetRoomInstance().RoomHud.GGGFADJLICA(1, 1);
+            RoomController.GetRoomInstance().RoomHud.UpdateRoundScorePanel(1, 1);
             if (_aiSpawned)
-                AISpawnManager.Instance.StartRespawnAllRoutineG();
+                AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.GetCurrentInstance().ourTeam == 1 || RoomController.GetInstance2().ourTeam == 8)
                 RoomController.GetRoomInstance().EnterSpawnScreen(true);
         }
     }
 
-    protected override void OnRoundRestart(BindingPair data)
+    protected void OnRoundRestart(BindingPair data)
     {
         if (data.ReadSecondHeld() == RoundPhase.Restart)
         {
-            PlayerStatManager.Instance.ClearAllPlayerStats();
-            RoomController.GetInstance2().RoomHud.AEFHLKDJKPO(1, 0);
+            PlayerStatManager.Instance.ResetAll();
+            RoomController.GetInstance2().RoomHud.UpdateRoundScorePanel(1, 0);
             if (_aiSpawned)
                 AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.GetInstance3().ourTeam == 0 || RoomController.GetInstance2().ourTeam == 1)
@@ -364,27 +360,27 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnRoundEndReset(BindingPair data)
+    protected void OnRoundEndReset(BindingPair data)
     {
         if (data.ReadSecondSource() == RoundPhase.Restart)
         {
             PlayerStatManager.Instance.ResetAll();
-            RoomController.GetCurrentInstance().RoomHud.GGGFADJLICA(1, 0);
+            RoomController.GetCurrentInstance().RoomHud.UpdateRoundScorePanel(1, 0);
             if (_aiSpawned)
-                AISpawnManager.Instance.StartRespawnAllRoutine();
+                AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.GetRoomInstance().ourTeam == 0 || RoomController.Instance.ourTeam == 1)
                 RoomController.GetInstance().EnterSpawnScreen(true);
         }
     }
 
-    protected override void OnRoundResetScore(BindingPair data)
+    protected void OnRoundResetScore(BindingPair data)
     {
         if (data.ReadSecondValue() == RoundPhase.RoundEnd)
         {
-            PlayerStatManager.Instance.ClearAllPlayerStats();
+            PlayerStatManager.Instance.ResetAll();
             RoomController.GetCurrentInstance().RoomHud.UpdateRoundScorePanel(1, 1);
             if (_aiSpawned)
-                AISpawnManager.Instance.FBONDNNJCEO();
+                AISpawnManager.Instance.StartRespawnAllRoutineH();
             if (RoomController.Instance.ourTeam == 0 || RoomController.Instance.ourTeam == 5)
                 RoomController.GetRoomInstance().DoSpawn(true);
         }
@@ -396,7 +392,7 @@ public class AIGameMode : GameModeBase
     /// </summary>
     protected override void OnPlayerJoin(PayloadNode data)
     {
-        if (data.CurrentPayload.GPMEJLPFPML == GameNetworkManager.Instance.LocalActorId)
+        if (data.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.RoomHud.ActivateButtons(10, true);
             RoomController.Instance.PrepareRespawn();
@@ -405,26 +401,26 @@ public class AIGameMode : GameModeBase
             if (!_aiSpawned && !PlayerPrefsStore.IsRoomReady)
             {
                 _aiSpawned = true;
-                AISpawnManager.Instance.InitializeSpawnCountsByTeam(AISpawnSettings, (int)data.CurrentPayload.FBJEPMIFKPP);
+                AISpawnManager.Instance.InitializeSpawnCountsByTeam(AISpawnSettings, (int)data.CurrentPayload.Kind);
             }
         }
     }
 
-    protected override void OnBuyPhaseStarted(PayloadNode data)
+    protected void OnBuyPhaseStarted(PayloadNode data)
     {
-        if (data.PayloadView().KEEPCOFNNFP() == GameNetworkManager.Instance.LocalActorId)
+        if (data.PayloadView().Id == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.GetCurrentInstance().RoomHud.ActivateButtons(50, true);
             RoomController.Instance.RestartCoroutines();
             if (!_aiSpawned && !PlayerPrefsStore.IsRoomReady)
             {
                 _aiSpawned = false;
-                AISpawnManager.Instance.InitializeSpawnCountsWithRedBias(AISpawnSettings, (int)data.PayloadCopy().FIHOJBAOKIJ());
+                AISpawnManager.Instance.InitializeSpawnCountsByTeam(AISpawnSettings, (int)data.PayloadCopy().Kind);
             }
         }
     }
 
-    protected override void OnCustomEvent(TokenNode data)
+    protected void OnCustomEvent(TokenNode data)
     {
         // Pass
     }
@@ -439,12 +435,12 @@ public class AIGameMode : GameModeBase
         // Pass
     }
 
-    public override void OnPlayerLeft(TeamSide team)
+    public void OnPlayerLeft(TeamSide team)
     {
         // Pass
     }
 
-    public override void OnPlayerUpdate(TeamSide team)
+    public void OnPlayerUpdate(TeamSide team)
     {
         // Pass
     }
@@ -453,11 +449,11 @@ public class AIGameMode : GameModeBase
     /// Each RecordRef handler acts only when the event's actor is the local one, because ourPlayer
     /// and the buy button belong to the local client.
     /// </summary>
-    protected override void OnAIRevived(RecordRef data)
+    protected void OnAIRevived(RecordRef data)
     {
-        if (data.ReadId07().EEGEMIMJJGF() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId07().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget17();
+            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             // HideBuyButton runs as a coroutine on RoomController for BuyButtonTime, because this
             // asset cannot host coroutines.
             RoomController.GetInstance().StartCoroutine(RoomController.GetCurrentInstance().HideBuyButton(BuyButtonTime));
@@ -465,11 +461,11 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnAIRespawned(RecordRef data)
+    protected void OnAIRespawned(RecordRef data)
     {
-        if (data.ReadId17().JAACHADIICN() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId17().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget7();
+            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetInstance3().StartCoroutine(RoomController.GetInstance3().HideBuyButton(BuyButtonTime));
             RoomController.GetInstance2().ConfigureRoomUi();
         }
@@ -477,7 +473,7 @@ public class AIGameMode : GameModeBase
 
     protected override void OnTeamChange(RecordRef data)
     {
-        if (data.Id.GPMEJLPFPML == GameNetworkManager.Instance.LocalActorId)
+        if (data.Id.Value == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.Instance.StartCoroutine(RoomController.Instance.HideBuyButton(BuyButtonTime));
@@ -485,51 +481,51 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnLocalPlayerDied(RecordRef data)
+    protected void OnLocalPlayerDied(RecordRef data)
     {
-        if (data.ReadId13().MMDMKLPELAF() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId13().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetInstance3().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget33();
+            RoomController.GetInstance3().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetRoomInstance().StartCoroutine(RoomController.GetInstance3().HideBuyButton(BuyButtonTime));
             RoomController.Instance.ShowRoundEndUI();
         }
     }
 
-    protected override void OnEnemyDied(RecordRef data)
+    protected void OnEnemyDied(RecordRef data)
     {
-        if (data.ReadId13().EEGEMIMJJGF() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId13().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget13();
+            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetInstance2().StartCoroutine(RoomController.GetRoomInstance().HideBuyButton(BuyButtonTime));
             RoomController.GetRoomInstance().ShowRoundEndUI();
         }
     }
 
-    protected override void OnAIDied(RecordRef data)
+    protected void OnAIDied(RecordRef data)
     {
-        if (data.ReadId04().MALCBNEMAID() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId04().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget2();
+            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.Instance.StartCoroutine(RoomController.GetRoomInstance().HideBuyButton(BuyButtonTime));
             RoomController.GetInstance2().ShowRoundEndUI();
         }
     }
 
-    protected override void OnAIDeathRespawn(RecordRef data)
+    protected void OnAIDeathRespawn(RecordRef data)
     {
-        if (data.ReadId05().AJLGPCDLMIM() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId05().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetInstance3().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget18();
+            RoomController.GetInstance3().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetCurrentInstance().StartCoroutine(RoomController.GetInstance().HideBuyButton(BuyButtonTime));
             RoomController.GetInstance3().ShowRoundEndUI();
         }
     }
 
-    protected override void OnAIDeactivated(RecordRef data)
+    protected void OnAIDeactivated(RecordRef data)
     {
-        if (data.ReadId25().PEAHBDGANIP() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId25().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget26();
+            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetInstance2().StartCoroutine(RoomController.Instance.HideBuyButton(BuyButtonTime));
             RoomController.GetInstance2().ShowRoundEndUI();
         }
@@ -539,40 +535,40 @@ public class AIGameMode : GameModeBase
     /// The local-actor block changes camera and target state only for the local player. The score
     /// panel update below runs on every client for every event.
     /// </summary>
-    protected override void OnRoundEndTeamScore(ContentRecord data)
+    protected void OnRoundEndTeamScore(ContentRecord data)
     {
-        if (data.SnapshotPayload().LOFDOGLHFME() == GameNetworkManager.Instance.LocalActorId)
+        if (data.SnapshotPayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.Instance.RoomHud.DIPDGAOCIDO(-52, false);
-            RoomController.GetCurrentInstance().EnableWelcomeCamera(data.PeekPayload().OAONJCNKGHK());
-            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().UnregisterTarget3();
+            RoomController.Instance.RoomHud.ActivateButtons(10, true);
+            RoomController.GetCurrentInstance().EnableWelcomeCamera(data.PeekPayload().StartIndex);
+            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Deactive();
             RoomController.GetInstance3().CollectGarbageAndLogStats();
         }
-        RoomController.GetInstance().RoomHud.AEFHLKDJKPO(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(6));
+        RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(6));
     }
 
-    protected override void OnPlayerDeathScore(ContentRecord data)
+    protected void OnPlayerDeathScore(ContentRecord data)
     {
-        if (data.RetrievePayload().LOFDOGLHFME() == GameNetworkManager.Instance.LocalActorId)
+        if (data.RetrievePayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetInstance().RoomHud.DIPDGAOCIDO(-22, true);
-            RoomController.GetInstance().FollowPlayer(data.GetPayload().LGOGPJPAMPJ());
-            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().UnregisterTarget23();
+            RoomController.GetInstance().RoomHud.ActivateButtons(10, true);
+            RoomController.GetInstance().FollowPlayer(data.GetPayload().StartIndex);
+            RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Deactive();
             RoomController.GetInstance3().CollectGarbageAndLogStats();
         }
         RoomController.GetRoomInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(6));
     }
 
-    protected override void OnPlayerRespawned(ContentRecord data)
+    protected void OnPlayerRespawned(ContentRecord data)
     {
-        if (data.GetPayload().OEGNGOEBEEH() == GameNetworkManager.Instance.LocalActorId)
+        if (data.GetPayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetInstance3().RoomHud.CNBMDKIAKML(120, true);
-            RoomController.GetInstance().FollowPlayer(data.GetPayload().GCDEHFPKIHD());
-            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().UnregisterTarget13();
+            RoomController.GetInstance3().RoomHud.ActivateButtons(10, true);
+            RoomController.GetInstance().FollowPlayer(data.GetPayload().StartIndex);
+            RoomController.GetCurrentInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Deactive();
             RoomController.GetRoomInstance().CollectGarbageAndRestartScreenSize();
         }
-        RoomController.Instance.RoomHud.GGGFADJLICA(PlayerStatManager.Instance.ReadTeamKillScore(0), PlayerStatManager.Instance.ReadTeamKillScore(4));
+        RoomController.Instance.RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(4));
     }
 
     /// <summary>
@@ -581,29 +577,29 @@ public class AIGameMode : GameModeBase
     /// </summary>
     protected override void OnDamage(ContentRecord data)
     {
-        if (data.Payload.KHHHNMEBEMB == GameNetworkManager.Instance.LocalActorId)
+        if (data.Payload.EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.RoomHud.ActivateButtons(10, true);
-            RoomController.Instance.FollowPlayer(data.Payload.OKOFGDBBMEE);
+            RoomController.Instance.FollowPlayer(data.Payload.StartIndex);
             RoomController.Instance.ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Deactive();
             RoomController.Instance.PrepareRespawn();
         }
         RoomController.Instance.RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(2));
     }
 
-    protected override void OnTeamBScoreUpdated(ObjectProvider data)
+    protected void OnTeamBScoreUpdated(ObjectProvider data)
     {
-        RoomController.GetInstance().RoomHud.AEFHLKDJKPO(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(3));
+        RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(3));
     }
 
-    protected override void OnTeamScoreUpdated(ObjectProvider data)
+    protected void OnTeamScoreUpdated(ObjectProvider data)
     {
-        RoomController.GetInstance().RoomHud.AEFHLKDJKPO(PlayerStatManager.Instance.ReadTeamKillScore(1), PlayerStatManager.Instance.ReadTeamKillScore(3));
+        RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(3));
     }
 
-    protected override void OnTeamKillScoreUpdated(ObjectProvider data)
+    protected void OnTeamKillScoreUpdated(ObjectProvider data)
     {
-        RoomController.GetCurrentInstance().RoomHud.GGGFADJLICA(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(1));
+        RoomController.GetCurrentInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(1));
     }
 
     protected override void OnRoundEvent(ObjectProvider data)
@@ -615,25 +611,25 @@ public class AIGameMode : GameModeBase
     /// Buy menu handlers act only in the listed game modes; in any other mode the event leaves the
     /// buy panel and button as they are.
     /// </summary>
-    protected override void OnBuyMenuOpened(PositionNode data)
+    protected void OnBuyMenuOpened(PositionNode data)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AK47 || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.KNIFE || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            RoomController.GetRoomInstance().RoomHud.FPHBMGADPCK(true);
+            RoomController.GetRoomInstance().RoomHud.ChangeBuyPanelActivation(true);
             RoomController.GetInstance2().RoomHud.buyMenuButton.SetActive(true);
         }
     }
 
-    protected override void OnBuyMenuClosed(PositionNode data)
+    protected void OnBuyMenuClosed(PositionNode data)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AK47 || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            RoomController.GetRoomInstance().RoomHud.FPHBMGADPCK(false);
+            RoomController.GetRoomInstance().RoomHud.ChangeBuyPanelActivation(false);
             RoomController.GetInstance2().RoomHud.buyMenuButton.SetActive(false);
         }
     }
 
-    protected override void OnRoundBuyPanel(PositionNode data)
+    protected void OnRoundBuyPanel(PositionNode data)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.NULL)
         {
@@ -642,7 +638,7 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnBuyPanelDefuse(PositionNode data)
+    protected void OnBuyPanelDefuse(PositionNode data)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE)
         {
@@ -651,7 +647,7 @@ public class AIGameMode : GameModeBase
         }
     }
 
-    protected override void OnBuyMenuToggle(PositionNode data)
+    protected void OnBuyMenuToggle(PositionNode data)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.NULL || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.KNIFE || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.KNIFE)
         {
@@ -673,27 +669,27 @@ public class AIGameMode : GameModeBase
     /// Publishes after DelayBetweenRounds through InGameController. The Publish methods are static,
     /// so the delayed call does not depend on this asset's state.
     /// </summary>
-    public override void ScheduleRoundStart()
+    public void ScheduleRoundStart()
     {
-        InGameController.Instance.Invoke2(PublishRoundStart, DelayBetweenRounds);
+        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStart, DelayBetweenRounds);
     }
 
-    public override void ScheduleEnterRoomDelayed()
+    public void ScheduleEnterRoomDelayed()
     {
-        InGameController.Instance.Invoke2(PublishRoundStartCopy, DelayBetweenRounds);
+        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStartCopy, DelayBetweenRounds);
     }
 
-    public override void ScheduleEnterRoom()
+    public void ScheduleEnterRoom()
     {
-        InGameController.Instance.Invoke2(PublishEnterRoom, DelayBetweenRounds);
+        DelayedActionRunner.DelayAction(InGameController.Instance, PublishEnterRoom, DelayBetweenRounds);
     }
 
-    public override void ScheduleRoundLoop()
+    public void ScheduleRoundLoop()
     {
-        InGameController.Instance.Invoke2(PublishRoundStartDefault, DelayBetweenRounds);
+        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStartDefault, DelayBetweenRounds);
     }
 
-    public override void KDPDMGMNDEB()
+    public void KDPDMGMNDEB()
     {
         // Pass
     }
@@ -712,34 +708,34 @@ public class AIGameMode : GameModeBase
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.RoundStart));
     }
 
-    public override void RequestRoundStartNow()
+    public void RequestRoundStartNow()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingChained(RoundPhase.RoundStart));
     }
 
-    public override void OnModeCleanup()
+    public void OnModeCleanup()
     {
         // Pass
     }
 
-    public override void OnRoundPrepare()
+    public void OnRoundPrepare()
     {
         // Pass
     }
 
-    public override void OnModeReset()
+    public void OnModeReset()
     {
         // Pass
     }
 
-    public override void ActivateMode()
+    public void ActivateMode()
     {
         base.DeinitializeMode();
         AISpawnManager.ClearHealthScripts();
         PlayerPrefsStore.IsGraphicsHigh = true;
     }
 
-    public override void OnModeSuspend()
+    public void OnModeSuspend()
     {
         // Pass
     }
@@ -748,25 +744,25 @@ public class AIGameMode : GameModeBase
     /// Like InitializeMode: base setup, spawn manager reset, then _aiSpawned cleared so spawn
     /// counts are set up again on the next local join.
     /// </summary>
-    public override void ResetModeStateBeta()
+    public void ResetModeStateBeta()
     {
         base.InitializeMode();
-        GetSpawnManagerFour().ClearAndSetInstanceC();
+        GetSpawnManagerFour().ClearAndSetInstance();
         PlayerPrefsStore.IsGraphicsHigh = true;
         _aiSpawned = false;
     }
 
-    public override void OnModeEnd()
+    public void OnModeEnd()
     {
         // Pass
     }
 
-    public override void OnModeSetup()
+    public void OnModeSetup()
     {
         // Pass
     }
 
-    public override void OnModeUpdate()
+    public void OnModeUpdate()
     {
         // Pass
     }
@@ -774,7 +770,7 @@ public class AIGameMode : GameModeBase
     /// <summary>
     /// Same reset sequence as InitializeMode, ending with _aiSpawned cleared.
     /// </summary>
-    public override void ActivateModeForSpawnsAlt()
+    public void ActivateModeForSpawnsAlt()
     {
         base.InitializeMode();
         GetSpawnManagerThree().ClearAndSetInstance();
@@ -782,7 +778,7 @@ public class AIGameMode : GameModeBase
         _aiSpawned = false;
     }
 
-    public override void OnModeFinalize()
+    public void OnModeFinalize()
     {
         // Pass
     }
@@ -792,15 +788,15 @@ public class AIGameMode : GameModeBase
     /// </summary>
     public override void ResetRound()
     {
-        InGameController.Instance.Invoke2(PublishRoundStart, DelayBetweenRounds);
+        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStart, DelayBetweenRounds);
     }
 
-    public override void OnModeIdle()
+    public void OnModeIdle()
     {
         // Pass
     }
 
-    public override void OnModeStop()
+    public void OnModeStop()
     {
         // Pass
     }
@@ -810,12 +806,12 @@ public class AIGameMode : GameModeBase
         // Pass
     }
 
-    public override void OnModePause()
+    public void OnModePause()
     {
         // Pass
     }
 
-    public override void OnModeTick()
+    public void OnModeTick()
     {
         // Pass
     }
@@ -825,11 +821,11 @@ public class AIGameMode : GameModeBase
         // Pass
     }
 
-    protected override void OnAIKilled(RecordRef data)
+    protected void OnAIKilled(RecordRef data)
     {
-        if (data.ReadId26().CCACEIPOFHC() == GameNetworkManager.Instance.LocalActorId)
+        if (data.ReadId26().Value == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().RegisterTarget19();
+            RoomController.GetRoomInstance().ourPlayer.soldierAnimator.GetComponent<AITargetUpdater>().Active();
             RoomController.GetInstance3().StartCoroutine(RoomController.GetInstance3().HideBuyButton(BuyButtonTime));
             RoomController.GetInstance().ShowRoundStartUI();
         }
@@ -838,10 +834,10 @@ public class AIGameMode : GameModeBase
     /// <summary>
     /// Same reset sequence as InitializeMode, ending with _aiSpawned cleared.
     /// </summary>
-    public override void ResetModeStateAlt()
+    public void ResetModeStateAlt()
     {
         base.InitializeMode();
-        GetSpawnManagerInstance().ClearAndSetInstanceB();
+        GetSpawnManagerInstance().ClearAndSetInstance();
         PlayerPrefsStore.IsGraphicsHigh = true;
         _aiSpawned = false;
     }

@@ -16,12 +16,12 @@ public class BasicGameMode : GameModeBase
     /// </summary>
     private static System.Action delayedAction;
 
-    public override void OnModeSetup(TeamSide side)
+    public void OnModeSetup(TeamSide side)
     {
 
     }
 
-    public override bool CanSpawnTeamSix()
+    public bool CanSpawnTeamSix()
     {
         // && binds tighter than ||, so a respawn time of -1 returns true by itself, whatever the
         // team counts are. Otherwise the local player must already be on team 6, or team A must
@@ -31,22 +31,22 @@ public class BasicGameMode : GameModeBase
         return (GameNetworkManager.Instance.LocalPlayerTeam == 6 || TeamACount <= TeamBCount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 4) || RoomController.GetRoomInstance().currentRespawnTime == -1;
     }
 
-    protected override void HandleLocalPlayerKilled(ContentRecord record)
+    protected void HandleLocalPlayerKilled(ContentRecord record)
     {
         // Only events whose id matches the local actor change this client's HUD, camera and
         // coroutines.
-        if (record.QueryPayload().EFJFNCEKOAA() == GameNetworkManager.Instance.LocalActorId)
+        if (record.QueryPayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.GetInstance2().RoomHud.DIPDGAOCIDO(78, true);
+            RoomController.GetInstance2().RoomHud.ActivateButtons(10, true);
             // When these two payload values are equal the welcome camera is switched off;
             // otherwise it is enabled with a value from the payload.
-            if (record.GetPayload().GCDEHFPKIHD() == record.Payload.NPAEPIKNAFK())
+            if (record.GetPayload().StartIndex == record.Payload.EndIndex)
             {
                 RoomController.GetRoomInstance().SetWelcomeCameraActive(false);
             }
             else
             {
-                RoomController.GetRoomInstance().EnableWelcomeCamera(record.GetPayload().PEJMJJFGLDC());
+                RoomController.GetRoomInstance().EnableWelcomeCamera(record.GetPayload().StartIndex);
             }
 
             // Runs after the camera has been set, for the local actor only.
@@ -68,19 +68,19 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void OnMatchPrepared()
+    public void OnMatchPrepared()
     {
 
     }
 
-    public override void ForwardRoundReset()
+    public void ForwardRoundReset()
     {
         // Calls the base version directly, so an override of DeinitializeMode in this class is
         // bypassed.
         base.DeinitializeMode();
     }
 
-    public override void ShowRoundEndSummary()
+    public void ShowRoundEndSummary()
     {
         // Only free-for-all gets a tag; every other mode reports an empty string. The report is
         // sent before any winner is shown.
@@ -91,14 +91,14 @@ public class BasicGameMode : GameModeBase
         // team's sound.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
         {
-            string tempWinnerPlayer = PlayerStatManager.Instance.GetFirstScoringPlayerName();
+            string tempWinnerPlayer = PlayerStatManager.Instance.GetWinnerPlayerByKillCount();
             RoomController.GetInstance3().RoomHud.DeclareFFAWinner(tempWinnerPlayer);
         }
         else
         {
-            int winnerTeam = PlayerStatManager.Instance.GetLeadingTeamByKills();
-            SoundManager.Instance.SetWinVolumeTrack(winnerTeam);
-            RoomController.GetRoomInstance().RoomHud.FIJEJFGLCIM(winnerTeam);
+            int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
+            SoundManager.Instance.PlayWinSound(winnerTeam);
+            RoomController.GetRoomInstance().RoomHud.UpdateImage_WinScreen(winnerTeam);
         }
 
         // The game is counted before the player object is removed, so it is counted even when no
@@ -114,21 +114,21 @@ public class BasicGameMode : GameModeBase
         RoomController.GetInstance3().SetWelcomeCameraActive(false);
     }
 
-    public override void SetKillTarget(int value)
+    public void SetKillTarget(int value)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            PlayerPrefsStore.SaveIntPref05(value);
+            PlayerPrefsStore.FfaGameModeCount = value;
         }
         else
         {
-            PlayerPrefsStore.SaveFilterValue(value);
+            PlayerPrefsStore.TdmGameModeCount = value;
         }
     }
 
     protected override void OnPlayerJoin(PayloadNode node)
     {
-        if (node.CurrentPayload.GPMEJLPFPML == GameNetworkManager.Instance.LocalActorId)
+        if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
@@ -139,27 +139,27 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void OnRoundCleanup()
+    public void OnRoundCleanup()
     {
 
     }
 
-    public override bool CanSpawnTeamZero()
+    public bool CanSpawnTeamZero()
     {
         // Here the respawn test sits inside the second group, so -1 is required but not
         // sufficient. That group also requires local team 0, equal counts and a leading team other
         // than 0. The result is false for every other local team.
-        return (GameNetworkManager.Instance.LocalPlayerTeam == 0 || TeamBCount <= TeamACount) && (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetLeadingTeamByKills() != 0 && RoomController.GetInstance().currentRespawnTime == -1);
+        return (GameNetworkManager.Instance.LocalPlayerTeam == 0 || TeamBCount <= TeamACount) && (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 0 && RoomController.GetInstance().currentRespawnTime == -1);
     }
 
-    public override bool CanSpawnTeamSeven()
+    public bool CanSpawnTeamSeven()
     {
         // Same shape as CanSpawnTeamSix, checking team 7. A respawn time of -1 alone is enough to
         // return true.
         return (GameNetworkManager.Instance.LocalPlayerTeam == 7 || TeamACount <= TeamBCount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 7) || RoomController.GetInstance3().currentRespawnTime == -1;
     }
 
-    public override void ForwardRoundEnd()
+    public void ForwardRoundEnd()
     {
         base.DeinitializeMode();
     }
@@ -170,17 +170,17 @@ public class BasicGameMode : GameModeBase
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.RoundStart));
     }
 
-    public override void OnModeUpdate(TeamSide side)
+    public void OnModeUpdate(TeamSide side)
     {
 
     }
 
-    public override void OnMatchStarted()
+    public void OnMatchStarted()
     {
 
     }
 
-    public override void ForwardMatchStart()
+    public void ForwardMatchStart()
     {
         base.DeinitializeMode();
     }
@@ -224,7 +224,7 @@ public class BasicGameMode : GameModeBase
         RoomController.Instance.ResetWelcomeCamera(true);
     }
 
-    public override void ScheduleDelayedRoundStart()
+    public void ScheduleDelayedRoundStart()
     {
         InGameController inGameController = InGameController.Instance;
         if (delayedAction == null)
@@ -235,7 +235,7 @@ public class BasicGameMode : GameModeBase
         DelayedActionRunner.MakeDelay(inGameController, delayedAction, DelayBetweenRounds);
     }
 
-    public override void ResetRoundState()
+    public void ResetRoundState()
     {
         // Stats are cleared first, so the spawn screen and panel below start from reset totals.
         PlayerStatManager.Instance.ResetAll();
@@ -250,24 +250,24 @@ public class BasicGameMode : GameModeBase
         RoomController.GetInstance3().RoomHud.UpdateRoundScorePanel(1, 1);
     }
 
-    public override void OnRoundFinalize()
+    public void OnRoundFinalize()
     {
 
     }
 
-    public override void OnMatchEnded()
+    public void OnMatchEnded()
     {
 
     }
 
-    protected override void OnPlayerDefeated(PayloadNode node)
+    protected void OnPlayerDefeated(PayloadNode node)
     {
-        if (node.PayloadCopy().NGKINHNODIN() == GameNetworkManager.Instance.LocalActorId)
+        if (node.PayloadCopy().Id == GameNetworkManager.Instance.LocalActorId)
         {
             // The HUD buttons are touched only while the room is not yet ready.
             if (!PlayerPrefsStore.IsRoomReady)
             {
-                RoomController.GetRoomInstance().RoomHud.CNBMDKIAKML(33, true);
+                RoomController.GetRoomInstance().RoomHud.ActivateButtons(10, true);
             }
 
             // Runs for the local actor whether or not the room is ready.
@@ -275,19 +275,19 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    protected override void OnTeamEliminated(TokenNode token)
+    protected void OnTeamEliminated(TokenNode token)
     {
 
     }
 
-    public override bool CanSpawnTeamThree()
+    public bool CanSpawnTeamThree()
     {
         // Same shape as CanSpawnTeamSix, checking team 3, but the tie is broken by the score
         // winner rather than the kill-count winner. A respawn time of -1 alone is enough.
-        return (GameNetworkManager.Instance.LocalPlayerTeam == 3 || TeamACount <= TeamBCount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByScore() == 1) || RoomController.Instance.currentRespawnTime == -1;
+        return (GameNetworkManager.Instance.LocalPlayerTeam == 3 || TeamACount <= TeamBCount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1) || RoomController.Instance.currentRespawnTime == -1;
     }
 
-    protected override void ShowBuyMenuForTutorialModes(PositionNode node)
+    protected void ShowBuyMenuForTutorialModes(PositionNode node)
     {
         // In these modes the buy panel opens but the separate buy button stays hidden.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TUTORIAL || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AiPractice || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE)
@@ -297,12 +297,12 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void ForwardMatchEnd()
+    public void ForwardMatchEnd()
     {
         base.DeinitializeMode();
     }
 
-    public override void RaiseRoundStartEvent()
+    public void RaiseRoundStartEvent()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingLinked(RoundPhase.RoundStart));
     }
@@ -312,32 +312,32 @@ public class BasicGameMode : GameModeBase
         base.DeinitializeMode();
     }
 
-    public override void ForwardSetup()
+    public void ForwardSetup()
     {
         // Calls the base InitializeMode directly, skipping this class's override.
         base.InitializeMode();
     }
 
-    protected override void OnTeamScoreChanged(TokenNode token)
+    protected void OnTeamScoreChanged(TokenNode token)
     {
 
     }
 
-    public override void ShowMatchResults()
+    public void ShowMatchResults()
     {
         string modeTag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch ? ". Check if the server is available." : string.Empty;
         ReportRoundEnd(modeTag);
 
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
         {
-            string tempWinnerPlayer = PlayerStatManager.Instance.GetFirstScoringPlayerName();
-            RoomController.GetInstance3().RoomHud.AOAFIAMPKHA(tempWinnerPlayer);
+            string tempWinnerPlayer = PlayerStatManager.Instance.GetWinnerPlayerByKillCount();
+            RoomController.GetInstance3().RoomHud.DeclareFFAWinner(tempWinnerPlayer);
         }
         else
         {
-            int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByScore();
-            SoundManager.GetInstance().PlayWinSound(winnerTeam);
-            RoomController.GetInstance2().RoomHud.FIJEJFGLCIM(winnerTeam);
+            int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
+            SoundManager.Instance.PlayWinSound(winnerTeam);
+            RoomController.GetInstance2().RoomHud.UpdateImage_WinScreen(winnerTeam);
         }
 
         PlayerProfile.Instance.SyncGamesPlayed();
@@ -348,7 +348,7 @@ public class BasicGameMode : GameModeBase
         RoomController.GetInstance().ResetWelcomeCamera(true);
     }
 
-    public override void ShowFinalResults()
+    public void ShowFinalResults()
     {
         string modeTag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll ? "_History3ChromaTex" : string.Empty;
         ReportRoundEnd(modeTag);
@@ -361,7 +361,7 @@ public class BasicGameMode : GameModeBase
         else
         {
             int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
-            SoundManager.GetInstanceCue().PlayWinSound(winnerTeam);
+            SoundManager.Instance.PlayWinSound(winnerTeam);
             RoomController.GetInstance2().RoomHud.UpdateImage_WinScreen(winnerTeam);
         }
 
@@ -373,7 +373,7 @@ public class BasicGameMode : GameModeBase
         RoomController.GetRoomInstance().ResetWelcomeCamera(false);
     }
 
-    public override void ResetFinalStats()
+    public void ResetFinalStats()
     {
         PlayerStatManager.Instance.ResetAll();
         if (RoomController.GetInstance3().ourTeam == 0 || RoomController.GetInstance2().ourTeam == 0)
@@ -384,32 +384,32 @@ public class BasicGameMode : GameModeBase
         RoomController.GetCurrentInstance().RoomHud.UpdateRoundScorePanel(1, 1);
     }
 
-    public override void RaiseRoundStartSignal()
+    public void RaiseRoundStartSignal()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingFromValue(RoundPhase.RoundStart));
     }
 
-    protected override void OnPlayerKilledByOther(ContentRecord record)
+    protected void OnPlayerKilledByOther(ContentRecord record)
     {
-        if (record.ObtainPayload().LOFDOGLHFME() == GameNetworkManager.Instance.LocalActorId)
+        if (record.ObtainPayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
-            RoomController.Instance.RoomHud.DIPDGAOCIDO(22, true);
-            if (record.LoadPayload().LGOGPJPAMPJ() == record.PeekPayload().EFJFNCEKOAA())
+            RoomController.Instance.RoomHud.ActivateButtons(10, true);
+            if (record.LoadPayload().StartIndex == record.PeekPayload().EndIndex)
             {
                 RoomController.GetInstance2().SetWelcomeCameraActive(true);
             }
             else
             {
-                RoomController.Instance.EnableWelcomeCamera(record.LoadPayload().FNCEFFJNGNF());
+                RoomController.Instance.EnableWelcomeCamera(record.LoadPayload().StartIndex);
             }
 
             RoomController.GetInstance().PrepareRespawn();
         }
 
-        RoomController.GetRoomInstance().RoomHud.DBAPLENPKCP(PlayerStatManager.Instance.ReadTeamKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(8));
+        RoomController.GetRoomInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(8));
     }
 
-    public override void ForwardPhaseStart()
+    public void ForwardPhaseStart()
     {
         base.DeinitializeMode();
     }
@@ -419,14 +419,14 @@ public class BasicGameMode : GameModeBase
 
     }
 
-    public override void ForwardPhaseEnd()
+    public void ForwardPhaseEnd()
     {
         base.DeinitializeMode();
     }
 
-    protected override void OnBuyPhaseEnded(RecordRef record)
+    protected void OnBuyPhaseEnded(RecordRef record)
     {
-        if (record.ReadId14().MNMGAJFKCNB() == GameNetworkManager.Instance.LocalActorId)
+        if (record.ReadId14().Value == GameNetworkManager.Instance.LocalActorId)
         {
             // The coroutine is hosted on RoomController. It stops early if that component's object
             // is disabled or destroyed before BuyButtonTime elapses.
@@ -437,20 +437,20 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void ShowDefeatResults()
+    public void ShowDefeatResults()
     {
         string modeTag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch ? "Waylay Dave" : string.Empty;
         ReportRoundEnd(modeTag);
 
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            string tempWinnerPlayer = PlayerStatManager.Instance.GetFirstScoringPlayerName();
-            RoomController.GetInstance2().RoomHud.IGAPHLGJNHD(tempWinnerPlayer);
+            string tempWinnerPlayer = PlayerStatManager.Instance.GetWinnerPlayerByKillCount();
+            RoomController.GetInstance2().RoomHud.DeclareFFAWinner(tempWinnerPlayer);
         }
         else
         {
             int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
-            SoundManager.GetInstance().SetWinVolumeAlt(winnerTeam);
+            SoundManager.Instance.PlayWinSound(winnerTeam);
             RoomController.GetInstance2().RoomHud.UpdateImage_WinScreen(winnerTeam);
         }
 
@@ -462,16 +462,16 @@ public class BasicGameMode : GameModeBase
         RoomController.GetCurrentInstance().SetWelcomeCameraActive(false);
     }
 
-    public override int GetKillTarget()
+    public int GetKillTarget()
     {
         // Free-for-all and other modes read the kill target from separate preferences.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            return PlayerPrefsStore.LoadAnalyticsValue();
+            return PlayerPrefsStore.FfaGameModeCount;
         }
         else
         {
-            return PlayerPrefsStore.LoadRoundEndValue();
+            return PlayerPrefsStore.TdmGameModeCount;
         }
     }
 
@@ -480,13 +480,13 @@ public class BasicGameMode : GameModeBase
 
     }
 
-    protected override void OnPlayerRevived(PayloadNode node)
+    protected void OnPlayerRevived(PayloadNode node)
     {
-        if (node.CurrentPayload.GLEAOMEBGDP() == GameNetworkManager.Instance.LocalActorId)
+        if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
-                RoomController.GetRoomInstance().RoomHud.CNBMDKIAKML(113, true);
+                RoomController.GetRoomInstance().RoomHud.ActivateButtons(10, true);
             }
 
             RoomController.GetInstance2().CollectGarbageAndRestartScreenSize();
@@ -498,7 +498,7 @@ public class BasicGameMode : GameModeBase
         base.InitializeMode();
     }
 
-    protected override void OnRoundLoaded(BindingPair pair)
+    protected void OnRoundLoaded(BindingPair pair)
     {
 
     }
@@ -510,12 +510,12 @@ public class BasicGameMode : GameModeBase
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingDeferred(RoundPhase.RoundStart));
     }
 
-    public override void ForwardRestart()
+    public void ForwardRestart()
     {
         base.DeinitializeMode();
     }
 
-    public override void ScheduleRoundStartWithDelay()
+    public void ScheduleRoundStartWithDelay()
     {
         InGameController inGameController = InGameController.Instance;
         if (delayedAction == null)
@@ -531,48 +531,48 @@ public class BasicGameMode : GameModeBase
 
     }
 
-    protected override void OnScoreUpdated(ObjectProvider provider)
+    protected void OnScoreUpdated(ObjectProvider provider)
     {
-        RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.ReadTeamKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(5));
+        RoomController.GetInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(5));
     }
 
-    public override void ForwardCompletion()
+    public void ForwardCompletion()
     {
         base.DeinitializeMode();
     }
 
-    public override bool CanSpawnTeamFour()
+    public bool CanSpawnTeamFour()
     {
         // The outer parentheses make a respawn time of -1 required in every case. Example: local
         // team 2, A=4, B=3 gives true at -1 and false at 0.
         return ((GameNetworkManager.Instance.LocalPlayerTeam != 4 && TeamACount > TeamBCount) || (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 6)) && RoomController.Instance.currentRespawnTime == -1;
     }
 
-    public override void OnModeEnter(TeamSide side)
+    public void OnModeEnter(TeamSide side)
     {
 
     }
 
-    public override void OnRoundAbort()
+    public void OnRoundAbort()
     {
 
     }
 
-    protected override void OnBuyPhaseStarted(RecordRef record)
+    protected void OnBuyPhaseStarted(RecordRef record)
     {
-        if (record.ReadId11().KGKKJOIIJLK() == GameNetworkManager.Instance.LocalActorId)
+        if (record.ReadId11().Value == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.StartCoroutine(RoomController.GetInstance2().HideBuyButton(BuyButtonTime));
             RoomController.GetInstance().ActivateHUD();
         }
     }
 
-    public override void OnModeExit()
+    public void OnModeExit()
     {
 
     }
 
-    public override void SetRoundLimit(int value)
+    public void SetRoundLimit(int value)
     {
         // In free-for-all the round limit is stored in FfaGameModeCount, the same key
         // GameModeCount uses. Setting one changes the other.
@@ -582,11 +582,11 @@ public class BasicGameMode : GameModeBase
         }
         else
         {
-            PlayerPrefsStore.SaveSlicerValue(value);
+            PlayerPrefsStore.TdmGameModeCount = value;
         }
     }
 
-    public override void ForwardShutdown()
+    public void ForwardShutdown()
     {
         base.InitializeMode();
     }
@@ -596,43 +596,43 @@ public class BasicGameMode : GameModeBase
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.RoundStart));
     }
 
-    protected override void OnPlayerLeft(PayloadNode node)
+    protected void OnPlayerLeft(PayloadNode node)
     {
-        if (node.PayloadCache().KEEPCOFNNFP() == GameNetworkManager.Instance.LocalActorId)
+        if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
-                RoomController.GetInstance2().RoomHud.CNBMDKIAKML(-7, false);
+                RoomController.GetInstance2().RoomHud.ActivateButtons(10, true);
             }
 
             RoomController.GetRoomInstance().CollectGarbageAndRestartScreenSize();
         }
     }
 
-    protected override void OnPhaseTransition(BindingPair pair)
+    protected void OnPhaseTransition(BindingPair pair)
     {
 
     }
 
-    public override void OnModeDeactivated(TeamSide side)
+    public void OnModeDeactivated(TeamSide side)
     {
 
     }
 
     protected override void OnDamage(ContentRecord record)
     {
-        if (record.Payload.KHHHNMEBEMB == GameNetworkManager.Instance.LocalActorId)
+        if (record.Payload.EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.RoomHud.ActivateButtons(10, true);
             // Equal ids reset the welcome camera; otherwise the camera follows the actor in
-            // OKOFGDBBMEE.
-            if (record.Payload.OKOFGDBBMEE == record.Payload.KHHHNMEBEMB)
+            // StartIndex.
+            if (record.Payload.StartIndex == record.Payload.EndIndex)
             {
                 RoomController.Instance.ResetWelcomeCamera(true);
             }
             else
             {
-                RoomController.Instance.FollowPlayer(record.Payload.OKOFGDBBMEE);
+                RoomController.Instance.FollowPlayer(record.Payload.StartIndex);
             }
 
             // Respawn is prepared after the camera choice, for the local actor only.
@@ -648,7 +648,7 @@ public class BasicGameMode : GameModeBase
         RoomController.Instance.RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(2));
     }
 
-    public override void OnModeFrame(TeamSide side)
+    public void OnModeFrame(TeamSide side)
     {
 
     }
@@ -660,12 +660,12 @@ public class BasicGameMode : GameModeBase
         return ((GameNetworkManager.Instance.LocalPlayerTeam != 1 && TeamBCount > TeamACount) || (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 1)) && RoomController.Instance.currentRespawnTime == -1;
     }
 
-    public override void OnModeLateUpdate(TeamSide side)
+    public void OnModeLateUpdate(TeamSide side)
     {
 
     }
 
-    public override void BroadcastEnterRoom()
+    public void BroadcastEnterRoom()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.EnterRoom));
     }
@@ -675,12 +675,12 @@ public class BasicGameMode : GameModeBase
 
     }
 
-    protected override void OnPhaseEnded(BindingPair pair)
+    protected void OnPhaseEnded(BindingPair pair)
     {
 
     }
 
-    public override void NotifyEnterRoom()
+    public void NotifyEnterRoom()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.EnterRoom));
     }
@@ -692,23 +692,23 @@ public class BasicGameMode : GameModeBase
         return ((GameNetworkManager.Instance.LocalPlayerTeam != 2 && TeamACount > TeamBCount) || (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 2)) && RoomController.Instance.currentRespawnTime == -1;
     }
 
-    protected override void OnKillScoreUpdated(ObjectProvider provider)
+    protected void OnKillScoreUpdated(ObjectProvider provider)
     {
-        RoomController.GetInstance2().RoomHud.DBAPLENPKCP(PlayerStatManager.Instance.ReadTeamKillScore(0), PlayerStatManager.Instance.ReadTeamKillScore(6));
+        RoomController.GetInstance2().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(6));
     }
 
-    protected override void OnTeamRoundEnded(TokenNode token)
+    protected void OnTeamRoundEnded(TokenNode token)
     {
 
     }
 
-    public override bool CanSpawnTeamEight()
+    public bool CanSpawnTeamEight()
     {
         // Respawn time -1 is always required. The tie case excludes a kill-count winner of 3.
         return ((GameNetworkManager.Instance.LocalPlayerTeam != 8 && TeamACount > TeamBCount) || (GameNetworkManager.Instance.LocalPlayerTeam == 0 && TeamBCount == TeamACount && PlayerStatManager.Instance.GetWinnerTeamByKillCount() != 3)) && RoomController.GetInstance3().currentRespawnTime == -1;
     }
 
-    public override void OnModeFixedUpdate(TeamSide side)
+    public void OnModeFixedUpdate(TeamSide side)
     {
 
     }
@@ -741,21 +741,21 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void ShowMatchSummary()
+    public void ShowMatchSummary()
     {
         string modeTag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll ? "_ExposureCompensation" : string.Empty;
         ReportRoundEnd(modeTag);
 
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
-            string tempWinnerPlayer = PlayerStatManager.Instance.GetFirstScoringPlayerName();
-            RoomController.GetRoomInstance().RoomHud.HCEDJIMCCIK(tempWinnerPlayer);
+            string tempWinnerPlayer = PlayerStatManager.Instance.GetWinnerPlayerByKillCount();
+            RoomController.GetRoomInstance().RoomHud.DeclareFFAWinner(tempWinnerPlayer);
         }
         else
         {
-            int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByScore();
-            SoundManager.Instance.SetWinVolumeClip(winnerTeam);
-            RoomController.GetCurrentInstance().RoomHud.FIJEJFGLCIM(winnerTeam);
+            int winnerTeam = PlayerStatManager.Instance.GetWinnerTeamByKillCount();
+            SoundManager.Instance.PlayWinSound(winnerTeam);
+            RoomController.GetCurrentInstance().RoomHud.UpdateImage_WinScreen(winnerTeam);
         }
 
         PlayerProfile.Instance.IncreaseTotalGamePlayed();
@@ -766,13 +766,13 @@ public class BasicGameMode : GameModeBase
         RoomController.GetInstance3().ResetWelcomeCamera(false);
     }
 
-    public override bool CanRespawnTeamEight()
+    public bool CanRespawnTeamEight()
     {
         // Same shape as CanSpawnTeamSix, checking team 8. A respawn time of -1 alone is enough.
         return (GameNetworkManager.Instance.LocalPlayerTeam == 8 || TeamACount <= TeamBCount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1) || RoomController.GetInstance().currentRespawnTime == -1;
     }
 
-    public override void ForwardRefresh()
+    public void ForwardRefresh()
     {
         base.InitializeMode();
     }
@@ -782,7 +782,7 @@ public class BasicGameMode : GameModeBase
 
     }
 
-    public override void ScheduleRoundStartNow()
+    public void ScheduleRoundStartNow()
     {
         InGameController inGameController = InGameController.Instance;
         if (delayedAction == null)
@@ -793,48 +793,48 @@ public class BasicGameMode : GameModeBase
         DelayedActionRunner.MakeDelay(inGameController, delayedAction, DelayBetweenRounds);
     }
 
-    protected override void ShowBuyMenuForRifleModes(PositionNode node)
+    protected void ShowBuyMenuForRifleModes(PositionNode node)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AWP || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AK47)
         {
-            RoomController.GetRoomInstance().RoomHud.FPHBMGADPCK(true);
+            RoomController.GetRoomInstance().RoomHud.ChangeBuyPanelActivation(true);
             RoomController.GetInstance3().RoomHud.buyMenuButton.SetActive(false);
         }
     }
 
-    public override void OnRoundPaused()
+    public void OnRoundPaused()
     {
 
     }
 
-    protected override void OnBuyPhaseClosed(RecordRef record)
+    protected void OnBuyPhaseClosed(RecordRef record)
     {
-        if (record.ReadId20().IAEGDCJJNAD() == GameNetworkManager.Instance.LocalActorId)
+        if (record.ReadId20().Value == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.StartCoroutine(RoomController.GetCurrentInstance().HideBuyButton(BuyButtonTime));
             RoomController.GetRoomInstance().ShowRoundStartUI();
         }
     }
 
-    protected override void OnPhaseStarted(BindingPair pair)
+    protected void OnPhaseStarted(BindingPair pair)
     {
 
     }
 
-    protected override void OnPlayerRespawnRequested(PayloadNode node)
+    protected void OnPlayerRespawnRequested(PayloadNode node)
     {
-        if (node.PayloadCache().POAFGOGLBEF() == GameNetworkManager.Instance.LocalActorId)
+        if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
-                RoomController.GetInstance().RoomHud.DIPDGAOCIDO(16, false);
+                RoomController.GetInstance().RoomHud.ActivateButtons(10, true);
             }
 
             RoomController.GetInstance().CollectGarbageAndLogStats();
         }
     }
 
-    protected override void ShowBuyMenuForWeaponModes(PositionNode node)
+    protected void ShowBuyMenuForWeaponModes(PositionNode node)
     {
         // In these modes both the buy panel and the buy button are shown.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.AK47 || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TUTORIAL || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.KNIFE)
@@ -844,14 +844,14 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override bool CanRespawnTeamOne()
+    public bool CanRespawnTeamOne()
     {
         // The respawn test is inside the second group, so -1 only satisfies that group. The local
         // team must still be 1, or B must not outnumber A.
-        return (GameNetworkManager.Instance.LocalPlayerTeam == 1 || TeamBCount <= TeamACount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetLeadingTeamByKills() == 1 || RoomController.GetInstance2().currentRespawnTime == -1);
+        return (GameNetworkManager.Instance.LocalPlayerTeam == 1 || TeamBCount <= TeamACount) && (GameNetworkManager.Instance.LocalPlayerTeam != 0 || TeamBCount != TeamACount || PlayerStatManager.Instance.GetWinnerTeamByKillCount() == 1 || RoomController.GetInstance2().currentRespawnTime == -1);
     }
 
-    public override void ScheduleRoundStartAfterDelay()
+    public void ScheduleRoundStartAfterDelay()
     {
         InGameController inGameController = InGameController.Instance;
         if (delayedAction == null)
@@ -862,32 +862,32 @@ public class BasicGameMode : GameModeBase
         DelayedActionRunner.MakeDelay(inGameController, delayedAction, DelayBetweenRounds);
     }
 
-    protected override void OnPlayerSpectated(ContentRecord record)
+    protected void OnPlayerSpectated(ContentRecord record)
     {
-        if (record.LoadPayload().OEGNGOEBEEH() == GameNetworkManager.Instance.LocalActorId)
+        if (record.LoadPayload().EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.GetInstance3().RoomHud.ActivateButtons(-20, false);
-            if (record.Payload.KPJOPLAJMCO() == record.LoadPayload().NPAEPIKNAFK())
+            if (record.Payload.StartIndex == record.LoadPayload().EndIndex)
             {
                 RoomController.GetCurrentInstance().ResetWelcomeCamera(false);
             }
             else
             {
-                RoomController.GetInstance2().EnableWelcomeCamera(record.TakePayload().CJAELPMEILI());
+                RoomController.GetInstance2().EnableWelcomeCamera(record.TakePayload().StartIndex);
             }
 
             RoomController.GetCurrentInstance().CollectGarbageAndLogStats();
         }
 
-        RoomController.Instance.RoomHud.DBAPLENPKCP(PlayerStatManager.Instance.ReadTeamKillScore(0), PlayerStatManager.Instance.ReadTeamKillScore(5));
+        RoomController.Instance.RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(0), PlayerStatManager.Instance.GetTeamTotalKillScore(5));
     }
 
-    public override void SendRoundStartSignal()
+    public void SendRoundStartSignal()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingDeferred(RoundPhase.RoundStart));
     }
 
-    public override int GetRoundLimit()
+    public int GetRoundLimit()
     {
         // In free-for-all this returns the same stored value as GameModeCount.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
@@ -896,24 +896,24 @@ public class BasicGameMode : GameModeBase
         }
         else
         {
-            return PlayerPrefsStore.LoadTextureValue();
+            return PlayerPrefsStore.TdmGameModeCount;
         }
     }
 
-    public override int GetRoundTimeLimit()
+    public int GetRoundTimeLimit()
     {
         // Team deathmatch and other modes read the time limit from separate preferences.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
         {
-            return PlayerPrefsStore.LoadRewardName();
+            return PlayerPrefsStore.FfaGameModeCount;
         }
         else
         {
-            return PlayerPrefsStore.LoadIntPref01();
+            return PlayerPrefsStore.TdmGameModeCount;
         }
     }
 
-    public override void ResetRoundScores()
+    public void ResetRoundScores()
     {
         // Stats are cleared before any spawn-screen change or HUD update reads them.
         PlayerStatManager.Instance.ResetAll();
@@ -922,17 +922,17 @@ public class BasicGameMode : GameModeBase
             RoomController.Instance.EnterSpawnScreen(false);
         }
 
-        RoomController.GetInstance3().RoomHud.AEFHLKDJKPO(0, 0);
+        RoomController.GetInstance3().RoomHud.UpdateRoundScorePanel(0, 0);
     }
 
-    public override void ForwardEnd()
+    public void ForwardEnd()
     {
         base.InitializeMode();
     }
 
     protected override void OnTeamChange(RecordRef record)
     {
-        if (record.Id.GPMEJLPFPML == GameNetworkManager.Instance.LocalActorId)
+        if (record.Id.Value == GameNetworkManager.Instance.LocalActorId)
         {
             // The hide timer starts before the HUD is activated. Both steps apply to the local
             // actor only.
@@ -941,7 +941,7 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void SetRoundTimeLimit(int value)
+    public void SetRoundTimeLimit(int value)
     {
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
         {
@@ -949,23 +949,23 @@ public class BasicGameMode : GameModeBase
         }
         else
         {
-            PlayerPrefsStore.SaveIntPref04(value);
+            PlayerPrefsStore.TdmGameModeCount = value;
         }
     }
 
-    public override void OnMatchReset()
+    public void OnMatchReset()
     {
 
     }
 
-    public override void OnModeSuspended(TeamSide side)
+    public void OnModeSuspended(TeamSide side)
     {
 
     }
 
-    protected override void OnPlayerReconnected(PayloadNode node)
+    protected void OnPlayerReconnected(PayloadNode node)
     {
-        if (node.CurrentPayload.HOIFKMAONAC() == GameNetworkManager.Instance.LocalActorId)
+        if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
@@ -976,7 +976,7 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    protected override void ShowBuyMenuForDefuseModes(PositionNode node)
+    protected void ShowBuyMenuForDefuseModes(PositionNode node)
     {
         // In these modes the buy panel closes while the buy button stays visible.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.KNIFE || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch)
@@ -986,22 +986,22 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    protected override void OnPhaseChanged(BindingPair pair)
+    protected void OnPhaseChanged(BindingPair pair)
     {
 
     }
 
-    public override void SendRoundStartEvent()
+    public void SendRoundStartEvent()
     {
         MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.RoundStart));
     }
 
-    protected override void OnRoundScoreChanged(ObjectProvider provider)
+    protected void OnRoundScoreChanged(ObjectProvider provider)
     {
-        RoomController.GetRoomInstance().RoomHud.GGGFADJLICA(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.ReadTeamKillScore(0));
+        RoomController.GetRoomInstance().RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamTotalKillScore(1), PlayerStatManager.Instance.GetTeamTotalKillScore(0));
     }
 
-    protected override void HideBuyMenuForTutorial(PositionNode node)
+    protected void HideBuyMenuForTutorial(PositionNode node)
     {
         // In these modes both the panel and the button are hidden.
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TUTORIAL)
@@ -1011,9 +1011,9 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    protected override void OnPlayerSpawnRequested(PayloadNode node)
+    protected void OnPlayerSpawnRequested(PayloadNode node)
     {
-        if (node.PayloadCache().GPMEJLPFPML == GameNetworkManager.Instance.LocalActorId)
+        if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
             if (!PlayerPrefsStore.IsRoomReady)
             {
@@ -1024,7 +1024,7 @@ public class BasicGameMode : GameModeBase
         }
     }
 
-    public override void OnModeDestroyed()
+    public void OnModeDestroyed()
     {
 
     }
@@ -1042,7 +1042,7 @@ public class BasicGameMode : GameModeBase
         RoomController.Instance.RoomHud.UpdateRoundScorePanel(0, 0);
     }
 
-    public override void ResetAndSpawnTeamZero()
+    public void ResetAndSpawnTeamZero()
     {
         PlayerStatManager.Instance.ResetAll();
         if (RoomController.GetInstance3().ourTeam == 0 || RoomController.GetRoomInstance().ourTeam == 7)
@@ -1050,6 +1050,6 @@ public class BasicGameMode : GameModeBase
             RoomController.Instance.DoSpawn(false);
         }
 
-        RoomController.GetInstance2().RoomHud.DBAPLENPKCP(0, 0);
+        RoomController.GetInstance2().RoomHud.UpdateRoundScorePanel(0, 0);
     }
 }

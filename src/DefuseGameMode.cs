@@ -105,14 +105,14 @@ public class DefuseGameMode : GameModeBase
 
     protected override void OnTeamChange(RecordRef message)
     {
-        if (message.Id.PlayerId == GameNetworkManager.Instance.LocalActorId)
+        if (message.Id.Value == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.StartCoroutine(RoomController.Instance.HideBuyButton(BuyButtonTime));
 
             RoomController.Instance.ActivateHUD();
         }
 
-        _tempPlayer = GameNetworkManager.Instance.FindPlayerByActorID(message.Id.PlayerId);
+        _tempPlayer = GameNetworkManager.Instance.FindPlayerByActorID(message.Id.Value);
         // Actor of new player is bomb holder
         if (_tempPlayer.PlayerId == PlayerPrefsStore.KillStreak)
         {
@@ -224,9 +224,9 @@ public class DefuseGameMode : GameModeBase
         // Set on every plant and cleared in DisableRoomSpawning. It decides whether a timeout or a
         // red wipe-out ends the round.
         PlayerPrefsStore.IsRankedMode = true;
-        var planter = GameNetworkManager.Instance.FindPlayerByActorID(message.Identifier.ActorId);
+        var planter = GameNetworkManager.Instance.FindPlayerByActorID(message.Identifier.Value);
         // Plant request was from you
-        if (message.Identifier.ActorId == GameNetworkManager.Instance.LocalActorId)
+        if (message.Identifier.Value == GameNetworkManager.Instance.LocalActorId)
         {
             Inventory.Instance.RemoveBomb();
             Inventory.Instance.SwitchWeaponTo(WeaponSlot.Primary);
@@ -333,10 +333,10 @@ public class DefuseGameMode : GameModeBase
 
         if (PlayerPrefsStore.ActiveProfile == RoundPhase.Playing)
         {
-            if (message.CurrentPayload.PlayerId == GameNetworkManager.Instance.LocalActorId)
+            if (message.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
             {
                 RoomController.Instance.RoomHud.ChangeRoundStartWarningActivation(true);
-                var players = PlayerStatManager.Instance.GetAliveTeamPlayers(message.CurrentPayload.Team);
+                var players = PlayerStatManager.Instance.GetAliveTeamPlayers(message.CurrentPayload.Kind);
                 if (players.Count > 0)
                 {
                     // The camera does not follow the local player; with no alive teammate, it
@@ -434,7 +434,7 @@ public class DefuseGameMode : GameModeBase
     protected override void OnPlayerSpawn(TokenNode message)
     {
         // if Die player is bomb holder
-        if (message.CurrentToken.ActorNumber == PlayerPrefsStore.KillStreak)
+        if (message.CurrentToken.Start == PlayerPrefsStore.KillStreak)
         {
             // Remove bomb from him
             DropBombBackpack();
@@ -443,9 +443,9 @@ public class DefuseGameMode : GameModeBase
         // See if any team has still players left, if no, the other team wins
         if (_roundWinner == TeamSide.None)
         {
-            if (PlayerStatManager.Instance.IsTeamKilled(message.CurrentToken.TeamIndex))
+            if (PlayerStatManager.Instance.IsTeamKilled(message.CurrentToken.Kind))
             {
-                if (message.CurrentToken.TeamIndex == TeamSide.BlueTeam)
+                if (message.CurrentToken.Kind == TeamSide.BlueTeam)
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.RedTeam);
                 }
@@ -457,7 +457,7 @@ public class DefuseGameMode : GameModeBase
             }
         }
 
-        TeamSide team = message.CurrentToken.TeamIndex;
+        TeamSide team = message.CurrentToken.Kind;
         TeamSide winner = team == TeamSide.BlueTeam ? TeamSide.RedTeam : TeamSide.BlueTeam;
         // A team with no players left loses only while the other team still has two or more, so a
         // 0 vs 1 count does not end the round here. If a winner was already set, the round is
@@ -484,9 +484,9 @@ public class DefuseGameMode : GameModeBase
         // See if any team has still players left, if no, the other team wins
         if (_roundWinner == TeamSide.None)
         {
-            if (PlayerStatManager.Instance.IsTeamKilled(message.Payload.Team))
+            if (PlayerStatManager.Instance.IsTeamKilled(message.Payload.EndKind))
             {
-                if (message.Payload.Team == TeamSide.BlueTeam)
+                if (message.Payload.EndKind == TeamSide.BlueTeam)
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.RedTeam);
                 }
@@ -498,22 +498,22 @@ public class DefuseGameMode : GameModeBase
             }
         }
 
-        if (message.Payload.VictimId == PlayerPrefsStore.KillStreak)
+        if (message.Payload.EndIndex == PlayerPrefsStore.KillStreak)
         {
             DropBombBackpack();
         }
 
-        if (message.Payload.VictimId == GameNetworkManager.Instance.LocalActorId)
+        if (message.Payload.EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
             RoomController.Instance.RoomHud.ActivateButtons(10, true);
             // A self-kill has no teammate to hand the camera to, so the welcome camera is used.
-            if (message.Payload.KillerId == message.Payload.VictimId)
+            if (message.Payload.StartIndex == message.Payload.EndIndex)
             {
                 RoomController.Instance.ResetWelcomeCamera(true);
             }
             else
             {
-                List<PlayerStats> players = PlayerStatManager.Instance.GetAliveTeamPlayers(message.Payload.Team);
+                List<PlayerStats> players = PlayerStatManager.Instance.GetAliveTeamPlayers(message.Payload.EndKind);
                 if (players.Count > 0)
                 {
                     RoomController.Instance.FollowPlayer(players[0].ActorId);
@@ -525,10 +525,10 @@ public class DefuseGameMode : GameModeBase
             }
             Inventory.Instance.ResetInventory(this.DefaultInventory);
         }
-        if (message.Payload.KillerId == GameNetworkManager.Instance.LocalActorId)
+        if (message.Payload.StartIndex == GameNetworkManager.Instance.LocalActorId)
         {
             // Killing yourself earns no kill money.
-            if (message.Payload.KillerId != message.Payload.VictimId)
+            if (message.Payload.StartIndex != message.Payload.EndIndex)
             {
                 InGameDollarManager.Instance.AddDollar(DollarReason.KillPlayer);
             }
@@ -560,7 +560,7 @@ public class DefuseGameMode : GameModeBase
             }
             // The holder and, after a plant, the bomb position are sent for the actor that raised
             // this event.
-            GameNetworkManager.Instance.DistributeDefuseInfo(message.Sender.ActorId, PlayerPrefsStore.IsRankedMode, _defuseInfo);
+            GameNetworkManager.Instance.DistributeDefuseInfo(message.CurrentPosition.Offset, PlayerPrefsStore.IsRankedMode, _defuseInfo);
         }
     }
 

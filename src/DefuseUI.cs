@@ -136,7 +136,7 @@ public class DefuseUI : MonoBehaviour
     private void ResetDeathStatus(ContentRecord obj)
     {
         // Only the local player's death stops the local plant or defuse progress.
-        if (obj.Payload.NetworkId == GameNetworkManager.Instance.LocalActorId)
+        if (obj.Payload.EndIndex == GameNetworkManager.Instance.LocalActorId)
         {
             _planting = false;
             _defuseButtonPressed = false;
@@ -351,9 +351,9 @@ public class DefuseUI : MonoBehaviour
             LoadingUI_ChangeActivation(true);
             _defuseButtonPressed = true;
 
-            if (!Tutorial_Manager.instance.IsButtonPressed(Tutorial_Manager.TutorialButtonType.Defuse))
+            if (!Tutorial_Manager.Instance.IsButtonPressed(Tutorial_Manager.TutorialButtonType.Defuse))
             {
-                Tutorial_Manager.instance.SetButtonPressedTrue(Tutorial_Manager.TutorialButtonType.Defuse);
+                Tutorial_Manager.Instance.SetButtonPressedTrue(Tutorial_Manager.TutorialButtonType.Defuse);
             }
 
         }

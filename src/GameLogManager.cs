@@ -66,35 +66,35 @@ public class GameLogManager : MonoBehaviour
     {
         var kill = onPlayerKill.Payload;
         // A self-kill shows sprite 25 in place of the weapon icon.
-        int weaponIcon = kill.VictimId == kill.KillerId ? 25 : kill.WeaponIndex;
+        int weaponIcon = kill.EndIndex == kill.StartIndex ? 25 : kill.Weight;
         if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll)
         {
             // Free-for-all has no teams, so the local player takes the red colour and everyone
             // else blue.
-            TeamSide killerSide = kill.KillerId == GameNetworkManager.Instance.LocalActorId ? TeamSide.RedTeam : TeamSide.BlueTeam;
-            TeamSide victimSide = kill.VictimId == GameNetworkManager.Instance.LocalActorId ? TeamSide.RedTeam : TeamSide.BlueTeam;
-            if (!kill.IsHeadShot)
+            TeamSide killerSide = kill.StartIndex == GameNetworkManager.Instance.LocalActorId ? TeamSide.RedTeam : TeamSide.BlueTeam;
+            TeamSide victimSide = kill.EndIndex == GameNetworkManager.Instance.LocalActorId ? TeamSide.RedTeam : TeamSide.BlueTeam;
+            if (!kill.IsActive)
             {
-                Logger(NameWithTeam(kill.KillerId, killerSide) + SpriteTag(weaponIcon) + NameWithTeam(kill.VictimId, victimSide));
+                Logger(NameWithTeam(kill.StartIndex, killerSide) + SpriteTag(weaponIcon) + NameWithTeam(kill.EndIndex, victimSide));
             }
             else
             {
-                Logger(NameWithTeam(kill.KillerId, killerSide) + SpriteTag(weaponIcon) + SpriteTag(_gameLogManagerData.LogHeadShotIndex) + NameWithTeam(kill.VictimId, victimSide));
+                Logger(NameWithTeam(kill.StartIndex, killerSide) + SpriteTag(weaponIcon) + SpriteTag(_gameLogManagerData.LogHeadShotIndex) + NameWithTeam(kill.EndIndex, victimSide));
             }
         }
-        else if (!kill.IsHeadShot)
+        else if (!kill.IsActive)
         {
-            Logger(NameWithTeam(kill.KillerId, kill.KillerTeam) + SpriteTag(weaponIcon) + NameWithTeam(kill.VictimId, kill.VictimTeam));
+            Logger(NameWithTeam(kill.StartIndex, kill.StartKind) + SpriteTag(weaponIcon) + NameWithTeam(kill.EndIndex, kill.EndKind));
         }
         else
         {
-            Logger(NameWithTeam(kill.KillerId, kill.KillerTeam) + SpriteTag(weaponIcon) + SpriteTag(_gameLogManagerData.LogHeadShotIndex) + NameWithTeam(kill.VictimId, kill.VictimTeam));
+            Logger(NameWithTeam(kill.StartIndex, kill.StartKind) + SpriteTag(weaponIcon) + SpriteTag(_gameLogManagerData.LogHeadShotIndex) + NameWithTeam(kill.EndIndex, kill.EndKind));
         }
     }
 
     private void OnPlayerEnter(PositionNode onPlayerEnter)
     {
-        Logger(NameWithTeam(onPlayerEnter.Player.ActorNumber, TeamSide.None) + (string)_gameLogManagerData.JoinedRoom);
+        Logger(NameWithTeam(onPlayerEnter.CurrentPosition.Offset, TeamSide.None) + (string)_gameLogManagerData.JoinedRoom);
     }
 
     private void OnPlayerTeamChange(PayloadNode onTeamChange)
@@ -127,7 +127,7 @@ public class GameLogManager : MonoBehaviour
     private void OnPlayerLeft(TokenNode onPlayerLeft)
     {
         // This name comes straight from the token and is not tinted.
-        Logger(onPlayerLeft.CurrentToken.NickName + (string)_gameLogManagerData.LeftRoom);
+        Logger(onPlayerLeft.CurrentToken.Text + (string)_gameLogManagerData.LeftRoom);
     }
 
     #endregion EVENTS

@@ -32,11 +32,7 @@ public struct KindedId
 
   public int Score => this.id;
 
-  public int PlayerId => this.id;
-
   public TeamSide Team => this.kind;
-
-  public TeamSide Side => this.kind;
 
   public int ReadId()
   {

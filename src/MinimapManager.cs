@@ -36,7 +36,7 @@ public class MinimapManager : MonoBehaviour
     void ON_SHOW_ALWAYS_INDICATOR(PayloadNode e)
     {
         // Only the local player's settings event refreshes the remote icons.
-        if (e.CurrentPayload.PlayerId == GameNetworkManager.Instance.LocalActorId)
+        if (e.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
             ChangeAllPlayerActivities();
         }
@@ -70,7 +70,7 @@ public class MinimapManager : MonoBehaviour
 
                 newPlayer.Initialize(player, newObj.GetComponent<RectTransform>(), newObj.GetComponent<Image>(), playerID);
 
-                newPlayer.ApplyMapSettingsAlt(MinimapSettings);
+                newPlayer.ApplyMapSettings(MinimapSettings);
                 // A repeated ID replaces the earlier icon in the lookup, so the lookup holds one
                 // icon per player.
                 if (_minimapPlayers.ContainsKey(playerID))
@@ -81,7 +81,7 @@ public class MinimapManager : MonoBehaviour
                 Animation anims1 = newObj.AddComponent<Animation>();
                 anims1.AddClip(MinimapSettings.CharacterFadeIn, "Fade In");
                 anims1.AddClip(MinimapSettings.CharacterFadeOut, "Fade Out");
-                newPlayer.AssignFadeAnimationD(anims1);
+                newPlayer.SetFadeAnimation(anims1);
                 break;
         }
         // Reset after parenting because SetParent keeps the world transform and can change the
@@ -105,7 +105,7 @@ public class MinimapManager : MonoBehaviour
         if (_minimapPlayers.ContainsKey(playerID))
         {
             // Dead state is set before tracking. Unknown IDs are ignored.
-            _minimapPlayers[playerID].SetIconDeadStateG(_minimapPlayers[playerID].Stats.IsDead());
+            _minimapPlayers[playerID].SetIconDeadStateB(_minimapPlayers[playerID].Stats.IsDead());
             _minimapPlayers[playerID].SetPlayerTrackedG(activeState, sightDistance);
         }
     }
@@ -134,7 +134,7 @@ public class MinimapManager : MonoBehaviour
     {
         foreach (KeyValuePair<int, PlayerMinimapIcon> element in _minimapPlayers)
         {
-            element.Value.ApplyMapSettingsAlt(MinimapSettings);
+            element.Value.ApplyMapSettings(MinimapSettings);
         }
     }
 
@@ -145,9 +145,9 @@ public class MinimapManager : MonoBehaviour
     {
         for (int i = 0; i < AimAssistManager.Instance.AimAssistTargets.Count; i++)
         {
-            if (AimAssistManager.Instance.AimAssistTargets[i].ShouldChangeMinimapBT && AimAssistManager.Instance.AimAssistTargets[i].IsDirty)
+            if (AimAssistManager.Instance.AimAssistTargets[i].IsEnemy && AimAssistManager.Instance.AimAssistTargets[i].IsDirty)
             {
-                GameNetworkManager.Instance.ChangePlayerSight(AimAssistManager.Instance.AimAssistTargets[i].PlayerID, AimAssistManager.Instance.AimAssistTargets[i].BlueTeamVisibility);
+                GameNetworkManager.Instance.ChangePlayerSight(AimAssistManager.Instance.AimAssistTargets[i].PlayerID, AimAssistManager.Instance.AimAssistTargets[i].IsVisible);
             }
         }
     }

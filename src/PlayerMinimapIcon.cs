@@ -21,17 +21,17 @@ public class PlayerMinimapIcon : MinimapIcon
 
     private void HandleTokenNode(TokenNode theEvent)
     {
-		if (TrackedPlayerIds.Contains(theEvent.CurrentToken.BKDAMLGEPPG))
+		if (TrackedPlayerIds.Contains(theEvent.CurrentToken.Start))
         {
-            SetPlayerTrackedG(false, theEvent.CurrentToken.BKDAMLGEPPG);
+            SetPlayerTrackedG(false, theEvent.CurrentToken.Start);
         }
     }
 
     private void HandlePayloadNode(PayloadNode theEvent)
     {
-        if (TrackedPlayerIds.Contains(theEvent.CurrentPayload.GPMEJLPFPML))
+        if (TrackedPlayerIds.Contains(theEvent.CurrentPayload.Id))
         {
-            SetPlayerTrackedG(false, theEvent.CurrentPayload.GPMEJLPFPML);
+            SetPlayerTrackedG(false, theEvent.CurrentPayload.Id);
         }
     }
 
@@ -209,7 +209,7 @@ public class PlayerMinimapIcon : MinimapIcon
         MinimapManager.Instance.RemoveMinimapPlayer(PlayerId);
         if (IconRect != null)
         {
-            Destroy(IconRect.gameObject);
+            Object.Destroy(IconRect.gameObject);
         }
         // Unsubscribing stops the handlers from running on this icon after its image is destroyed.
         MessageBus.Unsubscribe<TokenNode>(HandleTokenNode);

@@ -74,7 +74,7 @@ public class PlayerStatManager : MonoBehaviour
 
         PlayerStats recentCreated = new PlayerStats(actorID, actorName);
         
-        recentCreated.SetTeamIdClearHealth(TeamSide.None, true);
+        recentCreated.SetTeam(TeamSide.None, true);
         
         Add(recentCreated);
         
@@ -358,28 +358,28 @@ public class PlayerStatManager : MonoBehaviour
 
     private void OnPlayerKilled(ContentRecord msg)
     {
-        // No stats change when OKOFGDBBMEE equals KHHHNMEBEMB.
-        if (msg.Payload.OKOFGDBBMEE == msg.Payload.KHHHNMEBEMB) return;
+        // No stats change when StartIndex equals EndIndex.
+        if (msg.Payload.StartIndex == msg.Payload.EndIndex) return;
 
-        // OKOFGDBBMEE gains a kill, KHHHNMEBEMB a death, and team OMHGFCIJOAA one point; unknown
+        // StartIndex gains a kill, EndIndex a death, and team StartKind one point; unknown
         // ids are created by Find.
-        Find(msg.Payload.OKOFGDBBMEE).IncrementKillCount(1);
+        Find(msg.Payload.StartIndex).IncrementKillCount(1);
 
-        Find(msg.Payload.KHHHNMEBEMB).AddDeathCountChecked(1);
-        int teamScore = GetTeamTotalKillScore((int)msg.Payload.OMHGFCIJOAA);
+        Find(msg.Payload.EndIndex).AddDeathCountChecked(1);
+        int teamScore = GetTeamTotalKillScore((int)msg.Payload.StartKind);
         teamScore++;
-        TeamTotalKillScores[(int)msg.Payload.OMHGFCIJOAA] = teamScore;
+        TeamTotalKillScores[(int)msg.Payload.StartKind] = teamScore;
     }
 
     private void OnPlayerTeamSelect(PayloadNode msg)
     {
-        Find(msg.CurrentPayload.GPMEJLPFPML).SetTeamIdClearHealth(msg.CurrentPayload.FBJEPMIFKPP, true);
+        Find(msg.CurrentPayload.Id).SetTeam(msg.CurrentPayload.Kind, true);
     }
 
     private void OnPlayerLeft(TokenNode msg)
     {
         // If the id is not listed, Find adds it and it is then removed again.
-        Remove(msg.CurrentToken.BKDAMLGEPPG);
+        Remove(msg.CurrentToken.Start);
     }
 
     private void OnRoundStateChanged(BindingPair msg)

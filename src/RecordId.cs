@@ -75,8 +75,6 @@ public struct RecordId
 		}
 	}
 
-	public int PlayerId => value;
-
 	public int OwnerActorId => value;
 
 	public int ReadValue12()

@@ -19,8 +19,8 @@ public class TeamSelectPanel : MonoBehaviour {
     /// Payload is ignored; both teams are re-checked on every change.
     /// </summary>
     private void OnPlayerTeamChanged(PayloadNode payload) {
-        _button_T.interactable = InGameController.Instance.CurrentGameMode.CanJoinTeamT();
-        _button_CT.interactable = InGameController.Instance.CurrentGameMode.CanJoinTeamCT();
+        _button_T.interactable = RoomController.Instance.IsTerroristTeamSelectable();
+        _button_CT.interactable = RoomController.Instance.IsCounterTeamSelectable();
         // Each overlay shows exactly when its button cannot be clicked.
         _disabledImage_T.SetActive(!_button_T.interactable);
         _disabledImage_CT.SetActive(!_button_CT.interactable);
@@ -41,9 +41,9 @@ public class TeamSelectPanel : MonoBehaviour {
         else
         {
             MessageBus.Subscribe<PayloadNode>(OnPlayerTeamChanged);
-            _button_T.interactable = InGameController.Instance.CurrentGameMode.CanJoinTeamT();
+            _button_T.interactable = RoomController.Instance.IsTerroristTeamSelectable();
             _disabledImage_T.SetActive(!_button_T.interactable);
-            _button_CT.interactable = InGameController.Instance.CurrentGameMode.CanJoinTeamCT();
+            _button_CT.interactable = RoomController.Instance.IsCounterTeamSelectable();
             _disabledImage_CT.SetActive(!_button_CT.interactable);
         }
     }

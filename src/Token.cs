@@ -22,12 +22,6 @@ public struct Token
 
 	public TeamSide Kind => kind;
 
-	public string NickName => text;
-
-	public int ActorNumber => start;
-
-	public TeamSide TeamIndex => kind;
-
 	public bool IsSpecial => isSpecial;
 
 	public bool HasSpecialFlag()

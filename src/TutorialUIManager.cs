@@ -158,16 +158,16 @@ public class TutorialUIManager : MonoBehaviour
         ru.roundScoresPanel.SetActive(false);
         RoomController.Instance.Chat.chatActionFeedListParent.gameObject.SetActive(false);
 
-        SetState(Tutorial_Manager.TutorialState.Start);
+        SetState(Tutorial_Manager.TriggerType.Start);
 
         defuseButtonFingerInitialPosition = _defuseFingerImage.rectTransform.anchoredPosition;
     }
 
-    public void SetState(Tutorial_Manager.TutorialState state)
+    public void SetState(Tutorial_Manager.TriggerType state)
     {
         switch (state)
         {
-            case Tutorial_Manager.TutorialState.Start:
+            case Tutorial_Manager.TriggerType.Start:
                 ScreenLocationIndicator.Instance.SetCurrentTarget(_initialIndicator);
 
                 Activate(_lookAroundFingerImage, false);
@@ -181,7 +181,7 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_Welcome);
 
                 break;
-            case Tutorial_Manager.TutorialState.ReachedFirstTarget:
+            case Tutorial_Manager.TriggerType.ReachedFirstTarget:
                 ru.lookPad.SetActive(true);
                 ru.moveJoystick.SetActive(false);
 
@@ -194,14 +194,14 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_LookRight);
                 break;
 
-            case Tutorial_Manager.TutorialState.LookedAround:
+            case Tutorial_Manager.TriggerType.LookedAround:
                 Activate(_lookAroundFingerImage, false);
                 Activate(_moveFingerImage, true);
 
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_GoAhead);
                 break;
 
-            case Tutorial_Manager.TutorialState.ReachedSecondTarget:
+            case Tutorial_Manager.TriggerType.ReachedSecondTarget:
                 ru.fireButton.SetActive(true);
 
                 Activate(_moveFingerImage, false);
@@ -214,7 +214,7 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_ShootPracticeTarget);
                 break;
 
-            case Tutorial_Manager.TutorialState.HitWithSecondary:
+            case Tutorial_Manager.TriggerType.HitWithSecondary:
                 ru.fireButton.SetActive(false);
                 Stop(_fireImage);
 
@@ -237,7 +237,7 @@ public class TutorialUIManager : MonoBehaviour
 
                 break;
 
-            case Tutorial_Manager.TutorialState.WeaponReloadStarted:
+            case Tutorial_Manager.TriggerType.WeaponReloadStarted:
                 Activate(_blackPanel, false);
 
                 Activate(_reloadImage, false);
@@ -249,7 +249,7 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_WaitForReload);
                 break;
 
-            case Tutorial_Manager.TutorialState.WeaponReloadEnd:
+            case Tutorial_Manager.TriggerType.WeaponReloadEnd:
 
                 ru.weaponSwipe.isSwipeActive = true;
                 BlinkBlackPanel();
@@ -262,7 +262,7 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_ChangeWeapon);
                 break;
 
-            case Tutorial_Manager.TutorialState.WeaponSwitched:
+            case Tutorial_Manager.TriggerType.WeaponSwitched:
 
                 ru.switchWeaponButton.SetActive(false);
                 ru.fireButton.SetActive(true);
@@ -279,7 +279,7 @@ public class TutorialUIManager : MonoBehaviour
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_ShootPracticeTargets);
                 break;
 
-            case Tutorial_Manager.TutorialState.Completed:
+            case Tutorial_Manager.TriggerType.Completed:
                 Stop(_fireImage);
                 Activate(_fireImage, false);
                 StartCoroutine(IWinScreen());

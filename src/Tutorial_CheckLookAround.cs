@@ -11,7 +11,7 @@ public class Tutorial_CheckLookAround : MonoBehaviour {
 	/// </summary>
 	private void OnBecameVisible() {
 		if (!this.hasTriggered) {
-			Tutorial_Manager.tutorialManagerInstance.TriggerControl(Tutorial_Manager.Task.LookedAround);
+			Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.TriggerType.LookedAround);
 			this.hasTriggered = true;
 		}
 	}
