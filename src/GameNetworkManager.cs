@@ -28,8 +28,8 @@ public class GameNetworkManager : MonoBehaviour
 
     /// <summary>
     /// The flag picks the backend: set means the UNET handler, unset means Photon components added
-    /// here. Only the Photon path assigns _reciever and its delegates, and every bomb method below
-    /// calls through _reciever.
+    /// here. Either handler is also the bomb listener (_reciever) that every bomb method below
+    /// calls through.
     /// </summary>
     private void Awake ()
     {
@@ -62,11 +62,13 @@ public class GameNetworkManager : MonoBehaviour
     private void DedicatedActive()
     {
         _networkManager = NetworkManagerHandlerUNET.Instance;
+        _reciever = NetworkManagerHandlerUNET.Instance;
         // Reads the UNET client's connection address, so that client must already be connected
         // when Awake runs.
         _networkManager.LocalPlayerName = UnityEngine.Networking.NetworkManager.singleton.client.connection.address.ToString();
 
         SetSenderDelegates();
+        SetReceiverDelegates();
     }
 
     private void LocalActive()
@@ -494,9 +496,9 @@ public class GameNetworkManager : MonoBehaviour
         NetworkPlayerList.Remove(networkPlayer);
     }
 
-    private void SetPlayerTeamStats(int playerID, int team)
+    private void SetPlayerTeamStats(int playerID, int ping)
     {
-        PlayerStatManager.Instance.Find(playerID).SetTeam(team);
+        PlayerStatManager.Instance.Find(playerID).SetPingPositive(ping);
     }
 
     private void Receiver_NotifyOtherTeamType(int playerID, int team)

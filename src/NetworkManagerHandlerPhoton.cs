@@ -168,8 +168,8 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		base.View.RPC("RPC_ChangePlayerTeam", EventTarget.Others, new object[]
 		{
-			node.CurrentPayload.Score,
-			(int)node.CurrentPayload.Team
+			node.CurrentPayload.Id,
+			(int)node.CurrentPayload.Kind
 		});
 	}
 
@@ -214,7 +214,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		if (this.PlayerEvents.Endpoint != null)
 		{
-			this.PlayerEvents.Endpoint(new NetworkPlayer(false, newPlayer.UserId, newPlayer.ID, newPlayer.NickName, 0));
+			this.PlayerEvents.Endpoint(new NetworkPlayer(false, newPlayer.IsMasterClient, newPlayer.ID, newPlayer.NickName, 0));
 			return;
 		}
 		Debug.LogError("Error in OnPhotonPlayerConnected. OnPlayerConnected is null.");
@@ -278,7 +278,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	private void Start()
 	{
 		NetworkClient2.PlayerName = PlayerProfile.Instance.PlayerName;
-		this.PlayerEvents.Endpoint(new NetworkPlayer(false, NetworkClient2.Player.UserId, NetworkClient2.Player.ID, NetworkClient2.Player.NickName, 0));
+		this.PlayerEvents.Endpoint(new NetworkPlayer(false, NetworkClient2.Player.IsMasterClient, NetworkClient2.Player.ID, NetworkClient2.Player.NickName, 0));
 		if (NetworkClient2.DefaultRoundActive)
 		{
 			if (this.PlayerEvents.Session != null)
@@ -476,7 +476,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		if (this.PlayerEvents.Profile != null)
 		{
-			this.PlayerEvents.Profile(new NetworkPlayer(false, otherPlayer.UserId, otherPlayer.ID, otherPlayer.NickName, 0));
+			this.PlayerEvents.Profile(new NetworkPlayer(false, otherPlayer.IsMasterClient, otherPlayer.ID, otherPlayer.NickName, 0));
 			return;
 		}
 		Debug.LogError("Error in OnPhotonPlayerDisconnected. OnPlayerDisconnected is null.");

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using UnityEngine.Networking.Match;
 using UnityEngine.Networking.Types;
 
-public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
+public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, IBombListener
 {
     #region Variables
     public static NetworkManagerHandlerUNET Instance;
@@ -455,6 +455,33 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler
 
         }
     }
+
+    #region Bomb
+    // The bomb events travel as the local player's relays, to every player as the Photon handler's
+    // RPCs go to All; the explosion and the defuse info come from the host only.
+    public NetworkManagerDelegate.NetworkManagerState ConnectionState { get; set; }
+
+    public void OnBombPlanted() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.Planted, LocalPlayerId); }
+    public void OnBombPlantStart() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.PlantStart, 0); }
+    public void OnBombPlantCancel() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.PlantCancel, 0); }
+    public void OnBombDefused() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.Defused, LocalPlayerId); }
+    public void OnBombDefuseStart() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.DefuseStart, 0); }
+    public void OnBombDefuseCancel() { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.DefuseCancel, 0); }
+    public void SetC4Owner(int playerId) { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.C4Owner, playerId); }
+    public void SetPackageOwner(int playerId, string packageName) { LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.PackageOwner, playerId, packageName); }
+
+    public void OnBombExploded()
+    {
+        if (IsMasterActive)
+            LocalPlayerHandlerUNET.SendBomb(PlayerNetworkHandlerUNET.Relay.Exploded, 0);
+    }
+
+    public void DistributeDefuseInfo(int playerId, bool isDefusing, float[] timings)
+    {
+        if (IsMasterActive)
+            FindHandler(playerId).SendDefuseInfo(isDefusing, timings);
+    }
+    #endregion
 
     public override void OnClientConnect(NetworkConnection conn)
     {

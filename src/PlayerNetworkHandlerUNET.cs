@@ -10,7 +10,8 @@ using UnityEngine.Networking;
 /// </summary>
 public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlayerInfo
 {
-    private enum Relay { Fire, Reload, Weapon, Damage, Hit, Kill, Respawn, Team, RoundEnd, Stats }
+    public enum Relay { Fire, Reload, Weapon, Damage, Hit, Kill, Respawn, Team, RoundEnd, Stats,
+        Planted, PlantStart, PlantCancel, Defused, DefuseStart, DefuseCancel, Exploded, C4Owner, PackageOwner, DefuseInfo }
 
     private const int kCmdRelay = 1352071411;
     private const int kRpcRelay = -1183428126;
@@ -115,25 +116,35 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     /// <summary>From the host to this player's owner only.</summary>
     public void DistributeStats(Dictionary<int, string> stats, Dictionary<int, int> scores)
     {
-        CallRpcRelay(Relay.Stats, 0, 0, stats, scores);
+        CallRpcRelay(Relay.Stats, 0, 0, null, null, stats, scores);
     }
 
-    private void Send(Relay relay, int a, int b)
+    /// <summary>A bomb event for every player's NetworkManagerHandlerUNET.ConnectionState.</summary>
+    public void SendBomb(Relay relay, int playerId, string packageName = null)
+    {
+        Send(relay, playerId, 0, packageName, null);
+    }
+
+    /// <summary>From the host to this player's owner only.</summary>
+    public void SendDefuseInfo(bool isDefusing, float[] timings)
+    {
+        CallRpcRelay(Relay.DefuseInfo, isDefusing ? 1 : 0, 0, null, timings, null, null);
+    }
+
+    private void Send(Relay relay, int a, int b, string text = null, float[] data = null)
     {
         if (isServer)
         {
-            CmdRelay(relay, a, b);
+            CmdRelay(relay, a, b, text, data);
             return;
         }
         NetworkWriter writer = Header(5, kCmdRelay);
-        writer.WritePackedUInt32((uint)relay);
-        writer.WritePackedUInt32((uint)a);
-        writer.WritePackedUInt32((uint)b);
+        Write(writer, relay, a, b, text, data);
         SendCommandInternal(writer, 0, "CmdRelay");
     }
 
     [Command]
-    private void CmdRelay(Relay relay, int a, int b)
+    private void CmdRelay(Relay relay, int a, int b, string text, float[] data)
     {
         if (relay == Relay.Damage)
         {
@@ -141,15 +152,33 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
                 Team.Scores(a, b);
             return;
         }
-        CallRpcRelay(relay, a, b, null, null);
+        CallRpcRelay(relay, a, b, text, data, null, null);
     }
 
-    private void CallRpcRelay(Relay relay, int a, int b, Dictionary<int, string> stats, Dictionary<int, int> scores)
+    private static void Write(NetworkWriter writer, Relay relay, int a, int b, string text, float[] data)
     {
-        NetworkWriter writer = Header(2, kRpcRelay);
         writer.WritePackedUInt32((uint)relay);
         writer.WritePackedUInt32((uint)a);
         writer.WritePackedUInt32((uint)b);
+        writer.Write(text);
+        data = data ?? new float[0];
+        writer.WritePackedUInt32((uint)data.Length);
+        foreach (float value in data)
+            writer.Write(value);
+    }
+
+    private static float[] ReadData(NetworkReader reader)
+    {
+        float[] data = new float[reader.ReadPackedUInt32()];
+        for (int i = 0; i < data.Length; i++)
+            data[i] = reader.ReadSingle();
+        return data;
+    }
+
+    private void CallRpcRelay(Relay relay, int a, int b, string text, float[] data, Dictionary<int, string> stats, Dictionary<int, int> scores)
+    {
+        NetworkWriter writer = Header(2, kRpcRelay);
+        Write(writer, relay, a, b, text, data);
         if (relay == Relay.Stats)
         {
             writer.WritePackedUInt32((uint)stats.Count);
@@ -166,11 +195,22 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     /// <summary>Like the Photon handler's "Others", the sender's own copy skips what it already did
     /// (the owner for its fire, reload, weapon, respawn and team; the host for the round end).</summary>
     [ClientRpc]
-    private void RpcRelay(Relay relay, int a, int b, NetworkReader reader)
+    private void RpcRelay(Relay relay, int a, int b, string text, float[] data, NetworkReader reader)
     {
         NetworkManagerHandlerUNET manager = NetworkManagerHandlerUNET.Instance;
+        NetworkManagerDelegate.NetworkManagerState bomb = manager.ConnectionState;
         switch (relay)
         {
+            case Relay.Planted: bomb.Hosts(a); break;
+            case Relay.PlantStart: bomb.Players(); break;
+            case Relay.PlantCancel: bomb.Rooms(); break;
+            case Relay.Defused: bomb.Clock(a); break;
+            case Relay.DefuseStart: bomb.Queue(); break;
+            case Relay.DefuseCancel: bomb.Peers(); break;
+            case Relay.Exploded: bomb.Scores(); break;
+            case Relay.C4Owner: bomb.Retries(a); break;
+            case Relay.PackageOwner: bomb.Input(a, text); break;
+            case Relay.DefuseInfo: if (isLocalPlayer) bomb.Auth(a == 1, data); break;
             case Relay.Fire: if (!isLocalPlayer && Team.Spawn != null) Team.Spawn(); break;
             case Relay.Reload: if (!isLocalPlayer && Team.Inventory != null) Team.Inventory(); break;
             case Relay.Weapon: if (!isLocalPlayer && Team != null && Team.Team != null) Team.Team(a, b); break;
@@ -213,12 +253,12 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
 
     private static void InvokeCmdRelay(NetworkBehaviour obj, NetworkReader reader)
     {
-        ((PlayerNetworkHandlerUNET)obj).CmdRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32());
+        ((PlayerNetworkHandlerUNET)obj).CmdRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), reader.ReadString(), ReadData(reader));
     }
 
     private static void InvokeRpcRelay(NetworkBehaviour obj, NetworkReader reader)
     {
-        ((PlayerNetworkHandlerUNET)obj).RpcRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), reader);
+        ((PlayerNetworkHandlerUNET)obj).RpcRelay((Relay)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), (int)reader.ReadPackedUInt32(), reader.ReadString(), ReadData(reader), reader);
     }
 
     public override bool OnSerialize(NetworkWriter writer, bool initialState)
