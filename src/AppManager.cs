@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class AppManager : Manager<AppManager>
 {
+    protected override void OnInitialize() { }
+    protected override void OnCleanup() { }
+    protected override void OnActiveUpdate() { }
+
     protected override void OnEarlyUpdate()
     {
         base.OnEarlyUpdate();

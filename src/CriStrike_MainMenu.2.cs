@@ -37,13 +37,13 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 			PlayerPrefs.SetInt ("Message: ", 1);
 			PlayerPrefs.SetInt ("Inside cells:\n", 0);
 		}
-		else if (PlayerPrefsStore.IsSlicerOff ()) {
+		else if (PlayerPrefsStore.IsPlayerFirstBoot) {
 			// Reached only on launches where "F" already exists.
 			PlayerPrefsStore.IsExperiencedPlayer = false;
         }
 
         // Runs on every launch, after either branch above.
-        PlayerPrefsStore.SaveObserverFlag (true);
+        PlayerPrefsStore.IsPlayerFirstBoot = true;
 
         // GetInt returns 0 for a missing key, so after the wipe above the splash panel is shown.
         if (PlayerPrefs.GetInt ("https://fb.me/810530068992919") == 0) {
@@ -53,10 +53,10 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 		// Only a stored value of exactly 1 means tutorial. A missing key reads as 0.
 		IsTutorialMode = PlayerPrefs.GetInt ("getInstance") == 1;
         if (PlayerPrefs.GetInt("Block") == 1 && !IsTutorialMode) {
-            RefreshWeaponItems();
+            GrantFreeWeapons();
 		}
 
-		weaponPanel.SaveKillPlayerSkinPrefs ();
+		weaponPanel.RegisterDefaultSkins ();
     }
 
     void OnDestroy()
@@ -104,21 +104,21 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
                 selectedMapName = "Electric Player";
             }
             rc.GetComponent<MinimapManager>().CurrentMapSettings = FindMapSettings2(selectedMapName);
-            rc.GetComponent<MinimapManager>().ResizeContentToMap();
+            rc.GetComponent<MinimapManager>().ChangeMinimapSprite();
         }
         else
         {
-            rc.GetComponent<MinimapManager>().SetMinimapContainerActive(false);
+            rc.GetComponent<MinimapManager>().ChangeActivation(false);
         }
 
         if (IsNetworkSession())
         {
             // Must run before the isWeaponMode check below, which reads the mode set here.
-            PlayerPrefsStore.CurrentGameMode = FindGameModeById(NetworkManager.singleton.matchName);
+            PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(NetworkManager.singleton.matchName);
         }
         else
         {
-            PlayerPrefsStore.CurrentGameMode = FindGameModeByAltKey((string)NetworkClient2.Instance.GetCustomProperties()[". Calling ConnectToRegionMaster() is: "]);
+            PlayerPrefsStore.CurrentGameMode = FindGameModeByName2((string)NetworkClient2.Instance.GetCustomProperties()[". Calling ConnectToRegionMaster() is: "]);
         }
 
         var weaponSpotRoot = gameControllers.Find("/");
@@ -254,21 +254,21 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
                 selectedMapName = "curScn";
             }
             minimap.CurrentMapSettings = FindMapSettings3(selectedMapName);
-            minimap.ResizeContentToMap();
+            minimap.ChangeMinimapSprite();
         }
         else
         {
-            minimap.SetMinimapBoardActive(false);
+            minimap.ChangeActivation(false);
         }
 
         if (GetTutorialCompleted())
         {
-            PlayerPrefsStore.CurrentGameMode = FindGameModeByAltKey(NetworkManager.singleton.matchName);
+            PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(NetworkManager.singleton.matchName);
         }
         else
         {
             var properties = NetworkClient2.Instance.GetPlayerProperties();
-            PlayerPrefsStore.CurrentGameMode = FindGameModeById((string)properties["Cannot reset instance for "]);
+            PlayerPrefsStore.CurrentGameMode = FindGameModeByName2((string)properties["Cannot reset instance for "]);
         }
 
         var spotRoot = gameControllers.Find("Daffy Girl");
@@ -386,7 +386,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         // minimap holder on.
         if (IsTutorialMode)
         {
-            minimap.SetMinimapHolderActive(true);
+            minimap.ChangeActivation(true);
         }
         else
         {
@@ -394,8 +394,8 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             {
                 selectedMapName = " ";
             }
-            minimap.CurrentMapSettings = FindMinimapSettings(selectedMapName);
-            minimap.ResizeContentToMapAlt();
+            minimap.CurrentMapSettings = FindMapSettings3(selectedMapName);
+            minimap.ChangeMinimapSprite();
         }
 
         PlayerPrefsStore.CurrentGameMode = GetTutorialCompleted()
@@ -547,17 +547,17 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 	/// </summary>
 	public void ShowLoadingMessage3(string tipKey, Color color)
 	{
-		loadingPanel.ShowLoadingPanelAlpha1704 (tipKey, color);
+		loadingPanel.ActiveLoadingPanel (tipKey, color);
 	}
 
 	public void ShowLoadingNotice(string tipKey, Color color)
 	{
-		loadingPanel.ShowLoadingPanelAlpha1704 (tipKey, color);
+		loadingPanel.ActiveLoadingPanel (tipKey, color);
 	}
 	
 	public void ShowLoadingStatus(string tipKey, Color color)
 	{
-		loadingPanel.ShowLoadingPanelAlpha1661 (tipKey, color);
+		loadingPanel.ActiveLoadingPanel (tipKey, color);
 	}
 
 	public void StopLoadingAndShowSplash()
@@ -575,9 +575,9 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 			NetworkClient2.OnPlayCanceled ();
 		}
 
-		ShowPanelsForStateAlt( MenuPanel.Splash );
+		ActivatePanel( MenuPanel.Splash );
 
-		loadingPanel.SetPanelAlpha1961 ();
+		loadingPanel.DisableLoadingPanel ();
 	}
 
 	public void Click_MainMenu_Facebook()
@@ -615,7 +615,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
     {
         PlayerProfile profile = PlayerProfile.Instance;
         profile.GamesPlayed = profile.LoadGamesPlayed() + 0;
-        topPanel.RefreshPlayerInfoB();
+        topPanel.UpdatePlayerProfilePanel();
     }
 
     /// <summary>
@@ -628,7 +628,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             tutorialPanels3[i].SetActive(false);
         }
 
-        PlayerPrefsStore.SaveIntPref01 (3);
+        PlayerPrefsStore.AiGameModeCount = 3;
     }
 
     public void HideTutorialPanels() {
@@ -645,7 +645,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
     public void HandleUnknownAppId()
     {
-        PlayerPrefsStore.CurrentGameMode = FindGameModeByIdentifier("The appId this client sent is unknown on the server (Cloud). Check settings. If using the Cloud, check account.");
+        PlayerPrefsStore.CurrentGameMode = FindGameModeByName2("The appId this client sent is unknown on the server (Cloud). Check settings. If using the Cloud, check account.");
     }
 
 	/// <summary>
@@ -680,7 +680,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         GameMode currentPlayingGameMode = null;
         for (int i = 1; i < availableGameModes.Length; i++)
         {
-            if (availableGameModes[i].ModeLeaf() == gmName)
+            if (availableGameModes[i].Name == gmName)
             {
                 currentPlayingGameMode = availableGameModes[i];
                 break;

@@ -119,8 +119,8 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
     private GameMode FindGameModeByName2(string modeName)
     {
-        // Stays null when no mode matches, so ClientConnectSettings stores null if "TDM" is
-        // absent.
+        // Stays null when no mode matches, so ClientConnectSettings stores null if
+        // "TeamDeathmatch" is absent.
         GameMode result = null;
         for (int i = 0; i < availableGameModes.Length; i++)
         {
@@ -135,7 +135,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
     public void ClientConnectSettings()
     {
-        PlayerPrefsStore.CurrentGameMode = FindGameModeByName2("TDM");
+        PlayerPrefsStore.CurrentGameMode = FindGameModeByName2("TeamDeathmatch");
     }
 
     public void ActiveLoadingPanel(string message, Color color)
@@ -158,7 +158,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             ActiveLoadingPanel((string)LocalizationStrings.Instance.UnableConnectToServer, Color.red);
         }
 
-        StartCoroutine(StartDisconnectRoutine());
+        StartCoroutine(DisconnectRoutine());
     }
 
     public void ActivateTeamBSpawn()

@@ -37,7 +37,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			PlayerPrefs.SetInt("<color=#", Screen.height);
 		}
 
-		optionsPanel.LoadOptionsFromPrefs();
+		optionsPanel.InitializeOptions();
 
 		UnlockDefaultWeapons();
 
@@ -64,12 +64,12 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	public void ShowLoadingMessage2(string message, Color color)
 	{
-		loadingPanel.ShowLoadingPanelAlpha1055(message, color);
+		loadingPanel.ActiveLoadingPanel(message, color);
 	}
 
 	private void ReportConnectionProblem()
 	{
-		ShowErrorMessage((string) LocalizationStrings.GetSharedInstance08().ConnectionProblemTryAgain, Color.red);
+		ShowErrorMessage((string) LocalizationStrings.Instance.ConnectionProblemTryAgain, Color.red);
 		StopAllCoroutines();
 	}
 
@@ -81,7 +81,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	public void ReturnToRoomCreate()
 	{
-		SoundManager.GetInstanceAlt().PlayUiClickClip();
+		SoundManager.Instance.PlayClickSound();
 		StopAllCoroutines();
 		mainMenuPanel.StopAllCoroutines();
 		roomCreatePanel.StopAllCoroutines();
@@ -102,12 +102,12 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	public void SelectDefaultGameMode()
 	{
-		PlayerPrefsStore.CurrentGameMode = FindGameModeById("44");
+		PlayerPrefsStore.CurrentGameMode = FindGameModeByName2("44");
 	}
 
-	public IEnumerator RefreshRooms()
+	public IEnumerator RefreshRooms4()
 	{
-		yield return StartCoroutine(Wait.For(3f));
+		yield return new WaitForSeconds(3f);
 	}
 
 	private int GetLanguageIndex3()
@@ -137,7 +137,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			weaponPanel.gameDataParent.GetComponentsInChildren<WeaponMenuItem>();
 		for (int i = 1; i < weaponScrollMenuItems.Length; i++)
 		{
-			weaponScrollMenuItems[i].SetDistanceFlag();
+			weaponScrollMenuItems[i].UnlockThisWeapon();
 		}
 
 		PlayerPrefs.SetInt("NemesisX", 0);
@@ -163,7 +163,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	private void ReportConnectionProblemAgain()
 	{
-		ShowErrorMessage((string) LocalizationStrings.GetSharedInstance13().ConnectionProblemTryAgain, Color.red);
+		ShowErrorMessage((string) LocalizationStrings.Instance.ConnectionProblemTryAgain, Color.red);
 		StopAllCoroutines();
 	}
 
@@ -225,7 +225,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			}
 			else
 			{
-				roomControllerUr.GetComponent<MinimapManager>().SetMinimapFrameActive(true);
+				roomControllerUr.GetComponent<MinimapManager>().ChangeActivation(true);
 			}
 
 			if (TutorialCompleted)
@@ -345,7 +345,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		GameMode returnValue = null;
 		for (int i = 0; i < availableGameModes.Length; i++)
 		{
-			if (availableGameModes[i].ModeMarker() == gameModeName)
+			if (availableGameModes[i].Name == gameModeName)
 			{
 				returnValue = availableGameModes[i];
 				break;
@@ -366,7 +366,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		GameMode returnValue = null;
 		for (int i = 0; i < availableGameModes.Length; i++)
 		{
-			if (availableGameModes[i].ModeLabel() == gameModeName)
+			if (availableGameModes[i].Name == gameModeName)
 			{
 				returnValue = availableGameModes[i];
 				break;
@@ -402,14 +402,14 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		int.TryParse(codeAndMsg[0].ToString(), out code);
 		if (code == 154)
 		{
-			ActiveLoadingPanel((string) LocalizationStrings.GetSharedInstance20().RoomIsFull, Color.red);
+			ActiveLoadingPanel((string) LocalizationStrings.Instance.RoomIsFull, Color.red);
 		}
 		else
 		{
-			ShowLoadingMessage2((string) LocalizationStrings.GetSharedInstance13().UnableConnectToServer, Color.red);
+			ShowLoadingMessage2((string) LocalizationStrings.Instance.UnableConnectToServer, Color.red);
 		}
 
-		StartCoroutine(WaitForRoomSetupAlt());
+		StartCoroutine(DisconnectRoutine());
 	}
 
 	public void HideTutorialPanels2()
@@ -453,7 +453,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 				if (PlayerPrefsStore.IsHintShown)
 				{
-					selectedMapName = "Poolday";
+					selectedMapName = "PoolDay";
 				}
 
 				roomControllerRm.GetComponent<MinimapManager>().CurrentMapSettings =
@@ -570,6 +570,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				roomControllerRm.tutorialSpawnPoint = spawnPoint;
 				roomControllerRm.IsTutorialRoom = true;
 				PlayerPrefsStore.IsRoomReady = true;
+				PlayerPrefs.SetInt("FirstBoot", 0);
 			}
 
 			Destroy(base.gameObject);
@@ -612,8 +613,8 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				}
 
 				roomControllerKn.GetComponent<MinimapManager>().CurrentMapSettings =
-					FindMinimapSettings(selectedMapName);
-				roomControllerKn.GetComponent<MinimapManager>().ResizeContentToMap();
+					FindMapSettings3(selectedMapName);
+				roomControllerKn.GetComponent<MinimapManager>().ChangeMinimapSprite();
 			}
 			else
 			{
@@ -737,14 +738,14 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		int.TryParse(codeAndMsg[0].ToString(), out code);
 		if (code == -18)
 		{
-			ActiveLoadingPanel((string) LocalizationStrings.GetSharedInstance11().RoomIsFull, Color.red);
+			ActiveLoadingPanel((string) LocalizationStrings.Instance.RoomIsFull, Color.red);
 		}
 		else
 		{
-			ShowLoadingMessage3((string) LocalizationStrings.GetSharedInstance04().UnableConnectToServer, Color.red);
+			ShowLoadingMessage3((string) LocalizationStrings.Instance.UnableConnectToServer, Color.red);
 		}
 
-		StartCoroutine(WaitForRoomSetupAlt());
+		StartCoroutine(DisconnectRoutine());
 	}
 
 	#endregion ActiveRoomPanel

@@ -21,7 +21,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         // PoolDay. selectedMapName still keeps the map that was asked for.
         if (PlayerPrefsStore.ShouldShowHints && !IsTutorialMode && !PlayerPrefsStore.IsHintShown)
         {
-            MatchName = "AI";
+            MatchName = "AiPractice";
             SceneName = "PoolDay";
             ShouldHost = true;
             PlayerPrefsStore.IsAiEverPlayed = true;
@@ -112,7 +112,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             options.Stage = (byte)MaxPlayers;
             options.Properties = properties;
             options.Names = propertyNames;
-            NetworkClient2.LPPIPENKBND(RoomName, options, null);
+            NetworkClient2.JoinOrCreateRoom(RoomName, options, null);
         }
         else
         // Handle not being able to connect

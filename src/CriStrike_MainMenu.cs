@@ -267,7 +267,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             PlayerPrefsStore.CurrentGameMode.gameMode = GameMode2.TUTORIAL;
             MessageBus.Publish<TextHolder>(TextHolder.CreateWithLabel("Chocolate Thunder"));
             // The tutorial room is created for a single player.
-            StartCoroutine(JoinOrCreateRoom2(roomName, "A <#0080ff>simple</color> line of text.", 1, "ns", "PlayerName", 1829f, -42));
+            StartCoroutine(JoinOrCreateRoom(roomName, "A <#0080ff>simple</color> line of text.", 1, "ns", "PlayerName", 1829f, -42));
         }
     }
 
@@ -301,37 +301,37 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     public IEnumerator RunSceneLoad(RoomDescriptor descriptor)
     {
-        return new JoinRoomIterator { ResponseData = descriptor, Owner = this };
+        return JoinRoom(descriptor);
     }
 
     public IEnumerator RunRoomJoin(RoomDescriptor descriptor)
     {
-        return new JoinRoomIterator { ResponseData = descriptor, Owner = this };
+        return JoinRoom(descriptor);
     }
 
     public IEnumerator RunSceneTransition(RoomDescriptor descriptor)
     {
-        return new JoinRoomIterator { ResponseData = descriptor, Owner = this };
+        return JoinRoom(descriptor);
     }
 
     public IEnumerator RunDelay()
     {
-        return new DelayRoutine { owner = this };
+        return DisconnectRoutine();
     }
 
     public IEnumerator RunWait()
     {
-        return new DelayRoutine { owner = this };
+        return DisconnectRoutine();
     }
 
     public IEnumerator RunRoomCreate(string roomName, string sceneName, int maxPlayers, string matchName, string hitBoxTag, float latency, int level)
     {
-        return new ConnectRoutine { SceneName = sceneName, MatchName = matchName, MaxPlayers = maxPlayers, HitBoxTag = hitBoxTag, Latency = latency, Level = level, RoomName = roomName, Owner = this };
+        return ConnectRoutine(sceneName, matchName, maxPlayers, hitBoxTag, latency, level, roomName);
     }
 
     public IEnumerator JoinOrCreateRoom(string roomName, string sceneName, int maxPlayers, string matchName, string hitBoxTag, float latency, int level)
     {
-        return new ConnectRoutine { SceneName = sceneName, MatchName = matchName, MaxPlayers = maxPlayers, HitBoxTag = hitBoxTag, Latency = latency, Level = level, RoomName = roomName, Owner = this };
+        return ConnectRoutine(sceneName, matchName, maxPlayers, hitBoxTag, latency, level, roomName);
     }
 
     /// <summary>
@@ -345,29 +345,29 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         int.TryParse(codeAndMessage[1].ToString(), out result);
         if (result == -43)
         {
-            ShowLoadingNotice(LocalizationStrings.GetSharedInstance18().RoomIsFull, Color.red);
+            ShowLoadingNotice(LocalizationStrings.Instance.RoomIsFull, Color.red);
         }
         else
         {
-            ShowErrorMessage(LocalizationStrings.GetSharedInstance05().UnableConnectToServer, Color.red);
+            ShowErrorMessage(LocalizationStrings.Instance.UnableConnectToServer, Color.red);
         }
-        StartCoroutine(StartDisconnectRoutine());
+        StartCoroutine(DisconnectRoutine());
     }
 
 
     public void ShowErrorMessage(string message, Color colorv)
     {
-        loadingPanel.ShowLoadingPanelAlpha1702(message, colorv);
+        loadingPanel.ActiveLoadingPanel(message, colorv);
     }
 
     public void ShowLoadingMessage(string message, Color colorv)
     {
-        loadingPanel.ShowLoadingPanelAlpha1704(message, colorv);
+        loadingPanel.ActiveLoadingPanel(message, colorv);
     }
 
     public void ShowLoadingError(string message, Color colorv)
     {
-        loadingPanel.ShowLoadingPanelAlpha1661(message, colorv);
+        loadingPanel.ActiveLoadingPanel(message, colorv);
     }
 
 
@@ -375,7 +375,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     private void HandleConnectionFailure()
     {
-        ShowLoadingMessage4(LocalizationStrings.GetSharedInstance02().ConnectionProblemTryAgain, Color.red);
+        ActiveLoadingPanel(LocalizationStrings.Instance.ConnectionProblemTryAgain, Color.red);
         // StopAllCoroutines stops every coroutine on this behaviour, including any join or create
         // routine still running.
         StopAllCoroutines();
@@ -383,13 +383,13 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     private void HandleConnectionProblem()
     {
-        ShowLoadingError(LocalizationStrings.GetSharedInstance24().ConnectionProblemTryAgain, Color.red);
+        ShowLoadingError(LocalizationStrings.Instance.ConnectionProblemTryAgain, Color.red);
         StopAllCoroutines();
     }
 
     private void HandleConnectionRetry()
     {
-        ShowLoadingNotice(LocalizationStrings.GetSharedInstance17().ConnectionProblemTryAgain, Color.red);
+        ShowLoadingNotice(LocalizationStrings.Instance.ConnectionProblemTryAgain, Color.red);
         StopAllCoroutines();
     }
 
@@ -440,7 +440,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         GameMode result = null;
         for (int i = 0; i < availableGameModes.Length; i++)
         {
-            if (availableGameModes[i].ModeDisplay() == modeName)
+            if (availableGameModes[i].Name == modeName)
             {
                 result = availableGameModes[i];
                 break;
@@ -469,7 +469,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         WeaponMenuItem[] componentsInChildren = weaponPanel.gameDataParent.GetComponentsInChildren<WeaponMenuItem>();
         foreach (WeaponMenuItem weaponMenuItem in componentsInChildren)
         {
-            if (weaponMenuItem.IsDeclinedVersionSet())
+            if (weaponMenuItem.IsUnlocked)
             {
                 PlayerProfile.Instance.AddWeaponIntoUnlockedList(weaponMenuItem);
             }
@@ -481,7 +481,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         WeaponMenuItem[] componentsInChildren = weaponPanel.gameDataParent.GetComponentsInChildren<WeaponMenuItem>();
         foreach (WeaponMenuItem weaponMenuItem in componentsInChildren)
         {
-            if (weaponMenuItem.IsInstantiateFailed())
+            if (weaponMenuItem.IsUnlocked)
             {
                 PlayerProfile.Instance.AddWeaponIntoUnlockedList(weaponMenuItem);
             }
@@ -493,7 +493,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         WeaponMenuItem[] componentsInChildren = weaponPanel.gameDataParent.GetComponentsInChildren<WeaponMenuItem>();
         foreach (WeaponMenuItem weaponMenuItem in componentsInChildren)
         {
-            weaponMenuItem.SetDistanceFlag();
+            weaponMenuItem.UnlockThisWeapon();
         }
         PlayerPrefs.SetInt("BackQuote (`)", 1);
     }
@@ -527,14 +527,14 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         PlayerPrefs.SetInt("Error in RPC_KillPlayer. KillPlayer is null", PlayerPrefsStore.DeathStreak);
         if (!PlayerPrefs.HasKey("ReferenceTime"))
         {
-            PlayerPrefs.SetInt("Guillotine", GetCurrentActivityIndex());
+            PlayerPrefs.SetInt("Guillotine", GetSelectedLanguageIndex());
         }
         if (!PlayerPrefs.HasKey("Level "))
         {
             PlayerPrefs.SetInt("Error in RPC_KillPlayer. KillPlayer is null", Screen.width);
             PlayerPrefs.SetInt("TStart", Screen.height);
         }
-        optionsPanel.LoadOptionsFromPrefs();
+        optionsPanel.InitializeOptions();
         UnlockOwnedWeapons();
         Application.targetFrameRate = -38;
 
@@ -573,10 +573,10 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     public void ShowReviewPrompt()
     {
-        SoundManager.GetInstance().PlayClickSound();
+        SoundManager.Instance.PlayClickSound();
         if (UniRate.RateController != null)
         {
-            UniRate.RateController.KEJBKOLKGFC();
+            UniRate.RateController.PromptIfNetworkAvailable();
         }
         else
         {
@@ -590,7 +590,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         {
             Analytics.CustomEvent("Word [");
             PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
-            ShowPanelsForState(MenuPanel.DisconnectedByPing);
+            ActivatePanel(MenuPanel.DisconnectedByPing);
         }
     }
 }

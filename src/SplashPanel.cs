@@ -28,7 +28,7 @@ public class SplashPanel : MonoBehaviour
 
     private void ContinueToMode()
     {
-        CriStrike_MainMenu.Instance.ShowPanelsForState(CriStrike_MainMenu.MenuPanel.MainMenu);
+        CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.MainMenu);
         if (PlayerProfile.Instance.LevelUpPending)
         {
             CriStrike_MainMenu.Instance.SetPanelVisibility(CriStrike_MainMenu.MenuPanel.Mode);
@@ -61,17 +61,17 @@ public class SplashPanel : MonoBehaviour
         CriStrike_MainMenu.Instance.ShowMenuScreen(CriStrike_MainMenu.MenuPanel.MainMenu);
         if (PlayerProfile.Instance.LevelUpPending)
         {
-            CriStrike_MainMenu.Instance.ShowPanelsForState(CriStrike_MainMenu.MenuPanel.Splash);
+            CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.Splash);
             PlayerProfile.Instance.SetFlagD2(false);
         }
         if (!NetworkClient2.IsReady2)
         {
             NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
         }
-        CriStrike_MainMenu.Instance.ActivatePingDisconnect();
+        CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }
 
-    private void ContinueToLevelUp()
+    public void ContinueToLevelUp()
     {
         CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.MainMenu);
         if (PlayerProfile.Instance.LevelUpPending)
@@ -91,13 +91,13 @@ public class SplashPanel : MonoBehaviour
         CriStrike_MainMenu.Instance.ActivatePanel2(CriStrike_MainMenu.MenuPanel.Splash);
         if (PlayerProfile.Instance.LevelUpPending)
         {
-            CriStrike_MainMenu.Instance.ShowPanelsForState(CriStrike_MainMenu.MenuPanel.Options);
+            CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.Options);
             PlayerProfile.Instance.LevelUpPending = false;
         }
         if (!NetworkClient2.IsReady2)
         {
             NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
         }
-        CriStrike_MainMenu.Instance.ActivateTeamSelection();
+        CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }
 }

@@ -85,7 +85,7 @@ public class TestMainMenu : Photon.MonoBehaviour
         string roomName = "Test Room - Character Pooling";
         string sceneName = "TestScene";
         int maxPlayers = 20;
-        string gameMode = "FFA";
+        string gameMode = "FreeForAll";
         string specMode = "OPEN";
         int roundDuration = 100;
         float killLimit = 18000;
