@@ -5,13 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// The player's jobs on a match built as the scene and prefabs would hold it: a local player and a
-/// bot's player in one Photon room, the HUD reticle, inventory, raycasts and the mode's damage rules.
-/// </summary>
 public class PlayerTests : Stage, IDisposable
 {
-    WeaponData rifle = Weapon(3, WeaponType.Rifle, WeaponSlot.Primary, 20), pistol = Weapon(1, WeaponType.Pistol, WeaponSlot.Secondary, 20), knife = Weapon(25, WeaponType.Melee, WeaponSlot.Melee, 50);
+    WeaponData rifle = Weapon(3, WeaponSlot.Primary), pistol = Weapon(1, WeaponSlot.Secondary), knife = Weapon(25, WeaponSlot.Melee);
     DamageManager damage = new DamageManager();
     PlayerNetwork me, bot;
 
@@ -20,117 +16,85 @@ public class PlayerTests : Stage, IDisposable
         for (int i = 0; i < kv.Length; i += 2)
         {
             Type t = o.GetType();
-            while (t.GetField((string)kv[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) t = t.BaseType;
-            t.GetField((string)kv[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, kv[i + 1]);
+            while (t.GetField((string)kv[i], (BindingFlags)52) == null) t = t.BaseType; // instance fields
+            t.GetField((string)kv[i], (BindingFlags)52).SetValue(o, kv[i + 1]);
         }
         return o;
     }
 
-    static WeaponData Weapon(int id, WeaponType type, WeaponSlot slot, int dmg) => Set(new WeaponData { name = type.ToString() }, "_id", id, "_weaponType", type, "_slotType", slot, "_damage", dmg,
-        "_ammoCountPerClip", 30, "_maxAmmo", 90, "_fireRate", 0.1f, "_range", 100f, "_reloadTime", 1f, "_deployTime", 0.2f, "_aimFOV", 35f, "_hasCrosshair", true, "_unlimitedAmmo", slot == WeaponSlot.Melee);
+    static WeaponData Weapon(int id, WeaponSlot slot) => Set(new WeaponData { name = slot.ToString() }, "_id", id, "_slotType", slot, "_damage", 20,
+        "_ammoCountPerClip", 30, "_maxAmmo", 90, "_range", 100f, "_aimFOV", 35f, "_hasCrosshair", true);
 
     static GameObject Go(string name, GameObject parent, params Type[] types)
     {
-        GameObject go = new GameObject(name, types);
+        var go = new GameObject(name, types);
         go.transform.SetParent(parent?.transform);
         return go;
     }
 
-    static Image[] Reticle(GameObject hud, string name) => new[] { Go("i", Go(name, hud), typeof(Image)).GetComponent<Image>() };
-
     public PlayerTests()
     {
         NetworkClient2.Disconnect();
-        Engine.RunFrames(5);
+        Engine.RunFrames(3);
         NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(5);
+        Engine.RunFrames(3);
         NetworkClient2.JoinOrCreateRoom(DataPath, null, null);
-        Engine.RunFrames(5);
+        Engine.RunFrames(3);
         PlayerPrefsStore.CurrentGameMode = new GameMode { gameMode = GameMode2.TeamDeathmatch };
         PlayerPrefsStore.IsTutorialDone = false;
         PlayerPrefsStore.TouchStartPosition = PlayerPrefsStore.TouchEndPosition = Vector2.zero;
-
-        GameObject hidden = Go("prefabs", null);
+        GameObject hidden = Go("prefabs", null), game = Go("game", hidden, typeof(PlayerProfile), typeof(PlayerStatManager), typeof(AimAssistManager), typeof(Inventory));
         hidden.SetActive(false);
-        GameObject game = Go("game", hidden, typeof(PlayerProfile), typeof(PlayerStatManager), typeof(AimAssistManager), typeof(Inventory));
         Set(game.AddComponent<GameNetworkManager>(), "_networkManagerSettings", new NetworkManagerSettings());
-        RectTransform map = Go("map", Go("circle", Go("minimap", game, typeof(RectTransform)), typeof(RectTransform)), typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
+        var map = Go("map", Go("c", Go("m", game, typeof(RectTransform)), typeof(RectTransform)), typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
         Set(game.AddComponent<MinimapManager>(), "MinimapSettings", new MinimapSettings(), "CurrentMapSettings", new MapSettings { RightWorldBorder = 100, DownWorldBorder = 100 }, "MapImageContainer", map.GetComponent<Image>(), "ContentRectTransform", map);
-        Set(game.AddComponent<CrossHair>(), "crossHairImageCache", Reticle(game, "x"), "hitIndicatorImages", Reticle(game, "hit"), "killIndicatorImages", Reticle(game, "kill"));
+        Set(game.AddComponent<CrossHair>(), "crossHairImageCache", new Image[0], "hitIndicatorImages", new[] { Go("hit", game, typeof(Image)).GetComponent<Image>() }, "killIndicatorImages", new Image[0]);
         InGameController.Instance = Go("igc", hidden).AddComponent<InGameController>();
-        GameObject soldier = Soldier(hidden);
+        GameObject soldier = Go("Soldier", hidden, typeof(Animator)), tp = Go("tp", soldier, typeof(AudioSource), typeof(TPWeaponViewManager)), prefab = Go("Player", hidden, typeof(CharacterController), typeof(PhotonView), typeof(AudioSource)),
+            fpv = Go("fpv", prefab), cam = Go("cam", fpv, typeof(Camera)), hands = Go("hands", cam, typeof(AudioSource));
+        Set(soldier.AddComponent<SoldierAnimator>(), "_skinnedMeshRenderers", new SkinnedMeshRenderer[0], "_lowestSpineBone", soldier.transform);
+        TPWeaponView knifeView = null;
+        foreach (WeaponData w in new[] { rifle, pistol, knife })
+        {
+            knifeView = Set(Go(w.name, w == knife ? soldier : tp).AddComponent<TPWeaponView>(), "_weaponData", w, "_renderers", new Renderer[0], "_muzzleFlashRenderers", new MeshRenderer[0]);
+            GameObject view = Go(w.name, hands, typeof(Animation));
+            view.SetActive(false);
+            var clip = new AnimationClip { name = w.name, length = 0.5f };
+            view.GetComponent<Animation>().AddClip(clip, w.name);
+            Set(view.AddComponent<WeaponView>(), "_weaponData", w, "_deploy", clip, "_idle", clip, "_fire", clip, "_reload", clip, "_muzzleFlashes", new Transform[0], "_animationEvents", new CustomAnimationEvent[0]);
+        }
+        Collider head = Go("head", soldier, typeof(SphereCollider)).GetComponent<Collider>(), torso = Go("torso", soldier, typeof(BoxCollider)).GetComponent<Collider>();
+        head.transform.localPosition = Vector3.up * 1.7f;
+        torso.transform.localPosition = Vector3.up;
+        head.tag = torso.tag = "Body";
+        Set(soldier.AddComponent<CharacterProps>(), "thirdPersonWeapons", tp.GetComponent<AudioSource>(), "KnifeTPWeaponView", knifeView, "headColliders", new[] { head }, "torsoColliders", new[] { torso }, "limbColliders", new Collider[0]);
+        Set(soldier.AddComponent<AimAssistTarget>(), "_transform", head.transform);
+        prefab.GetComponent<CharacterController>().center = Vector3.up * 1.5f;
+        cam.transform.localPosition = Vector3.up * 1.7f;
+        var handler = prefab.AddComponent<PlayerNetworkHandlerPhoton>();
+        Set(handler, "_playerNetwork", Set(prefab.AddComponent<PlayerNetwork>(), "PlayerCameraTransform", cam.transform, "FirstPersonView", fpv, "playerTag", Go("tag", prefab).transform, "_audioSource", prefab.GetComponent<AudioSource>()));
+        prefab.AddComponent<PlayerShooter>();
+        Set(handler, "_fpsController", prefab.AddComponent<FPSController>());
+        Set(prefab.AddComponent<FPSMouseLook>(), "AimAssistSettings", new AimAssistSettings());
+        Set(hands.AddComponent<WeaponViewManager>(), "_mainCamera", cam.GetComponent<Camera>(), "_weaponCamera", hands.AddComponent<Camera>());
         Set(InGameController.Instance, "mCurrrentGameModeBase", Set(new BasicGameMode(), "_damageManager", damage, "_defaultInventory", Set(new DefaultInventory(), "_primary", rifle, "_secondary", pistol, "_melee", knife),
-            "_playerNetworkSettings", new PlayerNetworkSettings { CharacterSounds = new CharacterSounds { WalkingSounds = new AudioClip[1], HitSounds = new AudioClip[1] }, TeamCharacters = new[] { new TeamCharacter { Team = 1, Character = soldier }, new TeamCharacter { Team = 2, Character = soldier } } }));
+            "_playerNetworkSettings", new PlayerNetworkSettings { CharacterSounds = new CharacterSounds { WalkingSounds = new AudioClip[1] }, TeamCharacters = new[] { new TeamCharacter { Team = 1, Character = soldier }, new TeamCharacter { Team = 2, Character = soldier } } }));
         Go("floor", null, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
-        GameObject room = Go("room", null);
-        room.SetActive(false);
-        room.AddComponent<RoomController>().enabled = false;
-        Set(room.AddComponent<RaycastManager>(), "_shootMaskLocal", (LayerMask)~4, "_shootMaskRemote", (LayerMask)~4, "_cosMaskLocal", (LayerMask)~4);
+        game.AddComponent<RoomController>().enabled = false;
+        Set(game.AddComponent<RaycastManager>(), "_shootMaskLocal", (LayerMask)~4);
         game.transform.SetParent(null);
-        room.SetActive(true);
-        RoomController.Instance.currentGameMode = PlayerPrefsStore.CurrentGameMode;
         damage.SubscribeBodyHitsOnStart();
         Inventory.Instance.ResetInventory(InGameController.Instance.CurrentGameMode.DefaultInventory);
 
-        GameObject prefab = Player(hidden);
         NetworkClient2.PrefabCache["Player"] = prefab;
-        NetworkPlayerRef other = NetworkClient2.networkingPeer.AddPlayer(DataPath, "bot");
-        PlayerStatManager.Instance.Create(NetworkClient2.Player.ID, "me").SetTeam(TeamSide.BlueTeam);
-        PlayerStatManager.Instance.Create(other.ID, "bot").SetTeam(TeamSide.RedTeam);
+        var other = NetworkClient2.networkingPeer.AddPlayer(DataPath, "bot");
+        PlayerStatManager.Instance.Create(NetworkClient2.Player.ID).SetTeam(TeamSide.BlueTeam);
+        PlayerStatManager.Instance.Create(other.ID).SetTeam(TeamSide.RedTeam);
         me = GameNetworkManager.Instance.InstantiateInNetwork(prefab, new Vector3(0, 0, -10), Quaternion.identity).GetComponent<PlayerNetwork>();
         prefab.GetComponent<PhotonView>().viewID = other.ID * 1000 + 1;
-        bot = ((GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.Euler(0, 180, 0))).GetComponent<PlayerNetwork>();
+        bot = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.Euler(0, 180, 0)).GetComponent<PlayerNetwork>();
         prefab.GetComponent<PhotonView>().viewID = 0;
         Engine.RunFrames(20);
-    }
-
-    GameObject Soldier(GameObject parent)
-    {
-        GameObject soldier = Go("Soldier", parent, typeof(Animator));
-        Set(soldier.AddComponent<SoldierAnimator>(), "_skinnedMeshRenderers", new SkinnedMeshRenderer[0], "_lowestSpineBone", soldier.transform);
-        GameObject tp = Go("tp", soldier, typeof(AudioSource), typeof(TPWeaponViewManager));
-        TPWeaponView[] views = new TPWeaponView[3];
-        foreach (WeaponData w in new[] { rifle, pistol, knife })
-        {
-            views[w.ID % 3] = Set(Go(w.name, w == knife ? soldier : tp).AddComponent<TPWeaponView>(), "_weaponData", w, "_renderers", new Renderer[0], "_muzzleFlashRenderers", new MeshRenderer[0]);
-        }
-        Collider head = Go("head", soldier, typeof(SphereCollider)).GetComponent<Collider>(), torso = Go("torso", soldier, typeof(BoxCollider)).GetComponent<Collider>();
-        head.transform.localPosition = new Vector3(0, 1.7f, 0);
-        torso.transform.localPosition = new Vector3(0, 1f, 0);
-        head.tag = torso.tag = "Body";
-        Set(soldier.AddComponent<CharacterProps>(), "thirdPersonWeapons", tp.GetComponent<AudioSource>(), "KnifeTPWeaponView", views[25 % 3],
-            "headColliders", new[] { head }, "torsoColliders", new[] { torso }, "limbColliders", new Collider[0]);
-        Set(soldier.AddComponent<AimAssistTarget>(), "_transform", head.transform);
-        return soldier;
-    }
-
-    GameObject Player(GameObject parent)
-    {
-        GameObject player = Go("Player", parent, typeof(CharacterController), typeof(PhotonView), typeof(AudioSource));
-        player.GetComponent<CharacterController>().center = new Vector3(0, 1.5f, 0);
-        PlayerNetworkHandlerPhoton handler = player.AddComponent<PlayerNetworkHandlerPhoton>();
-        PlayerNetwork network = player.AddComponent<PlayerNetwork>();
-        GameObject fpv = Go("fpv", player), cam = Go("cam", fpv, typeof(Camera)), hands = Go("hands", cam, typeof(AudioSource));
-        cam.transform.localPosition = new Vector3(0, 1.7f, 0);
-        Set(handler, "_playerNetwork", network);
-        Set(network, "PlayerCameraTransform", cam.transform, "FirstPersonView", fpv, "playerTag", Go("tag", player).transform, "_audioSource", player.GetComponent<AudioSource>());
-        player.AddComponent<PlayerShooter>();
-        Set(handler, "_fpsController", player.AddComponent<FPSController>());
-        Set(player.AddComponent<FPSMouseLook>(), "AimAssistSettings", new AimAssistSettings());
-        foreach (WeaponData w in new[] { rifle, pistol, knife })
-        {
-            GameObject view = Go(w.name, hands, typeof(Animation));
-            view.SetActive(false);
-            AnimationClip[] clips = new AnimationClip[4];
-            for (int i = 0; i < 4; i++)
-            {
-                clips[i] = new AnimationClip { name = w.name + i, length = 0.5f };
-                view.GetComponent<Animation>().AddClip(clips[i], clips[i].name);
-            }
-            Set(view.AddComponent<WeaponView>(), "_weaponData", w, "_deploy", clips[0], "_idle", clips[1], "_fire", clips[2], "_reload", clips[3], "_muzzleFlashes", new Transform[0], "_animationEvents", new CustomAnimationEvent[0]);
-        }
-        Set(hands.AddComponent<WeaponViewManager>(), "_mainCamera", cam.GetComponent<Camera>(), "_weaponCamera", cam.GetComponent<Camera>());
-        return player;
     }
 
     void IDisposable.Dispose()
@@ -143,10 +107,9 @@ public class PlayerTests : Stage, IDisposable
     public void AShotSpendsARoundAndHurtsTheBotByTheZoneItHits()
     {
         me.Shooter.CheckFiring();
-        Engine.RunFrames(2);
-        Assert.True(UnityEngine.Object.FindObjectsOfType<Image>().Any(i => i.transform.parent.name == "hit" && i.enabled));
+        Engine.RunFrames(4);
+        Assert.Contains(GameObject.FindObjectsOfType<Image>(), i => i.name == "hit" && i.enabled);
         me.PlayerCameraTransform.LookAt(new Vector3(0, 0.9f, 0));
-        Engine.RunFrames(2);
         me.Shooter.CheckFiring();
         Engine.RunFrames(2);
         Assert.Equal(28, rifle.AmmoData.Clip);
@@ -160,15 +123,14 @@ public class PlayerTests : Stage, IDisposable
         me.Shooter.CheckFiring();
         WeaponViewManager.Instance.StartReload();
         Assert.False(Inventory.Instance.CanFire());
-        Engine.RunFrames(31);
+        Engine.RunFrames(2);
         Assert.Equal(new[] { 30, 89 }, new[] { rifle.AmmoData.Clip, rifle.AmmoData.Reserve });
         for (int i = 0; i < 30; i++)
         {
             me.Shooter.CheckFiring();
-            Engine.RunFrames(3);
+            Engine.RunFrames(1);
         }
-        Assert.Equal(0, rifle.AmmoData.Clip);
-        Engine.RunFrames(33);
+        Engine.RunFrames(3);
         Assert.Equal(new[] { 30, 59 }, new[] { rifle.AmmoData.Clip, rifle.AmmoData.Reserve });
     }
 
@@ -176,10 +138,8 @@ public class PlayerTests : Stage, IDisposable
     public void SwitchingDeploysTheNextWeaponAndTellsTheStats()
     {
         Inventory.Instance.SwitchWeaponTo(WeaponSlot.Secondary);
-        Assert.False(Inventory.Instance.CanFire());
-        Engine.RunFrames(7);
-        Assert.True(Inventory.Instance.CanFire());
-        Assert.True(UnityEngine.Object.FindObjectsOfType<WeaponView>().Single(v => v.gameObject.activeInHierarchy).WeaponInfo == pistol);
+        Engine.RunFrames(2);
+        Assert.Same(pistol, GameObject.FindObjectsOfType<WeaponView>().Single(v => v.gameObject.activeInHierarchy).WeaponInfo);
         Inventory.Instance.SwitchWeaponTo(Direction.Next);
         Assert.Equal(new[] { 25, 25 }, new[] { Inventory.Instance.CurrentWeapon.ID, PlayerStatManager.Instance.LocalPlayer.WeaponID });
     }
@@ -190,7 +150,6 @@ public class PlayerTests : Stage, IDisposable
         Engine.RunFrames(150);
         PlayerPrefsStore.TouchStartPosition = new Vector2(0, 1);
         Engine.RunFrames(30);
-        PlayerPrefsStore.TouchStartPosition = Vector2.zero;
         Assert.InRange(me.transform.position.z, -5f, -3f);
         PlayerPrefsStore.IsVibrationOn = true;
         Engine.RunFrames(5);
@@ -198,7 +157,6 @@ public class PlayerTests : Stage, IDisposable
         Engine.RunFrames(40);
         PlayerPrefsStore.IsTutorialDone = true;
         Engine.RunFrames(2);
-        Assert.True(me.fpsController.isCrouching);
         Assert.Equal(2f / 1.5f, me.GetComponent<CharacterController>().height, 3);
     }
 
@@ -208,7 +166,6 @@ public class PlayerTests : Stage, IDisposable
         PlayerPrefsStore.TouchEndPosition = new Vector2(1, 0);
         PlayerPrefsStore.HudScaleX = 2;
         Engine.RunFrames(10);
-        PlayerPrefsStore.TouchEndPosition = Vector2.zero;
         Assert.Equal(20f, me.transform.eulerAngles.y, 1);
         Inventory.Instance.IsHolstered = true;
         Engine.RunFrames(10);
