@@ -127,7 +127,7 @@ public class Inventory : MonoBehaviour
 
     void OnFire(Envelope evt)
     {
-        if (evt.Body.IsVisible && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsRoomReady)
+        if (evt.Body.IsActive && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsRoomReady)
         {
             DeductAmmo();
         }

@@ -16,7 +16,7 @@ public class PlayerTests : Stage, IDisposable
         for (int i = 0; i < kv.Length; i += 2)
         {
             Type t = o.GetType();
-            while (t.GetField((string)kv[i], (BindingFlags)52) == null) t = t.BaseType; // instance fields
+            while (t.GetField((string)kv[i], (BindingFlags)52) == null) t = t.BaseType;
             t.GetField((string)kv[i], (BindingFlags)52).SetValue(o, kv[i + 1]);
         }
         return o;
@@ -45,10 +45,11 @@ public class PlayerTests : Stage, IDisposable
         PlayerPrefsStore.TouchStartPosition = PlayerPrefsStore.TouchEndPosition = Vector2.zero;
         GameObject hidden = Go("prefabs", null), game = Go("game", hidden, typeof(PlayerProfile), typeof(PlayerStatManager), typeof(AimAssistManager), typeof(Inventory));
         hidden.SetActive(false);
+        Image[] Mark(string name) => new[] { Go(name, game, typeof(Image)).GetComponent<Image>() };
         Set(game.AddComponent<GameNetworkManager>(), "_networkManagerSettings", new NetworkManagerSettings());
         var map = Go("map", Go("c", Go("m", game, typeof(RectTransform)), typeof(RectTransform)), typeof(RectTransform), typeof(Image)).GetComponent<RectTransform>();
         Set(game.AddComponent<MinimapManager>(), "MinimapSettings", new MinimapSettings(), "CurrentMapSettings", new MapSettings { RightWorldBorder = 100, DownWorldBorder = 100 }, "MapImageContainer", map.GetComponent<Image>(), "ContentRectTransform", map);
-        Set(game.AddComponent<CrossHair>(), "crossHairImageCache", new Image[0], "hitIndicatorImages", new[] { Go("hit", game, typeof(Image)).GetComponent<Image>() }, "killIndicatorImages", new Image[0]);
+        Set(game.AddComponent<CrossHair>(), "crossHairImageCache", Mark("x"), "hitIndicatorImages", Mark("hit"), "killIndicatorImages", Mark("kill"));
         InGameController.Instance = Go("igc", hidden).AddComponent<InGameController>();
         GameObject soldier = Go("Soldier", hidden, typeof(Animator)), tp = Go("tp", soldier, typeof(AudioSource), typeof(TPWeaponViewManager)), prefab = Go("Player", hidden, typeof(CharacterController), typeof(PhotonView), typeof(AudioSource)),
             fpv = Go("fpv", prefab), cam = Go("cam", fpv, typeof(Camera)), hands = Go("hands", cam, typeof(AudioSource));
@@ -68,7 +69,7 @@ public class PlayerTests : Stage, IDisposable
         torso.transform.localPosition = Vector3.up;
         head.tag = torso.tag = "Body";
         Set(soldier.AddComponent<CharacterProps>(), "thirdPersonWeapons", tp.GetComponent<AudioSource>(), "KnifeTPWeaponView", knifeView, "headColliders", new[] { head }, "torsoColliders", new[] { torso }, "limbColliders", new Collider[0]);
-        Set(soldier.AddComponent<AimAssistTarget>(), "_transform", head.transform);
+        soldier.AddComponent<AimAssistTarget>();
         prefab.GetComponent<CharacterController>().center = Vector3.up * 1.5f;
         cam.transform.localPosition = Vector3.up * 1.7f;
         var handler = prefab.AddComponent<PlayerNetworkHandlerPhoton>();
@@ -104,9 +105,10 @@ public class PlayerTests : Stage, IDisposable
     }
 
     [Fact]
-    public void AShotSpendsARoundAndHurtsTheBotByTheZoneItHits()
+    public void MyShotSpendsMyRoundAndHurtsTheBotByZone()
     {
         me.Shooter.CheckFiring();
+        bot.Shooter.FireForRemote();
         Engine.RunFrames(4);
         Assert.Contains(GameObject.FindObjectsOfType<Image>(), i => i.name == "hit" && i.enabled);
         me.PlayerCameraTransform.LookAt(new Vector3(0, 0.9f, 0));
@@ -117,7 +119,7 @@ public class PlayerTests : Stage, IDisposable
     }
 
     [Fact]
-    public void ReloadRefillsTheClipFromTheReserveOnPressAndWhenEmpty()
+    public void ReloadFillsTheClipFromTheReserveOnPressAndWhenEmpty()
     {
         me.PlayerCameraTransform.LookAt(Vector3.up * 100);
         me.Shooter.CheckFiring();
@@ -135,7 +137,7 @@ public class PlayerTests : Stage, IDisposable
     }
 
     [Fact]
-    public void SwitchingDeploysTheNextWeaponAndTellsTheStats()
+    public void SwitchDeploysTheWeaponAndTellsTheStats()
     {
         Inventory.Instance.SwitchWeaponTo(WeaponSlot.Secondary);
         Engine.RunFrames(2);
@@ -145,7 +147,7 @@ public class PlayerTests : Stage, IDisposable
     }
 
     [Fact]
-    public void TheControllerWalksJumpsAndCrouchesOnTheMovementInput()
+    public void TheControllerWalksJumpsAndCrouchesOnInput()
     {
         Engine.RunFrames(150);
         PlayerPrefsStore.TouchStartPosition = new Vector2(0, 1);
@@ -161,7 +163,7 @@ public class PlayerTests : Stage, IDisposable
     }
 
     [Fact]
-    public void LookTurnsTheBodyAndAimingZoomsTheCamera()
+    public void LookTurnsTheBodyAndAimingZooms()
     {
         PlayerPrefsStore.TouchEndPosition = new Vector2(1, 0);
         PlayerPrefsStore.HudScaleX = 2;
