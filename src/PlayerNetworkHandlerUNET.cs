@@ -5,7 +5,7 @@ using UnityEngine.Networking;
 /// <summary>
 /// The LAN (UNET) twin of PlayerNetworkHandlerPhoton on the game player that the lobby spawns: PlayerNetwork
 /// reaches the network through it, and the host's player also carries the synced ReferenceTime and
-/// GameState for NetworkManagerHandlerUNET. Player events go as one command to the server, which
+/// GameState for NetworkManagerHandlerUNET. Player and bomb events go as one command to the server, which
 /// computes damage itself and hands the rest on to every copy as one client RPC.
 /// </summary>
 public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlayerInfo
@@ -198,19 +198,18 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     private void RpcRelay(Relay relay, int a, int b, string text, float[] data, NetworkReader reader)
     {
         NetworkManagerHandlerUNET manager = NetworkManagerHandlerUNET.Instance;
-        NetworkManagerDelegate.NetworkManagerState bomb = manager.ConnectionState;
         switch (relay)
         {
-            case Relay.Planted: bomb.Hosts(a); break;
-            case Relay.PlantStart: bomb.Players(); break;
-            case Relay.PlantCancel: bomb.Rooms(); break;
-            case Relay.Defused: bomb.Clock(a); break;
-            case Relay.DefuseStart: bomb.Queue(); break;
-            case Relay.DefuseCancel: bomb.Peers(); break;
-            case Relay.Exploded: bomb.Scores(); break;
-            case Relay.C4Owner: bomb.Retries(a); break;
-            case Relay.PackageOwner: bomb.Input(a, text); break;
-            case Relay.DefuseInfo: if (isLocalPlayer) bomb.Auth(a == 1, data); break;
+            case Relay.Planted: manager.ConnectionState.Hosts(a); break;
+            case Relay.PlantStart: manager.ConnectionState.Players(); break;
+            case Relay.PlantCancel: manager.ConnectionState.Rooms(); break;
+            case Relay.Defused: manager.ConnectionState.Clock(a); break;
+            case Relay.DefuseStart: manager.ConnectionState.Queue(); break;
+            case Relay.DefuseCancel: manager.ConnectionState.Peers(); break;
+            case Relay.Exploded: manager.ConnectionState.Scores(); break;
+            case Relay.C4Owner: manager.ConnectionState.Retries(a); break;
+            case Relay.PackageOwner: manager.ConnectionState.Input(a, text); break;
+            case Relay.DefuseInfo: if (isLocalPlayer) manager.ConnectionState.Auth(a == 1, data); break;
             case Relay.Fire: if (!isLocalPlayer && Team.Spawn != null) Team.Spawn(); break;
             case Relay.Reload: if (!isLocalPlayer && Team.Inventory != null) Team.Inventory(); break;
             case Relay.Weapon: if (!isLocalPlayer && Team != null && Team.Team != null) Team.Team(a, b); break;
