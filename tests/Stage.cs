@@ -19,7 +19,7 @@ public abstract class Stage : IDisposable
 
     public void Dispose()
     {
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        foreach (GameObject go in Engine.AllObjects())
         {
             UnityEngine.Object.DestroyImmediate(go);
         }
