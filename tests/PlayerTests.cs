@@ -165,7 +165,7 @@ public class PlayerTests : Stage, IDisposable
         for (int i = 0; i < 30; i++)
         {
             me.Shooter.CheckFiring();
-            Engine.RunFrames(3);
+            Engine.RunFrames(4);
         }
         Assert.Equal(0, rifle.AmmoData.Clip);
         Engine.RunFrames(33);
