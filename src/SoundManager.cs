@@ -158,4 +158,14 @@ public class SoundManager : MonoBehaviour {
 		inGameSource.clip = cashRegisterSound;
 		inGameSource.Play ();	
 		}
+
+	/// <summary>
+	/// Stops every source of the sound manager; RoomController's leave routines call it before the
+	/// menu scene loads.
+	/// </summary>
+	public void StopAllSounds(){
+		foreach (AudioSource source in GetComponentsInChildren<AudioSource>()) {
+			source.Stop ();
+		}
+	}
 }
