@@ -30,10 +30,6 @@ public struct KindedId
 
   public int Id => this.id;
 
-  public int Score => this.id;
-
-  public TeamSide Team => this.kind;
-
   public int ReadId()
   {
     return this.id;
