@@ -5,8 +5,15 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class NetworkLanTests : Stage
+public class NetworkLanTests : Stage, System.IDisposable
 {
+    /// <summary>The LAN session flag is static: the next test starts outside the LAN.</summary>
+    void System.IDisposable.Dispose()
+    {
+        PlayerPrefsStore.IsHintShown = false;
+        Dispose();
+    }
+
     [Fact]
     public void ServerClockReachesAJoinedClient()
     {
@@ -46,9 +53,6 @@ public class NetworkLanTests : Stage
         Assert.Equal(stats, SequenceCodecHelpers.ParseDigitGroupsParams(text, widths));
     }
 
-#if LAN_LOBBY
-    // The LAN lobby through the project's classes: on once NetworkManagerHandlerUNET, the lobby
-    // classes and their menu, match and AppMetrica callers are in the build.
     GameObject panel;
     NetworkLobbyUIManager lobbyUi;
     UnetLobbyPlayer lobbyPrefab;
@@ -99,6 +103,11 @@ public class NetworkLanTests : Stage
         lanPanel = Make<NetworkLanPanelUIManager>("LanPanel");
         SceneManager.Register(1, "Map", () => new GameObject("MapRoot"));
         Engine.RunFrame();
+    }
+
+    static NetworkIdentity[] GamePlayers()
+    {
+        return System.Array.FindAll(Object.FindObjectsOfType<NetworkIdentity>(), i => i.gameObject.name.StartsWith("GamePlayer(Clone)"));
     }
 
     [Fact]
@@ -154,7 +163,7 @@ public class NetworkLanTests : Stage
         lobbyUi.OnClickReady();
         Assert.True(lobbyUi.LocalLobbyPlayer.GetComponentInChildren<Image>().enabled);
         Engine.RunFrame();
-        Assert.NotEqual("Map", SceneManager.GetActiveScene().name);
+        Assert.Empty(GamePlayers());
         foreach (UnetLobbyPlayer view in Object.FindObjectsOfType<UnetLobbyPlayer>())
         {
             if (view.isServer && view.isLocalPlayer)
@@ -163,7 +172,30 @@ public class NetworkLanTests : Stage
         Engine.RunFrame();
         Assert.Equal("Map", SceneManager.GetActiveScene().name);
         Assert.True(NetworkManagerHandlerUNET.Instance == lan);
-        Assert.Equal(4, System.Array.FindAll(Object.FindObjectsOfType<NetworkIdentity>(), i => i.gameObject.name.StartsWith("GamePlayer(Clone)")).Length);
+        Assert.Equal(4, GamePlayers().Length);
     }
-#endif
+
+    [Fact]
+    public void OnTheLanTheBombPackageOwnerTravelsThroughThePlayersRelay()
+    {
+        BuildMenu();
+        lan.gamePlayerPrefab.AddComponent<PlayerNetworkHandlerUNET>();
+        SceneManager.Register(1, "Map", () =>
+        {
+            var network = new GameObject("Network");
+            network.SetActive(false);
+            Set(network.AddComponent<GameNetworkManager>(), "_networkManagerSettings", new NetworkManagerSettings());
+            network.SetActive(true);
+            new GameObject("Package");
+        });
+        lanPanel.HostButton();
+        Engine.RunFrame();
+        lobbyUi.OnClickReady();
+        Engine.RunFrame();
+        lan.LocalPlayerHandlerUNET = GamePlayers()[0].GetComponent<PlayerNetworkHandlerUNET>();
+        GameNetworkManager.Instance.SetPackageOwner(7, "Package");
+        Engine.RunFrame();
+        Assert.Null(GameObject.Find("Package"));
+        Assert.Equal(7, PlayerPrefsStore.KillStreak);
+    }
 }
