@@ -1,0 +1,225 @@
+using System.Linq;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The player's menu jobs, on the host's menu scene (start/Scenes.cs).</summary>
+public class MenuTests : Stage, System.IDisposable
+{
+    void System.IDisposable.Dispose()
+    {
+        Reset();
+        NetworkClient2.CacheSendMonoMessageTargets(null);
+        Dispose();
+    }
+
+    /// <summary>Starts the menu; a returning player has been through the tutorials and the first games.</summary>
+    static CriStrike_MainMenu Launch(bool returning = true)
+    {
+        Reset();
+        foreach (string key in returning ? new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" } : new string[0])
+        {
+            PlayerPrefs.SetInt(key, 0);
+        }
+        PlayerPrefs.SetInt("AI_GameModeCount", returning ? 3 : 0);
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
+        return CriStrike_MainMenu.Instance;
+    }
+
+    /// <summary>Leaves the server, however a test left it (the room's scripts resume the queue in a match).</summary>
+    static void Reset()
+    {
+        NetworkClient2.IsMessageQueueRunning = true;
+        NetworkClient2.Disconnect();
+        NetworkClient2.networkingPeer.SendOutgoingCommands();
+        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
+        {
+        }
+    }
+
+    /// <summary>A room on the in-process server with a bot in it, as another player would have made.</summary>
+    static void ServerRoom(string name, string map, string mode)
+    {
+        Reset();
+        NetworkClient2.ConnectUsingSettings("1");
+        Engine.RunFrames(3);
+        var props = new Hashtable { { "MapName", map }, { "GameMode", mode }, { "SpecMode", "CLOSE" }, { "RoundDuration", 300f } };
+        NetworkClient2.JoinOrCreateRoom(name, new RoomOptions { Stage = 6, Properties = props }, null);
+        Engine.RunFrames(3);
+        NetworkClient2.networkingPeer.AddPlayer(name, "bot");
+        NetworkClient2.LeaveRoom();
+        Engine.RunFrames(3);
+    }
+
+    static T Find<T>(string name = null) where T : Component
+    {
+        return Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null)
+            .SelectMany(g => g.GetComponentsInChildren<T>(true)).First(c => name == null || c.name == name);
+    }
+
+    static bool Shown(string name)
+    {
+        return Find<Transform>(name).gameObject.activeInHierarchy;
+    }
+
+    [Fact]
+    public void FirstLaunchShowsTheSplashAndBuildsTheOfflineTutorialRoom()
+    {
+        Launch(false);
+        Assert.True(Shown("SplashPanel") && !Shown("MainMenuPanel"));
+        Engine.RunFrames(30);
+        RoomController room = Object.FindObjectOfType<RoomController>();
+        Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+        Assert.True(room.IsTutorialRoom && NetworkClient2.OfflineMode && CriStrike_MainMenu.Instance == null);
+        Assert.Equal("SpawnPoint", room.tutorialSpawnPoint.name);
+        Assert.Equal(0, PlayerPrefs.GetInt("FirstBoot"));
+    }
+
+    [Fact]
+    public void BackFromTheTutorialTheWeaponsAreGivenAndTheNameTutorialClosesAfterFiveSeconds()
+    {
+        Launch(false);
+        Engine.RunFrames(30);
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
+        Assert.True(Find<WeaponMenuItem>("AWP").IsUnlocked && Shown("NameTutorialPanel1"));
+        Engine.RunFrames(151);
+        Assert.True(Shown("MainMenuPanel") && Shown("PlayHint1") && !Shown("NameTutorialPanel1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("NameTutorial"));
+    }
+
+    [Fact]
+    public void LeavingTheSplashConnectsAndShowsAPendingLevelUpThenAPingKick()
+    {
+        PlayerPrefs.SetInt("PlayerLevelUp", 1);
+        Launch();
+        PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
+        Find<SplashPanel>().ContinueToLevelUp();
+        Assert.True(Shown("LevelUpPanel") && !PlayerProfile.Instance.LevelUpPending);
+        Assert.Equal("LEVEL 1", Find<Text>("LevelUpInfo").text);
+        Assert.Equal(ConnectionPhase.Connecting, NetworkClient2.ConnectionState);
+        PlayerPrefsStore.ActivePreset = KeepAliveMode.Ping;
+        Find<SplashPanel>().ContinueToLevelUp();
+        Assert.True(Shown("DisconnectedByPingPanel") && PlayerPrefsStore.ActivePreset == KeepAliveMode.None);
+    }
+
+    [Fact]
+    public void PlayerNameIsCutTo15AndABlankEntryKeepsIt()
+    {
+        TopPanel top = Launch().topPanel;
+        Find<Text>("PlayerNameInput").text = "ABCDEFGHIJKLMNOPQRST";
+        top.ChangeEnd_PlayerName();
+        Find<Text>("PlayerNameInput").text = "  ";
+        top.ChangeEnd_PlayerName();
+        Assert.Equal("ABCDEFGHIJKLMNO", PlayerPrefs.GetString("PlayerName"));
+    }
+
+    [Fact]
+    public void WeaponIsBoughtOnceWithCashAndNotWithTooLittleGold()
+    {
+        Launch();
+        WeaponMenuItem m4 = Find<WeaponMenuItem>("M4"), awp = Find<WeaponMenuItem>("AWP");
+        m4.Click_UnlockWithCashButton();
+        m4.Click_UnlockWithCashButton();
+        awp.Click_UnlockWithGoldButton();
+        Assert.Equal(500, PlayerProfile.Instance.Cash);
+        Assert.Equal("Unlocked", PlayerPrefs.GetString("PREFS_WEAPON_M4"));
+        Assert.False(awp.IsUnlocked);
+    }
+
+    [Fact]
+    public void SkinChosenInTheShopIsEquippedForItsWeapon()
+    {
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_WeaponShop();
+        Engine.RunFrames(35);
+        menu.weaponPanel.Click_PanelButton((int)WeaponType.Rifle);
+        SkinMenuItem gold = menu.weaponPanel.GetComponentsInChildren<SkinMenuItem>().Single(s => s.SkinData.name == "AK47Gold");
+        gold.GetComponent<Button>().onClick.Invoke();
+        menu.weaponPanel.EquipWeaponSkin();
+        Assert.Equal(1, PlayerPrefs.GetInt("Skin_AK47"));
+        Assert.Equal("SkinEquipped", Find<Text>("Title").text);
+    }
+
+    [Fact]
+    public void LockedModeShowsTheLevelItNeeds()
+    {
+        Launch().mainMenuPanel.Click_ModeSelect();
+        Find<GameModeButton>("KNIFE").OnClick();
+        Assert.True(Shown("UnlockGameModePanel"));
+        Assert.Equal("3", Find<Text>("LevelToUnlock").text);
+    }
+
+    [Fact]
+    public void FirstGamesQuickPlayIsAnOfflineAiMatchOnPoolDay()
+    {
+        CriStrike_MainMenu menu = Launch();
+        PlayerPrefs.SetInt("AI_GameModeCount", 0);
+        menu.mainMenuPanel.Click_ModeSelect();
+        menu.modePanel.Click_PlayButton();
+        Engine.RunFrames(150);
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+        Assert.Equal(GameMode2.AiPractice, PlayerPrefsStore.CurrentGameMode.gameMode);
+        Assert.True(NetworkClient2.OfflineMode && PlayerPrefsStore.IsAiEverPlayed);
+        Assert.Equal(2, Object.FindObjectOfType<RoomController>().teamBSpawnPoints.Count);
+    }
+
+    [Fact]
+    public void QuickPlayJoinsAMatchingRoomAndLoadsItsMap()
+    {
+        ServerRoom("QuickRoom", "Dust2", "TeamDeathmatch");
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_ModeSelect();
+        menu.modePanel.Click_PlayButton();
+        Engine.RunFrames(200);
+        Assert.Equal("Dust2", SceneManager.GetActiveScene().name);
+        Assert.Equal(2, NetworkClient2.Room.PlayerCount);
+        Assert.Equal("QuickRoom", NetworkClient2.Room.Name);
+        Assert.Equal(GameMode2.TeamDeathmatch, PlayerPrefsStore.CurrentGameMode.gameMode);
+        Assert.Equal(2, Object.FindObjectOfType<RoomController>().teamASpawnPoints.Count);
+    }
+
+    [Fact]
+    public void RoomPickedFromTheListIsJoined()
+    {
+        ServerRoom("ListRoom", "Italy", "FreeForAll");
+        CriStrike_MainMenu menu = Launch();
+        menu.modePanel.Click_RoomListButton();
+        Engine.RunFrames(100);
+        Object.FindObjectsOfType<RoomListItem>().First(r => r.roomNameText.text == "ListRoom").Click_JoinRoom();
+        Engine.RunFrames(60);
+        Assert.Equal("Italy", SceneManager.GetActiveScene().name);
+        Assert.Equal("ListRoom", NetworkClient2.Room.Name);
+        Assert.Equal(2, NetworkClient2.Room.PlayerCount);
+    }
+
+    [Fact]
+    public void CancelledQuickPlayStaysInTheMenu()
+    {
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_ModeSelect();
+        menu.modePanel.Click_PlayButton();
+        Engine.RunFrames(5);
+        menu.StopLoading_BackToQuickPlayPanel();
+        Engine.RunFrames(150);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.True(Shown("ModePanel") && Find<CanvasGroup>().alpha == 0f);
+    }
+
+    [Fact]
+    public void LanguageAndQualityAreSaved()
+    {
+        OptionsPanel options = Launch().optionsPanel;
+        options.Click_Options_Language_Next();
+        Find<Slider>("QualitySlider").value = 0f;
+        options.Change_Options_Quality();
+        Assert.Equal(1, PlayerPrefs.GetInt("SelectedLanguages"));
+        Assert.Equal("Turkish", I2.Loc.LocalizationManager.CurrentLanguage);
+        Assert.Equal(0, PlayerPrefs.GetInt("Quality"));
+        Assert.Equal((int)(PlayerPrefs.GetInt("OriginalWidth") * 0.6f), Screen.width);
+    }
+}
