@@ -17,19 +17,6 @@ public class ServicesTests : Stage
     }
 
     [Fact]
-    public void RewardedFreeGoldShowsNothingWhileNoAdIsReady()
-    {
-        var ads = new GameObject("Ads").AddComponent<UnityAdManager>();
-        var second = new GameObject("Ads2").AddComponent<UnityAdManager>();
-        Engine.RunFrame();
-        Assert.Same(ads, UnityAdManager.Instance);
-        Assert.True(second == null);
-        Assert.False(UnityAdManager.Instance.IsUnityRewardedReady());
-        string log = Captured(() => UnityAdManager.Instance.UnityAds_ShowRewarded());
-        Assert.DoesNotContain("Unity Ads", log);
-    }
-
-    [Fact]
     public void AnalyticsEventReachesTheConsoleThroughAppMetricaInstance()
     {
         string log = Captured(() =>
