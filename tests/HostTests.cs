@@ -1,0 +1,48 @@
+using System.Linq;
+using ControlFreak2;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The host's match scenes: quick play from the menu into the AI match on PoolDay.</summary>
+public class HostTests : Stage, System.IDisposable
+{
+    void System.IDisposable.Dispose()
+    {
+        CF2Input.SetAxis("Fire1", 0f);
+        NetworkClient2.IsMessageQueueRunning = true;
+        NetworkClient2.Disconnect();
+        NetworkClient2.networkingPeer.SendOutgoingCommands();
+        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
+        {
+        }
+        NetworkClient2.CacheSendMonoMessageTargets(null);
+        Dispose();
+    }
+
+    [Fact]
+    public void QuickPlaysAiMatchSpawnsThePlayerOnHisTeamWithTheBotsAndTheFireButtonShoots()
+    {
+        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot", "AI_GameModeCount" })
+        {
+            PlayerPrefs.SetInt(key, 0);
+        }
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
+        CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
+        CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
+        Engine.RunFrames(150);
+        RoomController room = RoomController.Instance;
+        room.RoomHud.Click_PauseMenu_CounterButton();
+        Engine.RunFrames(400);
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+        Assert.True(room.ourPlayer.IsSpawned);
+        Vector3 at = room.ourPlayer.transform.position;
+        Assert.Contains(room.teamASpawnPoints, p => p.transform.position.x == at.x && p.transform.position.z == at.z);
+        Assert.Contains(Object.FindObjectsOfType<TacticalAI.BaseScript>(), b => b.MyTeam == TeamSide.RedTeam);
+        CF2Input.SetAxis("Fire1", 1f);
+        Engine.RunFrames(1);
+        Assert.Equal(29, Inventory.Instance.CurrentWeapon.AmmoData.Clip);
+    }
+}
