@@ -438,7 +438,7 @@ public class NetworkPeer
                 }
                 receivers++;
                 object[] call = withInfo ? args.Concat(new object[] { new PhotonMessageInfo(LocalPlayer, time, view) }).ToArray() : args;
-                if (Invoke(m, script, call) is IEnumerator routine)
+                if (Engine.Invoke(script, m, call) is IEnumerator routine)
                 {
                     script.StartCoroutine(routine);
                 }
@@ -466,22 +466,9 @@ public class NetworkPeer
                 MethodInfo m = script.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (m != null)
                 {
-                    Invoke(m, script, call);
+                    Engine.Invoke(script, m, call);
                 }
             }
-        }
-    }
-
-    static object Invoke(MethodInfo m, object target, object[] args)
-    {
-        try
-        {
-            return m.Invoke(target, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Debug.LogException(e.InnerException);
-            return null;
         }
     }
 

@@ -407,11 +407,12 @@ namespace UnityEngine
             return plain == null ? null : Invoke(c, plain, new object[0]);
         }
 
-        static object Invoke(Component c, MethodInfo m, object[] args)
+        /// <summary>Calls a script's method as the engine does: an exception is logged, not thrown.</summary>
+        internal static object Invoke(object target, MethodInfo m, object[] args)
         {
             try
             {
-                return m.Invoke(c, args);
+                return m.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
