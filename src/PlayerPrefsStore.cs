@@ -23,7 +23,7 @@ public class PlayerPrefsStore
 	public static bool IsGraphicsHigh = true;
 	public static bool IsShadowsOn = true;
 	public static string SelectedSkinName = "Apple";
-	public static bool IsRankedMode = true;
+	public static bool IsRankedMode = false;
 	public static bool IsPremiumUnlocked = true;
 
 
