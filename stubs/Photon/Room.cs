@@ -73,7 +73,6 @@ public class NetworkPlayerRef
 {
     public readonly bool IsLocal;
     public string NickName;
-    public string UserId;
     public readonly Hashtable CustomProperties = new Hashtable();
 
     internal NetworkPlayerRef(bool isLocal)
