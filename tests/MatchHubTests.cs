@@ -62,12 +62,7 @@ public class MatchHubTests : Stage
     {
         new GameObject("PlayerProfile").AddComponent<PlayerProfile>();
         Fill(new GameObject("SoundManager").AddComponent<SoundManager>());
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(3);
-        NetworkClient2.JoinOrCreateRoom("hub-" + Guid.NewGuid(), new RoomOptions { Stage = 8 }, null);
-        Engine.RunFrames(3);
+        EnterRoom("hub-" + Guid.NewGuid(), new RoomOptions { Stage = 8 });
         PlayerPrefsStore.CurrentGameMode = new GameMode { gameMode = GameMode2.TeamDeathmatch };
         var net = new GameObject("Network");
         net.SetActive(false);

@@ -44,12 +44,7 @@ public class ModesTests : Stage
 
     T Match<T>(T mode, GameMode2 kind) where T : GameModeBase
     {
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(3);
-        NetworkClient2.JoinOrCreateRoom(DataPath, null, null);
-        Engine.RunFrames(3);
+        EnterRoom(DataPath);
         PlayerPrefsStore.CurrentGameMode = new GameMode { gameMode = kind };
         PlayerPrefsStore.IsRankedMode = false;
         var game = new GameObject("game", typeof(PlayerProfile), typeof(PlayerStatManager), typeof(InGameDollarManager), typeof(Inventory), typeof(SoundManager), typeof(AimAssistManager));

@@ -34,12 +34,7 @@ public class PlayerTests : Stage, IDisposable
 
     public PlayerTests()
     {
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(3);
-        NetworkClient2.JoinOrCreateRoom(DataPath, null, null);
-        Engine.RunFrames(3);
+        EnterRoom(DataPath);
         PlayerPrefsStore.CurrentGameMode = new GameMode { gameMode = GameMode2.TeamDeathmatch };
         PlayerPrefsStore.IsTutorialDone = false;
         PlayerPrefsStore.TouchStartPosition = PlayerPrefsStore.TouchEndPosition = Vector2.zero;

@@ -17,6 +17,17 @@ public abstract class Stage : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
     }
 
+    /// <summary>Connects afresh to the Photon stand-in and joins (or creates) a room as its master.</summary>
+    protected static void EnterRoom(string name, RoomOptions options = null)
+    {
+        NetworkClient2.Disconnect();
+        Engine.RunFrames(3);
+        NetworkClient2.ConnectUsingSettings("1");
+        Engine.RunFrames(3);
+        NetworkClient2.JoinOrCreateRoom(name, options, null);
+        Engine.RunFrames(3);
+    }
+
     public void Dispose()
     {
         foreach (GameObject go in Engine.AllObjects())
