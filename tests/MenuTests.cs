@@ -1,5 +1,4 @@
 using System.Linq;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -44,15 +43,7 @@ public class MenuTests : Stage, System.IDisposable
     /// <summary>A room on the in-process server with a bot in it, as another player would have made.</summary>
     static void ServerRoom(string name, string map, string mode)
     {
-        Reset();
-        NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(3);
-        var props = new Hashtable { { "MapName", map }, { "GameMode", mode }, { "SpecMode", "CLOSE" }, { "RoundDuration", 300f } };
-        NetworkClient2.JoinOrCreateRoom(name, new RoomOptions { Stage = 6, Properties = props }, null);
-        Engine.RunFrames(3);
-        NetworkClient2.networkingPeer.AddPlayer(name, "bot");
-        NetworkClient2.LeaveRoom();
-        Engine.RunFrames(3);
+        Host.Run("room " + name + " " + mode + " " + map + " 6 1");
     }
 
     static T Find<T>(string name = null) where T : Component

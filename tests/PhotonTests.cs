@@ -70,7 +70,7 @@ public class PhotonTests : Stage
             Run(() => NetworkClient2.JoinRoom(name));
         }
         Assert.Null(NetworkClient2.Room);
-        Assert.Equal(new[] { ReturnCodes.GameClosed, ReturnCodes.GameFull, ReturnCodes.GameNotFound }.Select(c => "failed " + c), menu.Calls.Where(c => c.StartsWith("failed")));
+        Assert.Equal(new[] { 32764, 32765, ReturnCodes.GameNotFound }.Select(c => "failed " + c), menu.Calls.Where(c => c.StartsWith("failed")));
     }
 
     [Fact]

@@ -301,6 +301,23 @@ public class NetworkPeer
         });
     }
 
+    /// <summary>Makes a room as another player's client would (visible, open, with these custom properties),
+    /// with that many players (bots) in it; a name that the server already has is refused.</summary>
+    public void AddRoom(string name, int maxPlayers, Hashtable properties, int players)
+    {
+        if (rooms.Any(r => r.Name == name))
+        {
+            throw new InvalidOperationException("A room named '" + name + "' exists.");
+        }
+        Hashtable props = new Hashtable { { (byte)255, (byte)maxPlayers }, { (byte)254, true }, { (byte)253, true } };
+        PhotonViewLookup.ANCILCEGNDL(props, properties);
+        rooms.Add(new ServerRoom { Name = name, Props = props });
+        for (int i = 1; i <= players; i++)
+        {
+            AddPlayer(name, "Player" + i);
+        }
+    }
+
     /// <summary>Puts a player that this process makes (a bot) into a room of this process; null when it can't enter.</summary>
     public NetworkPlayerRef AddPlayer(string roomName, string nickName)
     {
@@ -342,10 +359,12 @@ public class NetworkPeer
         return rooms.Find(r => r.Players.Contains(player));
     }
 
+    /// <summary>The server's answer to a join: 32764 for a closed game, 32765 for a full one (the code that
+    /// the menu's join-failed check reads), else Ok.</summary>
     static int Refusal(ServerRoom r)
     {
         byte max = (byte)r.Props[(byte)255];
-        return !(bool)r.Props[(byte)253] ? ReturnCodes.GameClosed : max > 0 && r.Players.Count >= max ? ReturnCodes.GameFull : ReturnCodes.Ok;
+        return !(bool)r.Props[(byte)253] ? 32764 : max > 0 && r.Players.Count >= max ? 32765 : ReturnCodes.Ok;
     }
 
     static void AddTo(ServerRoom r, NetworkPlayerRef player)

@@ -98,7 +98,15 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
         public string text { get; set; } = "";
+
+        /// <summary>Raised with the text when the player finishes typing into the field.</summary>
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 
     [Serializable]

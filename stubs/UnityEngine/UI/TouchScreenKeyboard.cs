@@ -5,7 +5,18 @@ namespace UnityEngine
     {
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
         {
-            return new TouchScreenKeyboard { text = text };
+            return Current = new TouchScreenKeyboard { text = text };
+        }
+
+        /// <summary>The keyboard on screen, which the host types into; null when none is open.</summary>
+        public static TouchScreenKeyboard Current { get; private set; }
+
+        /// <summary>The keyboard's Done key, or its back key (canceled): the keyboard closes.</summary>
+        public void Close(bool canceled)
+        {
+            done = !canceled;
+            wasCanceled = canceled;
+            Current = null;
         }
 
         public string text { get; set; }
