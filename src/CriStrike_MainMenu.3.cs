@@ -44,6 +44,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
         if (!IsTutorialMode)
         {
+            NetworkClient2.OfflineMode = false;
             NetworkClient2.Connect(typeof(CriStrike_MainMenu));
         }
         else

@@ -498,6 +498,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 			if (!IsTutorialMode)
 			{
+				PlayerPrefsStore.IsRoomReady = false;
 				if (PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.DEFUSE)
 				{
 
