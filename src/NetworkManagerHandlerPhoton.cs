@@ -160,7 +160,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		get
 		{
-			return NetworkClient2.Room.PlayerCount;
+			return NetworkClient2.Room.MaxPlayers;
 		}
 	}
 

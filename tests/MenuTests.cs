@@ -108,6 +108,30 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
+    public void LaterLaunchOpensOnTheSplash()
+    {
+        Launch();
+        Assert.True(Shown("SplashPanel") && !Shown("MainMenuPanel"));
+    }
+
+    [Fact]
+    public void QuickPlayRightAfterTheTutorialGoesOnlineAndStartsItsRoundAndBots()
+    {
+        Launch(false);
+        Engine.RunFrames(30);
+        NetworkClient2.LeaveRoom();
+        Engine.RunFrames(10);
+        Assert.False(NetworkClient2.OfflineMode);
+        CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
+        CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
+        Engine.RunFrames(150);
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+        RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
+        Engine.RunFrames(300);
+        Assert.Contains(Object.FindObjectsOfType<TacticalAI.BaseScript>(), b => b.MyTeam == TeamSide.RedTeam);
+    }
+
+    [Fact]
     public void PlayerNameIsCutTo15AndABlankEntryKeepsIt()
     {
         TopPanel top = Launch().topPanel;
@@ -132,6 +156,15 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
+    public void WeaponsCashButtonBuysItAndTheTopPanelShowsTheNewCash()
+    {
+        Launch();
+        Find<WeaponMenuItem>("M4").transform.Find("CashButton").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Find<WeaponMenuItem>("M4").IsUnlocked);
+        Assert.Equal("500", Find<Text>("Cash").text);
+    }
+
+    [Fact]
     public void SkinChosenInTheShopIsEquippedForItsWeapon()
     {
         CriStrike_MainMenu menu = Launch();
@@ -143,6 +176,18 @@ public class MenuTests : Stage, System.IDisposable
         menu.weaponPanel.EquipWeaponSkin();
         Assert.Equal(1, PlayerPrefs.GetInt("Skin_AK47"));
         Assert.Equal("SkinEquipped", Find<Text>("Title").text);
+    }
+
+    [Fact]
+    public void SecondWeaponBrowsedInTheShopShowsItsSkins()
+    {
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_WeaponShop();
+        Engine.RunFrames(35);
+        menu.weaponPanel.Click_PanelButton((int)WeaponType.Rifle);
+        menu.weaponPanel.GetComponentsInChildren<WeaponItem>().First(w => w._weaponName.text == "M4").OnClick();
+        Engine.RunFrames(1);
+        Assert.Equal(new[] { "M4Default", "M4Gold", "M4Neon" }, menu.weaponPanel.GetComponentsInChildren<SkinMenuItem>().Select(k => k.SkinData.name));
     }
 
     [Fact]
@@ -221,5 +266,18 @@ public class MenuTests : Stage, System.IDisposable
         Assert.Equal("Turkish", I2.Loc.LocalizationManager.CurrentLanguage);
         Assert.Equal(0, PlayerPrefs.GetInt("Quality"));
         Assert.Equal((int)(PlayerPrefs.GetInt("OriginalWidth") * 0.6f), Screen.width);
+    }
+    [Fact]
+    public void ScoreboardShowsTheRoomsSizeOnATenPlayerMap()
+    {
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_ModeSelect();
+        menu.modePanel.Click_MapSelect(2);
+        menu.modePanel.Click_PlayButton();
+        Engine.RunFrames(400);
+        Scoreboard board = Object.FindObjectOfType<Scoreboard>();
+        board.ChangeActivation(true);
+        Engine.RunFrames(3);
+        Assert.Equal(NetworkClient2.Room.Name + " - 1/10", board._textRoomInfo.text);
     }
 }
