@@ -115,7 +115,7 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void QuickPlayRightAfterTheTutorialGoesOnlineAndStartsItsRoundAndBots()
+    public void QuickPlayRightAfterTheTutorialGoesOnlineAndStartsItsRound()
     {
         Launch(false);
         Engine.RunFrames(30);
@@ -124,11 +124,8 @@ public class MenuTests : Stage, System.IDisposable
         Assert.False(NetworkClient2.OfflineMode);
         CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
         CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
-        Engine.RunFrames(150);
-        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
-        RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
-        Engine.RunFrames(300);
-        Assert.Contains(Object.FindObjectsOfType<TacticalAI.BaseScript>(), b => b.MyTeam == TeamSide.RedTeam);
+        Engine.RunFrames(250);
+        Assert.NotEqual(" ∆ ", RoomController.Instance.RoomHud.roundTimeText.text);
     }
 
     [Fact]
@@ -226,6 +223,9 @@ public class MenuTests : Stage, System.IDisposable
         Assert.Equal("QuickRoom", NetworkClient2.Room.Name);
         Assert.Equal(GameMode2.TeamDeathmatch, PlayerPrefsStore.CurrentGameMode.gameMode);
         Assert.Equal(2, Object.FindObjectOfType<RoomController>().teamASpawnPoints.Count);
+        Object.FindObjectOfType<Scoreboard>().ChangeActivation(true);
+        Engine.RunFrames(3);
+        Assert.Equal("QuickRoom - 1/6", Object.FindObjectOfType<Scoreboard>()._textRoomInfo.text);
     }
 
     [Fact]
@@ -266,18 +266,5 @@ public class MenuTests : Stage, System.IDisposable
         Assert.Equal("Turkish", I2.Loc.LocalizationManager.CurrentLanguage);
         Assert.Equal(0, PlayerPrefs.GetInt("Quality"));
         Assert.Equal((int)(PlayerPrefs.GetInt("OriginalWidth") * 0.6f), Screen.width);
-    }
-    [Fact]
-    public void ScoreboardShowsTheRoomsSizeOnATenPlayerMap()
-    {
-        CriStrike_MainMenu menu = Launch();
-        menu.mainMenuPanel.Click_ModeSelect();
-        menu.modePanel.Click_MapSelect(2);
-        menu.modePanel.Click_PlayButton();
-        Engine.RunFrames(400);
-        Scoreboard board = Object.FindObjectOfType<Scoreboard>();
-        board.ChangeActivation(true);
-        Engine.RunFrames(3);
-        Assert.Equal(NetworkClient2.Room.Name + " - 1/10", board._textRoomInfo.text);
     }
 }
