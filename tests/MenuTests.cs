@@ -99,6 +99,27 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
+    public void LaterLaunchOpensOnTheSplash()
+    {
+        Launch();
+        Assert.True(Shown("SplashPanel") && !Shown("MainMenuPanel"));
+    }
+
+    [Fact]
+    public void QuickPlayRightAfterTheTutorialGoesOnlineAndStartsItsRound()
+    {
+        Launch(false);
+        Engine.RunFrames(30);
+        NetworkClient2.LeaveRoom();
+        Engine.RunFrames(10);
+        Assert.False(NetworkClient2.OfflineMode);
+        CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
+        CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
+        Engine.RunFrames(250);
+        Assert.NotEqual(" ∆ ", RoomController.Instance.RoomHud.roundTimeText.text);
+    }
+
+    [Fact]
     public void PlayerNameIsCutTo15AndABlankEntryKeepsIt()
     {
         TopPanel top = Launch().topPanel;
@@ -123,6 +144,15 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
+    public void WeaponsCashButtonBuysItAndTheTopPanelShowsTheNewCash()
+    {
+        Launch();
+        Find<WeaponMenuItem>("M4").transform.Find("CashButton").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Find<WeaponMenuItem>("M4").IsUnlocked);
+        Assert.Equal("500", Find<Text>("Cash").text);
+    }
+
+    [Fact]
     public void SkinChosenInTheShopIsEquippedForItsWeapon()
     {
         CriStrike_MainMenu menu = Launch();
@@ -134,6 +164,18 @@ public class MenuTests : Stage, System.IDisposable
         menu.weaponPanel.EquipWeaponSkin();
         Assert.Equal(1, PlayerPrefs.GetInt("Skin_AK47"));
         Assert.Equal("SkinEquipped", Find<Text>("Title").text);
+    }
+
+    [Fact]
+    public void SecondWeaponBrowsedInTheShopShowsItsSkins()
+    {
+        CriStrike_MainMenu menu = Launch();
+        menu.mainMenuPanel.Click_WeaponShop();
+        Engine.RunFrames(35);
+        menu.weaponPanel.Click_PanelButton((int)WeaponType.Rifle);
+        menu.weaponPanel.GetComponentsInChildren<WeaponItem>().First(w => w._weaponName.text == "M4").OnClick();
+        Engine.RunFrames(1);
+        Assert.Equal(new[] { "M4Default", "M4Gold", "M4Neon" }, menu.weaponPanel.GetComponentsInChildren<SkinMenuItem>().Select(k => k.SkinData.name));
     }
 
     [Fact]
@@ -172,6 +214,9 @@ public class MenuTests : Stage, System.IDisposable
         Assert.Equal("QuickRoom", NetworkClient2.Room.Name);
         Assert.Equal(GameMode2.TeamDeathmatch, PlayerPrefsStore.CurrentGameMode.gameMode);
         Assert.Equal(2, Object.FindObjectOfType<RoomController>().teamASpawnPoints.Count);
+        Object.FindObjectOfType<Scoreboard>().ChangeActivation(true);
+        Engine.RunFrames(3);
+        Assert.Equal("QuickRoom - 1/6", Object.FindObjectOfType<Scoreboard>()._textRoomInfo.text);
     }
 
     [Fact]
