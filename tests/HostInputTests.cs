@@ -105,7 +105,7 @@ public class HostInputTests : Stage, System.IDisposable
     public void IpTypedIntoTheLanPanelsFieldIsWhereTheClientConnects()
     {
         Launch();
-        Host.Run("press LanButton", "set IP 127.0.0.1", "call NetworkManagerHandlerUNET.ConnectToGame");
+        Host.Run("call SplashPanel.ContinueToLevelUp", "press LanButton", "set IP 127.0.0.1", "call NetworkManagerHandlerUNET.ConnectToGame");
         Assert.Equal("127.0.0.1", UnityEngine.Networking.NetworkManager.singleton.networkAddress);
     }
 }
