@@ -38,12 +38,9 @@ public class NetworkLanPanelUIManager : MonoBehaviour {
     public void MakeUNETFalse()
     {
         _loadingPanel.SetActive(true);
-        // Destroy is deferred to the end of the frame, so the disconnect, re-host and report below
-        // still run.
+        // Destroy is deferred to the end of the frame, so the disconnect and report below still run.
         Destroy(transform.root.gameObject);
-        // Leave the current session before CreateGame starts a new host.
         NetworkManagerHandlerUNET.Instance.Disconnect();
-        NetworkManagerHandlerUNET.Instance.CreateGame();
  var lgikojheabb = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Back Click" } };
         AppMetrica.Instance.ReportEvent ("LAN",lgikojheabb);
     }

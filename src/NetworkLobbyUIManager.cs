@@ -44,8 +44,6 @@ public class NetworkLobbyUIManager : MonoBehaviour
         {
             _lobbyPanel.SetActive(false);
         }
-
-        PlayerPrefsStore.IsHintShown = false;
     }
 
     public void MakeUNETFalse()

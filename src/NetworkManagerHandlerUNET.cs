@@ -198,6 +198,9 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
         CriStrike_MainMenu.Instance.ClientConnectSettings();
 
+        // A search that found no host still listens; the host announces itself instead.
+        if (_networkDiscovery.running)
+            _networkDiscovery.StopBroadcast();
         if (_networkDiscovery.StartAsServer())
         {
             Debug.Log("Network discovery start");
@@ -320,9 +323,12 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     {
 
     }
+    /// <summary>A registered local player starts its game as the Photon handler's Start does; with no
+    /// stats sent on the LAN, each player opens its own team select.</summary>
     public void ConnectionComplete(PlayerNetworkHandlerUNET player)
     {
-        
+        if (player.isLocalPlayer && PlayerEvents.Session != null)
+            PlayerEvents.Session();
     }
 
     public void Receiver_ForceTeamChange(int id, int side)
@@ -344,7 +350,11 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void FreezeStart(float time)
     {
-
+        // Before the players are registered (the round's first freeze) only this copy has it.
+        if (IsMasterActive && ServerPlayerHandlerUNET != null)
+            ServerPlayerHandlerUNET.SendFreeze(time);
+        else if (IsMasterActive)
+            PlayerEvents.Rules(time);
     }
 
     public void Disconnect()
@@ -355,8 +365,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
             conn.Dispose();
             conn.Disconnect();
         }
-        else
-            SceneManager.LoadScene(0);
+        SceneManager.LoadScene(0);
         _networkDiscovery.StopBroadcast();
         NetworkManager.Shutdown();
         Network.Disconnect();
@@ -395,8 +404,12 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
         return 0;
     }
 
+    /// <summary>Another player's leaving is announced as Photon's player-disconnected is.</summary>
     public override void OnServerDisconnect(NetworkConnection conn)
     {
+        PlayerNetworkHandlerUNET handler = FindHandler(conn.connectionId);
+        if (handler != null && handler != LocalPlayerHandlerUNET && PlayerEvents.Profile != null)
+            PlayerEvents.Profile(new NetworkPlayer(false, false, handler.PlayerId, handler.PlayerName2, handler.PlayerId));
         base.OnServerDisconnect(conn);
     }
 

@@ -11,7 +11,10 @@ using UnityEngine.Networking;
 public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlayerInfo
 {
     public enum Relay { Fire, Reload, Weapon, Damage, Hit, Kill, Respawn, Team, RoundEnd, Stats,
-        Planted, PlantStart, PlantCancel, Defused, DefuseStart, DefuseCancel, Exploded, C4Owner, PackageOwner, DefuseInfo }
+        Planted, PlantStart, PlantCancel, Defused, DefuseStart, DefuseCancel, Exploded, C4Owner, PackageOwner, DefuseInfo, Freeze, Move }
+
+    // How often the owner sends its position and aim, as Photon's serialization rate does.
+    private const float kMoveInterval = 0.1f;
 
     private const int kCmdRelay = 1352071411;
     private const int kRpcRelay = -1183428126;
@@ -22,6 +25,8 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     [SyncVar] private int _gameState;
 
     private PlayerNetworkDelegate.PlayerNetworkConfig _onPlayerNetworkDelegate;
+    private int _remoteMovementState;
+    private float _nextMove;
 
     public int PlayerId { get { return _playerId; } }
     public int Score { get { return _playerId; } set { _playerId = value; } }
@@ -36,8 +41,7 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     public Transform CameraTransform { get; set; }
     public Transform WeaponTransform { get; set; }
     public Vector3 SpawnPosition { get; set; }
-    // Movement is not synced on the LAN, so the remote movement state stays 0.
-    public int Health { get { return 0; } }
+    public int Health { get { return _remoteMovementState; } }
     public PlayerNetworkDelegate.PlayerNetworkConfig Team { get { return _onPlayerNetworkDelegate; } set { _onPlayerNetworkDelegate = value; } }
 
     public float ReferanceTime
@@ -59,6 +63,17 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     private void Awake()
     {
         WeaponTransform = transform;
+    }
+
+    /// <summary>The owner sends its position, aim point and movement state, as the Photon handler's
+    /// serialization does; the other copies take them.</summary>
+    private void Update()
+    {
+        if (!isLocalPlayer || !GetComponent<PlayerNetwork>().IsSpawned || Time.time < _nextMove)
+            return;
+        _nextMove = Time.time + kMoveInterval;
+        Vector3 position = WeaponTransform.position, aim = CameraTransform.position + CameraTransform.forward * 100f;
+        Send(Relay.Move, GetComponent<FPSController>().movementState, 0, null, new[] { position.x, position.y, position.z, aim.x, aim.y, aim.z });
     }
 
     /// <summary>The player id is the owner's connection id (the host's is 0); the name is the one its
@@ -112,6 +127,7 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     public void KillPlayer(int killerId, int encodedKill) { Send(Relay.Kill, killerId, encodedKill); }
     public void ChangeTeam(int id, int side) { Send(Relay.Team, id, side); }
     public void RpcRoundEnd(int side) { Send(Relay.RoundEnd, side, 0); }
+    public void SendFreeze(float time) { Send(Relay.Freeze, 0, 0, null, new[] { time }); }
 
     /// <summary>From the host to this player's owner only.</summary>
     public void DistributeStats(Dictionary<int, string> stats, Dictionary<int, int> scores)
@@ -218,6 +234,14 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
             case Relay.Kill: if (Team.Turn != null) Team.Turn(a, b); break;
             case Relay.Team: if (!isLocalPlayer) manager.Receiver_ChangePlayerTeam(a, b); break;
             case Relay.RoundEnd: if (!isServer) manager.Receiver_RoundEnd(a); break;
+            case Relay.Freeze: manager.PlayerEvents.Rules(data[0]); break;
+            case Relay.Move:
+                if (isLocalPlayer)
+                    break;
+                WeaponTransform.position = new Vector3(data[0], data[1], data[2]);
+                SpawnPosition = new Vector3(data[3], data[4], data[5]);
+                _remoteMovementState = a;
+                break;
             case Relay.Stats:
                 Dictionary<int, string> stats = new Dictionary<int, string>();
                 Dictionary<int, int> scores = new Dictionary<int, int>();

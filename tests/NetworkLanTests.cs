@@ -1,4 +1,5 @@
 using System.Reflection;
+using ControlFreak2;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -11,6 +12,8 @@ public class NetworkLanTests : Stage, System.IDisposable
     void System.IDisposable.Dispose()
     {
         PlayerPrefsStore.IsHintShown = false;
+        CF2Input.SetAxis("Fire1", 0f);
+        NetworkManagerHandlerUNET.Instance?.StopHost();
         Dispose();
     }
 
@@ -51,6 +54,84 @@ public class NetworkLanTests : Stage, System.IDisposable
         string text = SequenceCodecHelpers.JoinZeroPaddedValues(parts);
         Assert.Equal("100103120700", text);
         Assert.Equal(stats, SequenceCodecHelpers.ParseDigitGroupsParams(text, widths));
+    }
+
+    static NetworkLanPanelUIManager LanPanel()
+    {
+        return System.Array.Find(Object.FindObjectsOfType<Canvas>(), c => c.name == "Canvas").GetComponentInChildren<NetworkLanPanelUIManager>(true);
+    }
+
+    /// <summary>The host's menu for a returning player, who then hosts a LAN game and gets ready.</summary>
+    static void HostAndReady(bool ready = true)
+    {
+        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
+            PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetInt("AI_GameModeCount", 3);
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
+        LanPanel().HostButton();
+        Engine.RunFrames(3);
+        if (ready)
+            NetworkLobbyUIManager.Instance.OnClickReady();
+        Engine.RunFrames(10);
+    }
+
+    [Fact]
+    public void HostedLanGameIsPlayedFromTeamSelectToRoundEndAndLeftToTheMenu()
+    {
+        HostAndReady();
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+        RoomController room = RoomController.Instance;
+        Assert.True(room.transform.Find("HUD/_teamSelectionPanel/_teamSelectionPanel").gameObject.activeSelf);
+        room.RoomHud.Click_PauseMenu_CounterButton();
+        Engine.RunFrames(150);
+        room.Click_SpawnPlayerButton();
+        Engine.RunFrames(30);
+        CF2Input.SetAxis("Fire1", 1f);
+        Engine.RunFrames(1);
+        CF2Input.SetAxis("Fire1", 0f);
+        Assert.Equal(29, Inventory.Instance.CurrentWeapon.AmmoData.Clip);
+        Engine.RunFrames(60);
+        Assert.Equal("1:55", room.RoomHud.roundTimeText.text);
+
+        GameNetworkManager.Instance.LeaveRoom();
+        Engine.RunFrames(3);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.False(NetworkServer.active);
+        LanPanel().HostButton();
+        Engine.RunFrames(3);
+        Assert.True(NetworkServer.active);
+        Assert.True(GameObject.Find("LobbyPanel").activeSelf);
+    }
+
+    [Fact]
+    public void StoppingHostingAndBackReturnToAWorkingMenuAndAFailedSearchLetsALaterHostBeFound()
+    {
+        HostAndReady(false);
+        NetworkLobbyUIManager.Instance.Disconnect();
+        Engine.RunFrames(3);
+        Assert.False(NetworkServer.active);
+        Assert.False(GameObject.Find("LobbyPanel"));
+        Assert.True(CriStrike_MainMenu.Instance);
+
+        LanPanel().AutoJoin();
+        Engine.RunFrames(40);
+        LanPanel().MakeUNETFalse();
+        Engine.RunFrames(3);
+        Assert.False(NetworkServer.active);
+        Assert.Null(NetworkManager.singleton);
+
+        LanPanel().AutoJoin();
+        Engine.RunFrames(40);
+        LanPanel().HostButton();
+        var listener = new GameObject("OtherDevice").AddComponent<NetworkDiscovery>();
+        string heard = null;
+        listener.OnReceivedBroadCast = (from, data) => heard = data;
+        listener.Initialize();
+        listener.StartAsClient();
+        Engine.RunFrames(40);
+        Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + NetworkManagerHandlerUNET.Instance.networkPort, heard);
     }
 
     GameObject panel;

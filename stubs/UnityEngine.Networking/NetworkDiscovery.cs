@@ -17,9 +17,10 @@ namespace UnityEngine.Networking
         public Action<string, string> OnReceivedBroadCast;
         string encoded;
         string broadcast;
-        bool running;
         bool isServer;
         float nextReceive;
+
+        public bool running { get; private set; }
 
         /// <summary>Takes the broadcast text as it is now; a server started later sends this copy.</summary>
         public bool Initialize()
