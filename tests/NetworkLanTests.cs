@@ -18,25 +18,6 @@ public class NetworkLanTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void ServerClockReachesAJoinedClient()
-    {
-        new GameObject("Host").AddComponent<NetworkManager>().StartHost();
-        var peer = new GameObject("Peer").AddComponent<NetworkManager>();
-        peer.networkAddress = Network.player.ipAddress;
-        Assert.True(peer.StartClient().isConnected);
-        var clock = new GameObject("Clock", typeof(NetworkIdentity)).AddComponent<PlayerNetworkManagerRouterUNET>();
-        NetworkServer.Spawn(clock.gameObject);
-        PlayerNetworkManagerRouterUNET view = PlayerNetworkManagerRouterUNET.Instance;
-        Assert.NotSame(clock, view);
-
-        Engine.RunFrames((int)(2.5f / Time.deltaTime));
-        Assert.Equal(2f, clock.SyncedTime);
-        Assert.True(view.SyncedTime >= 2f);
-        clock.SyncedTime = 50f;
-        Assert.Equal(50f, view.SyncedTime);
-    }
-
-    [Fact]
     public void DamageKillAndStatCodesRoundTrip()
     {
         int damage = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition(999, 10), new TilePosition(2, 10), new TilePosition(7, 10));

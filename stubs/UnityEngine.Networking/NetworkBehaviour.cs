@@ -171,20 +171,11 @@ namespace UnityEngine.Networking
         public virtual void OnStartServer()
         {
         }
-
-        public virtual void OnStartClient()
-        {
-        }
     }
 
     public class NetworkLobbyPlayer : NetworkBehaviour
     {
         internal bool readyToBegin;
-
-        public override void OnStartClient()
-        {
-            OnClientEnterLobby();
-        }
 
         public virtual void OnClientEnterLobby()
         {

@@ -115,21 +115,17 @@ namespace UnityEngine.Networking
             singleton = null;
         }
 
-        /// <summary>Loads the scene for everyone in this process, then tells the server's manager.</summary>
-        internal void ServerChangeScene(string sceneName)
+        /// <summary>Loads the scene for everyone in this process, then runs what the server does once it is loaded.</summary>
+        internal void ServerChangeScene(string sceneName, System.Action changed = null)
         {
             UnityAction<Scene, LoadSceneMode> loaded = null;
             loaded = (scene, mode) =>
             {
                 SceneManager.sceneLoaded -= loaded;
-                OnServerSceneChanged(sceneName);
+                changed?.Invoke();
             };
             SceneManager.sceneLoaded += loaded;
             SceneManager.LoadScene(sceneName);
-        }
-
-        internal virtual void OnServerSceneChanged(string sceneName)
-        {
         }
 
         public virtual void OnStartHost()
@@ -201,11 +197,11 @@ namespace UnityEngine.Networking
             if (slots.All(s => s.readyToBegin))
             {
                 pending.AddRange(slots.Select(s => s.connectionToClient));
-                ServerChangeScene(playScene);
+                ServerChangeScene(playScene, SpawnGamePlayers);
             }
         }
 
-        internal override void OnServerSceneChanged(string sceneName)
+        void SpawnGamePlayers()
         {
             foreach (NetworkConnection conn in pending.Where(c => c.isConnected))
             {
