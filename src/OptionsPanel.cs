@@ -178,6 +178,7 @@ public class OptionsPanel : MonoBehaviour
     {
         touchSpeedFloat = sldr_touchSpeed.value;
         PlayerPrefsStore.HudScaleX = touchSpeedFloat;
+        PlayerPrefsStore.HudOffsetY = touchSpeedFloat;
 
         PlayerPrefs.SetFloat("MouseSensitivity", touchSpeedFloat);
     }
@@ -214,6 +215,7 @@ public class OptionsPanel : MonoBehaviour
 
         touchSpeedFloat = PlayerPrefs.HasKey("MouseSensitivity") ? PlayerPrefs.GetFloat("MouseSensitivity") : 0.4f;
         PlayerPrefsStore.HudScaleX = (touchSpeedFloat);
+        PlayerPrefsStore.HudOffsetY = (touchSpeedFloat);
         InitializeTouchSpeed(touchSpeedFloat);
 
         // The slider is given the value read back from the source rather than the raw saved value.

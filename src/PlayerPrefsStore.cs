@@ -13,7 +13,7 @@ public class PlayerPrefsStore
 	public static bool IsSoundMuted = false;
 	public static bool IsMusicOn = false;
 	public static bool IsVibrationOn = false;
-	public static bool IsTutorialDone = true;
+	public static bool IsTutorialDone = false;
 	public static bool IsPaused = false;
 	public static bool IsFirstLaunch =true;
 	public static bool IsLeftHanded=false;
