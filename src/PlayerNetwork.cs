@@ -762,7 +762,7 @@ public class PlayerNetwork : MonoBehaviour
     public void DamagePlayer(int[] _totalDamage)
     {
         int shooterId = GameNetworkManager.Instance.LocalActorId;
-        int damageType = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(_totalDamage[0], 10), new TilePosition(_totalDamage[1], 10), new TilePosition(_totalDamage[2], 10) });
+        int damageType = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(_totalDamage[0], 1000), new TilePosition(_totalDamage[1], 1000), new TilePosition(_totalDamage[2], 10) });
 
         if (!playerKilled)
         {
@@ -775,7 +775,7 @@ public class PlayerNetwork : MonoBehaviour
 
     public void DamagePlayer(int[] _totalDamage, int shooterId)
     {
-        int damageType = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(_totalDamage[0], 10), new TilePosition(_totalDamage[1], 10), new TilePosition(_totalDamage[2], 10), new TilePosition(shooterId, 10) });
+        int damageType = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(_totalDamage[0], 1000), new TilePosition(_totalDamage[1], 1000), new TilePosition(_totalDamage[2], 10) });
 
         if (!playerKilled)
         {
@@ -788,7 +788,7 @@ public class PlayerNetwork : MonoBehaviour
 
     void ProcessDamage(int shooterId, int encodedDamage)
     {
-        int[] parts = SequenceCodecHelpers.DecomposeMixedRadixTen(encodedDamage, new int[] { 10, 10, 10 });
+        int[] parts = SequenceCodecHelpers.DecomposeMixedRadixTen(encodedDamage, new int[] { 1000, 1000, 10 });
         int hitDirection = parts[2];
         lastHitZone = parts[1];
         int weaponId = parts[0];
@@ -806,7 +806,7 @@ public class PlayerNetwork : MonoBehaviour
 
                 if (_playerStats.Health - damage <= 0)
                 {
-                    int killInfo = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(lastHitZone, 10), new TilePosition(weaponId, 10) });
+                    int killInfo = SequenceCodecHelpers.SumChainedProductsParams(new TilePosition[] { new TilePosition(lastHitZone, 1000), new TilePosition(weaponId, 1000) });
                     _playerNetworkBase.KillPlayer(shooterId, killInfo);
                 }
                 else
@@ -876,7 +876,7 @@ public class PlayerNetwork : MonoBehaviour
 
     void OnPlayerKilled(int killerId, int encodedKill)
     {
-        int[] parts = SequenceCodecHelpers.DecomposeMixedRadixTen(encodedKill, new int[] { 10, 10 });
+        int[] parts = SequenceCodecHelpers.DecomposeMixedRadixTen(encodedKill, new int[] { 1000, 1000 });
         lastHitZone = parts[0];
         int weaponId = parts[1];
 
