@@ -1,6 +1,7 @@
 // Stand-in for the Tactical AI asset (TacticalAI): the controller's target list, a bot's base, health
 // and hit boxes. The AI is not rebuilt: a bot stands where it was spawned, takes damage through its
-// hit boxes, dies (hides) and is respawned by whoever holds its HealthScript.
+// hit boxes, dies (hides) and is respawned by whoever holds its HealthScript; the game's part of
+// HealthScript (src/HealthScriptSpawn.cs) registers the bot and handles its death.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -84,7 +85,7 @@ namespace TacticalAI
 
         partial void Registered();
 
-        partial void Died();
+        partial void Died(int shooterID, int weaponID);
 
         void Awake()
         {
@@ -106,7 +107,7 @@ namespace TacticalAI
             {
                 Debug.Log("AI " + myAIBaseScript.myID + " killed by " + shooterID + " with weapon " + weaponID);
                 HideAll();
-                Died();
+                Died(shooterID, weaponID);
             }
         }
 
