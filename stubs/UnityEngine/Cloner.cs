@@ -1,6 +1,6 @@
 // Part of the stand-in engine: what Unity's Instantiate does to a GameObject tree. The tree is copied
-// with copies of its components, and every reference into the original tree (in fields, arrays, lists
-// and serializable classes) is pointed at the copy; then the copies wake as Unity's would.
+// with copies of its components, and every reference into the original tree (in fields, arrays, lists,
+// serializable classes and listeners) is pointed at the copy; then the copies wake as Unity's would.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,6 +104,11 @@ namespace UnityEngine
             if (v is Object o)
             {
                 return map.TryGetValue(o, out Object mapped) ? mapped : v;
+            }
+            if (v is Delegate d && d.Target is Object target && map.TryGetValue(target, out Object copied))
+            {
+                // A listener wired in the prefab (a UnityEvent's persistent call) calls the copy.
+                return Delegate.CreateDelegate(d.GetType(), copied, d.Method);
             }
             if (v is Array array)
             {
