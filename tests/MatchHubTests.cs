@@ -176,6 +176,7 @@ public class MatchHubTests : Stage
         Assert.True(Hud.leavingRoomPanel.activeSelf);
         Assert.Equal(KeepAliveMode.Ping, PlayerPrefsStore.ActivePreset);
         Assert.Null(NetworkClient2.Room);
+        PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
     }
 
     [Fact]
