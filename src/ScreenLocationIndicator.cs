@@ -62,6 +62,14 @@ public class ScreenLocationIndicator : MonoBehaviour
 
     private void Update()
     {
+        if (_hasComponents)
+        {
+            FadeIndicator();
+            if (_camera != null)
+            {
+                SetIndicatorPosition();
+            }
+        }
     }
 
     private void FadeIndicator()
@@ -173,10 +181,17 @@ public class ScreenLocationIndicator : MonoBehaviour
 
     public void SetCurrentTarget(Tutorial_AreaIndicator newInd)
     {
+        _objectToIndicate = newInd.transform;
+        DoFadeOutFadeIn();
     }
 
     public void ClearCurrentIndicator(Tutorial_AreaIndicator prevInd)
     {
+        if (_objectToIndicate == prevInd.transform)
+        {
+            _objectToIndicate = null;
+            DoFadeOut();
+        }
     }
 
     public float FadeProgress

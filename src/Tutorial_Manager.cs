@@ -28,7 +28,7 @@ public class Tutorial_Manager : MonoBehaviour
     private static Tutorial_Manager current;
 
     /// <summary>
-    /// The scene's manager, made on first use when the scene holds none.
+    /// The tutorial scene's manager.
     /// </summary>
     public static Tutorial_Manager Instance
     {
@@ -36,7 +36,7 @@ public class Tutorial_Manager : MonoBehaviour
         {
             if (current == null)
             {
-                current = FindObjectOfType<Tutorial_Manager>() ?? new GameObject("Tutorial_Manager").AddComponent<Tutorial_Manager>();
+                current = FindObjectOfType<Tutorial_Manager>();
             }
             return current;
         }
@@ -58,6 +58,19 @@ public class Tutorial_Manager : MonoBehaviour
         {
             StartCoroutine(WaitReloadEnd());
         }
+        else if (step == TriggerType.Completed)
+        {
+            StartCoroutine(LeaveAfterWinScreen());
+        }
+    }
+
+    /// <summary>
+    /// Once the win screen has shown (3 s, then a 3 s fade), the room is left back to the menu.
+    /// </summary>
+    private IEnumerator LeaveAfterWinScreen()
+    {
+        yield return new WaitForSeconds(6f);
+        RoomController.Instance.RoomHud.LeaveRoom();
     }
 
     /// <summary>

@@ -132,6 +132,8 @@ public class WeaponViewManager : MonoBehaviour
         Instance = this;
 
         soundComp = cachedTransform.GetComponent<AudioSource>();
+        // The normal field of view that Update eases back to when not aiming.
+        PlayerPrefsStore.MasterVolume = _mainCamera.fieldOfView;
 
         fpsController = GameNetworkManager.Instance.LocalPlayer.fpsController;
 

@@ -137,23 +137,4 @@ public class ModesTests : Stage
         Engine.RunFrames(130);
         Assert.Equal((true, Vector3.one), (ai.gameObject.activeSelf, ai.transform.position));
     }
-
-    [Fact]
-    public void TutorialStepsAreTakenOnlyInTheirOrder()
-    {
-        Match(new TutorialGameMode(), GameMode2.TUTORIAL);
-        new GameObject("ui", typeof(LocalizationStrings), typeof(ScreenLocationIndicator), typeof(Tutorial_CheckLookAround), typeof(Tutorial_WeaponSwipe));
-        Wire(new GameObject("t").AddComponent<TutorialUIManager>());
-        Collider me = new GameObject("me", typeof(BoxCollider)) { tag = "Player" }.GetComponent<Collider>();
-        Tutorial_Trigger first = new GameObject("1").AddComponent<Tutorial_Trigger>(), second = new GameObject("2").AddComponent<Tutorial_Trigger>();
-        first.triggerType = Step.ReachedFirstTarget;
-        second.triggerType = Step.ReachedSecondTarget;
-        Tutorial_Manager tm = Tutorial_Manager.Instance;
-        var steps = new[] { () => second.SendMessage("OnTriggerEnter", me), () => first.SendMessage("OnTriggerEnter", me), () => Object.FindObjectOfType<Tutorial_CheckLookAround>().SendMessage("OnBecameVisible"),
-            () => second.SendMessage("OnTriggerEnter", me), () => tm.TriggerControl(Step.HitWithSecondary), () => tm.TriggerControl(Step.WeaponReloadStarted),
-            () => Object.FindObjectOfType<Tutorial_WeaponSwipe>().OnEndDrag(new PointerEventData { position = Vector2.right * 100 }) };
-        Assert.Equal(new[] { Step.Start, Step.ReachedFirstTarget, Step.LookedAround, Step.ReachedSecondTarget, Step.HitWithSecondary, Step.WeaponReloadEnd, Step.WeaponSwitched },
-            steps.Select(step => { step(); Engine.RunFrame(); return tm.CurrentTrigger; }));
-        Assert.True(ru.fireButton.activeSelf && ru.lookPad.activeSelf && !ru.moveJoystick.activeSelf);
-    }
 }

@@ -6,11 +6,6 @@ namespace UnityEngine.UI
         public Color color { get; set; } = Color.white;
 
         public RectTransform rectTransform => RectTransform.Attach(gameObject);
-
-        void Awake()
-        {
-            RectTransform.Attach(gameObject);
-        }
     }
 
     public class Image : Graphic

@@ -93,6 +93,7 @@ namespace UnityEngine
                 }
             }
             Message("LateUpdate");
+            UpdateVisibility();
             foreach (Routine r in routines.ToList())
             {
                 if (!r.Done && r.Wait is WaitForEndOfFrame)
@@ -111,6 +112,26 @@ namespace UnityEngine
             }
             objects.RemoveAll(o => o.destroyed);
             SceneManager.LoadPending();
+        }
+
+        /// <summary>Sets each active renderer's isVisible from whether an enabled camera sees its position
+        /// (nothing is drawn), and sends OnBecameVisible / OnBecameInvisible to its object on a change.</summary>
+        static void UpdateVisibility()
+        {
+            Camera[] cameras = Live().OfType<Camera>().Where(c => c.isActiveAndEnabled).ToArray();
+            foreach (Renderer r in AllObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Renderer>()).ToList())
+            {
+                bool seen = r.enabled && cameras.Any(c =>
+                {
+                    Vector3 p = c.WorldToScreenPoint(r.transform.position);
+                    return p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height;
+                });
+                if (seen != r.isVisible && !r.destroyed)
+                {
+                    r.isVisible = seen;
+                    r.gameObject.SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+                }
+            }
         }
 
         public static void RunFrames(int count)

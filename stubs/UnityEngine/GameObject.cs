@@ -84,6 +84,11 @@ namespace UnityEngine
                 return type == typeof(RectTransform) ? RectTransform.Attach(this) : transform;
             }
             c.AttachTo(this);
+            if (c is UI.Graphic)
+            {
+                // A UI component gets its RectTransform when it is added.
+                RectTransform.Attach(this);
+            }
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;

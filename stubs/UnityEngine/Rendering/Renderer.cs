@@ -10,8 +10,8 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        /// <summary>Whether a camera sees the renderer; the stand-in draws nothing, so it is what the host sets (false by default).</summary>
-        public bool isVisible { get; set; }
+        /// <summary>Whether an enabled camera sees the renderer's position, set by the engine's frame after LateUpdate.</summary>
+        public bool isVisible { get; internal set; }
 
         public Material material
         {
