@@ -16,14 +16,20 @@ public class BombTutorialTests : Stage, System.IDisposable
             CF2Input.SetAxis(axis, 0f);
         }
         PlayerPrefsStore.IsRoomReady = false;
+        Leave();
+        NetworkClient2.CacheSendMonoMessageTargets(null);
+        Dispose();
+    }
+
+    /// <summary>Leaves the server, however the last test left it.</summary>
+    static void Leave()
+    {
         NetworkClient2.IsMessageQueueRunning = true;
         NetworkClient2.Disconnect();
         NetworkClient2.networkingPeer.SendOutgoingCommands();
         while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
         {
         }
-        NetworkClient2.CacheSendMonoMessageTargets(null);
-        Dispose();
     }
 
     /// <summary>Holds a touch control's axis for some frames, then lets go.</summary>
@@ -59,10 +65,13 @@ public class BombTutorialTests : Stage, System.IDisposable
     /// <summary>A first launch: the menu enters the offline tutorial.</summary>
     static void FirstLaunch()
     {
+        Leave();
+        PlayerPrefs.SetInt("AI_GameModeCount", 0);
         Scenes.Register();
         SceneManager.LoadScene(0);
-        Engine.RunFrames(300);
+        Engine.RunFrames(30);
         Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+        Engine.RunFrames(270);
     }
 
     /// <summary>Turns toward a practice target from the second target's area, then fires one shot.</summary>
@@ -140,6 +149,7 @@ public class BombTutorialTests : Stage, System.IDisposable
         }
         PlayerPrefs.SetInt("AI_GameModeCount", 3);
         PlayerPrefs.SetInt("PlayerCurrentLevel", 4);
+        Leave();
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.RunFrames(3);
