@@ -20,7 +20,7 @@ public class PlayerPrefsStore
 	public static bool IsAutoAim = false;
 
 	public static bool IsHintShown = false;
-	public static bool IsGraphicsHigh = true;
+	public static bool IsGraphicsHigh = false;
 	public static bool IsShadowsOn = true;
 	public static string SelectedSkinName = "Apple";
 	public static bool IsRankedMode = false;

@@ -169,6 +169,29 @@ public class RoomUI : MonoBehaviour {
     if (rc.ourPlayer.fpsController.isGrounded) { PlayerPrefsStore.IsVibrationOn = true; }
   }
 
+  public void Press_GrenadeButton() {
+    ThrowGrenade("Grenade");
+  }
+
+  public void Press_FlashButton() {
+    ThrowGrenade("FlashBang");
+  }
+
+  /// <summary>
+  /// Throws the grenade picked up at a grenade spot from the player's camera, as a network object
+  /// so other players get their copy; only this copy is armed as the owner's. The spot stays
+  /// empty until the spots are reset.
+  /// </summary>
+  void ThrowGrenade(string prefabName) {
+    GrenadeOpen picked = Array.Find(FindObjectsOfType<GrenadeOpen>(), g => !g.upGrenade);
+    if (picked == null) { return; }
+    picked.SealGrenade();
+    Transform cam = rc.ourPlayer.PlayerCameraTransform;
+    GameObject thrown = NetworkClient2.Instantiate(prefabName, cam.position + cam.forward, cam.rotation, 0);
+    thrown.GetComponent<Rigidbody>().velocity = cam.forward * 15f;
+    if (thrown.GetComponent<Grenade>()) { thrown.GetComponent<Grenade>().Arm(rc.ourPlayer.TeamIndex, true); }
+  }
+
   public void Press_AimButton() {
     Inventory.Instance.IsHolstered = !Inventory.Instance.IsHolstered;
     // Each press flips the holster state and publishes it, and EnableZoom reacts to that message.

@@ -75,7 +75,15 @@ public class SoundManager : MonoBehaviour {
 
 	}
 
+	/// <summary>
+	/// Team 1 (counter-terrorists) plays ctWin, team 2 (terrorists) tWin; any other value plays nothing.
+	/// </summary>
 	public void PlayWinSound(int who){
+		AudioClip clip = who == 1 ? ctWin : who == 2 ? tWin : null;
+		if(clip != null){
+			ZeroStrikeX.clip = clip;
+			ZeroStrikeX.Play ();
+		}
 	}
 
 

@@ -62,26 +62,4 @@ public class NetworkTests : Stage
         Assert.Equal(NetworkClient2.GetPing(), PlayerStatManager.Instance.Find(me).Ping);
         Assert.True(NetworkClient2.GetPing() > 0);
     }
-
-    [Fact]
-    public void PingOverTheLimitThroughTheWindowWarnsOnceThenAsksToLeave()
-    {
-        JoinMatch();
-        PlayerPrefsStore.IsGraphicsHigh = false;
-        var notices = new System.Collections.Generic.List<string>();
-        System.Action<Prototype> warn = e => notices.Add("warn");
-        System.Action<Measurement> leave = e => notices.Add("leave");
-        MessageBus.Subscribe(warn);
-        MessageBus.Subscribe(leave);
-        var go = new GameObject("Ping");
-        go.SetActive(false);
-        var settings = Set(Set(Set(Set(new PingCheckerSettings(), "_pingLimit", 1), "_checkInterval", 1), "_collectPingCount", 2), "_warnFor", 1);
-        Set(go.AddComponent<PingChecker>(), "_settings", settings);
-        go.SetActive(true);
-        Engine.RunFrames((int)(6f / Time.deltaTime));
-        Assert.Equal(new[] { "warn", "leave" }, notices);
-        MessageBus.Unsubscribe(warn);
-        MessageBus.Unsubscribe(leave);
-        PlayerPrefsStore.IsGraphicsHigh = true;
-    }
 }

@@ -134,7 +134,7 @@ public static class NetworkClient2
     public static bool DefaultRoundActive => offline || Player.IsMasterClient;
 
     /// <summary>The measured round trip to the server in milliseconds.</summary>
-    public static int GetPing() => networkingPeer.RoundTripTime;
+    public static int GetPing() => networkingPeer.RoundTripTime + NetworkPeer.Latency;
     public static int IGGALIDDLOK() => GetPing();
 
     /// <summary>Players in rooms and on the master server.</summary>

@@ -62,6 +62,9 @@ public class NetworkPeer
     internal GameRoom Room;
     internal int RoundTripTime;
 
+    /// <summary>A network latency in milliseconds, set by the environment setting PHOTON_LATENCY (0 without it), that the reported ping adds.</summary>
+    internal static int Latency => int.TryParse(Environment.GetEnvironmentVariable("PHOTON_LATENCY"), out int ms) ? ms : 0;
+
     /// <summary>The in-process server has no regions to list.</summary>
     public List<TimedEntry> AvailableRegions;
     public int ConnectionTime => ServerTime;

@@ -1,6 +1,6 @@
 // Part of the stand-in engine: what Unity's Instantiate does to a GameObject tree. The tree is copied
-// with copies of its components, and every reference into the original tree (in fields, arrays, lists
-// and serializable classes) is pointed at the copy; then the copies wake as Unity's would.
+// with copies of its components, and every reference into the original tree (in fields, arrays, lists,
+// serializable classes and a listener's target) is pointed at the copy; then the copies wake as Unity's would.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -128,6 +128,11 @@ namespace UnityEngine
             {
                 object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
                 return Remap(copy, type, map, depth + 1);
+            }
+            if (v is Delegate d && d.Target is Object target && map.TryGetValue(target, out Object mappedTarget))
+            {
+                // A listener set in the scene (a button's onClick) calls the copy's method.
+                return Delegate.CreateDelegate(d.GetType(), mappedTarget, d.Method);
             }
             return v;
         }

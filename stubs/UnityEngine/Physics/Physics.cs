@@ -70,10 +70,13 @@ namespace UnityEngine
             return hits.Count > 0;
         }
 
+        // A collider that the line only reaches at its end doesn't block it: Unity's character
+        // controller rests a skin width above the ground, the stand-in's on it, so a line to a
+        // standing player's feet would end on the floor.
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
         {
             Vector3 line = end - start;
-            return Cast(start, line, 0f, line.magnitude, layerMask).Count > 0;
+            return Cast(start, line, 0f, line.magnitude - 0.01f, layerMask).Count > 0;
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
