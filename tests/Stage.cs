@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +14,16 @@ public abstract class Stage : IDisposable
 {
     protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>The game's static flags as a fresh launch has them, given back before each test.</summary>
+    static readonly (FieldInfo Field, object Value)[] Launch = typeof(PlayerPrefsStore).GetFields(BindingFlags.Public | BindingFlags.Static)
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected Stage()
     {
+        foreach ((FieldInfo field, object value) in Launch)
+        {
+            field.SetValue(null, value);
+        }
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
     }
 
