@@ -1,7 +1,6 @@
 using System.Linq;
 using ControlFreak2;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 using Step = Tutorial_Manager.TriggerType;
@@ -107,17 +106,7 @@ public class BombTutorialTests : Stage, System.IDisposable
         RoomController.Instance.RoomHud.Press_ReloadButton();
         Engine.RunFrames(3);
         Assert.Equal(Step.WeaponReloadEnd, tm.CurrentTrigger);
-        // The typed 'drag' across the swipe area, as the event system orders it.
-        Tutorial_WeaponSwipe swipe = GameObject.Find("WeaponSwipe").GetComponent<Tutorial_WeaponSwipe>();
-        var from = new PointerEventData { position = new Vector2(640f, 360f) };
-        var to = new PointerEventData { position = new Vector2(840f, 360f) };
-        swipe.OnPointerDown(from);
-        swipe.OnBeginDrag(from);
-        swipe.OnDrag(from);
-        swipe.OnDrag(to);
-        swipe.OnPointerUp(to);
-        swipe.OnEndDrag(to);
-        Engine.RunFrames(3);
+        Host.Run("drag WeaponSwipe 200 0");
         Assert.Equal(Step.WeaponSwitched, tm.CurrentTrigger);
         ShootAt(3f);
         ShootAt(-1f);

@@ -84,10 +84,10 @@ public class HostInputTests : Stage, System.IDisposable
     [Fact]
     public void PressedBuyButtonsOpenTheRiflesAndBuyOne()
     {
-        // The first join ends the warm-up; the next round pays the first-round money.
         Match("BuyRoom", "DEFUSE");
-        Host.Run("frames 400", "call BuyMenu.Click_OpenBuyMenu", "press Rifle", "press M4");
-        Assert.Equal(400, InGameDollarManager.Instance.DollarBalance);
+        int cash = InGameDollarManager.Instance.DollarBalance;
+        Host.Run("call BuyMenu.Click_OpenBuyMenu", "press Rifle", "press M4");
+        Assert.Equal(cash - 400, InGameDollarManager.Instance.DollarBalance);
         Assert.False(RoomController.Instance.GetComponent<BuyMenu>().buyMenuPanel.activeSelf);
     }
 

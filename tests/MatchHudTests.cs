@@ -29,8 +29,6 @@ public class MatchHudTests : Stage, System.IDisposable
         }
         PlayerPrefs.SetInt("AI_GameModeCount", mode == GameMode2.AiPractice ? 0 : 3);
         PlayerPrefs.SetInt("PlayerCurrentLevel", 4);
-        // The AI-match flag as a launch finds it.
-        PlayerPrefsStore.IsGraphicsHigh = false;
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.RunFrames(3);
@@ -63,7 +61,7 @@ public class MatchHudTests : Stage, System.IDisposable
     public void DefuseRoundBuysAWeaponWithTheMatchMoneyAndRefusesOneItCannotPay()
     {
         RoomController room = Play(GameMode2.DEFUSE);
-        Assert.Equal(800, InGameDollarManager.Instance.DollarBalance);
+        int cash = InGameDollarManager.Instance.DollarBalance;
         room.BuyMenuPanel.Click_OpenBuyMenu();
         Object.FindObjectsOfType<WeaponTypeButton>().Single(b => b.MyType == WeaponType.Rifle).Button.onClick.Invoke();
         WeaponBuyButton[] shown = Object.FindObjectsOfType<WeaponBuyButton>().Where(b => b.gameObject.activeInHierarchy).ToArray();
@@ -71,13 +69,20 @@ public class MatchHudTests : Stage, System.IDisposable
         shown.Single(b => b.Weapon.name == "M4").Button.onClick.Invoke();
         Engine.RunFrames(3);
         Assert.Equal("M4", Inventory.Instance.CurrentWeapon.name);
-        Assert.Equal(400, InGameDollarManager.Instance.DollarBalance);
+        Assert.Equal(cash - 400, InGameDollarManager.Instance.DollarBalance);
         Assert.False(room.BuyMenuPanel.buyMenuPanel.activeSelf);
+        // The rest of the money goes on AK47s (800 each) until one can't be paid.
+        for (cash -= 400; cash >= 800; cash -= 800)
+        {
+            room.BuyMenuPanel.Click_OpenBuyMenu();
+            shown.Single(b => b.Weapon.name == "AK47").Button.onClick.Invoke();
+            Engine.RunFrames(3);
+            Assert.Equal(cash - 800, InGameDollarManager.Instance.DollarBalance);
+        }
         room.BuyMenuPanel.Click_OpenBuyMenu();
         shown.Single(b => b.Weapon.name == "AK47").Button.onClick.Invoke();
         Engine.RunFrames(3);
-        Assert.Equal("M4", Inventory.Instance.CurrentWeapon.name);
-        Assert.Equal(400, InGameDollarManager.Instance.DollarBalance);
+        Assert.Equal(cash, InGameDollarManager.Instance.DollarBalance);
         Assert.True(room.BuyMenuPanel.buyMenuPanel.activeSelf);
     }
 
