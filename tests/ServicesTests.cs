@@ -1,12 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class ServicesTests : Stage
+public class ServicesTests : Stage, IDisposable
 {
+    void IDisposable.Dispose()
+    {
+        NetworkClient2.IsMessageQueueRunning = true;
+        NetworkClient2.Disconnect();
+        NetworkClient2.networkingPeer.SendOutgoingCommands();
+        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
+        {
+        }
+        Dispose();
+    }
+
     static string Captured(Action act)
     {
         TextWriter old = Console.Out;
@@ -40,40 +53,44 @@ public class ServicesTests : Stage
         Assert.Equal("0", test.Input_RemoteVersion.text);
     }
 
-    static void Phases(params RoundPhase[] phases)
+    static void Menu()
     {
-        foreach (RoundPhase phase in phases)
-            MessageBus.Publish(BindingPair.CreateBindingValue(phase));
+        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot", "AI_GameModeCount" })
+        {
+            PlayerPrefs.SetInt(key, 0);
+        }
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
     }
 
+    static int Count(string log, string line) => log.Split('\n').Count(l => l.Trim() == line);
+
     [Fact]
-    public void RoundEndAsksTheAgentForAnInterstitialAndReloadsOnlyWithinTheRoundsBudget()
+    public void InAMatchTheAdManagerLoadsEachRoundAndAsksForAnInterstitialAtRoundEnd()
     {
-        int loads = 0, shows = 0;
-        Action<CodedMessage> load = e => loads++, show = e => shows++;
-        IronSourceEvents.onInterstitialAdLoadFailedEvent += load;
-        IronSourceEvents.onInterstitialAdShowFailedEvent += show;
-        new GameObject("Ads").AddComponent<CriticalStrike.AdManager>();
-        Engine.RunFrame();
-        Phases(RoundPhase.RoundStart, RoundPhase.Playing);
-        Assert.Equal(5, loads);
-        string log = Captured(() => Phases(RoundPhase.RoundEnd, RoundPhase.RoundStart));
-        Assert.Contains("Interstitial Shown Now.", log);
-        Assert.Equal(new[] { 5, 0 }, new[] { loads, shows });
-        Phases(RoundPhase.Playing);
-        Assert.Equal(10, loads);
-        IronSourceEvents.onInterstitialAdLoadFailedEvent -= load;
-        IronSourceEvents.onInterstitialAdShowFailedEvent -= show;
+        Menu();
+        string start = Captured(() =>
+        {
+            CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
+            CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
+            Engine.RunFrames(150);
+            RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
+            Engine.RunFrames(100);
+        });
+        Assert.Equal(5, Count(start, "Ads: interstitial load failed, 509 : No fill"));
+        string end = Captured(() => Engine.RunFrames((int)(135f / Time.deltaTime)));
+        Assert.Contains("Interstitial Shown Now.", end);
+        Assert.Equal(5, Count(end.Substring(end.IndexOf("Interstitial Shown Now.")), "Ads: interstitial load failed, 509 : No fill"));
     }
 
     [Fact]
     public void FreeGoldKeepsItsButtonAndGoldWhileNoRewardedAdIsReady()
     {
-        new GameObject("Ads").AddComponent<UnityAdManager>();
-        new GameObject("Sound").AddComponent<SoundManager>().clickAudioSource = new GameObject("Click").AddComponent<AudioSource>();
-        int gold = new GameObject("Profile").AddComponent<PlayerProfile>().Gold;
-        var button = new GameObject("FreeGold");
-        new GameObject("Menu").AddComponent<MainMenuPanel>().Click_FreeGold(button);
+        Menu();
+        int gold = PlayerProfile.Instance.Gold;
+        GameObject button = GameObject.Find("FreeGoldButton");
+        CriStrike_MainMenu.Instance.mainMenuPanel.Click_FreeGold(button);
         Engine.RunFrames((int)(2f / Time.deltaTime));
         Assert.True(button.activeSelf);
         Assert.Equal(gold, PlayerProfile.Instance.Gold);

@@ -64,15 +64,23 @@ public class ThirdPartyTests : Stage
     }
 
     [Fact]
-    public void DigitValidatorTakesDigitsOnly()
+    public void DigitValidatorWritesDigitsAndRefusesLetters()
     {
         var validator = new TMP_DigitValidator();
         string text = "123";
         int pos = 3;
         Assert.Equal('7', validator.Validate(ref text, ref pos, '7'));
-        Assert.Equal(4, pos);
+        Assert.Equal(("1237", 4), (text, pos));
         Assert.Equal('\0', validator.Validate(ref text, ref pos, 'a'));
-        Assert.Equal(4, pos);
+        Assert.Equal(("1237", 4), (text, pos));
+    }
+
+    [Fact]
+    public void FrameRateCounterWakesWithItsOverlayText()
+    {
+        var counter = new GameObject("Counter").AddComponent<TMPro.Examples.TMP_UiFrameRateCounter>();
+        Engine.RunFrame();
+        Assert.NotNull(counter.GetComponentInChildren<TextMeshProUGUI>().fontSharedMaterial);
     }
 
     [Fact]

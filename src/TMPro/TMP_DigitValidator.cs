@@ -142,7 +142,7 @@ namespace TMPro
         }
 
         /// <summary>
-        /// Digit input is decided here. text is never written, so the caller does the insertion.
+        /// Digit input is decided here, and an accepted digit is written into text at the caret.
         /// </summary>
         public override char Validate(ref string text, ref int pos, char ch)
         {
@@ -150,6 +150,7 @@ namespace TMPro
             // moves pos from 3 to 4, while 'a' (97) is rejected and pos stays put.
             if (ch >= 48 && ch <= 57)
             {
+                text = text.Insert(pos, ch.ToString());
                 pos = pos + 1;
                 return ch;
             }

@@ -1,14 +1,21 @@
 // Stand-in for the ad-mediation SDK's agent for a platform without ads: nothing is ever loaded or
-// shown; a load or show reports that to IronSourceEvents as the SDK does, and a query answers
-// false or null.
+// shown; a load or show logs its failure and reports it to IronSourceEvents as the SDK does, and a
+// query answers false or null.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class OfflineNetwork : IMessageChannel
 {
     public void Publish(string message, params string[] args) => Debug.Log("Ads: unsupported platform, " + message + " not initialized");
-    public void Leave() => IronSourceEvents.onInterstitialAdLoadFailed(new CodedMessage(509, "No fill"));
-    public void Close(string channel) => IronSourceEvents.onInterstitialAdShowFailed(new CodedMessage(509, "No ads to show"));
+    public void Leave() => Fail(IronSourceEvents.onInterstitialAdLoadFailed, "interstitial load", new CodedMessage(509, "No fill"));
+    public void Close(string channel) => Fail(IronSourceEvents.onInterstitialAdShowFailed, channel + " show", new CodedMessage(509, "No ads to show"));
+
+    static void Fail(System.Action<CodedMessage> report, string what, CodedMessage error)
+    {
+        Debug.Log("Ads: " + what + " failed, " + error);
+        report(error);
+    }
+
     public bool IsOpen() => false;
     public bool IsBlocked(string channel) => false;
     public bool IsSubscribed(string name) => false;

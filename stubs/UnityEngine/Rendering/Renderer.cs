@@ -250,7 +250,7 @@ namespace UnityEngine
 
         public static Object Load(string path, System.Type systemTypeInstance)
         {
-            Object blank = systemTypeInstance == typeof(Texture2D) ? new Texture2D(1, 1) : (Object)System.Activator.CreateInstance(systemTypeInstance, true);
+            Object blank = systemTypeInstance == typeof(Texture2D) ? new Texture2D(1, 1) : systemTypeInstance == typeof(Material) ? new Material((Shader)null) : (Object)System.Activator.CreateInstance(systemTypeInstance, true);
             blank.name = path;
             return blank;
         }
