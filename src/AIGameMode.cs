@@ -671,22 +671,22 @@ public class AIGameMode : GameModeBase
     /// </summary>
     public void ScheduleRoundStart()
     {
-        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStart, DelayBetweenRounds);
+        InGameController.Instance.Invoke2(PublishRoundStart, DelayBetweenRounds);
     }
 
     public void ScheduleEnterRoomDelayed()
     {
-        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStartCopy, DelayBetweenRounds);
+        InGameController.Instance.Invoke2(PublishRoundStartCopy, DelayBetweenRounds);
     }
 
     public void ScheduleEnterRoom()
     {
-        DelayedActionRunner.DelayAction(InGameController.Instance, PublishEnterRoom, DelayBetweenRounds);
+        InGameController.Instance.Invoke2(PublishEnterRoom, DelayBetweenRounds);
     }
 
     public void ScheduleRoundLoop()
     {
-        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStartDefault, DelayBetweenRounds);
+        InGameController.Instance.Invoke2(PublishRoundStartDefault, DelayBetweenRounds);
     }
 
     public void KDPDMGMNDEB()
@@ -788,7 +788,7 @@ public class AIGameMode : GameModeBase
     /// </summary>
     public override void ResetRound()
     {
-        DelayedActionRunner.DelayAction(InGameController.Instance, PublishRoundStart, DelayBetweenRounds);
+        InGameController.Instance.Invoke2(PublishRoundStart, DelayBetweenRounds);
     }
 
     public void OnModeIdle()

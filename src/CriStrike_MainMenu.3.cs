@@ -147,9 +147,9 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
     {
         int errorCode;
         int.TryParse(codeAndMsg[0].ToString(), out errorCode);
-        // Only ReturnCodes.GameFull shows the room-full message. Any other code, or a first element
-        // that does not parse as an int (read as 0), shows the generic connection error.
-        if (errorCode == ReturnCodes.GameFull)
+        // Only code 32765 shows the room-full message. Any other code, or a first element that
+        // does not parse as an int (read as 0), shows the generic connection error.
+        if (errorCode == 32765)
         {
             ActiveLoadingPanel((string)LocalizationStrings.Instance.RoomIsFull, Color.red);
         }

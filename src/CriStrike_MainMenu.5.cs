@@ -112,7 +112,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             options.Stage = (byte)MaxPlayers;
             options.Properties = properties;
             options.Names = propertyNames;
-            NetworkClient2.JoinOrCreateRoom(RoomName, options, null);
+            NetworkClient2.LPPIPENKBND(RoomName, options, null);
         }
         else
         // Handle not being able to connect

@@ -8,7 +8,7 @@ public class DamageManagerAI : DamageManager
     protected override void ApplyBodyHit(RaycastHit raycastHit, ParticleState infoHelper)
     {
         _hitBox = raycastHit.transform.GetComponent<HitBox>();
-        // Damage is skipped when the shot's Rank equals the hit box owner's actor, except in
+        // Damage is skipped when the shot's Rank equals the hit box owner's team index, except in
         // free-for-all.
         if (infoHelper.Rank != _hitBox.playerNetwork.TeamIndex ||
             RoomController.Instance.currentGameMode.gameMode == GameMode2.FreeForAll)

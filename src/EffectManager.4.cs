@@ -8,13 +8,13 @@ public partial class EffectManager : MonoBehaviour
 {
     #region Class Parameters
 
-    public EffectManagerSettings _effectManagerSettingsOther;
+    public EffectManagerSettings _effectManagerSettings;
 
     private WeaponManager _weaponManager;
     private PlayerManager _playerManager;
 
     private int bulletEffectIndex = 0;
-    private int bulletTraceIndexOther = 0;
+    private int bulletTraceIndex = 0;
     private int bulletExplosionIndex = 0;
     private int bulletExplosionItemIndex = 0;
     private int shellLightIndex = 0;

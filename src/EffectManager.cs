@@ -93,13 +93,13 @@ public partial class EffectManager : MonoBehaviour
 				}
 				else
 				{
-					// A miss has no hit point, so the trace ends a fixed distance along Direction:
+					// A miss has no hit point, so the trace ends a fixed distance along GetDestination():
 					// origin (0,0,0), direction (0,0,1) and distance 50 end at (0,0,50).
 					InstantiateBulletTrace(shotData.Items[i].GetOrigin(), shotData.Items[i].GetOrigin() + shotData.Items[i].GetDestination() * _effectManagerSettings.BulletTraceNonHitDistance);
 				}
 			}
-			// Decal placement is independent of ShowTrace and reads HitPoint without checking
-			// IsHit.
+			// Decal placement is independent of GetIsActive and reads the hit point without
+			// checking GetIsGrounded.
 			if (shotData.Items[i].IsHidden)
 			{
 				InstantiateDecal(shotData.Items[i].GetVelocity(), shotData.Items[i].GetNormal());

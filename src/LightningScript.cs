@@ -26,7 +26,7 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             // The sky starts in its normal colour before any flash tints it.
             gunCamera.backgroundColor = mainBackgroundColor;
-            // The flag keeps repeated refreshes from starting a second SurgeRoutine chain next to
+            // The flag keeps repeated refreshes from starting a second CreateHideRoutineC chain next to
             // the first.
             if ( !coroutineRunning ) {
                 StartCoroutine( CreateHideRoutineC() );
@@ -46,7 +46,7 @@ public partial class LightningScript : MonoBehaviour {
     /// <summary>
     /// Produces one flash and then hands off. It lights the scene, tints the background and shows a
     /// random bolt for lightDuration seconds. It then restores the light, background and sprite and
-    /// starts DebugFlickerRoutine. The body ends in yield break, so each start gives exactly one
+    /// starts CreateHideRoutineC. The body ends in yield break, so each start gives exactly one
     /// flash, and the chain goes on only through the routine it starts.
     /// </summary>
     private IEnumerator CreateFlashRoutine() {
@@ -117,7 +117,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// One flash placed at depth 1999 that never uses the first sprite. It hands off to
-    /// SparkRoutine after the light, background and sprite are restored.
+    /// CreateHideRoutineC after the light, background and sprite are restored.
     /// </summary>
     private IEnumerator CreateFadeRoutine() {
         while ( true ) {
@@ -225,7 +225,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// One flash at depth 1999 that never uses the first sprite. Everything is restored and
-    /// switched off before ClearRoutine takes over.
+    /// switched off before CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreateHideRoutineB() {
         while ( true ) {
@@ -275,7 +275,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Uses the placement at depth 642. Afterwards the light stays on while the sprite is hidden,
-    /// and ClearRoutine takes over.
+    /// and CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreateHideRoutineK() {
         while ( true ) {
@@ -325,7 +325,7 @@ public partial class LightningScript : MonoBehaviour {
         }
     }
     /// <summary>
-    /// One flash at depth 642 that never uses the first sprite, then SparkRoutine takes over.
+    /// One flash at depth 642 that never uses the first sprite, then CreateHideRoutineC takes over.
     /// Several other routines end by starting this one.
     /// </summary>
     private IEnumerator CreatePulseRoutineC() {
@@ -379,7 +379,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Same lookup rules as RefreshFromCameraMatrix with a different suffix. When the object is
-    /// found, it starts ScorchRoutine.
+    /// found, it starts CreateHideRoutineC.
     /// </summary>
     private void RefreshFromNetworkDiscovery() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "NetworkDiscovery StartAsServer already started" );
@@ -506,7 +506,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// One flash at depth 642 that never uses the first sprite. Everything is switched off before
-    /// ClearRoutine takes over.
+    /// CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreatePulseRoutineD() {
         while ( true ) {
@@ -579,7 +579,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// One flash at depth 1476 that never uses the first sprite. The light goes off but the sprite
-    /// stays visible after the background is restored, and then SparkRoutine takes over.
+    /// stays visible after the background is restored, and then CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreateFadeRoutineG() {
         while ( true ) {
@@ -632,7 +632,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// The light is on during the wait but the sprite is hidden. The sprite is shown afterwards
-    /// with the position and scale rolled here, and then DebugFlickerRoutine takes over.
+    /// with the position and scale rolled here, and then CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreateHideRoutineF() {
         while ( true ) {
@@ -657,7 +657,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Same lookup rules as RefreshFromCameraMatrix. When the object is found, it starts
-    /// BurstRoutine.
+    /// CreateHideRoutineC.
     /// </summary>
     private void RefreshFromLaunchNumber() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "LaunchNumber" );
@@ -705,7 +705,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Same lookup rules as RefreshFromCameraMatrix. When the object is found, it starts
-    /// BurstRoutine.
+    /// CreateHideRoutineC.
     /// </summary>
     private void RefreshFromNetworkManager() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "NetworkManager:" );
@@ -885,7 +885,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Same lookup rules as RefreshFromCameraMatrix. When the object is found, it starts
-    /// ScorchRoutine.
+    /// CreateHideRoutineC.
     /// </summary>
     private void RefreshFromTileOffset() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "_TileMaxOffs" );
@@ -909,7 +909,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// Same lookup rules as RefreshFromCameraMatrix. The suffix begins with a quote character that
-    /// is part of the searched name. When the object is found, it starts SpikeRoutine.
+    /// is part of the searched name. When the object is found, it starts CreateHideRoutineC.
     /// </summary>
     private void RefreshFromCallText() {
         GameObject cameraObject = GameObject.Find( PlayerPrefs.GetString( playerNameKey ) + "\" call." );
@@ -936,7 +936,7 @@ public partial class LightningScript : MonoBehaviour {
     }
     /// <summary>
     /// One flash at depth 1476 that never uses the first sprite. Everything is switched off before
-    /// ClearRoutine takes over.
+    /// CreateHideRoutineC takes over.
     /// </summary>
     private IEnumerator CreateHideRoutineJ() {
         while ( true ) {

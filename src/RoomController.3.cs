@@ -498,9 +498,9 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 	{
 		// The ad shows only when its placement is ready and the preset is not None. The menu scene
 		// loads either way.
-		if (UnityAdManager.FetchInstanceThree().IsPlacementSevenReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.None)
+		if (UnityAdManager.Instance.IsUnityInterstitialReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.None)
 		{
-			UnityAdManager.FetchInstanceSix().ShowPlacementOneIfReady();
+			UnityAdManager.Instance.UnityAds_ShowInterstitial();
 		}
 		SceneManager.LoadScene(0);
 	}

@@ -269,9 +269,9 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     private void ExitRoomToMenu()
     {
-        if (UnityAdManager.FetchInstanceOne().IsPlacementFiveReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.None)
+        if (UnityAdManager.Instance.IsUnityInterstitialReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.None)
         {
-            UnityAdManager.FetchInstanceSix().ShowPlacementSixIfReady();
+            UnityAdManager.Instance.UnityAds_ShowInterstitial();
         }
 
         // Index 1 in the build settings. Both exit paths load the same scene.
@@ -717,9 +717,9 @@ public partial class RoomController : MonoBehaviour
     private void ExitRoomToLobby()
     {
         // Uses a different placement and skips the ad when the preset is Ping rather than None.
-        if (UnityAdManager.FetchInstanceFour().IsPlacementFourReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.Ping)
+        if (UnityAdManager.Instance.IsUnityInterstitialReady() && PlayerPrefsStore.ActivePreset != KeepAliveMode.Ping)
         {
-            UnityAdManager.FetchInstanceFive().ShowPlacementFourIfReady();
+            UnityAdManager.Instance.UnityAds_ShowInterstitial();
         }
 
         SceneManager.LoadScene(1);

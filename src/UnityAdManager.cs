@@ -49,18 +49,6 @@ public class UnityAdManager : MonoBehaviour
         get { return instance; }
     }
 
-    public static UnityAdManager FetchInstanceOne() => instance;
-    public static UnityAdManager FetchInstanceThree() => instance;
-    public static UnityAdManager FetchInstanceFour() => instance;
-    public static UnityAdManager FetchInstanceFive() => instance;
-    public static UnityAdManager FetchInstanceSix() => instance;
-    public bool IsPlacementFourReady() => IsUnityInterstitialReady();
-    public bool IsPlacementFiveReady() => IsUnityInterstitialReady();
-    public bool IsPlacementSevenReady() => IsUnityInterstitialReady();
-    public void ShowPlacementOneIfReady() => UnityAds_ShowInterstitial();
-    public void ShowPlacementFourIfReady() => UnityAds_ShowInterstitial();
-    public void ShowPlacementSixIfReady() => UnityAds_ShowInterstitial();
-
     /// <summary>
     /// Does nothing when the placement is not ready; callers that need to know should check
     /// IsUnityInterstitialReady first.

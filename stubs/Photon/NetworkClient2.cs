@@ -152,8 +152,9 @@ public static class NetworkClient2
     public static bool JoinRoom(string roomName) => networkingPeer.EnterRoom(roomName, null, false, true);
     public static bool JoinOrCreateRoom(string roomName, RoomOptions options, LobbyIdentity lobby) => networkingPeer.EnterRoom(roomName, options, true, true);
 
-    /// <summary>PUN's CreateRoom.</summary>
-    public static bool LPPIPENKBND(string roomName, RoomOptions options, LobbyIdentity lobby) => networkingPeer.EnterRoom(roomName, options, true, false);
+    /// <summary>PUN's JoinOrCreateRoom under its scrambled name: the menu's JoinOrCreateRoom routine calls it
+    /// both for a new room and for a room picked from the list.</summary>
+    public static bool LPPIPENKBND(string roomName, RoomOptions options, LobbyIdentity lobby) => JoinOrCreateRoom(roomName, options, lobby);
 
     public static bool LeaveRoom() => networkingPeer.LeaveRoom();
     public static bool OnPlayCanceled() => LeaveRoom();

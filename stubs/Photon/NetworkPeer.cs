@@ -342,10 +342,11 @@ public class NetworkPeer
         return rooms.Find(r => r.Players.Contains(player));
     }
 
+    /// <summary>Why a join is refused: a closed room, or a full one (32765, the server's code that the menu's join-failed check reads).</summary>
     static int Refusal(ServerRoom r)
     {
         byte max = (byte)r.Props[(byte)255];
-        return !(bool)r.Props[(byte)253] ? ReturnCodes.GameClosed : max > 0 && r.Players.Count >= max ? ReturnCodes.GameFull : ReturnCodes.Ok;
+        return !(bool)r.Props[(byte)253] ? ReturnCodes.GameClosed : max > 0 && r.Players.Count >= max ? 32765 : ReturnCodes.Ok;
     }
 
     static void AddTo(ServerRoom r, NetworkPlayerRef player)
