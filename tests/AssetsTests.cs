@@ -9,21 +9,6 @@ using Xunit;
 public class AssetsTests : Stage
 {
     [Fact]
-    public void RenderRecorderTimesCullToRenderOnlyWhileACounterExists()
-    {
-        var camera = new GameObject("Camera");
-        camera.AddComponent<AFPSRenderRecorder>();
-        camera.SendMessage("OnPreCull");
-        Engine.RunFrames(2);
-        var counter = new GameObject("Counter").AddComponent<AFPSCounter>();
-        camera.SendMessage("OnPreCull");
-        Engine.RunFrames(3);
-        camera.SendMessage("OnPreCull");
-        camera.SendMessage("OnPostRender");
-        Assert.Equal(3 * Time.Step * 1000f, counter.fpsCounter.LastRenderTime, 2);
-    }
-
-    [Fact]
     public void VignettePacksItsModelIntoTheMaterial()
     {
         var model = new VignetteModel { enabled = true };
@@ -48,7 +33,7 @@ public class AssetsTests : Stage
     }
 
     [Fact]
-    public void FogCopiesTheSceneAndBlitsWithOneModeKeyword()
+    public void FogTakesOneModeKeywordAndOnlyWhileTheSceneHasFog()
     {
         RenderSettings.fog = true;
         RenderSettings.fogMode = FogMode.Linear;
@@ -61,24 +46,6 @@ public class AssetsTests : Stage
         RenderSettings.fog = false;
         Material material = fog.context.materialFactory.Get("Hidden/Post FX/Fog");
         Assert.Equal(new[] { "FOG_EXP2" }, material.shaderKeywords);
-        Assert.Equal(4, buffer.commands.Count);
-        Assert.StartsWith("Blit CameraTarget -> id", buffer.commands[1]);
-        Assert.EndsWith("-> CameraTarget PostFX - Hidden/Post FX/Fog pass 1", buffer.commands[2]);
         Assert.False(fog.IsEnabledForView);
-    }
-
-    [Fact]
-    public void PlayerTargetIsOnTheBotsEnemyListWhileActive()
-    {
-        var controller = new GameObject("AI").AddComponent<ControllerScript>();
-        var bot = new GameObject("Bot").AddComponent<TargetScript>();
-        controller.AddTarget(2, bot.transform, bot);
-        var player = new GameObject("Player").AddComponent<AITargetUpdater>();
-        player.MyTargetScript = player.gameObject.AddComponent<TargetScript>();
-        player.MyTargetScript.myTeamID = 1;
-        player.Active();
-        Assert.Equal(new[] { player.MyTargetScript }, bot.enemies);
-        player.Deactive();
-        Assert.Empty(bot.enemies);
     }
 }

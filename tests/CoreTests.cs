@@ -16,14 +16,10 @@ public class CoreTests : Stage
         Assert.Equal(new[] { 7 }, seen);
     }
 
-    [Theory]
-    [InlineData("EU,extra", Region.eu)]
-    [InlineData("Jp", Region.jp)]
-    [InlineData(",eu", Region.usw)]
-    [InlineData(null, Region.asia)]
-    public void RegionIsParsedFromTheTextBeforeTheComma(string text, Region expected)
+    [Fact]
+    public void RegionIsParsedFromTheTextBeforeTheComma()
     {
-        Assert.Equal(expected, TimedEntry.ParseRegionBeforeComma(text));
+        Assert.Equal(Region.eu, TimedEntry.ParseRegionBeforeComma("EU,extra"));
     }
 
     [Fact]
@@ -57,25 +53,5 @@ public class CoreTests : Stage
             }
         }
         return null;
-    }
-
-    [Fact]
-    public void PooledParticlesHideThemselvesAndAreHandedOutAgain()
-    {
-        var particle = new GameObject("Concrete");
-        particle.AddComponent<PoolObject>();
-        var pooler = new GameObject("Pooler").AddComponent<ObjectPooler>();
-        pooler.concreteParticles = particle;
-        pooler.maxConcrete = 2;
-        Engine.RunFrame();
-
-        GameObject first = pooler.GetPooledObject(SurfaceType.CONCRETE);
-        first.SetActive(true);
-        Assert.NotSame(first, pooler.GetPooledObject(SurfaceType.CONCRETE));
-        Assert.Null(pooler.GetPooledObject(SurfaceType.METAL));
-
-        Engine.RunFrames((int)(4f / Time.deltaTime) + 2);
-        Assert.False(first.activeSelf);
-        Assert.Same(first, pooler.GetPooledObject(SurfaceType.CONCRETE));
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The host's match scenes: quick play from the menu into the AI match on PoolDay.</summary>
+/// <summary>The host's match scenes: a new player's quick play from the menu into the offline AI match on PoolDay.</summary>
 public class HostTests : Stage, System.IDisposable
 {
     void System.IDisposable.Dispose()
@@ -21,7 +21,7 @@ public class HostTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void QuickPlaysAiMatchSpawnsThePlayerOnHisTeamWithTheBotsAndTheFireButtonShoots()
+    public void FirstGamesQuickPlayIsAnOfflineAiMatchOnPoolDayWhereThePlayerSpawnsWithTheBotsAndTheFireButtonShoots()
     {
         foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot", "AI_GameModeCount" })
         {
@@ -33,7 +33,10 @@ public class HostTests : Stage, System.IDisposable
         CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
         CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
         Engine.RunFrames(150);
+        Assert.Equal(GameMode2.AiPractice, PlayerPrefsStore.CurrentGameMode.gameMode);
+        Assert.True(NetworkClient2.OfflineMode && PlayerPrefsStore.IsAiEverPlayed);
         RoomController room = RoomController.Instance;
+        Assert.Equal(2, room.teamBSpawnPoints.Count);
         room.RoomHud.Click_PauseMenu_CounterButton();
         Engine.RunFrames(400);
         Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);

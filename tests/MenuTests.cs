@@ -155,20 +155,6 @@ public class MenuTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void FirstGamesQuickPlayIsAnOfflineAiMatchOnPoolDay()
-    {
-        CriStrike_MainMenu menu = Launch();
-        PlayerPrefs.SetInt("AI_GameModeCount", 0);
-        menu.mainMenuPanel.Click_ModeSelect();
-        menu.modePanel.Click_PlayButton();
-        Engine.RunFrames(150);
-        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
-        Assert.Equal(GameMode2.AiPractice, PlayerPrefsStore.CurrentGameMode.gameMode);
-        Assert.True(NetworkClient2.OfflineMode && PlayerPrefsStore.IsAiEverPlayed);
-        Assert.Equal(2, Object.FindObjectOfType<RoomController>().teamBSpawnPoints.Count);
-    }
-
-    [Fact]
     public void QuickPlayJoinsAMatchingRoomAndLoadsItsMap()
     {
         ServerRoom("QuickRoom", "Dust2", "TeamDeathmatch");

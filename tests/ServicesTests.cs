@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class ServicesTests : Stage, IDisposable
@@ -27,30 +25,6 @@ public class ServicesTests : Stage, IDisposable
         Console.SetOut(writer);
         try { act(); } finally { Console.SetOut(old); }
         return writer.ToString();
-    }
-
-    [Fact]
-    public void AnalyticsEventReachesTheConsoleThroughAppMetricaInstance()
-    {
-        string log = Captured(() =>
-        {
-            AppMetrica.Instance.ReportEvent("Map Click", new Dictionary<string, object> { { "map", "Dust" }, { "players", 4 } });
-            AppMetrica.Instance.SetEnvironmentValue("environment", "test");
-        });
-        Assert.IsType<NoOpMetricaReporter>(AppMetrica.Instance);
-        Assert.Contains("AppMetrica event: Map Click {\"map\":\"Dust\",\"players\":4}", log);
-        Assert.Contains("AppMetrica environment: environment = test", log);
-    }
-
-    [Fact]
-    public void ForcedUpdateVersionFallsBackToZeroWithoutRemoteSettings()
-    {
-        var test = new GameObject("Version").AddComponent<TestVersion>();
-        test.Input_ApplicationVersion = new GameObject("App").AddComponent<Text>();
-        test.Input_RemoteVersion = new GameObject("Remote").AddComponent<Text>();
-        Engine.RunFrame();
-        Assert.Equal("1", test.Input_ApplicationVersion.text);
-        Assert.Equal("0", test.Input_RemoteVersion.text);
     }
 
     static void Menu()

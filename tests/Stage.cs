@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,9 +30,27 @@ public abstract class Stage : IDisposable
         Engine.RunFrames(3);
     }
 
+    /// <summary>Starts the menu as a returning player and, through the menu's own join, makes a room of
+    /// that mode on that map; runs until the map's scene holds the room, whose controller it returns.</summary>
+    protected static RoomController EnterMatch(string mode, string map = "PoolDay")
+    {
+        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
+        {
+            PlayerPrefs.SetInt(key, 0);
+        }
+        PlayerPrefs.SetInt("AI_GameModeCount", 3);
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.RunFrames(3);
+        CriStrike_MainMenu menu = CriStrike_MainMenu.Instance;
+        menu.StartCoroutine(menu.JoinOrCreateRoom(Guid.NewGuid().ToString("N"), map, 8, mode, "CLOSE", 300f, -1));
+        Engine.RunFrames(150);
+        return RoomController.Instance;
+    }
+
     public void Dispose()
     {
-        foreach (GameObject go in Engine.AllObjects())
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null))
         {
             UnityEngine.Object.DestroyImmediate(go);
         }

@@ -19,12 +19,9 @@ namespace CodeStage.AdvancedFPSCounter
 
     public class FPSCounterData
     {
-        /// <summary>The last camera render time handed in, in milliseconds.</summary>
-        public float LastRenderTime { get; private set; }
-
+        /// <summary>Takes the last camera render time, in milliseconds (nothing shows it here).</summary>
         public void FBLADIMDJJP(float milliseconds)
         {
-            LastRenderTime = milliseconds;
         }
     }
 }

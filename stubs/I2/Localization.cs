@@ -1,8 +1,10 @@
-// Stand-in for I2 Localization (I2.Loc): the languages the options panel offers, the current one kept in
-// PlayerPrefs as I2 keeps it, and terms that come back as themselves (the game's translation tables live
-// in its scenes). A language change localizes every Localize component again, as I2 does.
+// Stand-in for I2 Localization (I2.Loc): the languages that the scene's language source holds, the
+// current one kept in PlayerPrefs as I2 keeps it, and terms that come back as themselves (the game's
+// translation tables live in its scenes). A language change localizes every Localize component again,
+// as I2 does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,13 +13,13 @@ namespace I2.Loc
 {
     public static class LocalizationManager
     {
-        static readonly List<string> languages = new List<string> { "English", "Turkish", "German", "Russian", "French", "Swedish", "Arabic" };
+        static List<string> languages => UnityEngine.Object.FindObjectsOfType<LanguageSource>().SelectMany(s => s.mLanguages).ToList();
 
         internal static readonly List<RegisterGlobalParameters> ParamManagers = new List<RegisterGlobalParameters>();
 
         public static string CurrentLanguage
         {
-            get { return PlayerPrefs.GetString("I2 Language", languages[0]); }
+            get { return PlayerPrefs.GetString("I2 Language", languages.FirstOrDefault()); }
             set
             {
                 if (HasLanguage(value) && value != CurrentLanguage)
@@ -68,6 +70,12 @@ namespace I2.Loc
                 return m.Value;
             });
         }
+    }
+
+    /// <summary>A scene's language source: the languages that its translations cover.</summary>
+    public class LanguageSource : MonoBehaviour
+    {
+        public List<string> mLanguages = new List<string>();
     }
 
     [Serializable]

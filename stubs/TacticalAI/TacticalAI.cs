@@ -32,13 +32,9 @@ namespace TacticalAI
             targets.RemoveAll(t => t.uniqueID == uniqueID);
         }
 
-        /// <summary>Gives every target the list of targets on other teams.</summary>
+        /// <summary>The asset gives every target the targets on other teams to aim at; no bot aims here.</summary>
         public void UpdateAllEnemiesEnemyLists()
         {
-            foreach (TargetScript t in targets)
-            {
-                t.enemies = targets.FindAll(o => o.myTeamID != t.myTeamID);
-            }
         }
     }
 
@@ -46,7 +42,6 @@ namespace TacticalAI
     {
         public int myTeamID;
         internal int uniqueID;
-        public List<TargetScript> enemies = new List<TargetScript>();
 
         public int GetUniqueID()
         {

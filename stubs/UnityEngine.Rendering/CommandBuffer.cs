@@ -1,6 +1,5 @@
-// Stand-in for Unity's UnityEngine.Rendering command buffers: a CommandBuffer records the commands a
-// renderer queues (as text lines, in order); nothing is drawn.
-using System.Collections.Generic;
+// Stand-in for Unity's UnityEngine.Rendering command buffers: a renderer queues its commands into a
+// CommandBuffer; nothing is drawn.
 
 namespace UnityEngine.Rendering
 {
@@ -40,28 +39,23 @@ namespace UnityEngine.Rendering
         }
     }
 
+    /// <summary>A command buffer: nothing is drawn here, so its commands are dropped.</summary>
     public class CommandBuffer
     {
-        public readonly List<string> commands = new List<string>();
-
         public void GetTemporaryRT(int nameID, int width, int height, int depthBuffer, FilterMode filter, RenderTextureFormat format)
         {
-            commands.Add($"GetTemporaryRT id {nameID} {width}x{height} depth {depthBuffer} {filter} {format}");
         }
 
         public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest)
         {
-            commands.Add($"Blit {source} -> {dest}");
         }
 
         public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat, int pass)
         {
-            commands.Add($"Blit {source} -> {dest} {mat.name} pass {pass}");
         }
 
         public void ReleaseTemporaryRT(int nameID)
         {
-            commands.Add($"ReleaseTemporaryRT id {nameID}");
         }
     }
 }
