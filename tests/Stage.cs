@@ -34,6 +34,8 @@ public abstract class Stage : IDisposable
     /// that mode on that map; runs until the map's scene holds the room, whose controller it returns.</summary>
     protected static RoomController EnterMatch(string mode, string map = "PoolDay")
     {
+        NetworkClient2.Disconnect();
+        Engine.RunFrames(3);
         foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
         {
             PlayerPrefs.SetInt(key, 0);
@@ -54,6 +56,8 @@ public abstract class Stage : IDisposable
         {
             UnityEngine.Object.DestroyImmediate(go);
         }
+        // The tutorial's flag lives for the process; the next test starts the game afresh.
+        PlayerPrefsStore.IsRoomReady = false;
         if (Directory.Exists(DataPath))
         {
             Directory.Delete(DataPath, true);
