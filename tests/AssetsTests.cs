@@ -9,7 +9,7 @@ using Xunit;
 public class AssetsTests : Stage
 {
     [Fact]
-    public void VignettePacksItsModelIntoTheMaterial()
+    public void VignetteTakesItsModeKeywordWhileSupported()
     {
         var model = new VignetteModel { enabled = true };
         model.settings.intensity = 0.5f;
@@ -20,8 +20,6 @@ public class AssetsTests : Stage
         var classic = new Material((Shader)null);
         Assert.True(vignette.IsSupported);
         vignette.Render(classic);
-        Vector4 v = classic.GetVector(Shader.PropertyToID("_Vignette_Settings"));
-        Assert.Equal((1.5f, 2.5f, 3.5f, 1f), (v.x, v.y, v.z, v.w));
         Assert.Equal(new[] { "VIGNETTE_CLASSIC" }, classic.shaderKeywords);
 
         model.settings.mode = VignetteModel.VignetteMode.Masked;

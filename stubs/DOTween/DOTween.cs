@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { OutQuad, InFlash, OutCirc }
+    public enum Ease { InFlash, OutCirc }
 
     public enum LoopType { Restart, Yoyo }
 

@@ -1,5 +1,5 @@
 // Stand-in for PUN's PhotonView (a networked object's id, owner and RPCs), PhotonStream
-// (PhotonSerializeStream), the [PunRPC] attribute (RpcAttribute, also PunRPC), and the small
+// (PhotonSerializeStream), the RPC attribute (RpcAttribute), and the small
 // helpers PUN keeps in its Extensions (PhotonViewLookup, ObjectActivity) and demo scripts
 // (OnClickDestroy). Scrambled names that the scripts call are aliases of the readable member.
 using System;
@@ -135,10 +135,6 @@ public class RpcAttribute : Attribute
 {
 }
 
-public class PunRPC : RpcAttribute
-{
-}
-
 public static class PhotonViewLookup
 {
     public static PhotonView Get(GameObject go) => go.GetComponent<PhotonView>();
@@ -190,26 +186,8 @@ public static class ObjectActivity
     public static bool AEMAGKFGCIB(GameObject target) => GetActive(target);
 }
 
-/// <summary>A click (InputToEvent's OnClick) destroys the object for everyone, by a buffered RPC when DestroyByRpc is set.</summary>
+/// <summary>PUN's demo script: the allocator marks the copy it makes to be destroyed by RPC (no click reaches it here).</summary>
 public class OnClickDestroy : Photon.MonoBehaviour
 {
     public bool DestroyByRpc;
-
-    public void OnClick()
-    {
-        if (!DestroyByRpc)
-        {
-            NetworkClient2.Destroy(gameObject);
-        }
-        else
-        {
-            View.RPC("DestroyRpc", EventTarget.AllBuffered);
-        }
-    }
-
-    [Rpc]
-    void DestroyRpc()
-    {
-        Destroy(gameObject);
-    }
 }

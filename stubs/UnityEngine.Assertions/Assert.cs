@@ -1,7 +1,4 @@
 // Stand-in for Unity's UnityEngine.Assertions namespace: DitheringEffect imports it and calls nothing.
 namespace UnityEngine.Assertions
 {
-    public static class Assert
-    {
-    }
 }

@@ -19,8 +19,7 @@ namespace UnityEngine.UI
     {
         public enum FitMode
         {
-            Unconstrained,
-            MinSize,
+            MinSize = 1,
             PreferredSize
         }
 

@@ -11,10 +11,7 @@ namespace UnityEngine.UI
 
         public enum Transition
         {
-            None,
-            ColorTint,
-            SpriteSwap,
-            Animation
+            ColorTint = 1
         }
 
         public bool interactable { get; set; } = true;

@@ -153,11 +153,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.AllObjects())

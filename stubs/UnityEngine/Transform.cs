@@ -88,8 +88,6 @@ namespace UnityEngine
             set => rotation = Quaternion.FromToRotation(Vector3.up, value);
         }
 
-        public Vector3 right => rotation * Vector3.right;
-
         static Vector3 Mul(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
@@ -229,7 +227,6 @@ namespace UnityEngine
 
     public enum Space
     {
-        World,
-        Self
+        Self = 1
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's animation types: nothing moves on screen, but the legacy Animation plays its
 // clips' states over the stand-in engine's time and sends their AnimationEvents by name, an Animator
-// keeps its parameters, and an AnimationCurve evaluates its keys.
+// keeps its parameters, and an AnimationCurve has no keys.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -52,8 +52,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get; set; }
 
-        public bool isPlaying => playing != null;
-
         public AnimationState this[string name] => State(name);
 
         AnimationState State(string name)
@@ -76,11 +74,6 @@ namespace UnityEngine
         public AnimationClip GetClip(string name)
         {
             return State(name)?.clip;
-        }
-
-        public bool Play()
-        {
-            return clip != null && Play(clip.name);
         }
 
         public bool Play(string animation)
@@ -122,16 +115,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop()
-        {
-            if (playing != null)
-            {
-                playing.time = 0f;
-            }
-            playing = null;
-            queued.Clear();
-        }
-
         void Update()
         {
             if (playing == null)
@@ -162,18 +145,14 @@ namespace UnityEngine
 
     public enum AvatarIKGoal
     {
-        LeftFoot,
-        RightFoot,
-        LeftHand,
-        RightHand
+        LeftHand = 2,
+        RightHand = 3
     }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         readonly List<string> layers = new List<string>();
-
-        public float speed { get; set; } = 1f;
 
         public static int StringToHash(string name)
         {
@@ -198,24 +177,9 @@ namespace UnityEngine
             parameters[id] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return parameters.TryGetValue(StringToHash(name), out object v) ? (float)v : 0f;
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            parameters[StringToHash(name)] = value;
-        }
-
         public void SetBool(int id, bool value)
         {
             parameters[id] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            return parameters.TryGetValue(StringToHash(name), out object v) && (bool)v;
         }
 
         public void Play(int stateNameHash, int layer)
@@ -248,36 +212,13 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A curve with no keys (the settings assets that would hold them are not in the first commit):
+    /// it evaluates to 0, as Unity's empty curve does.</summary>
     public class AnimationCurve
     {
-        readonly List<Vector2> keys = new List<Vector2>();
-
-        public int AddKey(float time, float value)
-        {
-            keys.Add(new Vector2(time, value));
-            return keys.Count - 1;
-        }
-
         public float Evaluate(float time)
         {
-            if (keys.Count == 0)
-            {
-                return 0f;
-            }
-            List<Vector2> sorted = keys.OrderBy(k => k.x).ToList();
-            if (time <= sorted[0].x)
-            {
-                return sorted[0].y;
-            }
-            for (int i = 1; i < sorted.Count; i++)
-            {
-                if (time <= sorted[i].x)
-                {
-                    float t = (time - sorted[i - 1].x) / (sorted[i].x - sorted[i - 1].x);
-                    return sorted[i - 1].y + (sorted[i].y - sorted[i - 1].y) * t;
-                }
-            }
-            return sorted[sorted.Count - 1].y;
+            return 0f;
         }
     }
 }

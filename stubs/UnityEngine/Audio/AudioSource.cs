@@ -1,10 +1,9 @@
 // Stand-in for Unity's AudioClip, AudioSource and AudioListener: nothing is heard; a source keeps its
-// clip, volume and play state, and a clip its length.
+// clip, volume and play state.
 namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -29,16 +28,7 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
         public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
         }
     }

@@ -9,8 +9,7 @@ namespace UnityEngine
         UpperRight,
         MiddleLeft,
         MiddleCenter,
-        MiddleRight,
-        LowerLeft,
+        LowerLeft = 6,
         LowerCenter,
         LowerRight
     }
@@ -119,11 +118,6 @@ namespace UnityEngine
         }
 
         public static string TextField(string text, params GUILayoutOption[] options)
-        {
-            return text;
-        }
-
-        public static string TextArea(string text, params GUILayoutOption[] options)
         {
             return text;
         }

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
-        A,
+        A = 1,
         C,
         D,
         G,
@@ -36,9 +35,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended = 3
     }
 
     public struct Touch

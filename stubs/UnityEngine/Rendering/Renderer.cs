@@ -43,8 +43,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-
-        public Color color { get; set; } = Color.white;
     }
 
     public class LineRenderer : Renderer
@@ -90,11 +88,6 @@ namespace UnityEngine
             keywords.Add(keyword);
         }
 
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return keywords.Contains(keyword);
-        }
-
         public void SetColor(int nameID, Color value)
         {
             properties[nameID] = value;
@@ -105,20 +98,9 @@ namespace UnityEngine
             properties[nameID] = value;
         }
 
-        public Vector4 GetVector(int nameID)
-        {
-            return properties.TryGetValue(nameID, out object v) ? (Vector4)v : default(Vector4);
-        }
-
         public void SetTexture(int nameID, Texture value)
         {
             properties[nameID] = value;
-        }
-
-        public Color color
-        {
-            get => GetColor("_Color");
-            set => SetColor("_Color", value);
         }
 
         public Material(Shader shader)
@@ -136,24 +118,9 @@ namespace UnityEngine
             return properties.TryGetValue(Shader.PropertyToID(name), out object v) ? (Color)v : Color.white;
         }
 
-        public void SetFloat(string name, float value)
-        {
-            SetFloat(Shader.PropertyToID(name), value);
-        }
-
         public void SetFloat(int nameID, float value)
         {
             properties[nameID] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return properties.TryGetValue(Shader.PropertyToID(name), out object v) ? (float)v : 0f;
-        }
-
-        public void SetTexture(string name, Texture value)
-        {
-            properties[Shader.PropertyToID(name)] = value;
         }
     }
 
@@ -222,15 +189,12 @@ namespace UnityEngine
 
     public enum TextureWrapMode
     {
-        Repeat,
-        Clamp
+        Clamp = 1
     }
 
     public enum FilterMode
     {
-        Point,
-        Bilinear,
-        Trilinear
+        Bilinear = 1
     }
 
     public enum RenderTextureFormat
@@ -281,25 +245,17 @@ namespace UnityEngine
             var local = new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f, f);
             return new Ray(transform.position, transform.rotation * local);
         }
-
-        public void Render()
-        {
-        }
     }
 
     [System.Flags]
     public enum DepthTextureMode
     {
-        None = 0,
-        Depth = 1,
-        DepthNormals = 2
+        Depth = 1
     }
 
     public class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-
-        public Color color { get; set; } = Color.white;
     }
 
     public static class ColorUtility

@@ -15,8 +15,7 @@ namespace UnityEngine
 
         public enum Axis
         {
-            Horizontal,
-            Vertical
+            Horizontal
         }
 
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
