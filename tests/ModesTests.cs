@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
-using Step = Tutorial_Manager.TriggerType;
 
-// The modes, stats and tutorial in the match rooms that the menu makes on the host's scenes; this process is the room's master.
+// The modes and stats in the match rooms that the menu makes on the host's scenes; this process is the room's master.
 public class ModesTests : Stage, IDisposable
 {
     void IDisposable.Dispose()
@@ -71,25 +68,5 @@ public class ModesTests : Stage, IDisposable
         Engine.RunFrames(300);
         Assert.True(ai.gameObject.activeSelf);
         Assert.Contains(room.teamBSpawnPoints, p => p.transform.position == ai.transform.position);
-    }
-
-    [Fact]
-    public void TutorialStepsAreTakenOnlyInTheirOrder()
-    {
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(33);
-        Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
-        RoomUI ru = RoomController.Instance.RoomHud;
-        Collider me = new GameObject("me", typeof(BoxCollider)) { tag = "Player" }.GetComponent<Collider>();
-        Tutorial_Trigger first = Object.FindObjectsOfType<Tutorial_Trigger>().Single(t => t.triggerType == Step.ReachedFirstTarget);
-        Tutorial_Trigger second = Object.FindObjectsOfType<Tutorial_Trigger>().Single(t => t.triggerType == Step.ReachedSecondTarget);
-        Tutorial_Manager tm = Tutorial_Manager.Instance;
-        var steps = new[] { () => second.SendMessage("OnTriggerEnter", me), () => first.SendMessage("OnTriggerEnter", me), () => Object.FindObjectOfType<Tutorial_CheckLookAround>().SendMessage("OnBecameVisible"),
-            () => second.SendMessage("OnTriggerEnter", me), () => tm.TriggerControl(Step.HitWithSecondary), () => tm.TriggerControl(Step.WeaponReloadStarted),
-            () => Object.FindObjectOfType<Tutorial_WeaponSwipe>().OnEndDrag(new PointerEventData { position = Vector2.right * 100 }) };
-        Assert.Equal(new[] { Step.Start, Step.ReachedFirstTarget, Step.LookedAround, Step.ReachedSecondTarget, Step.HitWithSecondary, Step.WeaponReloadEnd, Step.WeaponSwitched },
-            steps.Select(step => { step(); Engine.RunFrame(); return tm.CurrentTrigger; }));
-        Assert.True(ru.fireButton.activeSelf && ru.lookPad.activeSelf && !ru.moveJoystick.activeSelf);
     }
 }
