@@ -11,10 +11,7 @@ namespace UnityEngine.UI
 
         public enum Transition
         {
-            None,
-            ColorTint,
-            SpriteSwap,
-            Animation
+            ColorTint = 1
         }
 
         public bool interactable { get; set; } = true;
@@ -98,15 +95,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         public string text { get; set; } = "";
-
-        /// <summary>Raised with the text when the player finishes typing into the field.</summary>
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 
     [Serializable]
