@@ -14,7 +14,6 @@ public class BombTutorialTests : Stage, System.IDisposable
         {
             CF2Input.SetAxis(axis, 0f);
         }
-        PlayerPrefsStore.IsRoomReady = false;
         Leave();
         NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();

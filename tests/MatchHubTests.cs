@@ -88,7 +88,6 @@ public class MatchHubTests : Stage, IDisposable
         Assert.True(Hud.leavingRoomPanel.activeSelf);
         Assert.Equal(KeepAliveMode.Ping, PlayerPrefsStore.ActivePreset);
         Assert.Null(NetworkClient2.Room);
-        PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
     }
 
     [Fact]
