@@ -24,6 +24,7 @@ namespace UnityEngine.Networking
     {
         internal NetworkClient client;
         internal List<NetworkIdentity> copies = new List<NetworkIdentity>();
+        internal string assetName;
 
         public NetworkInstanceId netId { get; internal set; }
 
@@ -99,6 +100,11 @@ namespace UnityEngine.Networking
                 Debug.LogError("Send command attempted with no client running [client=" + client + "].");
                 return;
             }
+            if (client.connection.socket != null)
+            {
+                client.connection.Send(Message.Command, w => { w.Write(writer.ToArray().Length); w.Write(writer.ToArray()); });
+                return;
+            }
             Invoke(writer.ToArray(), NetworkServer.Find);
         }
 
@@ -113,11 +119,12 @@ namespace UnityEngine.Networking
             {
                 Invoke(writer.ToArray(), id => view);
             }
+            NetworkServer.SendToRemote(Message.Rpc, w => { w.Write(writer.ToArray().Length); w.Write(writer.ToArray()); });
         }
 
         /// <summary>Reads a message's header (size, type, hash, netId) and runs the method registered under
         /// the hash on the target's behaviour of the registered class.</summary>
-        static void Invoke(byte[] message, Func<uint, NetworkIdentity> target)
+        internal static void Invoke(byte[] message, Func<uint, NetworkIdentity> target)
         {
             var reader = new NetworkReader(message);
             reader.ReadInt16();
@@ -199,7 +206,11 @@ namespace UnityEngine.Networking
         void SendReady(bool ready)
         {
             NetworkClient client = GetComponent<NetworkIdentity>().client;
-            if (client != null && client.isConnected)
+            if (client != null && client.isConnected && client.connection.socket != null)
+            {
+                client.connection.Send(Message.LobbyReady, w => w.Write(ready));
+            }
+            else if (client != null && client.isConnected)
             {
                 (NetworkServer.manager as NetworkLobbyManager)?.ServerReady(client.connection.peer, ready);
             }

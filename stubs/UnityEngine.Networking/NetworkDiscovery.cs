@@ -1,24 +1,25 @@
 // Stand-in for the project's variant of UNET's NetworkDiscovery (the broadcast text m_BroadcastData and
-// the OnReceivedBroadCast callback are public) and for the legacy Network class. A server's broadcast
-// reaches every listening client of this process once per broadcastInterval, from this machine's address.
+// the OnReceivedBroadCast callback are public) and for the legacy Network class. A server broadcasts its
+// text over UDP on the loopback network (127.255.255.255) once per broadcast interval, on broadcastPort or
+// the setting UNET_DISCOVERY_PORT; every listening client on this machine, in this process or another,
+// hears it with the sender's address.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 
 namespace UnityEngine.Networking
 {
     public class NetworkDiscovery : MonoBehaviour
     {
-        static readonly List<NetworkDiscovery> servers = new List<NetworkDiscovery>();
         public string m_BroadcastData = "HELLO";
+        public int broadcastPort = int.TryParse(Environment.GetEnvironmentVariable("UNET_DISCOVERY_PORT"), out int port) ? port : 47777;
         const float BroadcastInterval = 1f;
         public Action<string, string> OnReceivedBroadCast;
         string encoded;
-        string broadcast;
         bool isServer;
-        float nextReceive;
+        float nextBroadcast;
+        UdpClient socket;
 
         public bool running { get; private set; }
 
@@ -41,9 +42,9 @@ namespace UnityEngine.Networking
                 Debug.LogWarning("NetworkDiscovery StartAsServer already started");
                 return false;
             }
+            socket = new UdpClient { EnableBroadcast = true };
             running = isServer = true;
-            broadcast = encoded;
-            servers.Add(this);
+            nextBroadcast = 0f;
             DontDestroyOnLoad(gameObject);
             return true;
         }
@@ -60,6 +61,9 @@ namespace UnityEngine.Networking
                 Debug.LogError("NetworkDiscovery StartAsClient, NetworkDiscovery is not initialized");
                 return false;
             }
+            socket = new UdpClient();
+            socket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            socket.Client.Bind(new IPEndPoint(IPAddress.Any, broadcastPort));
             running = true;
             return true;
         }
@@ -72,28 +76,28 @@ namespace UnityEngine.Networking
                 return;
             }
             running = isServer = false;
-            servers.Remove(this);
+            socket.Close();
         }
 
         void Update()
         {
-            if (!running || isServer || Time.time < nextReceive)
+            if (running && isServer && Time.time >= nextBroadcast)
             {
-                return;
+                nextBroadcast = Time.time + BroadcastInterval;
+                byte[] data = Encoding.UTF8.GetBytes(encoded);
+                socket.Send(data, data.Length, new IPEndPoint(IPAddress.Parse("127.255.255.255"), broadcastPort));
             }
-            nextReceive = Time.time + BroadcastInterval;
-            foreach (NetworkDiscovery server in servers.ToList())
+            while (running && !isServer && socket.Available > 0)
             {
-                if (server && OnReceivedBroadCast != null)
-                {
-                    OnReceivedBroadCast(Network.player.ipAddress, server.broadcast);
-                }
+                var from = new IPEndPoint(IPAddress.Any, 0);
+                string data = Encoding.UTF8.GetString(socket.Receive(ref from));
+                OnReceivedBroadCast?.Invoke(from.Address.ToString(), data);
             }
         }
 
         void OnDestroy()
         {
-            servers.Remove(this);
+            socket?.Close();
         }
     }
 }
@@ -107,26 +111,10 @@ namespace UnityEngine
 
     public static class Network
     {
-        static string address;
-
-        /// <summary>This machine's first IPv4 address (loopback when it has none).</summary>
+        /// <summary>This machine, on its loopback address: the LAN games of this stand-in stay on this machine.</summary>
         public static NetworkPlayer player
         {
-            get
-            {
-                if (address == null)
-                {
-                    try
-                    {
-                        address = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork)?.ToString();
-                    }
-                    catch (SocketException)
-                    {
-                    }
-                    address = address ?? IPAddress.Loopback.ToString();
-                }
-                return new NetworkPlayer { ipAddress = address };
-            }
+            get { return new NetworkPlayer { ipAddress = IPAddress.Loopback.ToString() }; }
         }
 
         /// <summary>Legacy networking opens nothing here, so there is nothing to close.</summary>

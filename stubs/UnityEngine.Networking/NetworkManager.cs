@@ -1,7 +1,9 @@
 // Stand-in for UNET's NetworkManager and NetworkLobbyManager (with MatchInfo of the matchmaker, which LAN
-// games leave empty): hosting and joining over the in-process NetworkServer and NetworkClient. The lobby
-// spawns lobbyPlayerPrefab for each player that joins; when all are ready the server loads playScene
-// (SceneManager.LoadScene, whose builders the host registers) and spawns gamePlayerPrefab for each.
+// games leave empty): hosting and joining over NetworkServer and NetworkClient, whose frames from other
+// processes the started manager reads each frame. The port is networkPort, or the setting UNET_PORT. The
+// lobby takes up to maxPlayers and spawns lobbyPlayerPrefab for each player that joins; when all are
+// ready the server loads playScene (SceneManager.LoadScene, whose builders the host registers) in every
+// client and spawns gamePlayerPrefab for each. A client whose host has gone stops.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -30,7 +32,7 @@ namespace UnityEngine.Networking
     {
         public static NetworkManager singleton;
         public string networkAddress = "localhost";
-        public int networkPort = 7777;
+        public int networkPort = int.TryParse(System.Environment.GetEnvironmentVariable("UNET_PORT"), out int port) ? port : 7777;
         public string matchName = "default";
         public uint matchSize = 4;
         public MatchInfo matchInfo;
@@ -61,9 +63,9 @@ namespace UnityEngine.Networking
 
         NetworkClient Connect(bool local)
         {
-            client = new NetworkClient();
+            client = new NetworkClient { manager = this };
             OnStartClient(client);
-            if (client.Connect(networkAddress, networkPort, local))
+            if (client.Connect(networkAddress, networkPort, local) && client.isConnected)
             {
                 OnClientConnect(client.connection);
             }
@@ -125,6 +127,7 @@ namespace UnityEngine.Networking
                 changed?.Invoke();
             };
             SceneManager.sceneLoaded += loaded;
+            NetworkServer.SendToRemote(Message.Scene, w => w.Write(sceneName));
             SceneManager.LoadScene(sceneName);
         }
 
@@ -139,12 +142,36 @@ namespace UnityEngine.Networking
         /// <summary>The client gets ready (it sees the spawned objects) and asks the server for its player.</summary>
         public virtual void OnClientConnect(NetworkConnection conn)
         {
+            if (conn.socket != null)
+            {
+                conn.Send(Message.Ready);
+                conn.Send(Message.AddPlayer);
+                return;
+            }
             NetworkServer.SetReady(conn.peer);
             NetworkServer.manager.OnServerAddPlayer(conn.peer, 0);
         }
 
         public virtual void OnServerAddPlayer(NetworkConnection conn, short playerControllerId)
         {
+        }
+
+        public virtual void OnServerConnect(NetworkConnection conn)
+        {
+        }
+
+        public virtual void OnClientDisconnect(NetworkConnection conn)
+        {
+            StopHost();
+        }
+
+        void Update()
+        {
+            if (NetworkServer.manager == this)
+            {
+                NetworkServer.Update();
+            }
+            client?.Update();
         }
 
         public virtual void OnServerDisconnect(NetworkConnection conn)
@@ -167,8 +194,18 @@ namespace UnityEngine.Networking
         public NetworkLobbyPlayer lobbyPlayerPrefab;
         public GameObject gamePlayerPrefab;
         public string playScene = "";
+        public int maxPlayers = 4;
         readonly List<NetworkLobbyPlayer> slots = new List<NetworkLobbyPlayer>();
         readonly List<NetworkConnection> pending = new List<NetworkConnection>();
+
+        /// <summary>A player beyond the lobby's maximum is refused.</summary>
+        public override void OnServerConnect(NetworkConnection conn)
+        {
+            if (NetworkServer.connections.Count > maxPlayers)
+            {
+                conn.Disconnect();
+            }
+        }
 
         public override void OnServerAddPlayer(NetworkConnection conn, short playerControllerId)
         {
@@ -188,6 +225,7 @@ namespace UnityEngine.Networking
                 return;
             }
             player.readyToBegin = ready;
+            NetworkServer.SendToRemote(Message.ClientReady, w => { w.Write(player.GetComponent<NetworkIdentity>().netId.Value); w.Write(ready); });
             foreach (NetworkIdentity view in player.GetComponent<NetworkIdentity>().Views())
             {
                 NetworkLobbyPlayer lobbyPlayer = view.GetComponent<NetworkLobbyPlayer>();
