@@ -311,8 +311,10 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public GameObject InstantiateInNetwork(GameObject prefab, Vector3 position, Quaternion rotation)
     {
-        // The prefab, position and rotation are ignored. This returns the already-spawned
-        // LocalPlayer, which must be set first.
+        // The prefab is ignored: this places and returns the already-spawned LocalPlayer, which
+        // must be set first.
+        LocalPlayer.transform.position = position;
+        LocalPlayer.transform.rotation = rotation;
         LocalPlayerNetwork = LocalPlayer.GetComponent<PlayerNetwork>();
         LocalPlayerHandlerUNET  = LocalPlayer.GetComponent<PlayerNetworkHandlerUNET>();
         LocalPlayerHandlerUNET.EnableComponents();

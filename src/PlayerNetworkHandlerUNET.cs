@@ -108,10 +108,11 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     }
 
     /// <summary>The player object exists from the play scene's start; spawning it registers the local
-    /// player as a new Photon player's Start does.</summary>
+    /// player as a new Photon player's Start does, and the other copies as Photon's instantiate does.</summary>
     public void EnableComponents()
     {
         GetComponent<PlayerNetwork>().Init(true);
+        OnPlayerSpawn();
     }
 
     public void DestroyItsComponents()
@@ -229,7 +230,9 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
             case Relay.Fire: if (!isLocalPlayer && Team.Spawn != null) Team.Spawn(); break;
             case Relay.Reload: if (!isLocalPlayer && Team.Inventory != null) Team.Inventory(); break;
             case Relay.Weapon: if (!isLocalPlayer && Team != null && Team.Team != null) Team.Team(a, b); break;
-            case Relay.Respawn: if (!isLocalPlayer && Team.Profile != null) Team.Profile(); break;
+            // The player object lives from the scene's start: a remote player's first spawn registers it,
+            // as the Photon player's Start does when it is instantiated on spawning.
+            case Relay.Respawn: if (!isLocalPlayer && Team.Profile != null) { GetComponent<PlayerNetwork>().Init(true); Team.Profile(); } break;
             case Relay.Hit: if (Team.Chat != null) Team.Chat(a); break;
             case Relay.Kill: if (Team.Turn != null) Team.Turn(a, b); break;
             case Relay.Team: if (!isLocalPlayer) manager.Receiver_ChangePlayerTeam(a, b); break;

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using ControlFreak2;
 using UnityEngine;
@@ -13,6 +16,8 @@ public class NetworkLanTests : Stage, System.IDisposable
     {
         PlayerPrefsStore.IsHintShown = false;
         CF2Input.SetAxis("Fire1", 0f);
+        System.Environment.SetEnvironmentVariable("UNET_PORT", null);
+        System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", null);
         NetworkManagerHandlerUNET.Instance?.StopHost();
         Dispose();
     }
@@ -113,6 +118,130 @@ public class NetworkLanTests : Stage, System.IDisposable
         listener.StartAsClient();
         Engine.RunFrames(40);
         Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + NetworkManagerHandlerUNET.Instance.networkPort, heard);
+    }
+
+    /// <summary>A second copy of the host, started as a user would with its own prefs folder, reading typed input.</summary>
+    sealed class SecondCopy : System.IDisposable
+    {
+        readonly System.Diagnostics.Process process;
+        readonly System.Collections.Concurrent.BlockingCollection<string> output = new System.Collections.Concurrent.BlockingCollection<string>();
+
+        public SecondCopy(string dataPath)
+        {
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "prefs.txt"), "FirstBoot\ti\t0\nFreeWeaponsGiven\ti\t0\nNameTutorial\ti\t0\nPlayTutorial\ti\t0\nIs_PlayerFirstBoot\ti\t0\nAI_GameModeCount\ti\t3\n");
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Start.dll") + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false
+            };
+            start.Environment["PERSISTENT_DATA_PATH"] = dataPath;
+            foreach (string port in new[] { "UNET_PORT", "UNET_DISCOVERY_PORT" })
+                start.Environment[port] = System.Environment.GetEnvironmentVariable(port);
+            process = System.Diagnostics.Process.Start(start);
+            process.OutputDataReceived += (sender, e) => { if (e.Data != null) output.Add(e.Data); };
+            process.BeginOutputReadLine();
+        }
+
+        /// <summary>Types a line and returns what the copy printed for it.</summary>
+        public List<string> Type(string line)
+        {
+            process.StandardInput.WriteLine(line);
+            process.StandardInput.WriteLine("mark");
+            var lines = new List<string>();
+            string printed;
+            while (output.TryTake(out printed, 60000) && printed != "unknown input: mark")
+                lines.Add(printed);
+            Assert.Equal("unknown input: mark", printed);
+            return lines;
+        }
+
+        /// <summary>Runs the copy's frames until what it prints shows the line (the other copy's messages
+        /// take a moment to arrive).</summary>
+        public string Await(System.Predicate<string> shown)
+        {
+            List<string> lines = null;
+            for (int i = 0; i < 100; i++)
+            {
+                lines = Type("frames 1");
+                if (lines.Exists(shown))
+                    return lines.FindLast(shown);
+                System.Threading.Thread.Sleep(20);
+            }
+            throw new Xunit.Sdk.XunitException("the second copy shows: " + string.Join("\n", lines));
+        }
+
+        public void Dispose()
+        {
+            process.StandardInput.Close();
+            if (!process.WaitForExit(10000))
+                process.Kill(true);
+            process.Dispose();
+        }
+    }
+
+    static int FreePort()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    [Fact]
+    public void ASecondCopyFindsTheHostJoinsAndIsHurtByItsShot()
+    {
+        System.Environment.SetEnvironmentVariable("UNET_PORT", FreePort().ToString());
+        System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", FreePort().ToString());
+        HostAndReady(false);
+        using (var copy = new SecondCopy(DataPath + "-second"))
+        {
+            copy.Type("call NetworkLanPanelUIManager.AutoJoin");
+            Engine.RunFrames(40);
+            copy.Type("frames 10");
+            Engine.RunFrames(3);
+            copy.Type("frames 3");
+            Engine.RunFrames(3);
+            string joined = copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
+            string host = PlayerProfile.Instance.PlayerName;
+            Assert.Contains(host, joined);
+            Assert.Equal(2, joined.Split('|').Length);
+            string guest = joined.Split(' ').First(n => n.StartsWith("Gamer") && n != host);
+            Assert.Contains(guest, string.Join("|", System.Array.ConvertAll(GameObject.Find("LobbyPanel").GetComponentsInChildren<Text>(), t => t.text)));
+
+            copy.Type("call NetworkLobbyUIManager.OnClickReady");
+            Engine.RunFrames(3);
+            NetworkLobbyUIManager.Instance.OnClickReady();
+            Engine.RunFrames(3);
+            Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+            copy.Await(l => l.StartsWith("HUD/_teamSelectionPanel"));
+            RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
+            copy.Type("call RoomUI.Click_PauseMenu_TeroristButton");
+            Engine.RunFrames(150);
+            copy.Type("frames 150");
+            RoomController.Instance.Click_SpawnPlayerButton();
+            copy.Type("call RoomController.Click_SpawnPlayerButton");
+            for (int i = 0; i < 5; i++)
+            {
+                Engine.RunFrames(30);
+                copy.Type("frames 30");
+            }
+
+            Vector3 from = RoomController.Instance.ourPlayer.transform.position;
+            Vector3 to = GameNetworkManager.Instance.PlayerList.First(p => !p.IsLocal).transform.position;
+            PlayerPrefsStore.HudScaleX = 1f;
+            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI));
+            Engine.RunFrames(1);
+            CF2Input.SetAxis("Mouse X", 0f);
+            PlayerPrefsStore.HudScaleX = 0f;
+            CF2Input.SetAxis("Fire1", 1f);
+            Engine.RunFrames(1);
+            CF2Input.SetAxis("Fire1", 0f);
+            Engine.RunFrames(3);
+            copy.Await(l => l.StartsWith("HUD/HPText: ") && int.Parse(l.Substring(12)) < 100);
+        }
     }
 
     GameObject panel;
