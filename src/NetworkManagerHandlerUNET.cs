@@ -42,13 +42,15 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     }
 
     /// <summary>
-    /// The server clock synced by PlayerNetworkManagerRouterUNET; 0 while there is none.
+    /// The server clock synced by PlayerNetworkManagerRouterUNET: the host's player's, which every
+    /// copy shares and which stays while others leave; 0 while there is none.
     /// </summary>
     public double ServerTimestamp
     {
         get
         {
-            return PlayerNetworkManagerRouterUNET.Instance == null ? 0d : PlayerNetworkManagerRouterUNET.Instance.SyncedTime;
+            PlayerNetworkManagerRouterUNET clock = ServerPlayerHandlerUNET != null ? ServerPlayerHandlerUNET.GetComponent<PlayerNetworkManagerRouterUNET>() : PlayerNetworkManagerRouterUNET.Instance;
+            return clock == null ? 0d : clock.SyncedTime;
         }
     }
 
