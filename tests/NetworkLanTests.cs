@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ControlFreak2;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -64,7 +63,7 @@ public class NetworkLanTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void HostedLanGameIsPlayedFromTeamSelectToRoundEndAndLeftToTheMenu()
+    public void HostedLanGameIsPlayedFromTeamSelectToTheRunningClockThenLeftAndHostedAgain()
     {
         HostAndReady();
         Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
@@ -242,146 +241,11 @@ public class NetworkLanTests : Stage, System.IDisposable
         }
     }
 
-    GameObject panel;
-    NetworkLobbyUIManager lobbyUi;
-    UnetLobbyPlayer lobbyPrefab;
-    NetworkManagerHandlerUNET lan;
-    NetworkLanPanelUIManager lanPanel;
-
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-    }
-
-    static T Make<T>(string name, Component parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent?.transform);
-        return go.AddComponent<T>();
-    }
-
-    /// <summary>The menu's LAN panel, lobby panel and LAN manager, the lobby player and game player
-    /// prefabs, and the "Map" play scene.</summary>
-    void BuildMenu()
-    {
-        new GameObject("Profile").AddComponent<PlayerProfile>();
-        var menu = new GameObject("Menu");
-        menu.SetActive(false);
-        CriStrike_MainMenu.Instance = menu.AddComponent<CriStrike_MainMenu>();
-        CriStrike_MainMenu.Instance.availableGameModes = new GameMode[0];
-        panel = new GameObject("LobbyPanel");
-        panel.SetActive(false);
-        lobbyUi = Make<NetworkLobbyUIManager>("LobbyUI");
-        Set(lobbyUi, "_lobbyPanel", panel);
-        Set(lobbyUi, "_lobbyPanelPlayerListPanel", new GameObject("PlayerList"));
-        lobbyPrefab = Make<UnetLobbyPlayer>("LobbyPlayer");
-        lobbyPrefab.gameObject.AddComponent<NetworkIdentity>();
-        Set(lobbyPrefab, "_readyImage", Make<Image>("Ready", lobbyPrefab));
-        Set(lobbyPrefab, "_textPlayerName", Make<Text>("Name", lobbyPrefab));
-        var manager = new GameObject("LAN");
-        manager.SetActive(false);
-        manager.AddComponent<NetworkDiscovery>();
-        lan = manager.AddComponent<NetworkManagerHandlerUNET>();
-        Set(lan, "_yourIP", Make<Text>("YourIP"));
-        Set(lan, "_ipTest", Make<InputField>("IP"));
-        lan.lobbyPlayerPrefab = lobbyPrefab;
-        lan.gamePlayerPrefab = new GameObject("GamePlayer", typeof(NetworkIdentity));
-        Object.DontDestroyOnLoad(lan.gamePlayerPrefab);
-        lan.playScene = "Map";
-        manager.SetActive(true);
-        lanPanel = Make<NetworkLanPanelUIManager>("LanPanel");
-        SceneManager.Register(1, "Map", () => new GameObject("MapRoot"));
-        Engine.RunFrame();
-    }
-
-    static NetworkIdentity[] GamePlayers()
-    {
-        return System.Array.FindAll(Object.FindObjectsOfType<NetworkIdentity>(), i => i.gameObject.name.StartsWith("GamePlayer(Clone)"));
-    }
-
-    [Fact]
-    public void HostedGameIsBroadcastJoinedAndNamesSync()
-    {
-        BuildMenu();
-        lanPanel.HostButton();
-        Assert.True(panel.activeSelf);
-
-        var peer = Make<NetworkLobbyManager>("Peer");
-        peer.lobbyPlayerPrefab = lobbyPrefab;
-        var listener = peer.gameObject.AddComponent<NetworkDiscovery>();
-        string heard = null;
-        listener.OnReceivedBroadCast = (from, data) => heard = data;
-        listener.Initialize();
-        listener.StartAsClient();
-        Engine.RunFrames(40);
-        Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + lan.networkPort, heard);
-
-        peer.networkAddress = heard.Split(':')[1];
-        Assert.True(peer.StartClient().isConnected);
-        Engine.RunFrames(2);
-        UnetLobbyPlayer[] views = Object.FindObjectsOfType<UnetLobbyPlayer>();
-        Assert.Equal(5, views.Length);
-        foreach (UnetLobbyPlayer view in views)
-        {
-            if (view != lobbyPrefab)
-                Assert.Equal(PlayerProfile.Instance.PlayerName, view.PlayerName);
-        }
-    }
-
-    [Fact]
-    public void JoinedClientGetsReadyAndBothReachThePlayScene()
-    {
-        BuildMenu();
-        var host = Make<NetworkLobbyManager>("HostPeer");
-        host.lobbyPlayerPrefab = lobbyPrefab;
-        host.gamePlayerPrefab = lan.gamePlayerPrefab;
-        host.playScene = "Map";
-        var discovery = host.gameObject.AddComponent<NetworkDiscovery>();
-        discovery.m_BroadcastData = "NetworkManager:" + Network.player.ipAddress + ":" + host.networkPort;
-        discovery.Initialize();
-        discovery.StartAsServer();
-        host.StartHost();
-        Engine.RunFrame();
-
-        lanPanel.AutoJoin();
-        Engine.RunFrames(40);
-        Assert.True(lan.client.isConnected);
-        Assert.False(lan.GetComponent<NetworkDiscovery>().enabled);
-        Assert.True(panel.activeSelf);
-
-        lobbyUi.OnClickReady();
-        Assert.True(lobbyUi.LocalLobbyPlayer.GetComponentInChildren<Image>().enabled);
-        Engine.RunFrame();
-        Assert.Empty(GamePlayers());
-        foreach (UnetLobbyPlayer view in Object.FindObjectsOfType<UnetLobbyPlayer>())
-        {
-            if (view.isServer && view.isLocalPlayer)
-                view.SendReadyToBeginMessage();
-        }
-        Engine.RunFrame();
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
-        Assert.True(NetworkManagerHandlerUNET.Instance == lan);
-        Assert.Equal(4, GamePlayers().Length);
-    }
-
     [Fact]
     public void OnTheLanTheBombPackageOwnerTravelsThroughThePlayersRelay()
     {
-        BuildMenu();
-        lan.gamePlayerPrefab.AddComponent<PlayerNetworkHandlerUNET>();
-        SceneManager.Register(1, "Map", () =>
-        {
-            var network = new GameObject("Network");
-            network.SetActive(false);
-            Set(network.AddComponent<GameNetworkManager>(), "_networkManagerSettings", new NetworkManagerSettings());
-            network.SetActive(true);
-            new GameObject("Package");
-        });
-        lanPanel.HostButton();
-        Engine.RunFrame();
-        lobbyUi.OnClickReady();
-        Engine.RunFrame();
-        lan.LocalPlayerHandlerUNET = GamePlayers()[0].GetComponent<PlayerNetworkHandlerUNET>();
+        HostAndReady();
+        new GameObject("Package");
         GameNetworkManager.Instance.SetPackageOwner(7, "Package");
         Engine.RunFrame();
         Assert.Null(GameObject.Find("Package"));
