@@ -20,7 +20,7 @@ public class AssetsTests : Stage
         Engine.RunFrames(3);
         camera.SendMessage("OnPreCull");
         camera.SendMessage("OnPostRender");
-        Assert.Equal(3 * Time.Step * 1000f, counter.fpsCounter.LastRenderTime, 1);
+        Assert.Equal(3 * Time.Step * 1000f, counter.fpsCounter.LastRenderTime, 2);
     }
 
     [Fact]
