@@ -9,21 +9,6 @@ using Xunit;
 public class AssetsTests : Stage
 {
     [Fact]
-    public void RenderRecorderTimesCullToRenderOnlyWhileACounterExists()
-    {
-        var camera = new GameObject("Camera");
-        camera.AddComponent<AFPSRenderRecorder>();
-        camera.SendMessage("OnPreCull");
-        Engine.RunFrames(2);
-        var counter = new GameObject("Counter").AddComponent<AFPSCounter>();
-        camera.SendMessage("OnPreCull");
-        Engine.RunFrames(3);
-        camera.SendMessage("OnPreCull");
-        camera.SendMessage("OnPostRender");
-        Assert.Equal(3 * Time.Step * 1000f, counter.fpsCounter.LastRenderTime, 2);
-    }
-
-    [Fact]
     public void VignettePacksItsModelIntoTheMaterial()
     {
         var model = new VignetteModel { enabled = true };

@@ -10,7 +10,7 @@ using Xunit;
 
 public class NetworkLanTests : Stage, System.IDisposable
 {
-    /// <summary>The LAN session flag is static: the next test starts outside the LAN.</summary>
+    /// <summary>The next test starts outside the LAN and off the Photon server that the menu joined.</summary>
     void System.IDisposable.Dispose()
     {
         PlayerPrefsStore.IsHintShown = false;
@@ -18,6 +18,12 @@ public class NetworkLanTests : Stage, System.IDisposable
         System.Environment.SetEnvironmentVariable("UNET_PORT", null);
         System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", null);
         NetworkManagerHandlerUNET.Instance?.StopHost();
+        NetworkClient2.Disconnect();
+        NetworkClient2.networkingPeer.SendOutgoingCommands();
+        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
+        {
+        }
+        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 
@@ -190,7 +196,7 @@ public class NetworkLanTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void ASecondCopyFindsTheHostJoinsAndIsHurtByItsShot()
+    public void ASecondCopyFindsTheHostJoinsIsHurtByItsShotAndLeaves()
     {
         System.Environment.SetEnvironmentVariable("UNET_PORT", FreePort().ToString());
         System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", FreePort().ToString());
@@ -230,7 +236,7 @@ public class NetworkLanTests : Stage, System.IDisposable
 
             Vector3 from = RoomController.Instance.ourPlayer.transform.position;
             Vector3 to = GameNetworkManager.Instance.PlayerList.First(p => !p.IsLocal).transform.position;
-            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI));
+            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI) / PlayerPrefsStore.HudScaleX);
             Engine.RunFrames(1);
             CF2Input.SetAxis("Mouse X", 0f);
             CF2Input.SetAxis("Fire1", 1f);
@@ -238,6 +244,16 @@ public class NetworkLanTests : Stage, System.IDisposable
             CF2Input.SetAxis("Fire1", 0f);
             Engine.RunFrames(3);
             copy.Await(l => l.StartsWith("HUD/HPText: ") && int.Parse(l.Substring(12)) < 100);
+
+            copy.Type("call GameNetworkManager.LeaveRoom");
+            for (int i = 0; i < 100 && !Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains(guest + "LeftRoom")); i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Engine.RunFrame();
+            }
+            Assert.Contains(Object.FindObjectsOfType<TMPro.TextMeshProUGUI>(), t => t.text.Contains(guest + "LeftRoom"));
+            GameNetworkManager.Instance.LeaveRoom();
+            Engine.RunFrames(3);
         }
     }
 
