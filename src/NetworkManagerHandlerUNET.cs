@@ -42,13 +42,15 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     }
 
     /// <summary>
-    /// The server clock synced by PlayerNetworkManagerRouterUNET; 0 while there is none.
+    /// The server clock synced by PlayerNetworkManagerRouterUNET: the host's player's, which every
+    /// copy shares and which stays while others leave; 0 while there is none.
     /// </summary>
     public double ServerTimestamp
     {
         get
         {
-            return PlayerNetworkManagerRouterUNET.Instance == null ? 0d : PlayerNetworkManagerRouterUNET.Instance.SyncedTime;
+            PlayerNetworkManagerRouterUNET clock = ServerPlayerHandlerUNET != null ? ServerPlayerHandlerUNET.GetComponent<PlayerNetworkManagerRouterUNET>() : PlayerNetworkManagerRouterUNET.Instance;
+            return clock == null ? 0d : clock.SyncedTime;
         }
     }
 
@@ -311,8 +313,10 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public GameObject InstantiateInNetwork(GameObject prefab, Vector3 position, Quaternion rotation)
     {
-        // The prefab, position and rotation are ignored. This returns the already-spawned
-        // LocalPlayer, which must be set first.
+        // The prefab is ignored: this places and returns the already-spawned LocalPlayer, which
+        // must be set first.
+        LocalPlayer.transform.position = position;
+        LocalPlayer.transform.rotation = rotation;
         LocalPlayerNetwork = LocalPlayer.GetComponent<PlayerNetwork>();
         LocalPlayerHandlerUNET  = LocalPlayer.GetComponent<PlayerNetworkHandlerUNET>();
         LocalPlayerHandlerUNET.EnableComponents();

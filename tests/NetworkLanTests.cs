@@ -1,4 +1,6 @@
-using System.Reflection;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using ControlFreak2;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -8,12 +10,20 @@ using Xunit;
 
 public class NetworkLanTests : Stage, System.IDisposable
 {
-    /// <summary>The LAN session flag is static: the next test starts outside the LAN.</summary>
+    /// <summary>The next test starts outside the LAN and off the Photon server that the menu joined.</summary>
     void System.IDisposable.Dispose()
     {
         PlayerPrefsStore.IsHintShown = false;
         CF2Input.SetAxis("Fire1", 0f);
+        System.Environment.SetEnvironmentVariable("UNET_PORT", null);
+        System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", null);
         NetworkManagerHandlerUNET.Instance?.StopHost();
+        NetworkClient2.Disconnect();
+        NetworkClient2.networkingPeer.SendOutgoingCommands();
+        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
+        {
+        }
+        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 
@@ -59,7 +69,7 @@ public class NetworkLanTests : Stage, System.IDisposable
     }
 
     [Fact]
-    public void HostedLanGameIsPlayedFromTeamSelectToRoundEndAndLeftToTheMenu()
+    public void HostedLanGameIsPlayedFromTeamSelectToTheRunningClockThenLeftAndHostedAgain()
     {
         HostAndReady();
         Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
@@ -115,146 +125,143 @@ public class NetworkLanTests : Stage, System.IDisposable
         Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + NetworkManagerHandlerUNET.Instance.networkPort, heard);
     }
 
-    GameObject panel;
-    NetworkLobbyUIManager lobbyUi;
-    UnetLobbyPlayer lobbyPrefab;
-    NetworkManagerHandlerUNET lan;
-    NetworkLanPanelUIManager lanPanel;
-
-    static void Set(object target, string field, object value)
+    /// <summary>A second copy of the host, started as a user would with its own prefs folder, reading typed input.</summary>
+    sealed class SecondCopy : System.IDisposable
     {
-        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-    }
+        readonly System.Diagnostics.Process process;
+        readonly System.Collections.Concurrent.BlockingCollection<string> output = new System.Collections.Concurrent.BlockingCollection<string>();
 
-    static T Make<T>(string name, Component parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent?.transform);
-        return go.AddComponent<T>();
-    }
-
-    /// <summary>The menu's LAN panel, lobby panel and LAN manager, the lobby player and game player
-    /// prefabs, and the "Map" play scene.</summary>
-    void BuildMenu()
-    {
-        new GameObject("Profile").AddComponent<PlayerProfile>();
-        var menu = new GameObject("Menu");
-        menu.SetActive(false);
-        CriStrike_MainMenu.Instance = menu.AddComponent<CriStrike_MainMenu>();
-        CriStrike_MainMenu.Instance.availableGameModes = new GameMode[0];
-        panel = new GameObject("LobbyPanel");
-        panel.SetActive(false);
-        lobbyUi = Make<NetworkLobbyUIManager>("LobbyUI");
-        Set(lobbyUi, "_lobbyPanel", panel);
-        Set(lobbyUi, "_lobbyPanelPlayerListPanel", new GameObject("PlayerList"));
-        lobbyPrefab = Make<UnetLobbyPlayer>("LobbyPlayer");
-        lobbyPrefab.gameObject.AddComponent<NetworkIdentity>();
-        Set(lobbyPrefab, "_readyImage", Make<Image>("Ready", lobbyPrefab));
-        Set(lobbyPrefab, "_textPlayerName", Make<Text>("Name", lobbyPrefab));
-        var manager = new GameObject("LAN");
-        manager.SetActive(false);
-        manager.AddComponent<NetworkDiscovery>();
-        lan = manager.AddComponent<NetworkManagerHandlerUNET>();
-        Set(lan, "_yourIP", Make<Text>("YourIP"));
-        Set(lan, "_ipTest", Make<InputField>("IP"));
-        lan.lobbyPlayerPrefab = lobbyPrefab;
-        lan.gamePlayerPrefab = new GameObject("GamePlayer", typeof(NetworkIdentity));
-        Object.DontDestroyOnLoad(lan.gamePlayerPrefab);
-        lan.playScene = "Map";
-        manager.SetActive(true);
-        lanPanel = Make<NetworkLanPanelUIManager>("LanPanel");
-        SceneManager.Register(1, "Map", () => new GameObject("MapRoot"));
-        Engine.RunFrame();
-    }
-
-    static NetworkIdentity[] GamePlayers()
-    {
-        return System.Array.FindAll(Object.FindObjectsOfType<NetworkIdentity>(), i => i.gameObject.name.StartsWith("GamePlayer(Clone)"));
-    }
-
-    [Fact]
-    public void HostedGameIsBroadcastJoinedAndNamesSync()
-    {
-        BuildMenu();
-        lanPanel.HostButton();
-        Assert.True(panel.activeSelf);
-
-        var peer = Make<NetworkLobbyManager>("Peer");
-        peer.lobbyPlayerPrefab = lobbyPrefab;
-        var listener = peer.gameObject.AddComponent<NetworkDiscovery>();
-        string heard = null;
-        listener.OnReceivedBroadCast = (from, data) => heard = data;
-        listener.Initialize();
-        listener.StartAsClient();
-        Engine.RunFrames(40);
-        Assert.Equal("NetworkManager:" + Network.player.ipAddress + ":" + lan.networkPort, heard);
-
-        peer.networkAddress = heard.Split(':')[1];
-        Assert.True(peer.StartClient().isConnected);
-        Engine.RunFrames(2);
-        UnetLobbyPlayer[] views = Object.FindObjectsOfType<UnetLobbyPlayer>();
-        Assert.Equal(5, views.Length);
-        foreach (UnetLobbyPlayer view in views)
+        public SecondCopy(string dataPath)
         {
-            if (view != lobbyPrefab)
-                Assert.Equal(PlayerProfile.Instance.PlayerName, view.PlayerName);
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "prefs.txt"), "FirstBoot\ti\t0\nFreeWeaponsGiven\ti\t0\nNameTutorial\ti\t0\nPlayTutorial\ti\t0\nIs_PlayerFirstBoot\ti\t0\nAI_GameModeCount\ti\t3\n");
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Start.dll") + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false
+            };
+            start.Environment["PERSISTENT_DATA_PATH"] = dataPath;
+            foreach (string port in new[] { "UNET_PORT", "UNET_DISCOVERY_PORT" })
+                start.Environment[port] = System.Environment.GetEnvironmentVariable(port);
+            process = System.Diagnostics.Process.Start(start);
+            process.OutputDataReceived += (sender, e) => { if (e.Data != null) output.Add(e.Data); };
+            process.BeginOutputReadLine();
+        }
+
+        /// <summary>Types a line and returns what the copy printed for it.</summary>
+        public List<string> Type(string line)
+        {
+            process.StandardInput.WriteLine(line);
+            process.StandardInput.WriteLine("mark");
+            var lines = new List<string>();
+            string printed;
+            while (output.TryTake(out printed, 60000) && printed != "unknown input: mark")
+                lines.Add(printed);
+            Assert.Equal("unknown input: mark", printed);
+            return lines;
+        }
+
+        /// <summary>Runs the copy's frames until what it prints shows the line (the other copy's messages
+        /// take a moment to arrive).</summary>
+        public string Await(System.Predicate<string> shown)
+        {
+            List<string> lines = null;
+            for (int i = 0; i < 100; i++)
+            {
+                lines = Type("frames 1");
+                if (lines.Exists(shown))
+                    return lines.FindLast(shown);
+                System.Threading.Thread.Sleep(20);
+            }
+            throw new Xunit.Sdk.XunitException("the second copy shows: " + string.Join("\n", lines));
+        }
+
+        public void Dispose()
+        {
+            process.StandardInput.Close();
+            if (!process.WaitForExit(10000))
+                process.Kill(true);
+            process.Dispose();
         }
     }
 
-    [Fact]
-    public void JoinedClientGetsReadyAndBothReachThePlayScene()
+    static int FreePort()
     {
-        BuildMenu();
-        var host = Make<NetworkLobbyManager>("HostPeer");
-        host.lobbyPlayerPrefab = lobbyPrefab;
-        host.gamePlayerPrefab = lan.gamePlayerPrefab;
-        host.playScene = "Map";
-        var discovery = host.gameObject.AddComponent<NetworkDiscovery>();
-        discovery.m_BroadcastData = "NetworkManager:" + Network.player.ipAddress + ":" + host.networkPort;
-        discovery.Initialize();
-        discovery.StartAsServer();
-        host.StartHost();
-        Engine.RunFrame();
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
 
-        lanPanel.AutoJoin();
-        Engine.RunFrames(40);
-        Assert.True(lan.client.isConnected);
-        Assert.False(lan.GetComponent<NetworkDiscovery>().enabled);
-        Assert.True(panel.activeSelf);
-
-        lobbyUi.OnClickReady();
-        Assert.True(lobbyUi.LocalLobbyPlayer.GetComponentInChildren<Image>().enabled);
-        Engine.RunFrame();
-        Assert.Empty(GamePlayers());
-        foreach (UnetLobbyPlayer view in Object.FindObjectsOfType<UnetLobbyPlayer>())
+    [Fact]
+    public void ASecondCopyFindsTheHostJoinsIsHurtByItsShotAndLeaves()
+    {
+        System.Environment.SetEnvironmentVariable("UNET_PORT", FreePort().ToString());
+        System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", FreePort().ToString());
+        HostAndReady(false);
+        using (var copy = new SecondCopy(DataPath + "-second"))
         {
-            if (view.isServer && view.isLocalPlayer)
-                view.SendReadyToBeginMessage();
+            copy.Type("call NetworkLanPanelUIManager.AutoJoin");
+            Engine.RunFrames(40);
+            copy.Type("frames 10");
+            Engine.RunFrames(3);
+            copy.Type("frames 3");
+            Engine.RunFrames(3);
+            string joined = copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
+            string host = PlayerProfile.Instance.PlayerName;
+            Assert.Contains(host, joined);
+            Assert.Equal(2, joined.Split('|').Length);
+            string guest = joined.Split(' ').First(n => n.StartsWith("Gamer") && n != host);
+            Assert.Contains(guest, string.Join("|", System.Array.ConvertAll(GameObject.Find("LobbyPanel").GetComponentsInChildren<Text>(), t => t.text)));
+
+            copy.Type("call NetworkLobbyUIManager.OnClickReady");
+            Engine.RunFrames(3);
+            NetworkLobbyUIManager.Instance.OnClickReady();
+            Engine.RunFrames(3);
+            Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+            copy.Await(l => l.StartsWith("HUD/_teamSelectionPanel"));
+            RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
+            copy.Type("call RoomUI.Click_PauseMenu_TeroristButton");
+            Engine.RunFrames(150);
+            copy.Type("frames 150");
+            RoomController.Instance.Click_SpawnPlayerButton();
+            copy.Type("call RoomController.Click_SpawnPlayerButton");
+            for (int i = 0; i < 5; i++)
+            {
+                Engine.RunFrames(30);
+                copy.Type("frames 30");
+            }
+
+            Vector3 from = RoomController.Instance.ourPlayer.transform.position;
+            Vector3 to = GameNetworkManager.Instance.PlayerList.First(p => !p.IsLocal).transform.position;
+            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI) / PlayerPrefsStore.HudScaleX);
+            Engine.RunFrames(1);
+            CF2Input.SetAxis("Mouse X", 0f);
+            CF2Input.SetAxis("Fire1", 1f);
+            Engine.RunFrames(1);
+            CF2Input.SetAxis("Fire1", 0f);
+            Engine.RunFrames(3);
+            copy.Await(l => l.StartsWith("HUD/HPText: ") && int.Parse(l.Substring(12)) < 100);
+
+            copy.Type("call GameNetworkManager.LeaveRoom");
+            for (int i = 0; i < 100 && !Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains(guest + "LeftRoom")); i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Engine.RunFrame();
+            }
+            Assert.Contains(Object.FindObjectsOfType<TMPro.TextMeshProUGUI>(), t => t.text.Contains(guest + "LeftRoom"));
+            GameNetworkManager.Instance.LeaveRoom();
+            Engine.RunFrames(3);
         }
-        Engine.RunFrame();
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
-        Assert.True(NetworkManagerHandlerUNET.Instance == lan);
-        Assert.Equal(4, GamePlayers().Length);
     }
 
     [Fact]
     public void OnTheLanTheBombPackageOwnerTravelsThroughThePlayersRelay()
     {
-        BuildMenu();
-        lan.gamePlayerPrefab.AddComponent<PlayerNetworkHandlerUNET>();
-        SceneManager.Register(1, "Map", () =>
-        {
-            var network = new GameObject("Network");
-            network.SetActive(false);
-            Set(network.AddComponent<GameNetworkManager>(), "_networkManagerSettings", new NetworkManagerSettings());
-            network.SetActive(true);
-            new GameObject("Package");
-        });
-        lanPanel.HostButton();
-        Engine.RunFrame();
-        lobbyUi.OnClickReady();
-        Engine.RunFrame();
-        lan.LocalPlayerHandlerUNET = GamePlayers()[0].GetComponent<PlayerNetworkHandlerUNET>();
+        HostAndReady();
+        new GameObject("Package");
         GameNetworkManager.Instance.SetPackageOwner(7, "Package");
         Engine.RunFrame();
         Assert.Null(GameObject.Find("Package"));
