@@ -15,7 +15,6 @@ public class BombTutorialTests : Stage, System.IDisposable
             CF2Input.SetAxis(axis, 0f);
         }
         Leave();
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

@@ -20,7 +20,6 @@ public class CombatTests : Stage, System.IDisposable
         while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
         {
         }
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

@@ -15,7 +15,6 @@ public class HostInputTests : Stage, System.IDisposable
         while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
         {
         }
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

@@ -16,7 +16,6 @@ public class HostTests : Stage, System.IDisposable
         while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
         {
         }
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

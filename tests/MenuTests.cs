@@ -10,7 +10,6 @@ public class MenuTests : Stage, System.IDisposable
     void System.IDisposable.Dispose()
     {
         Reset();
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

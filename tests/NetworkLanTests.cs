@@ -23,7 +23,6 @@ public class NetworkLanTests : Stage, System.IDisposable
         while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
         {
         }
-        NetworkClient2.CacheSendMonoMessageTargets(null);
         Dispose();
     }
 

@@ -25,6 +25,8 @@ public abstract class Stage : IDisposable
         {
             field.SetValue(null, value);
         }
+        // Photon's callbacks reach every script again, as at launch.
+        NetworkClient2.CacheSendMonoMessageTargets(null);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
     }
 
