@@ -1,5 +1,4 @@
 using System.Linq;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -21,12 +20,6 @@ public class PhotonTests : Stage, System.IDisposable
     [Fact]
     public void AFullRoomPickedFromTheListIsRefusedAsFull()
     {
-        var props = new Hashtable { { "MapName", "Italy" }, { "GameMode", "FreeForAll" }, { "SpecMode", "CLOSE" }, { "RoundDuration", 300f } };
-        EnterRoom("FullRoom", new RoomOptions { Stage = 2, Properties = props });
-        NetworkClient2.networkingPeer.AddPlayer("FullRoom", "bot");
-        NetworkClient2.LeaveRoom();
-        Engine.RunFrames(3);
-        NetworkClient2.networkingPeer.AddPlayer("FullRoom", "bot2");
         foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
         {
             PlayerPrefs.SetInt(key, 0);
@@ -35,6 +28,7 @@ public class PhotonTests : Stage, System.IDisposable
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.RunFrames(3);
+        Host.Run("room FullRoom FreeForAll Italy 2 2");
         CriStrike_MainMenu.Instance.modePanel.Click_RoomListButton();
         Engine.RunFrames(100);
         Object.FindObjectsOfType<RoomListItem>().First(r => r.roomNameText.text == "FullRoom").Click_JoinRoom();

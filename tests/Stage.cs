@@ -30,17 +30,6 @@ public abstract class Stage : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
     }
 
-    /// <summary>Connects afresh to the Photon stand-in and joins (or creates) a room as its master.</summary>
-    protected static void EnterRoom(string name, RoomOptions options = null)
-    {
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        NetworkClient2.ConnectUsingSettings("1");
-        Engine.RunFrames(3);
-        NetworkClient2.JoinOrCreateRoom(name, options, null);
-        Engine.RunFrames(3);
-    }
-
     /// <summary>Starts the menu as a returning player and, through the menu's own join, makes a room of
     /// that mode on that map; runs until the map's scene holds the room, whose controller it returns.</summary>
     protected static RoomController EnterMatch(string mode, string map = "PoolDay")
