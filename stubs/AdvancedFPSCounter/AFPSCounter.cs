@@ -1,5 +1,5 @@
 // Stand-in for the Advanced FPS Counter asset (CodeStage.AdvancedFPSCounter): the counter component
-// with its FPS data, which keeps the render time the project's AFPSRenderRecorder measures, and the
+// with its FPS data, which takes the render time the project's AFPSRenderRecorder measures, and the
 // label anchors. Nothing is drawn.
 using UnityEngine;
 
