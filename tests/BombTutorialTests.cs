@@ -6,29 +6,8 @@ using Xunit;
 using Step = Tutorial_Manager.TriggerType;
 
 /// <summary>The host's bomb round (Defuse on PoolDay) and the tutorial of a first launch.</summary>
-public class BombTutorialTests : Stage, System.IDisposable
+public class BombTutorialTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        foreach (string axis in new[] { "Horizontal", "Vertical", "Mouse X", "Fire1" })
-        {
-            CF2Input.SetAxis(axis, 0f);
-        }
-        Leave();
-        Dispose();
-    }
-
-    /// <summary>Leaves the server, however the last test left it.</summary>
-    static void Leave()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-    }
-
     /// <summary>Holds a touch control's axis for some frames, then lets go.</summary>
     static void Touch(string axis, float value, int frames)
     {
@@ -62,11 +41,8 @@ public class BombTutorialTests : Stage, System.IDisposable
     /// <summary>A first launch: the menu enters the offline tutorial.</summary>
     static void FirstLaunch()
     {
-        Leave();
-        PlayerPrefs.SetInt("AI_GameModeCount", 0);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(30);
+        Launch(false);
+        Engine.RunFrames(27);
         Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
         Engine.RunFrames(270);
     }
@@ -130,16 +106,8 @@ public class BombTutorialTests : Stage, System.IDisposable
     [Fact]
     public void BombPlantedOnASiteCountsDownExplodesAndGivesTheRoundToTheTerrorists()
     {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", 3);
         PlayerPrefs.SetInt("PlayerCurrentLevel", 4);
-        Leave();
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
+        Launch();
         CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
         Object.FindObjectsOfType<GameModeButton>().First(b => b.gameMode == GameMode2.DEFUSE).OnClick();
         CriStrike_MainMenu.Instance.modePanel.Click_MapSelect(0);

@@ -7,40 +7,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The match's combat through the host's scenes: quick play into the AI match, then look, fall, damage and kills.</summary>
-public class CombatTests : Stage, System.IDisposable
+public class CombatTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        CF2Input.SetAxis("Fire1", 0f);
-        CF2Input.SetAxis("Mouse X", 0f);
-        CF2Input.SetAxis("Mouse Y", 0f);
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-        Dispose();
-    }
-
-    /// <summary>Starts the menu for a player who has been through the tutorials and played that many AI matches.</summary>
-    static CriStrike_MainMenu Menu(int aiMatches)
-    {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", aiMatches);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
-        return CriStrike_MainMenu.Instance;
-    }
-
     /// <summary>Moves the options' touch speed, and quick-plays into the AI match on the counter team.</summary>
     static RoomController QuickPlay(float touchSpeed = 0.4f)
     {
-        CriStrike_MainMenu menu = Menu(0);
+        CriStrike_MainMenu menu = Launch(gamesPlayed: 0);
         menu.optionsPanel.GetComponentsInChildren<Slider>(true).Single(s => s.name == "TouchSlider").value = touchSpeed;
         menu.optionsPanel.Change_Options_TouchSpeed();
         menu.mainMenuPanel.Click_ModeSelect();
@@ -142,7 +114,7 @@ public class CombatTests : Stage, System.IDisposable
         NetworkClient2.networkingPeer.AddPlayer("FreeRoom", "bot");
         NetworkClient2.LeaveRoom();
         Engine.RunFrames(3);
-        Menu(3).modePanel.Click_RoomListButton();
+        Launch().modePanel.Click_RoomListButton();
         Engine.RunFrames(100);
         Object.FindObjectsOfType<RoomListItem>().First(r => r.roomNameText.text == "FreeRoom").Click_JoinRoom();
         Engine.RunFrames(400);

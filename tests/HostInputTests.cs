@@ -5,32 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The host's typed input (start/Program.cs) on its scenes: press, set, the keyboard, rooms and bots.</summary>
-public class HostInputTests : Stage, System.IDisposable
+public class HostInputTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-        Dispose();
-    }
-
-    /// <summary>The menu of a player past the tutorials and the first games.</summary>
-    static void Launch()
-    {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", 3);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
-    }
-
     /// <summary>The menu's room list, after another player added these rooms.</summary>
     static void RoomList(params string[] rooms)
     {

@@ -5,30 +5,12 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>The host's match scenes: a new player's quick play from the menu into the offline AI match on PoolDay.</summary>
-public class HostTests : Stage, System.IDisposable
+public class HostTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        CF2Input.SetAxis("Fire1", 0f);
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-        Dispose();
-    }
-
     [Fact]
     public void FirstGamesQuickPlayIsAnOfflineAiMatchOnPoolDayWhereThePlayerSpawnsWithTheBotsAndTheFireButtonShoots()
     {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot", "AI_GameModeCount" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
+        Launch(gamesPlayed: 0);
         CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
         CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();
         Engine.RunFrames(150);

@@ -6,16 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The match HUD in a team-deathmatch room that the menu made, as the host's map scene holds it.</summary>
-public class MatchHubTests : Stage, IDisposable
+public class MatchHubTests : Stage
 {
-    void IDisposable.Dispose()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        Dispose();
-    }
-
     RoomController room;
     RoomUI Hud => room.RoomHud;
 

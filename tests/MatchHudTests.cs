@@ -10,27 +10,14 @@ public class MatchHudTests : Stage, System.IDisposable
     void System.IDisposable.Dispose()
     {
         System.Environment.SetEnvironmentVariable("PHOTON_LATENCY", null);
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
         Dispose();
     }
 
     /// <summary>A returning player of level 4 (in his first games for the AI match) quick-plays that mode until its map loads.</summary>
     static RoomController QuickPlay(GameMode2 mode)
     {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", mode == GameMode2.AiPractice ? 0 : 3);
         PlayerPrefs.SetInt("PlayerCurrentLevel", 4);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
+        Launch(gamesPlayed: mode == GameMode2.AiPractice ? 0 : 3);
         CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
         Object.FindObjectsOfType<GameModeButton>().SingleOrDefault(b => b.gameMode == mode)?.OnClick();
         CriStrike_MainMenu.Instance.modePanel.Click_PlayButton();

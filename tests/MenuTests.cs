@@ -5,40 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The player's menu jobs, on the host's menu scene (start/Scenes.cs).</summary>
-public class MenuTests : Stage, System.IDisposable
+public class MenuTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        Reset();
-        Dispose();
-    }
-
-    /// <summary>Starts the menu; a returning player has been through the tutorials and the first games.</summary>
-    static CriStrike_MainMenu Launch(bool returning = true)
-    {
-        Reset();
-        foreach (string key in returning ? new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" } : new string[0])
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", returning ? 3 : 0);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
-        return CriStrike_MainMenu.Instance;
-    }
-
-    /// <summary>Leaves the server, however a test left it (the room's scripts resume the queue in a match).</summary>
-    static void Reset()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-    }
-
     /// <summary>A room on the in-process server with a bot in it, as another player would have made.</summary>
     static void ServerRoom(string name, string map, string mode)
     {

@@ -6,16 +6,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // The modes and stats in the match rooms that the menu makes on the host's scenes; this process is the room's master.
-public class ModesTests : Stage, IDisposable
+public class ModesTests : Stage
 {
-    void IDisposable.Dispose()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        Dispose();
-    }
-
     static void Join(int id, TeamSide team) => MessageBus.Publish(PayloadNode.CreateNodeInstance(new KindedId(id, team)));
 
     [Fact]

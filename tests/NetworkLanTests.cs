@@ -10,19 +10,12 @@ using Xunit;
 
 public class NetworkLanTests : Stage, System.IDisposable
 {
-    /// <summary>The next test starts outside the LAN and off the Photon server that the menu joined.</summary>
+    /// <summary>The next test starts outside the LAN, on the default ports.</summary>
     void System.IDisposable.Dispose()
     {
-        PlayerPrefsStore.IsHintShown = false;
-        CF2Input.SetAxis("Fire1", 0f);
         System.Environment.SetEnvironmentVariable("UNET_PORT", null);
         System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", null);
         NetworkManagerHandlerUNET.Instance?.StopHost();
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
         Dispose();
     }
 
@@ -54,12 +47,7 @@ public class NetworkLanTests : Stage, System.IDisposable
     /// <summary>The host's menu for a returning player, who then hosts a LAN game and gets ready.</summary>
     static void HostAndReady(bool ready = true)
     {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-            PlayerPrefs.SetInt(key, 0);
-        PlayerPrefs.SetInt("AI_GameModeCount", 3);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
+        Launch();
         LanPanel().HostButton();
         Engine.RunFrames(3);
         if (ready)

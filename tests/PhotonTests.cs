@@ -5,29 +5,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The Photon side of the menu's jobs that the menu tests don't take: a join the server refuses.</summary>
-public class PhotonTests : Stage, System.IDisposable
+public class PhotonTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-        Dispose();
-    }
-
     [Fact]
     public void AFullRoomPickedFromTheListIsRefusedAsFull()
     {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        PlayerPrefs.SetInt("AI_GameModeCount", 3);
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
+        Launch();
         Host.Run("room FullRoom FreeForAll Italy 2 2");
         CriStrike_MainMenu.Instance.modePanel.Click_RoomListButton();
         Engine.RunFrames(100);

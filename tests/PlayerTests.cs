@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>The player in a team-deathmatch room that the menu made: the host's player prefab, spawned on the blue team
 /// and driven through the HUD's touch controls and buttons.</summary>
-public class PlayerTests : Stage, IDisposable
+public class PlayerTests : Stage
 {
     readonly RoomController room;
     readonly PlayerNetwork me;
@@ -20,17 +20,6 @@ public class PlayerTests : Stage, IDisposable
         // The controls move the player 5 s after his spawn.
         Engine.RunFrames(160);
         me = room.ourPlayer;
-    }
-
-    void IDisposable.Dispose()
-    {
-        foreach (string axis in new[] { "Fire1", "Vertical", "Mouse X", "Mouse Y" })
-        {
-            CF2Input.SetAxis(axis, 0f);
-        }
-        NetworkClient2.Disconnect();
-        Engine.RunFrames(3);
-        Dispose();
     }
 
     [Fact]

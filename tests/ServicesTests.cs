@@ -5,19 +5,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class ServicesTests : Stage, IDisposable
+public class ServicesTests : Stage
 {
-    void IDisposable.Dispose()
-    {
-        NetworkClient2.IsMessageQueueRunning = true;
-        NetworkClient2.Disconnect();
-        NetworkClient2.networkingPeer.SendOutgoingCommands();
-        while (NetworkClient2.networkingPeer.DispatchIncomingCommands())
-        {
-        }
-        Dispose();
-    }
-
     static string Captured(Action act)
     {
         TextWriter old = Console.Out;
@@ -27,23 +16,12 @@ public class ServicesTests : Stage, IDisposable
         return writer.ToString();
     }
 
-    static void Menu()
-    {
-        foreach (string key in new[] { "FirstBoot", "FreeWeaponsGiven", "NameTutorial", "PlayTutorial", "Is_PlayerFirstBoot", "AI_GameModeCount" })
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-        Scenes.Register();
-        SceneManager.LoadScene(0);
-        Engine.RunFrames(3);
-    }
-
     static int Count(string log, string line) => log.Split('\n').Count(l => l.Trim() == line);
 
     [Fact]
     public void InAMatchTheAdManagerLoadsEachRoundAndAsksForAnInterstitialAtRoundEnd()
     {
-        Menu();
+        Launch(gamesPlayed: 0);
         string start = Captured(() =>
         {
             CriStrike_MainMenu.Instance.mainMenuPanel.Click_ModeSelect();
@@ -61,7 +39,7 @@ public class ServicesTests : Stage, IDisposable
     [Fact]
     public void FreeGoldKeepsItsButtonAndGoldWhileNoRewardedAdIsReady()
     {
-        Menu();
+        Launch(gamesPlayed: 0);
         Host.Run("call SplashPanel.ContinueToLevelUp");
         int gold = PlayerProfile.Instance.Gold;
         GameObject button = GameObject.Find("FreeGoldButton");
