@@ -182,33 +182,47 @@ public class NetworkLanTests : Stage, System.IDisposable
         return port;
     }
 
-    [Fact]
-    public void ASecondCopyFindsTheHostJoinsIsHurtByItsShotAndLeaves()
+    /// <summary>Hosts a LAN game on free ports and starts a second copy of the host with its own prefs.</summary>
+    SecondCopy Copy()
     {
         System.Environment.SetEnvironmentVariable("UNET_PORT", FreePort().ToString());
         System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", FreePort().ToString());
         HostAndReady(false);
-        using (var copy = new SecondCopy(DataPath + "-second"))
-        {
-            copy.Type("call NetworkLanPanelUIManager.AutoJoin");
-            Engine.RunFrames(40);
-            copy.Type("frames 10");
-            Engine.RunFrames(3);
-            copy.Type("frames 3");
-            Engine.RunFrames(3);
-            string joined = copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
-            string host = PlayerProfile.Instance.PlayerName;
-            Assert.Contains(host, joined);
-            Assert.Equal(2, joined.Split('|').Length);
-            string guest = joined.Split(' ').First(n => n.StartsWith("Gamer") && n != host);
-            Assert.Contains(guest, string.Join("|", System.Array.ConvertAll(GameObject.Find("LobbyPanel").GetComponentsInChildren<Text>(), t => t.text)));
+        return new SecondCopy(DataPath + "-second");
+    }
 
-            copy.Type("call NetworkLobbyUIManager.OnClickReady");
-            Engine.RunFrames(3);
-            NetworkLobbyUIManager.Instance.OnClickReady();
-            Engine.RunFrames(3);
-            Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
-            copy.Await(l => l.StartsWith("HUD/_teamSelectionPanel"));
+    /// <summary>The second copy finds the host and joins, both lobbies show both players, both get ready
+    /// and the map loads in both. Returns the guest's name.</summary>
+    static string Join(SecondCopy copy)
+    {
+        copy.Type("call NetworkLanPanelUIManager.AutoJoin");
+        Engine.RunFrames(40);
+        copy.Type("frames 10");
+        Engine.RunFrames(3);
+        copy.Type("frames 3");
+        Engine.RunFrames(3);
+        string joined = copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
+        string host = PlayerProfile.Instance.PlayerName;
+        Assert.Contains(host, joined);
+        Assert.Equal(2, joined.Split('|').Length);
+        string guest = joined.Split(' ').First(n => n.StartsWith("Gamer") && n != host);
+        Assert.Contains(guest, string.Join("|", System.Array.ConvertAll(GameObject.Find("LobbyPanel").GetComponentsInChildren<Text>(), t => t.text)));
+
+        copy.Type("call NetworkLobbyUIManager.OnClickReady");
+        Engine.RunFrames(3);
+        NetworkLobbyUIManager.Instance.OnClickReady();
+        Engine.RunFrames(3);
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
+        copy.Await(l => l.StartsWith("HUD/_teamSelectionPanel"));
+        return guest;
+    }
+
+    [Fact]
+    public void ASecondCopyFindsTheHostJoinsIsHurtByItsShotAndLeaves()
+    {
+        using (var copy = Copy())
+        {
+            string guest = Join(copy);
             RoomController.Instance.RoomHud.Click_PauseMenu_CounterButton();
             copy.Type("call RoomUI.Click_PauseMenu_TeroristButton");
             Engine.RunFrames(150);
@@ -241,6 +255,18 @@ public class NetworkLanTests : Stage, System.IDisposable
             Assert.Contains(Object.FindObjectsOfType<TMPro.TextMeshProUGUI>(), t => t.text.Contains(guest + "LeftRoom"));
             GameNetworkManager.Instance.LeaveRoom();
             Engine.RunFrames(3);
+        }
+    }
+
+    [Fact]
+    public void AJoinedCopyWhoseHostLeavesGoesBackToItsMenu()
+    {
+        using (var copy = Copy())
+        {
+            Join(copy);
+            GameNetworkManager.Instance.LeaveRoom();
+            Engine.RunFrames(3);
+            copy.Await(l => l.StartsWith("--- scene MainMenu"));
         }
     }
 

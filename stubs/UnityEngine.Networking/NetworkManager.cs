@@ -37,6 +37,7 @@ namespace UnityEngine.Networking
         public uint matchSize = 4;
         public MatchInfo matchInfo;
         public string onlineScene = "";
+        public string offlineScene = "";
         public NetworkClient client;
 
         public virtual NetworkClient StartHost()
@@ -160,9 +161,14 @@ namespace UnityEngine.Networking
         {
         }
 
+        /// <summary>The host has gone: the client stops and loads the offline scene, as UNET's default does.</summary>
         public virtual void OnClientDisconnect(NetworkConnection conn)
         {
             StopHost();
+            if (!string.IsNullOrEmpty(offlineScene))
+            {
+                SceneManager.LoadScene(offlineScene);
+            }
         }
 
         void Update()
