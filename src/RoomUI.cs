@@ -215,18 +215,18 @@ public class RoomUI : MonoBehaviour {
     // The loop runs while count >= 0, so a delay of 0 still shows the text for one frame, and a
     // negative delay never shows it.
     while (count >= 0f) {
-      teamChangedText.GetComponentInChildren<Text>(true).text = LocalizationStrings.Instance.TeamsChangedLocation;
+      teamChangedText.GetComponentInChildren<Text>().text = LocalizationStrings.Instance.TeamsChangedLocation;
       teamChangedText.gameObject.SetActive(true);
       yield return null;
       count = count - Time.deltaTime;
     }
-    teamChangedText.GetComponentInChildren<Text>(true).text = "";
+    teamChangedText.GetComponentInChildren<Text>().text = "";
     teamChangedText.gameObject.SetActive(false);
 
   }
 
   public void Reset_UITexts() {
-    teamChangedText.GetComponentInChildren<Text>(true).text = "";
+    teamChangedText.GetComponentInChildren<Text>().text = "";
     teamChangedText.gameObject.SetActive(false);
   }
 
@@ -407,11 +407,11 @@ public class RoomUI : MonoBehaviour {
   public void UpdateText_ShieldTimer(string msg) {
     // An empty message hides the shield area.
     if (msg != string.Empty) {
-      shieldArea.GetComponentInChildren<Text>(true).text = msg;
+      shieldArea.GetComponentInChildren<Text>().text = msg;
       shieldArea.SetActive(true);
     }
     else {
-      shieldArea.GetComponentInChildren<Text>(true).text = "";
+      shieldArea.GetComponentInChildren<Text>().text = "";
       shieldArea.SetActive(false);
     }
   }

@@ -71,7 +71,7 @@ public class SplashPanel : MonoBehaviour
         CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }
 
-    public void ContinueToLevelUp()
+    private void ContinueToLevelUp()
     {
         CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.MainMenu);
         if (PlayerProfile.Instance.LevelUpPending)

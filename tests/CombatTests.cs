@@ -100,7 +100,7 @@ public class CombatTests : Stage
         CF2Input.SetAxis("Fire1", 0f);
         Assert.False(bot.gameObject.activeSelf);
         Assert.Equal(1, PlayerStatManager.Instance.GetTeamTotalKillScore(1));
-        Assert.Contains(Object.FindObjectsOfType<LogItem>(), l => l.GetComponent<TMPro.TextMeshProUGUI>().text.Contains("<sprite=4> <color=#FF0000>" + bot.myName));
+        Assert.Contains(Object.FindObjectsOfType<LogItem>(), l => l.GetComponent<TMPro.TextMeshProUGUI>().text.Contains("<sprite=4> <color=#FF0000>" + PlayerStatManager.Instance.Find(bot.myID).Name));
     }
 
     [Fact]

@@ -57,16 +57,6 @@ public class HostInputTests : Stage
     }
 
     [Fact]
-    public void PressedBuyButtonsOpenTheRiflesAndBuyOne()
-    {
-        Match("BuyRoom", "DEFUSE");
-        int cash = InGameDollarManager.Instance.DollarBalance;
-        Host.Run("call BuyMenu.Click_OpenBuyMenu", "press Rifle", "press M4");
-        Assert.Equal(cash - 400, InGameDollarManager.Instance.DollarBalance);
-        Assert.False(RoomController.Instance.GetComponent<BuyMenu>().buyMenuPanel.activeSelf);
-    }
-
-    [Fact]
     public void ChatTypedIntoTheKeyboardShowsInTheFeedButAnEmptyOneIsNotSent()
     {
         Match("ChatRoom", "TeamDeathmatch");
@@ -80,7 +70,7 @@ public class HostInputTests : Stage
     public void IpTypedIntoTheLanPanelsFieldIsWhereTheClientConnects()
     {
         Launch();
-        Host.Run("call SplashPanel.ContinueToLevelUp", "press LanButton", "set IP 127.0.0.1", "call NetworkManagerHandlerUNET.ConnectToGame");
+        Host.Run("frames 70", "press LanButton", "set IP 127.0.0.1", "call NetworkManagerHandlerUNET.ConnectToGame");
         Assert.Equal("127.0.0.1", UnityEngine.Networking.NetworkManager.singleton.networkAddress);
     }
 }

@@ -134,7 +134,7 @@ public class MatchHudTests : Stage, System.IDisposable
         Engine.RunFrames((int)(9f / Time.deltaTime));
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.True(SoundManager.Instance.MainThemeSource.isPlaying);
-        CriStrike_MainMenu.Instance.splashPanel.GetComponent<SplashPanel>().ContinueToLevelUp();
+        Engine.RunFrames(70);
         Assert.NotNull(GameObject.Find("DisconnectedByPingPanel"));
     }
 

@@ -56,20 +56,23 @@ public class MenuTests : Stage
         PlayerPrefs.SetInt("PlayerLevelUp", 1);
         Launch();
         PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
-        Find<SplashPanel>().ContinueToLevelUp();
+        Engine.RunFrames(70);
         Assert.True(Shown("LevelUpPanel") && !PlayerProfile.Instance.LevelUpPending);
         Assert.Equal("LEVEL 1", Find<Text>("LevelUpInfo").text);
-        Assert.Equal(ConnectionPhase.Connecting, NetworkClient2.ConnectionState);
+        Assert.Equal(ConnectionPhase.Connected, NetworkClient2.ConnectionState);
         PlayerPrefsStore.ActivePreset = KeepAliveMode.Ping;
-        Find<SplashPanel>().ContinueToLevelUp();
+        CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.Splash);
+        Engine.RunFrames(70);
         Assert.True(Shown("DisconnectedByPingPanel") && PlayerPrefsStore.ActivePreset == KeepAliveMode.None);
     }
 
     [Fact]
-    public void LaterLaunchOpensOnTheSplash()
+    public void LaterLaunchOpensOnTheSplashWhichGoesOnByItself()
     {
         Launch();
         Assert.True(Shown("SplashPanel") && !Shown("MainMenuPanel"));
+        Engine.RunFrames(70);
+        Assert.True(!Shown("SplashPanel") && Shown("MainMenuPanel"));
     }
 
     [Fact]
@@ -98,25 +101,14 @@ public class MenuTests : Stage
     }
 
     [Fact]
-    public void WeaponIsBoughtOnceWithCashAndNotWithTooLittleGold()
+    public void WeaponIsBoughtOnceWithCashAndNotWithTooLittleGoldAndTheTopPanelShowsTheCash()
     {
         Launch();
-        WeaponMenuItem m4 = Find<WeaponMenuItem>("M4"), awp = Find<WeaponMenuItem>("AWP");
-        m4.Click_UnlockWithCashButton();
-        m4.Click_UnlockWithCashButton();
-        awp.Click_UnlockWithGoldButton();
+        Host.Run("press M4 Cash", "press M4 Cash", "press AWP Gold");
         Assert.Equal(500, PlayerProfile.Instance.Cash);
-        Assert.Equal("Unlocked", PlayerPrefs.GetString("PREFS_WEAPON_M4"));
-        Assert.False(awp.IsUnlocked);
-    }
-
-    [Fact]
-    public void WeaponsCashButtonBuysItAndTheTopPanelShowsTheNewCash()
-    {
-        Launch();
-        Find<WeaponMenuItem>("M4").transform.Find("CashButton").GetComponent<Button>().onClick.Invoke();
-        Assert.True(Find<WeaponMenuItem>("M4").IsUnlocked);
         Assert.Equal("500", Find<Text>("Cash").text);
+        Assert.Equal("Unlocked", PlayerPrefs.GetString("PREFS_WEAPON_M4"));
+        Assert.False(Find<WeaponMenuItem>("AWP").IsUnlocked);
     }
 
     [Fact]
@@ -125,10 +117,7 @@ public class MenuTests : Stage
         CriStrike_MainMenu menu = Launch();
         menu.mainMenuPanel.Click_WeaponShop();
         Engine.RunFrames(35);
-        menu.weaponPanel.Click_PanelButton((int)WeaponType.Rifle);
-        SkinMenuItem gold = menu.weaponPanel.GetComponentsInChildren<SkinMenuItem>().Single(s => s.SkinData.name == "AK47Gold");
-        gold.GetComponent<Button>().onClick.Invoke();
-        menu.weaponPanel.EquipWeaponSkin();
+        Host.Run("press rifleButton", "press AK47Gold", "press equipButton");
         Assert.Equal(1, PlayerPrefs.GetInt("Skin_AK47"));
         Assert.Equal("SkinEquipped", Find<Text>("Title").text);
     }
@@ -139,9 +128,7 @@ public class MenuTests : Stage
         CriStrike_MainMenu menu = Launch();
         menu.mainMenuPanel.Click_WeaponShop();
         Engine.RunFrames(35);
-        menu.weaponPanel.Click_PanelButton((int)WeaponType.Rifle);
-        menu.weaponPanel.GetComponentsInChildren<WeaponItem>().First(w => w._weaponName.text == "M4").OnClick();
-        Engine.RunFrames(1);
+        Host.Run("press M4");
         Assert.Equal(new[] { "M4Default", "M4Gold", "M4Neon" }, menu.weaponPanel.GetComponentsInChildren<SkinMenuItem>().Select(k => k.SkinData.name));
     }
 
@@ -179,7 +166,7 @@ public class MenuTests : Stage
         CriStrike_MainMenu menu = Launch();
         menu.modePanel.Click_RoomListButton();
         Engine.RunFrames(100);
-        Object.FindObjectsOfType<RoomListItem>().First(r => r.roomNameText.text == "ListRoom").Click_JoinRoom();
+        Object.FindObjectsOfType<RoomListItem>().First(r => r.roomNameText.text == "ListRoom").joinButton.onClick.Invoke();
         Engine.RunFrames(60);
         Assert.Equal("Italy", SceneManager.GetActiveScene().name);
         Assert.Equal("ListRoom", NetworkClient2.Room.Name);
@@ -200,12 +187,12 @@ public class MenuTests : Stage
     }
 
     [Fact]
-    public void LanguageAndQualityAreSaved()
+    public void LanguageQualityMusicAndTouchSpeedAreSaved()
     {
-        OptionsPanel options = Launch().optionsPanel;
-        options.Click_Options_Language_Next();
-        Find<Slider>("QualitySlider").value = 0f;
-        options.Change_Options_Quality();
+        Launch().ActivatePanel(CriStrike_MainMenu.MenuPanel.Options);
+        Host.Run("press LanguageNext", "press LanguageNext", "press LanguagePrevious", "set QualitySlider 0", "set MusicSlider 0.3", "set TouchSlider 0.7");
+        Assert.Equal(0.3f, SoundManager.Instance.MainThemeSource.volume);
+        Assert.Equal(0.7f, PlayerPrefs.GetFloat("MouseSensitivity"));
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedLanguages"));
         Assert.Equal("Turkish", I2.Loc.LocalizationManager.CurrentLanguage);
         Assert.Equal(0, PlayerPrefs.GetInt("Quality"));

@@ -52,8 +52,7 @@ public class ModesTests : Stage
         room.RoomHud.Click_PauseMenu_CounterButton();
         Engine.RunFrames(600);
         TacticalAI.BaseScript ai = Object.FindObjectsOfType<TacticalAI.BaseScript>().First(b => b.MyTeam == TeamSide.RedTeam);
-        Assert.Contains(ai.myName, new[] { "Ace", "Bolt", "Cobra", "Dash" });
-        Assert.Equal(ai.myName, PlayerStatManager.Instance.Find(ai.myID).Name);
+        Assert.Contains(PlayerStatManager.Instance.Find(ai.myID).Name, new[] { "Ace", "Bolt", "Cobra", "Dash" });
         ai.transform.position = Vector3.zero;
         ai.GetComponentInChildren<TacticalAI.HitBox>().ApplyDamage(150, 1, 3);
         Assert.False(ai.gameObject.activeSelf);

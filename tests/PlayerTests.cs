@@ -53,7 +53,7 @@ public class PlayerTests : Stage
         Inventory.Instance.SwitchWeaponTo(WeaponSlot.Secondary);
         Engine.RunFrames(2);
         Assert.Equal("Glock", UnityEngine.Object.FindObjectsOfType<WeaponView>().Single(v => v.transform.root == me.transform).WeaponInfo.name);
-        Inventory.Instance.SwitchWeaponTo(Direction.Next);
+        Host.Run("drag weaponSwipe 200 0");
         Assert.NotEqual("Glock", Inventory.Instance.CurrentWeapon.name);
         Assert.Equal(Inventory.Instance.CurrentWeapon.ID, PlayerStatManager.Instance.LocalPlayer.WeaponID);
     }

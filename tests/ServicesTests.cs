@@ -37,13 +37,20 @@ public class ServicesTests : Stage
     }
 
     [Fact]
+    public void RateUsOpensTheStorePageOfThisApplication()
+    {
+        Launch();
+        Assert.Contains("OpenURL: market://details?id=com.example.game", Captured(() => Host.Run("call CriStrike_MainMenu.Click_MainMenu_RateUs")));
+    }
+
+    [Fact]
     public void FreeGoldKeepsItsButtonAndGoldWhileNoRewardedAdIsReady()
     {
         Launch(gamesPlayed: 0);
-        Host.Run("call SplashPanel.ContinueToLevelUp");
+        Host.Run("frames 70");
         int gold = PlayerProfile.Instance.Gold;
         GameObject button = GameObject.Find("FreeGoldButton");
-        CriStrike_MainMenu.Instance.mainMenuPanel.Click_FreeGold(button);
+        Host.Run("press FreeGoldButton");
         Engine.RunFrames((int)(2f / Time.deltaTime));
         Assert.True(button.activeSelf);
         Assert.Equal(gold, PlayerProfile.Instance.Gold);

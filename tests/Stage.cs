@@ -27,8 +27,9 @@ public abstract class Stage : IDisposable
         {
             field.SetValue(null, value);
         }
-        // Photon's callbacks reach every script again, as at launch.
+        // Photon's callbacks reach every script again, and the screen has its size, as at launch.
         NetworkClient2.CacheSendMonoMessageTargets(null);
+        Screen.SetResolution(1280, 720, true);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
     }
 

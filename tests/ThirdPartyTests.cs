@@ -18,11 +18,13 @@ public class ThirdPartyTests : Stage
     }
 
     [Fact]
-    public void FrameRateCounterWakesWithItsOverlayText()
+    public void FrameRateCounterShowsTheRateInGreenAfterItsInterval()
     {
         var counter = new GameObject("Counter").AddComponent<TMPro.Examples.TMP_UiFrameRateCounter>();
-        Engine.RunFrame();
-        Assert.NotNull(counter.GetComponentInChildren<TextMeshProUGUI>().fontSharedMaterial);
+        Engine.RunFrames((int)(5.5f / Time.deltaTime));
+        string shown = counter.GetComponentInChildren<TextMeshProUGUI>().text;
+        Assert.StartsWith("<color=green>", shown);
+        Assert.Contains("</color> FPS", shown);
     }
 
     [Fact]

@@ -54,14 +54,12 @@ namespace TacticalAI
     public class BaseScript : MonoBehaviour
     {
         public int myID;
-        public string myName;
 
         public TeamSide MyTeam { get; private set; }
 
         public void SetStartValues(int id, string aiName, TeamSide team)
         {
             myID = id;
-            myName = aiName;
             MyTeam = team;
             foreach (HitBox box in GetComponentsInChildren<HitBox>(true))
             {

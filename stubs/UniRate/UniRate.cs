@@ -49,6 +49,13 @@ public class UniRate : MonoBehaviour
 
     public float leftRemindDays => remindPeriod - DaysSince(RemindedKey);
 
+    /// <summary>An identifier or name left empty is taken from the application, as the asset does.</summary>
+    void Awake()
+    {
+        applicationBundleID = applicationBundleID == "" ? Application.identifier : applicationBundleID;
+        applicationName = applicationName == "" ? Application.productName : applicationName;
+    }
+
     void Start()
     {
         if (!PlayerPrefs.HasKey(FirstUsedKey))

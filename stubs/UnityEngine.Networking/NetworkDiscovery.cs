@@ -15,6 +15,7 @@ namespace UnityEngine.Networking
         public string m_BroadcastData = "HELLO";
         public int broadcastPort = int.TryParse(Environment.GetEnvironmentVariable("UNET_DISCOVERY_PORT"), out int port) ? port : 47777;
         const float BroadcastInterval = 1f;
+        static readonly IPAddress LoopbackBroadcast = IPAddress.Parse("127.255.255.255");
         public Action<string, string> OnReceivedBroadCast;
         string encoded;
         bool isServer;
@@ -63,7 +64,8 @@ namespace UnityEngine.Networking
             }
             socket = new UdpClient();
             socket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            socket.Client.Bind(new IPEndPoint(IPAddress.Any, broadcastPort));
+            // Bound to the loopback network's broadcast address: it hears the broadcasts of this machine only.
+            socket.Client.Bind(new IPEndPoint(LoopbackBroadcast, broadcastPort));
             running = true;
             return true;
         }
@@ -85,7 +87,7 @@ namespace UnityEngine.Networking
             {
                 nextBroadcast = Time.time + BroadcastInterval;
                 byte[] data = Encoding.UTF8.GetBytes(encoded);
-                socket.Send(data, data.Length, new IPEndPoint(IPAddress.Parse("127.255.255.255"), broadcastPort));
+                socket.Send(data, data.Length, new IPEndPoint(LoopbackBroadcast, broadcastPort));
             }
             while (running && !isServer && socket.Available > 0)
             {

@@ -85,11 +85,26 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>Kept between minValue and maxValue.</summary>
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
+
+        /// <summary>Kept between minValue and maxValue; a change raises onValueChanged.</summary>
         public float value
         {
             get => current;
-            set => current = Mathf.Clamp(value, min, max);
+            set
+            {
+                float old = current;
+                current = Mathf.Clamp(value, min, max);
+                if (current != old)
+                {
+                    onValueChanged.Invoke(current);
+                }
+            }
+        }
+
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
         }
     }
 

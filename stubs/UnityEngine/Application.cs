@@ -23,6 +23,11 @@ namespace UnityEngine
 
         public static string version => "1.0";
 
+        /// <summary>The player settings' application identifier and product name, which the host sets.</summary>
+        public static string identifier { get; set; } = "";
+
+        public static string productName { get; set; } = "";
+
         public static void OpenURL(string url)
         {
             Debug.Log("OpenURL: " + url);

@@ -113,11 +113,6 @@ namespace UnityEngine
             properties[Shader.PropertyToID(name)] = value;
         }
 
-        public Color GetColor(string name)
-        {
-            return properties.TryGetValue(Shader.PropertyToID(name), out object v) ? (Color)v : Color.white;
-        }
-
         public void SetFloat(int nameID, float value)
         {
             properties[nameID] = value;
