@@ -197,6 +197,7 @@ public class TutorialUIManager : MonoBehaviour
             case Tutorial_Manager.TriggerType.LookedAround:
                 Activate(_lookAroundFingerImage, false);
                 Activate(_moveFingerImage, true);
+                ru.moveJoystick.SetActive(true);
 
                 ShowTutorialActionInfoText(LocalizationStrings.Instance.Tutorial_GoAhead);
                 break;

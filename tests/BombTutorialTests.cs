@@ -62,7 +62,8 @@ public class BombTutorialTests : Stage
         FirstLaunch();
         Tutorial_Manager tm = Tutorial_Manager.Instance;
         Transform player = RoomController.Instance.ourPlayer.transform, pointer = GameObject.Find("PointerOutOfView").transform;
-        Assert.Equal((Step.Start, 1f, Screen.width / 2f), (tm.CurrentTrigger, ScreenLocationIndicator.Instance.FadeProgress, pointer.position.x));
+        GameObject[] marks = Object.FindObjectsOfType<Tutorial_Trigger>().OrderBy(t => t.triggerType).Select(t => t.areaIndicator.gameObject).ToArray();
+        Assert.Equal((Step.Start, 1f, Screen.width / 2f, true, false), (tm.CurrentTrigger, ScreenLocationIndicator.Instance.FadeProgress, pointer.position.x, marks[0].activeSelf, marks[1].activeSelf));
         // Around the first target's area into the second's: out of order, not taken.
         Hold("Horizontal", 1f, () => player.position.x > 3f);
         Hold("Vertical", 1f, () => player.position.z > 16f);
@@ -73,6 +74,8 @@ public class BombTutorialTests : Stage
         Face(90f);
         Assert.Equal(Step.LookedAround, tm.CurrentTrigger);
         Face(0f);
+        // At "go ahead" the pointer is on the second target's mark, straight ahead, and the joystick shows.
+        Assert.Equal((false, true, true, true), (marks[0].activeSelf, marks[1].activeSelf, pointer.gameObject.activeSelf && Mathf.Abs(pointer.position.x - Screen.width / 2f) < 20f, RoomController.Instance.RoomHud.moveJoystick.activeSelf));
         Hold("Vertical", 1f, () => player.position.z > 16f);
         Assert.Equal(Step.ReachedSecondTarget, tm.CurrentTrigger);
         ShootAt(1f);
