@@ -26,7 +26,7 @@ void Start(){ zone = GetComponent<Collider>(); grenadeOpen.upGrenade = true;}
 /// <summary>
 /// Clearing upGrenade and disabling the zone stop later trigger entries from collecting it again.
 /// </summary>
-void OnTriggerEnter(Collider other){if(other.tag=="Player" && IsOurPlayer(other) && roomController.ourPlayer && grenadeOpen.upGrenade){ SoundManager.Instance.PlayBombDisarmSound(); grenadeOpen.upGrenade = false; grenadeObj.SetActive(false); zone.enabled = false;}}
+void OnTriggerEnter(Collider other){if(other.tag=="Player" && IsOurPlayer(other) && roomController.ourPlayer && grenadeOpen.upGrenade){ SoundManager.Instance.PlayBombDisarmSound(); grenadeOpen.upGrenade = false; grenadeObj.SetActive(false); zone.enabled = false; roomController.RoomHud.ActivateButtons(5, true);}}
 
 
 	public GrenadeSpot()

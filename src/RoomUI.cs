@@ -180,12 +180,13 @@ public class RoomUI : MonoBehaviour {
   /// <summary>
   /// Throws the grenade picked up at a grenade spot from the player's camera, as a network object
   /// so other players get their copy; only this copy is armed as the owner's. The spot stays
-  /// empty until the spots are reset.
+  /// empty until the spots are reset; the grenade button hides when no picked grenade is left.
   /// </summary>
   void ThrowGrenade(string prefabName) {
     GrenadeOpen picked = Array.Find(FindObjectsOfType<GrenadeOpen>(), g => !g.upGrenade);
     if (picked == null) { return; }
     picked.SealGrenade();
+    grenadeButton.SetActive(Array.Exists(FindObjectsOfType<GrenadeOpen>(), g => !g.upGrenade));
     Transform cam = rc.ourPlayer.PlayerCameraTransform;
     GameObject thrown = NetworkClient2.Instantiate(prefabName, cam.position + cam.forward, cam.rotation, 0);
     thrown.GetComponent<Rigidbody>().velocity = cam.forward * 15f;

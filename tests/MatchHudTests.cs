@@ -98,14 +98,14 @@ public class MatchHudTests : Stage, System.IDisposable
     public void GrenadePickedUpAtASpotIsThrownAndHurtsThePlayerNearIt()
     {
         RoomController room = Play(GameMode2.AiPractice);
-        Button grenade = room.RoomHud.grenadeButton.GetComponent<Button>();
-        grenade.onClick.Invoke();
-        Engine.RunFrames(1);
-        Assert.Null(Object.FindObjectOfType<Grenade>());
+        GameObject grenade = room.RoomHud.grenadeButton;
+        Assert.False(grenade.activeSelf);
         PickUpGrenades(room);
-        grenade.onClick.Invoke();
-        Engine.RunFrames(1);
-        Assert.NotNull(Object.FindObjectOfType<Grenade>());
+        // Two spots, two grenades: the button shows until both are thrown.
+        Host.Run("press grenadeButton");
+        Assert.True(grenade.activeSelf && Object.FindObjectOfType<Grenade>() != null);
+        Host.Run("press grenadeButton");
+        Assert.False(grenade.activeSelf);
         Engine.RunFrames((int)(3f / Time.deltaTime));
         Assert.True(int.Parse(room.RoomHud.HPText.text) < 100, room.RoomHud.HPText.text);
     }
