@@ -48,12 +48,17 @@ public class HostInputTests : Stage
     }
 
     [Fact]
-    public void BotTypedInJoinsTheCurrentRoom()
+    public void BotTypedInJoinsTheCurrentRoomAndLeavesIt()
     {
         Match("BotRoom", "TeamDeathmatch");
-        Host.Run("bot Zed");
+        Host.Run("bot Zed", "call Scoreboard.ChangeActivationAuto");
         Assert.Contains(NetworkClient2.FNFNHFGMCMP, p => p.NickName == "Zed");
         Assert.Contains("Zed", Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Select(t => t.text).Aggregate("", (a, b) => a + b));
+        Assert.Equal("BotRoom - 2/10", Text("_textRoomInfo"));
+        // The scoreboard, closed and opened again, counts one player less.
+        Host.Run("leave Zed", "call Scoreboard.ChangeActivationAuto", "call Scoreboard.ChangeActivationAuto");
+        Assert.Equal("BotRoom - 1/10", Text("_textRoomInfo"));
+        Assert.Contains("ZedLeftRoom", Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Select(t => t.text));
     }
 
     [Fact]
