@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Step = Tutorial_Manager.TriggerType;
 
-/// <summary>The host's bomb round (Defuse on PoolDay) and the tutorial of a first launch.</summary>
+/// <summary>The host's bomb rounds (Defuse) and the tutorial of a first launch.</summary>
 public class BombTutorialTests : Stage
 {
     /// <summary>Holds a touch control's axis for some frames, then lets go.</summary>
@@ -136,5 +136,26 @@ public class BombTutorialTests : Stage
         // The bomb (40 s) has gone off: the round is the Terrorists', and its planter beside it is killed.
         Assert.Equal((1, true, "0"), (PlayerStatManager.Instance.GetTeamRoundScore(2), room.ourPlayer.playerKilled, room.RoomHud.HPText.text));
         Assert.Equal(1100 + 3200, InGameDollarManager.Instance.DollarBalance - cash);
+    }
+
+    [Fact]
+    public void BotPlantsAtASiteThatTheCounterTerroristWalksToAndDefusesForHisSidesRoundAndPay()
+    {
+        Launch();
+        // A Defuse room of another player, joined as Counter-Terrorist; the bot's joining the Terrorists restarts the game with two players.
+        Host.Run("room Bombsite DEFUSE Dust2 10 1", "call MainMenuPanel.Click_ModeSelect", "call ModePanel.Click_RoomListButton", "frames 100",
+            "call RoomListPanel.Click_RoomListItem_JoinRoom Bombsite", "frames 60", "call RoomUI.Click_PauseMenu_CounterButton", "frames 150",
+            "bot Zed", "team Zed RedTeam", "frames 450", "plant Zed A");
+        RoomController room = RoomController.Instance;
+        Assert.True(GameObject.FindWithTag("C4") != null && PlayerPrefsStore.ActiveProfile == RoundPhase.Playing);
+        int cash = InGameDollarManager.Instance.DollarBalance;
+        // The Counter-Terrorist walks to site A until the bomb's trigger shows him the defuse button, and holds it.
+        Transform player = room.ourPlayer.transform;
+        System.Func<bool> defuseShown = () => Object.FindObjectsOfType<UnityEngine.UI.Image>().Any(i => i.name == "_defuseButton" && i.gameObject.activeInHierarchy);
+        Face(Yaw(-player.position.x, 20f - player.position.z));
+        Hold("Vertical", 1f, defuseShown);
+        Assert.True(defuseShown());
+        Host.Run("call DefuseUI.Click_DefuseButton true", "frames 160");
+        Assert.Equal((1, 0, 3200 + 1100), (PlayerStatManager.Instance.GetTeamRoundScore(1), PlayerStatManager.Instance.GetTeamRoundScore(2), InGameDollarManager.Instance.DollarBalance - cash));
     }
 }

@@ -166,26 +166,31 @@ public static class NetworkClient2
     public static GameRoom EBLIKAPELGB => Room;
     public static bool InRoom => Room != null;
 
-    /// <summary>A view id of my own, not used by a view yet (PUN's AllocateViewID).</summary>
-    public static int BHMHKKMGBDO()
+    /// <summary>A view id of my own (or the owner's), not used by a view yet (PUN's AllocateViewID).</summary>
+    public static int BHMHKKMGBDO() => AllocateViewID(Player);
+
+    static int AllocateViewID(NetworkPlayerRef owner)
     {
         for (int i = 1; i < 1000; i++)
         {
             lastViewSubId = lastViewSubId % 999 + 1;
-            int id = Player.ID * 1000 + lastViewSubId;
+            int id = owner.ID * 1000 + lastViewSubId;
             if (PhotonView.Find(id) == null)
             {
                 return id;
             }
         }
-        throw new Exception("AllocateViewID() failed. User " + Player.ID + " is out of view ids, as all are used.");
+        throw new Exception("AllocateViewID() failed. User " + owner.ID + " is out of view ids, as all are used.");
     }
 
     /// <summary>
-    /// Makes a copy of the registered prefab in the room, its views given new ids of mine. As in
-    /// PUN, the ids are set on the prefab while it is copied, so the copy's scripts see them in Awake.
+    /// Makes a copy of the registered prefab in the room, its views given new ids of mine (or of the
+    /// bot whose Instantiate reaches this client). As in PUN, the ids are set on the prefab while it
+    /// is copied, so the copy's scripts see them in Awake.
     /// </summary>
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
+    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group) => Instantiate(Player, prefabName, position, rotation, group);
+
+    internal static GameObject Instantiate(NetworkPlayerRef owner, string prefabName, Vector3 position, Quaternion rotation, byte group)
     {
         GameObject prefab;
         if (Room == null || !PrefabCache.TryGetValue(prefabName, out prefab))
@@ -196,7 +201,7 @@ public static class NetworkClient2
         PhotonView[] views = prefab.GetComponentsInChildren<PhotonView>(true);
         foreach (PhotonView view in views)
         {
-            view.id = BHMHKKMGBDO();
+            view.id = AllocateViewID(owner);
             view.Group = group;
         }
         GameObject copy = (GameObject)Object.Instantiate(prefab, position, rotation);

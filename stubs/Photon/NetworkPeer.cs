@@ -3,7 +3,8 @@
 // Update sends them (SendOutgoingCommands); the in-process server handles them then, and its answers
 // and events wait for the next DispatchIncomingCommands, which applies them and tells the registered
 // scripts by message (OnJoinedRoom ...). The only client is this one; other players in rooms are the
-// ones this process adds (bots), which run no scripts, so what is sent to them goes nowhere.
+// ones this process adds (bots), which run no scripts, so what is sent to them goes nowhere; what a
+// bot's client would send (an Instantiate, a view's update) the host sends for it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -357,6 +358,18 @@ public class NetworkPeer
         }
     }
 
+    /// <summary>A bot's client instantiates a registered prefab: this client gets the copy, whose views are the bot's.</summary>
+    public GameObject Instantiate(NetworkPlayerRef bot, string prefabName, Vector3 position, Quaternion rotation)
+    {
+        return NetworkClient2.Instantiate(bot, prefabName, position, rotation, 0);
+    }
+
+    /// <summary>A bot's client sends its view's update: the view's scripts read these values, sent now.</summary>
+    public void Serialize(PhotonView view, params object[] values)
+    {
+        SerializeView(view, new PhotonSerializeStream(values), view.DGINHGFGADC);
+    }
+
     static ServerRoom RoomOf(NetworkPlayerRef player)
     {
         return rooms.Find(r => r.Players.Contains(player));
@@ -480,15 +493,19 @@ public class NetworkPeer
         }
         foreach (PhotonView view in PhotonView.Views.Values.Where(v => v != null && v.isMine && v.gameObject.activeInHierarchy).ToList())
         {
-            PhotonSerializeStream stream = new PhotonSerializeStream(true);
-            object[] call = { stream, new PhotonMessageInfo(LocalPlayer, ServerTime, view) };
-            foreach (MonoBehaviour script in view.GetComponents<MonoBehaviour>())
+            SerializeView(view, new PhotonSerializeStream(true), LocalPlayer);
+        }
+    }
+
+    static void SerializeView(PhotonView view, PhotonSerializeStream stream, NetworkPlayerRef sender)
+    {
+        object[] call = { stream, new PhotonMessageInfo(sender, ServerTime, view) };
+        foreach (MonoBehaviour script in view.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = script.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (m != null)
             {
-                MethodInfo m = script.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (m != null)
-                {
-                    Engine.Invoke(script, m, call);
-                }
+                Engine.Invoke(script, m, call);
             }
         }
     }

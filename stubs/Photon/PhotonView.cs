@@ -101,6 +101,12 @@ public class PhotonSerializeStream
         isWriting = write;
     }
 
+    /// <summary>A stream to read: the values another client's view wrote.</summary>
+    public PhotonSerializeStream(object[] values)
+    {
+        data.AddRange(values);
+    }
+
     public bool isWriting { get; private set; }
     public bool AGJCOPALPJP => isWriting;
 
