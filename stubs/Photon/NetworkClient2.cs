@@ -166,7 +166,7 @@ public static class NetworkClient2
     public static GameRoom EBLIKAPELGB => Room;
     public static bool InRoom => Room != null;
 
-    /// <summary>A view id of my own (or the owner's), not used by a view yet (PUN's AllocateViewID).</summary>
+    /// <summary>A view id of my own, not used by a view yet (PUN's AllocateViewID).</summary>
     public static int BHMHKKMGBDO() => AllocateViewID(Player);
 
     static int AllocateViewID(NetworkPlayerRef owner)
