@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Step = Tutorial_Manager.TriggerType;
 
-/// <summary>The host's bomb round (Defuse on PoolDay) and the tutorial of a first launch.</summary>
+/// <summary>The host's bomb rounds (Defuse) and the tutorial of a first launch.</summary>
 public class BombTutorialTests : Stage
 {
     /// <summary>Holds a touch control's axis for some frames, then lets go.</summary>
@@ -62,7 +62,8 @@ public class BombTutorialTests : Stage
         FirstLaunch();
         Tutorial_Manager tm = Tutorial_Manager.Instance;
         Transform player = RoomController.Instance.ourPlayer.transform, pointer = GameObject.Find("PointerOutOfView").transform;
-        Assert.Equal((Step.Start, 1f, Screen.width / 2f), (tm.CurrentTrigger, ScreenLocationIndicator.Instance.FadeProgress, pointer.position.x));
+        GameObject[] marks = Object.FindObjectsOfType<Tutorial_Trigger>().OrderBy(t => t.triggerType).Select(t => t.areaIndicator.gameObject).ToArray();
+        Assert.Equal((Step.Start, 1f, Screen.width / 2f, true, false), (tm.CurrentTrigger, ScreenLocationIndicator.Instance.FadeProgress, pointer.position.x, marks[0].activeSelf, marks[1].activeSelf));
         // Around the first target's area into the second's: out of order, not taken.
         Hold("Horizontal", 1f, () => player.position.x > 3f);
         Hold("Vertical", 1f, () => player.position.z > 16f);
@@ -73,6 +74,8 @@ public class BombTutorialTests : Stage
         Face(90f);
         Assert.Equal(Step.LookedAround, tm.CurrentTrigger);
         Face(0f);
+        // At "go ahead" the pointer is on the second target's mark, straight ahead, and the joystick shows.
+        Assert.Equal((false, true, true, true), (marks[0].activeSelf, marks[1].activeSelf, pointer.gameObject.activeSelf && Mathf.Abs(pointer.position.x - Screen.width / 2f) < 20f, RoomController.Instance.RoomHud.moveJoystick.activeSelf));
         Hold("Vertical", 1f, () => player.position.z > 16f);
         Assert.Equal(Step.ReachedSecondTarget, tm.CurrentTrigger);
         ShootAt(1f);
@@ -133,5 +136,26 @@ public class BombTutorialTests : Stage
         // The bomb (40 s) has gone off: the round is the Terrorists', and its planter beside it is killed.
         Assert.Equal((1, true, "0"), (PlayerStatManager.Instance.GetTeamRoundScore(2), room.ourPlayer.playerKilled, room.RoomHud.HPText.text));
         Assert.Equal(1100 + 3200, InGameDollarManager.Instance.DollarBalance - cash);
+    }
+
+    [Fact]
+    public void BotPlantsAtASiteThatTheCounterTerroristWalksToAndDefusesForHisSidesRoundAndPay()
+    {
+        Launch();
+        // A Defuse room of another player, joined as Counter-Terrorist; the bot's joining the Terrorists restarts the game with two players.
+        Host.Run("room Bombsite DEFUSE Dust2 10 1", "call MainMenuPanel.Click_ModeSelect", "call ModePanel.Click_RoomListButton", "frames 100",
+            "call RoomListPanel.Click_RoomListItem_JoinRoom Bombsite", "frames 60", "call RoomUI.Click_PauseMenu_CounterButton", "frames 150",
+            "bot Zed", "team Zed RedTeam", "frames 450", "plant Zed A");
+        RoomController room = RoomController.Instance;
+        Assert.True(GameObject.FindWithTag("C4") != null && PlayerPrefsStore.ActiveProfile == RoundPhase.Playing);
+        int cash = InGameDollarManager.Instance.DollarBalance;
+        // The Counter-Terrorist walks to site A until the bomb's trigger shows him the defuse button, and holds it.
+        Transform player = room.ourPlayer.transform;
+        System.Func<bool> defuseShown = () => Object.FindObjectsOfType<UnityEngine.UI.Image>().Any(i => i.name == "_defuseButton" && i.gameObject.activeInHierarchy);
+        Face(Yaw(-player.position.x, 20f - player.position.z));
+        Hold("Vertical", 1f, defuseShown);
+        Assert.True(defuseShown());
+        Host.Run("call DefuseUI.Click_DefuseButton true", "frames 160");
+        Assert.Equal((1, 0, 3200 + 1100), (PlayerStatManager.Instance.GetTeamRoundScore(1), PlayerStatManager.Instance.GetTeamRoundScore(2), InGameDollarManager.Instance.DollarBalance - cash));
     }
 }
