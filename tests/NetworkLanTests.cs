@@ -81,6 +81,9 @@ public class NetworkLanTests : Stage, System.IDisposable
         Engine.RunFrames(3);
         Assert.True(NetworkServer.active);
         Assert.True(GameObject.Find("LobbyPanel").activeSelf);
+        NetworkLobbyUIManager.Instance.OnClickReady();
+        Engine.RunFrames(3);
+        Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -99,6 +102,7 @@ public class NetworkLanTests : Stage, System.IDisposable
         Engine.RunFrames(3);
         Assert.False(NetworkServer.active);
         Assert.Null(NetworkManager.singleton);
+        Assert.True(CriStrike_MainMenu.Instance.mainMenuPanel);
 
         LanPanel().AutoJoin();
         Engine.RunFrames(40);
