@@ -417,6 +417,15 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
         base.OnServerDisconnect(conn);
     }
 
+    /// <summary>The host has gone, or refused this copy: the menu kept alive goes first, as stopping from
+    /// the lobby does, so that the offline scene's new menu is the one used.</summary>
+    public override void OnClientDisconnect(NetworkConnection conn)
+    {
+        if (CriStrike_MainMenu.Instance)
+            Destroy(CriStrike_MainMenu.Instance.gameObject);
+        base.OnClientDisconnect(conn);
+    }
+
     public PlayerNetworkHandlerUNET FindHandler(int playerID)
     {
         // This is a linear scan that returns the first handler with a matching id, or null if none

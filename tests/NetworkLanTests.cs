@@ -195,9 +195,8 @@ public class NetworkLanTests : Stage, System.IDisposable
         return new SecondCopy(DataPath + "-second");
     }
 
-    /// <summary>The second copy finds the host and joins, both lobbies show both players, both get ready
-    /// and the map loads in both. Returns the guest's name.</summary>
-    static string Join(SecondCopy copy)
+    /// <summary>The second copy searches, finds the host's broadcast and connects, while the host runs its frames.</summary>
+    static void Search(SecondCopy copy)
     {
         copy.Type("call NetworkLanPanelUIManager.AutoJoin");
         Engine.RunFrames(40);
@@ -205,6 +204,13 @@ public class NetworkLanTests : Stage, System.IDisposable
         Engine.RunFrames(3);
         copy.Type("frames 3");
         Engine.RunFrames(3);
+    }
+
+    /// <summary>The second copy finds the host and joins, both lobbies show both players, both get ready
+    /// and the map loads in both. Returns the guest's name.</summary>
+    static string Join(SecondCopy copy)
+    {
+        Search(copy);
         string joined = copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
         string host = PlayerProfile.Instance.PlayerName;
         Assert.Contains(host, joined);
@@ -271,6 +277,32 @@ public class NetworkLanTests : Stage, System.IDisposable
             GameNetworkManager.Instance.LeaveRoom();
             Engine.RunFrames(3);
             copy.Await(l => l.StartsWith("--- scene MainMenu"));
+        }
+    }
+
+    /// <summary>A copy back on the splash has loaded the offline scene; the new menu's shop shows its weapons.</summary>
+    [Fact]
+    public void AJoinerWhoseHostStopsHostingAndOneSearchingAfterTheGameBeganGetANewMenu()
+    {
+        using (var copy = Copy())
+        {
+            copy.Type("call SplashPanel.ContinueToLevelUp");
+            Search(copy);
+            copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
+            NetworkLobbyUIManager.Instance.Disconnect();
+            Engine.RunFrames(3);
+            copy.Await(l => l == "Canvas/SplashPanel");
+            copy.Type("call MainMenuPanel.Click_WeaponShop");
+            copy.Await(l => l == "Canvas/WeaponPanel: AK47 | M4");
+
+            LanPanel().HostButton();
+            Engine.RunFrames(3);
+            NetworkLobbyUIManager.Instance.OnClickReady();
+            Engine.RunFrames(3);
+            Search(copy);
+            copy.Await(l => l == "Canvas/SplashPanel");
+            Assert.DoesNotContain(copy.Type("frames 3"), l => l.StartsWith("Exception: "));
+            Assert.Equal("PoolDay", SceneManager.GetActiveScene().name);
         }
     }
 

@@ -3,7 +3,8 @@
 // processes the started manager reads each frame. The port is networkPort, or the setting UNET_PORT. The
 // lobby takes up to maxPlayers and spawns lobbyPlayerPrefab for each player that joins; when all are
 // ready the server loads playScene (SceneManager.LoadScene, whose builders the host registers) in every
-// client and spawns gamePlayerPrefab for each. A client whose host has gone stops.
+// client and spawns gamePlayerPrefab for each; once it has, a player who joins is refused. A client whose
+// host has gone stops.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -204,10 +205,10 @@ namespace UnityEngine.Networking
         readonly List<NetworkLobbyPlayer> slots = new List<NetworkLobbyPlayer>();
         readonly List<NetworkConnection> pending = new List<NetworkConnection>();
 
-        /// <summary>A player beyond the lobby's maximum is refused.</summary>
+        /// <summary>A player beyond the lobby's maximum, or one arriving once the play scene has loaded, is refused.</summary>
         public override void OnServerConnect(NetworkConnection conn)
         {
-            if (NetworkServer.connections.Count > maxPlayers)
+            if (NetworkServer.connections.Count > maxPlayers || SceneManager.GetActiveScene().name == playScene)
             {
                 conn.Disconnect();
             }
