@@ -5,14 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The match's HUD jobs on the host's scenes: the buy menu, grenades, the ping check, the win sound.</summary>
-public class MatchHudTests : Stage, System.IDisposable
+public class MatchHudTests : Stage
 {
-    void System.IDisposable.Dispose()
-    {
-        System.Environment.SetEnvironmentVariable("PHOTON_LATENCY", null);
-        Dispose();
-    }
-
     /// <summary>A returning player of level 4 (in his first games for the AI match) quick-plays that mode until its map loads.</summary>
     static RoomController QuickPlay(GameMode2 mode)
     {

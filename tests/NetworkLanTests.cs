@@ -10,11 +10,9 @@ using Xunit;
 
 public class NetworkLanTests : Stage, System.IDisposable
 {
-    /// <summary>The next test starts outside the LAN, on the default ports.</summary>
+    /// <summary>The next test starts outside the LAN.</summary>
     void System.IDisposable.Dispose()
     {
-        System.Environment.SetEnvironmentVariable("UNET_PORT", null);
-        System.Environment.SetEnvironmentVariable("UNET_DISCOVERY_PORT", null);
         NetworkManagerHandlerUNET.Instance?.StopHost();
         Dispose();
     }

@@ -73,6 +73,11 @@ public abstract class Stage : IDisposable
     public void Dispose()
     {
         Leave();
+        // The next test starts with the network settings at launch: no latency, the default LAN ports.
+        foreach (string setting in new[] { "PHOTON_LATENCY", "UNET_PORT", "UNET_DISCOVERY_PORT" })
+        {
+            Environment.SetEnvironmentVariable(setting, null);
+        }
         foreach (string axis in new[] { "Horizontal", "Vertical", "Mouse X", "Mouse Y", "Fire1" })
         {
             CF2Input.SetAxis(axis, 0f);
