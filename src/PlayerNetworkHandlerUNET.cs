@@ -69,7 +69,7 @@ public class PlayerNetworkHandlerUNET : NetworkBehaviour, IPlayerControl, IPlaye
     /// serialization does; the other copies take them.</summary>
     private void Update()
     {
-        if (!isLocalPlayer || !GetComponent<PlayerNetwork>().IsSpawned || Time.time < _nextMove)
+        if (!isLocalPlayer || Time.time < _nextMove || !GetComponent<PlayerNetwork>().IsSpawned)
             return;
         _nextMove = Time.time + kMoveInterval;
         Vector3 position = WeaponTransform.position, aim = CameraTransform.position + CameraTransform.forward * 100f;

@@ -183,10 +183,11 @@ public class RoomUI : MonoBehaviour {
   /// empty until the spots are reset; the grenade button hides when no picked grenade is left.
   /// </summary>
   void ThrowGrenade(string prefabName) {
-    GrenadeOpen picked = Array.Find(FindObjectsOfType<GrenadeOpen>(), g => !g.upGrenade);
+    GrenadeOpen[] spots = FindObjectsOfType<GrenadeOpen>();
+    GrenadeOpen picked = Array.Find(spots, g => !g.upGrenade);
     if (picked == null) { return; }
     picked.SealGrenade();
-    grenadeButton.SetActive(Array.Exists(FindObjectsOfType<GrenadeOpen>(), g => !g.upGrenade));
+    grenadeButton.SetActive(Array.Exists(spots, g => !g.upGrenade));
     Transform cam = rc.ourPlayer.PlayerCameraTransform;
     GameObject thrown = NetworkClient2.Instantiate(prefabName, cam.position + cam.forward, cam.rotation, 0);
     thrown.GetComponent<Rigidbody>().velocity = cam.forward * 15f;

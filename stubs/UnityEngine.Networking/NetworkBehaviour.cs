@@ -102,7 +102,7 @@ namespace UnityEngine.Networking
             }
             if (client.connection.socket != null)
             {
-                client.connection.Send(Message.Command, w => { w.Write(writer.ToArray().Length); w.Write(writer.ToArray()); });
+                client.connection.Send(Message.Command, w => w.WriteBlock(writer.ToArray()));
                 return;
             }
             Invoke(writer.ToArray(), NetworkServer.Find);
@@ -119,7 +119,7 @@ namespace UnityEngine.Networking
             {
                 Invoke(writer.ToArray(), id => view);
             }
-            NetworkServer.SendToRemote(Message.Rpc, w => { w.Write(writer.ToArray().Length); w.Write(writer.ToArray()); });
+            NetworkServer.SendToRemote(Message.Rpc, w => w.WriteBlock(writer.ToArray()));
         }
 
         /// <summary>Reads a message's header (size, type, hash, netId) and runs the method registered under
