@@ -421,8 +421,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     /// the lobby does, so that the offline scene's new menu is the one used.</summary>
     public override void OnClientDisconnect(NetworkConnection conn)
     {
-        if (CriStrike_MainMenu.Instance)
-            Destroy(CriStrike_MainMenu.Instance.gameObject);
+        Destroy(CriStrike_MainMenu.Instance.gameObject);
         base.OnClientDisconnect(conn);
     }
 

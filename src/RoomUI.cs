@@ -185,7 +185,7 @@ public class RoomUI : MonoBehaviour {
   void ThrowGrenade(string prefabName) {
     GrenadeOpen[] spots = FindObjectsOfType<GrenadeOpen>();
     GrenadeOpen picked = Array.Find(spots, g => !g.upGrenade);
-    if (picked == null) { return; }
+    if (picked == null) { grenadeButton.SetActive(false); return; }
     picked.SealGrenade();
     grenadeButton.SetActive(Array.Exists(spots, g => !g.upGrenade));
     Transform cam = rc.ourPlayer.PlayerCameraTransform;

@@ -14,11 +14,12 @@ public class HostInputTests : Stage
         Host.Run(rooms.Select(r => "room " + r).Concat(new[] { "call MainMenuPanel.Click_ModeSelect", "call ModePanel.Click_RoomListButton", "frames 100" }));
     }
 
-    /// <summary>In a match in the room of that name (and mode), added by another player, joined from the list, on the blue team.</summary>
+    /// <summary>In a match in the room of that name (and mode), added by another player after a first one, joined
+    /// by its row's Join in the list, on the blue team.</summary>
     static void Match(string name, string mode)
     {
-        RoomList(name + " " + mode + " Dust2 10 1");
-        Host.Run("call RoomListPanel.Click_RoomListItem_JoinRoom " + name, "frames 60", "call RoomUI.Click_PauseMenu_CounterButton", "frames 200");
+        RoomList("First FreeForAll Italy 10 1", name + " " + mode + " Dust2 10 1");
+        Host.Run("press Join " + name, "frames 60", "call RoomUI.Click_PauseMenu_CounterButton", "frames 200");
     }
 
     static string Text(string name)
@@ -53,7 +54,9 @@ public class HostInputTests : Stage
         Match("BotRoom", "TeamDeathmatch");
         Host.Run("bot Zed", "call Scoreboard.ChangeActivationAuto");
         Assert.Contains(NetworkClient2.FNFNHFGMCMP, p => p.NickName == "Zed");
-        Assert.Contains("Zed", Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Select(t => t.text).Aggregate("", (a, b) => a + b));
+        string log = Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Select(t => t.text).Aggregate("", (a, b) => a + b);
+        Assert.Contains("Zed", log);
+        Assert.Contains("<color=#000000>" + PlayerProfile.Instance.PlayerName + "</color>JoinedRoom", log);
         Assert.Equal("BotRoom - 2/10", Text("_textRoomInfo"));
         // The scoreboard, closed and opened again, counts one player less.
         Host.Run("leave Zed", "call Scoreboard.ChangeActivationAuto", "call Scoreboard.ChangeActivationAuto");

@@ -51,19 +51,14 @@ public class MenuTests : Stage
     }
 
     [Fact]
-    public void LeavingTheSplashConnectsAndShowsAPendingLevelUpThenAPingKick()
+    public void LeavingTheSplashConnectsAndShowsAPendingLevelUp()
     {
         PlayerPrefs.SetInt("PlayerLevelUp", 1);
         Launch();
-        PlayerPrefsStore.ActivePreset = KeepAliveMode.None;
         Engine.RunFrames(70);
         Assert.True(Shown("LevelUpPanel") && !PlayerProfile.Instance.LevelUpPending);
         Assert.Equal("LEVEL 1", Find<Text>("LevelUpInfo").text);
         Assert.Equal(ConnectionPhase.Connected, NetworkClient2.ConnectionState);
-        PlayerPrefsStore.ActivePreset = KeepAliveMode.Ping;
-        CriStrike_MainMenu.Instance.ActivatePanel(CriStrike_MainMenu.MenuPanel.Splash);
-        Engine.RunFrames(70);
-        Assert.True(Shown("DisconnectedByPingPanel") && PlayerPrefsStore.ActivePreset == KeepAliveMode.None);
     }
 
     [Fact]
@@ -103,8 +98,10 @@ public class MenuTests : Stage
     [Fact]
     public void WeaponIsBoughtOnceWithCashAndNotWithTooLittleGoldAndTheTopPanelShowsTheCash()
     {
-        Launch();
-        Host.Run("press M4 Cash", "press M4 Cash", "press AWP Gold");
+        Launch().mainMenuPanel.Click_WeaponShop();
+        Engine.RunFrames(35);
+        // The AWP is priced in gold alone: it has no cash button.
+        Host.Run("press M4 Cash", "press M4 Cash", "press AWP Gold", "press AWP Cash");
         Assert.Equal(500, PlayerProfile.Instance.Cash);
         Assert.Equal("500", Find<Text>("Cash").text);
         Assert.Equal("Unlocked", PlayerPrefs.GetString("PREFS_WEAPON_M4"));

@@ -254,20 +254,20 @@ public class NetworkLanTests : Stage, System.IDisposable
         }
     }
 
-    /// <summary>A copy back on the splash has loaded the offline scene; the new menu's shop shows its weapons.</summary>
     [Fact]
     public void AJoinerWhoseHostStopsHostingAndOneSearchingAfterTheGameBeganGetANewMenu()
     {
+        // A copy back on the splash has loaded the offline scene; the new menu's shop shows its weapons.
         using (var copy = Copy())
         {
-            copy.Type("call SplashPanel.ContinueToLevelUp");
+            copy.Type("frames 70");
             Search(copy);
             copy.Await(l => l.StartsWith("LobbyCanvas/LobbyPanel: ") && l.Contains("|"));
             NetworkLobbyUIManager.Instance.Disconnect();
             Engine.RunFrames(3);
             copy.Await(l => l == "Canvas/SplashPanel");
             copy.Type("call MainMenuPanel.Click_WeaponShop");
-            copy.Await(l => l == "Canvas/WeaponPanel: AK47 | M4");
+            copy.Await(l => l == "Canvas/WeaponPanel: AK47 | M4 | M4 Cash | AWP Gold");
 
             LanPanel().HostButton();
             Engine.RunFrames(3);

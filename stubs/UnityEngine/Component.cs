@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         GameObject owner;
         internal bool awoken;
+        internal long wakeOrder;
 
         internal void AttachTo(GameObject go)
         {

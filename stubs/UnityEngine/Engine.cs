@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+        static long wakes;
 
         internal class Routine
         {
@@ -49,12 +50,13 @@ namespace UnityEngine
             return objects.Where(o => !o.destroyed).ToList();
         }
 
-        /// <summary>Runs one frame: Start where due, FixedUpdate, Update, coroutines and Invoke calls,
-        /// LateUpdate, end-of-frame coroutines, then destruction and a pending scene load.</summary>
+        /// <summary>Runs one frame: Start where due (in the order the scripts woke), FixedUpdate, Update,
+        /// coroutines and Invoke calls, LateUpdate, end-of-frame coroutines, then destruction and a pending
+        /// scene load.</summary>
         public static void RunFrame()
         {
             Time.Advance();
-            foreach (Behaviour b in Live().Where(b => !b.started))
+            foreach (Behaviour b in Live().Where(b => !b.started).OrderBy(b => b.wakeOrder))
             {
                 if (!b.started && b.isActiveAndEnabled && !b.destroyed)
                 {
@@ -341,6 +343,7 @@ namespace UnityEngine
             if (!c.awoken)
             {
                 c.awoken = true;
+                c.wakeOrder = ++wakes;
                 Call(c, "Awake");
             }
             if (c is Behaviour b && b.enabled && !b.enableNotified && b.gameObject.activeInHierarchy)

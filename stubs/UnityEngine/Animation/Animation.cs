@@ -52,14 +52,12 @@ namespace UnityEngine
 
         public AnimationClip clip { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
         public AnimationState this[string name] => State(name);
 
         /// <summary>The default clip plays from its start each time the object is shown.</summary>
         void OnEnable()
         {
-            if (playAutomatically && clip != null)
+            if (clip != null)
             {
                 Rewind(clip.name);
                 Play(clip.name);
