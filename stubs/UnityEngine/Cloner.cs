@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 var cc = (Component)c.CloneRaw();
                 cc.AttachTo(go);
-                cc.awoken = false;
+                cc.wakeOrder = 0;
                 if (cc is Behaviour b)
                 {
                     b.started = false;

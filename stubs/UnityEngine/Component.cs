@@ -8,8 +8,9 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject owner;
-        internal bool awoken;
+        // Which Awake this was among all (0 before it wakes): Start runs in that order.
         internal long wakeOrder;
+        internal bool awoken => wakeOrder > 0;
 
         internal void AttachTo(GameObject go)
         {

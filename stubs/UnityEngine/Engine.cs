@@ -342,7 +342,6 @@ namespace UnityEngine
             }
             if (!c.awoken)
             {
-                c.awoken = true;
                 c.wakeOrder = ++wakes;
                 Call(c, "Awake");
             }
