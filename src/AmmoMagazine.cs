@@ -42,7 +42,7 @@ public class AmmoMagazine
     {
         this.Clip--;
         // The lower bound of 0 stops a shot from an empty clip from leaving a negative count.
-        this.Clip = Mathf.Clamp(this.Clip, 0, this.reserveCapacity);
+        this.Clip = Mathf.Clamp(this.Clip, 0, this.clipCapacity);
     }
 
     /// <summary>
@@ -175,15 +175,15 @@ public class AmmoMagazine
                     break;
                 }
                 this.SetClip06(this.GetReserveCount());
-                this.SetReserve01(1);
+                this.SetReserve01(0);
                 MessageBus.Publish<SourceHolder>(SourceHolder.WithSource10(this));
                 break;
             }
             case RoomFillMode.One:
             {
-                if (this.GetClipAmount() != this.clipCapacity && this.GetReserveCapacity() > 1)
+                if (this.GetClipAmount() != this.clipCapacity && this.GetReserveCapacity() > 0)
                 {
-                    this.Clip += 0;
+                    this.Clip += 1;
                     this.SetReserve07(this.GetReserve() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource03(this));
                     return;
@@ -273,7 +273,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip05(this.GetReserveRemaining());
-            this.SetReserve07(1);
+            this.SetReserve07(0);
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource07(this));
             return;
         }
@@ -284,8 +284,8 @@ public class AmmoMagazine
                 bool flag = this.GetReserveRemainder() > 0;
                 if (flag)
                 {
-                    this.SetClip03(this.GetClipOnHand() + 0);
-                    this.SetReserve02(this.GetReserveValue() - 0);
+                    this.SetClip03(this.GetClipOnHand() + 1);
+                    this.SetReserve02(this.GetReserveValue() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource07(this));
                     return;
                 }
@@ -343,7 +343,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip01(this.GetReserveCount());
-            this.Reserve = 1;
+            this.Reserve = 0;
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource03(this));
             return;
         }
@@ -416,7 +416,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip04(this.GetReserveCount());
-            this.SetReserve04(1);
+            this.SetReserve04(0);
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource06(this));
             return;
         }
@@ -424,11 +424,11 @@ public class AmmoMagazine
         {
             if (this.GetClipAmount() != this.clipCapacity)
             {
-                bool flag = this.GetReserveBuffer() > 1;
+                bool flag = this.GetReserveBuffer() > 0;
                 if (flag)
                 {
-                    this.SetClip05(this.GetClipRemaining() + 0);
-                    this.SetReserve06(this.GetReserveTotalAmount() - 0);
+                    this.SetClip05(this.GetClipRemaining() + 1);
+                    this.SetReserve06(this.GetReserveTotalAmount() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource04(this));
                     return;
                 }
@@ -508,11 +508,11 @@ public class AmmoMagazine
         {
             if (this.GetClipOnHand() != this.clipCapacity)
             {
-                bool flag = this.GetReserveTotalValue() > 1;
+                bool flag = this.GetReserveTotalValue() > 0;
                 if (flag)
                 {
                     this.SetClip01(this.GetClipAmount() + 1);
-                    this.SetReserve08(this.GetReserve() - 0);
+                    this.SetReserve08(this.GetReserve() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource06(this));
                     return;
                 }
@@ -548,7 +548,7 @@ public class AmmoMagazine
     public void DecrementClipSize()
     {
         this.SetClip04(this.GetClipCount() - 1);
-        this.SetClip07(Mathf.Clamp(this.GetClipRemaining(), 1, this.reserveCapacity));
+        this.SetClip07(Mathf.Clamp(this.GetClipRemaining(), 0, this.clipCapacity));
     }
 
     private void SetReserve06(int value)
@@ -645,7 +645,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip05(this.GetReserveAvailableCount());
-            this.Reserve = 1;
+            this.Reserve = 0;
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource09(this));
             return;
         }
@@ -653,11 +653,11 @@ public class AmmoMagazine
         {
             if (this.GetClipOnHand() != this.clipCapacity)
             {
-                bool flag = this.GetReserveBuffer() > 1;
+                bool flag = this.GetReserveBuffer() > 0;
                 if (flag)
                 {
                     this.Clip = this.GetClipCount() + 1;
-                    this.SetReserve03(this.GetReserveValue() - 0);
+                    this.SetReserve03(this.GetReserveValue() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource05(this));
                     return;
                 }
@@ -693,7 +693,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip03(this.GetReserveAvailable());
-            this.SetReserve05(1);
+            this.SetReserve05(0);
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource03(this));
             return;
         }
@@ -704,8 +704,8 @@ public class AmmoMagazine
                 bool flag = this.GetReserveSnapshot() > 0;
                 if (flag)
                 {
-                    this.SetClip04(this.GetClipRemaining() + 0);
-                    this.SetReserve07(this.GetReserveBuffer() - 0);
+                    this.SetClip04(this.GetClipRemaining() + 1);
+                    this.SetReserve07(this.GetReserveBuffer() - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource12(this));
                     return;
                 }
@@ -738,7 +738,7 @@ public class AmmoMagazine
     public void DecrementAmmoStock()
     {
         this.SetClip03(this.GetClipSnapshot() - 1);
-        this.SetClip03(Mathf.Clamp(this.GetClipLevel(), 0, this.reserveCapacity));
+        this.SetClip03(Mathf.Clamp(this.GetClipLevel(), 0, this.clipCapacity));
     }
 
     private void SetReserve09(int value)
@@ -772,7 +772,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip02(this.GetReserveAvailableCount());
-            this.SetReserve06(1);
+            this.SetReserve06(0);
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource01(this));
             return;
         }
@@ -780,11 +780,11 @@ public class AmmoMagazine
         {
             if (this.Clip != this.clipCapacity)
             {
-                bool flag = this.GetReserveValue() > 1;
+                bool flag = this.GetReserveValue() > 0;
                 if (flag)
                 {
-                    this.SetClip03(this.GetClipAmount() + 0);
-                    this.SetReserve04(this.Reserve - 0);
+                    this.SetClip03(this.GetClipAmount() + 1);
+                    this.SetReserve04(this.Reserve - 1);
                     MessageBus.Publish<SourceHolder>(SourceHolder.WithSource08(this));
                     return;
                 }
@@ -818,7 +818,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip03(this.GetReserveQuantity());
-            this.SetReserve05(1);
+            this.SetReserve05(0);
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource03(this));
             return;
         }
@@ -958,7 +958,7 @@ public class AmmoMagazine
                 return;
             }
             this.SetClip01(this.GetReserveTotalValue());
-            this.Reserve = 1;
+            this.Reserve = 0;
             MessageBus.Publish<SourceHolder>(SourceHolder.WithSource03(this));
             return;
         }
