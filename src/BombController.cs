@@ -37,7 +37,7 @@ public class BombController : Photon.MonoBehaviour {
 
 		t = gameObject.transform;
 
-		t.rotation = Quaternion.Euler (0, t.rotation.y, 0);
+		t.rotation = Quaternion.Euler (0, t.eulerAngles.y, 0);
 
 		View.Group = 166;
 
@@ -104,7 +104,7 @@ public class BombController : Photon.MonoBehaviour {
 			Destroy (gameObject, 2.75f);
 		}
 
-		gameObject.transform.rotation = Quaternion.Euler( 0, gameObject.transform.rotation.y, 0);
+		gameObject.transform.rotation = Quaternion.Euler( 0, gameObject.transform.eulerAngles.y, 0);
 	}
 
 	IEnumerator blinkC4(float red, float blue) {
