@@ -196,17 +196,17 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     pixelOffset.x = -pixelOffset.x;
     return;
     }
-    // This variant replaces x with its own fixed value rather than 0. For centre anchors, the
-    // final x therefore depends on which position setter ran.
+    // Centre anchors set x to 0, as in NormalizeOffset, so the anchor alone centres the label
+    // horizontally.
     case LabelAnchor.UpperCenter:
     {
     pixelOffset.y = -pixelOffset.y;
-    pixelOffset.x = 1588f;
+    pixelOffset.x = 0f;
     return;
     }
     case LabelAnchor.LowerCenter:
     {
-    pixelOffset.x = 841f;
+    pixelOffset.x = 0f;
     return;
     }
     default:
@@ -277,18 +277,18 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject ( Anchor.ToString (), typeof ( RectTransform ) );
     containerTransform = container.GetComponent < RectTransform >();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)7;
-    sizeFitter.verticalFit = (ContentSizeFitter.FitMode)6;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+    sizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     // Layer and tag are copied from the parent, so cameras culling by layer, and lookups by tag,
     // treat the label like the overlay that owns it.
     container.layer = ParentObject.layer;
     container.tag = ParentObject.tag;
-    // Passing true keeps the world position, so Unity adjusts the local values for the parent's
-    // transform. ApplyAnchor overwrites the position afterwards.
-    container.transform.SetParent(ParentObject.transform,true);
+    // Passing false keeps the local values, so the label inherits the parent's transform, scale
+    // included. ApplyAnchor overwrites the position afterwards.
+    container.transform.SetParent(ParentObject.transform,false);
     uiTextObject = new GameObject("Special Weapon",typeof(Text));
-    uiTextObject.transform.SetParent(container.transform,true);
+    uiTextObject.transform.SetParent(container.transform,false);
     uiText = uiTextObject.GetComponent <Text>();
     // Overflow on both axes stops the Text from clipping or wrapping. The fitter on the container
     // then grows the box to fit the text.
@@ -338,8 +338,8 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     UpdateOutline();
     }
     /// <summary>
-    /// Same steps as SetPosition, using a different normaliser. Only the x value for centre anchors
-    /// differs.
+    /// Same steps as SetPosition, using a different normaliser. Centre anchors get x = 0 in
+    /// both.
     /// </summary>
     internal void MovePosition( Vector2 offset ) {
     pixelOffset = offset;
@@ -453,7 +453,7 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject(Anchor.ToString(), typeof ( RectTransform ));
     containerTransform = container.GetComponent<RectTransform>();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)7;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
     sizeFitter.verticalFit = ContentSizeFitter.FitMode.MinSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     container.layer = ParentObject.layer;
@@ -476,7 +476,7 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     {
     uiText.text = TextBuilder.ToString();
     SyncBackground();
-    IsDirty = true;
+    IsDirty = false;
     }
     TextBuilder.Length = 0;
     }
@@ -515,14 +515,14 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject ( Anchor.ToString (), typeof ( RectTransform ) );
     containerTransform = container.GetComponent < RectTransform >();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)5;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
     sizeFitter.verticalFit = ContentSizeFitter.FitMode.MinSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     container.layer = ParentObject.layer;
     container.tag = ParentObject.tag;
     container.transform.SetParent(ParentObject.transform,false);
     uiTextObject = new GameObject("GameState",typeof(Text));
-    uiTextObject.transform.SetParent(container.transform,true);
+    uiTextObject.transform.SetParent(container.transform,false);
     uiText = uiTextObject.GetComponent <Text>();
     uiText.horizontalOverflow = HorizontalWrapMode.Overflow;
     uiText.verticalOverflow = VerticalWrapMode.Truncate;
@@ -589,12 +589,12 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject ( Anchor.ToString (), typeof ( RectTransform ) );
     containerTransform = container.GetComponent < RectTransform >();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)8;
-    sizeFitter.verticalFit = (ContentSizeFitter.FitMode)4;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+    sizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     container.layer = ParentObject.layer;
     container.tag = ParentObject.tag;
-    container.transform.SetParent(ParentObject.transform,true);
+    container.transform.SetParent(ParentObject.transform,false);
     uiTextObject = new GameObject(", our prefix is ",typeof(Text));
     uiTextObject.transform.SetParent(container.transform,false);
     uiText = uiTextObject.GetComponent <Text>();
@@ -827,12 +827,12 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     case LabelAnchor.UpperCenter:
     {
     pixelOffset.y = -pixelOffset.y;
-    pixelOffset.x = 1090f;
+    pixelOffset.x = 0f;
     return;
     }
     case LabelAnchor.LowerCenter:
     {
-    pixelOffset.x = 644;
+    pixelOffset.x = 0f;
     return;
     }
     default:
@@ -942,14 +942,14 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject ( Anchor.ToString (), typeof ( RectTransform ) );
     containerTransform = container.GetComponent < RectTransform >();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)4;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
     sizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     container.layer = ParentObject.layer;
     container.tag = ParentObject.tag;
     container.transform.SetParent(ParentObject.transform,false);
     uiTextObject = new GameObject("Breadmaker",typeof(Text));
-    uiTextObject.transform.SetParent(container.transform,true);
+    uiTextObject.transform.SetParent(container.transform,false);
     uiText = uiTextObject.GetComponent <Text>();
     uiText.horizontalOverflow = HorizontalWrapMode.Wrap;
     uiText.verticalOverflow = VerticalWrapMode.Truncate;
@@ -967,7 +967,7 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     UpdateBackground();
     IsDirty = false;
     }
-    TextBuilder.Length = 1;
+    TextBuilder.Length = 0;
     }
     else
     {
@@ -1148,8 +1148,8 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     container = new GameObject ( Anchor.ToString (), typeof ( RectTransform ) );
     containerTransform = container.GetComponent < RectTransform >();
     sizeFitter = container.AddComponent<ContentSizeFitter>();
-    sizeFitter.horizontalFit = (ContentSizeFitter.FitMode)7;
-    sizeFitter.verticalFit = (ContentSizeFitter.FitMode)6;
+    sizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+    sizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
     layoutGroup = container.AddComponent<HorizontalLayoutGroup>();
     container.layer = ParentObject.layer;
     container.tag = ParentObject.tag;
@@ -1171,7 +1171,7 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     {
     uiText.text = TextBuilder.ToString();
     UpdateBackgroundImage();
-    IsDirty = true;
+    IsDirty = false;
     }
     TextBuilder.Length = 0;
     }
@@ -1317,12 +1317,12 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     case LabelAnchor.UpperCenter:
     {
     pixelOffset.y = -pixelOffset.y;
-    pixelOffset.x = 1417;
+    pixelOffset.x = 0f;
     return;
     }
     case LabelAnchor.LowerCenter:
     {
-    pixelOffset.x = 1074;
+    pixelOffset.x = 0f;
     return;
     }
     default:
@@ -1484,12 +1484,12 @@ namespace CodeStage.AdvancedFPSCounter.Labels {
     case LabelAnchor.UpperCenter:
     {
     pixelOffset.y = -pixelOffset.y;
-    pixelOffset.x = 1825f;
+    pixelOffset.x = 0f;
     return;
     }
     case LabelAnchor.LowerCenter:
     {
-    pixelOffset.x = 481;
+    pixelOffset.x = 0f;
     return;
     }
     default:
