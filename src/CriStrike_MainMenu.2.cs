@@ -62,6 +62,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
     void OnDestroy()
     {
         SceneManager.sceneLoaded -= OnTutorialSceneLoaded;
+        SceneManager.sceneLoaded -= OnOnlineSceneLoaded;
     }
 
     /// <summary>
@@ -471,48 +472,46 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 	#region Public Methods
 
 	/// <summary>
-	/// Each panel is active only when its state matches, and several panels share one state
-	/// (RoomCreate shows three). tpWeaponCamera may be unassigned. Every other panel reference must
-	/// be set. The information box is always hidden here.
+	/// Each panel is active only when its state matches, as in ActivatePanel. tpWeaponCamera may be
+	/// unassigned. Every other panel reference must be set. The information box is always hidden here.
 	/// </summary>
 	public void ShowMenuScreen(MenuPanel panel)
 	{
 		splashPanel.SetActive(panel == MenuPanel.Splash);
 		mainMenuPanel.gameObject.SetActive(panel == MenuPanel.MainMenu);
-		weaponPanel.gameObject.SetActive(panel == MenuPanel.NameTutorial);
+		weaponPanel.gameObject.SetActive(panel == MenuPanel.Weapon);
 		if (tpWeaponCamera != null) {
-			tpWeaponCamera.SetActive(panel == MenuPanel.MainMenu);
+			tpWeaponCamera.SetActive(panel == MenuPanel.Weapon);
 		}
-		modePanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
-		optionsPanel.gameObject.SetActive(panel == MenuPanel.DisconnectedByPing);
+		modePanel.gameObject.SetActive(panel == MenuPanel.Mode);
+		optionsPanel.gameObject.SetActive(panel == MenuPanel.Options);
 		roomCreatePanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
-		levelUpPanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
-		tutorialPanel1.SetActive(panel == MenuPanel.DisconnectedByPing);
-		tutorialPanel2.SetActive(panel == MenuPanel.Options);
-		_disconnectedByPingPanel.SetActive(panel == MenuPanel.MainMenu);
+		levelUpPanel.gameObject.SetActive(panel == MenuPanel.LevelUp);
+		tutorialPanel1.SetActive(panel == MenuPanel.NameTutorial);
+		tutorialPanel2.SetActive(panel == MenuPanel.NameTutorial);
+		_disconnectedByPingPanel.SetActive(panel == MenuPanel.DisconnectedByPing);
 		roomListPanel.gameObject.SetActive(panel == MenuPanel.RoomList);
 		_informationBox.SetActive(false);
 	}
 
 	/// <summary>
-	/// Same pattern with a different state-to-panel mapping. Here the information box is always
-	/// shown.
+	/// Same mapping, but here the information box is always shown.
 	/// </summary>
 	public void ShowSecondaryMenuScreen(MenuPanel panel)
 	{
-		splashPanel.SetActive(panel == MenuPanel.MainMenu);
-		mainMenuPanel.gameObject.SetActive(panel == MenuPanel.Splash);
-		weaponPanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
+		splashPanel.SetActive(panel == MenuPanel.Splash);
+		mainMenuPanel.gameObject.SetActive(panel == MenuPanel.MainMenu);
+		weaponPanel.gameObject.SetActive(panel == MenuPanel.Weapon);
 		if (tpWeaponCamera != null) {
-			tpWeaponCamera.SetActive(panel == MenuPanel.Options);
+			tpWeaponCamera.SetActive(panel == MenuPanel.Weapon);
 		}
 		modePanel.gameObject.SetActive(panel == MenuPanel.Mode);
-		optionsPanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
-		roomCreatePanel.gameObject.SetActive(panel == MenuPanel.Mode);
-		levelUpPanel.gameObject.SetActive(panel == MenuPanel.Weapon);
+		optionsPanel.gameObject.SetActive(panel == MenuPanel.Options);
+		roomCreatePanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
+		levelUpPanel.gameObject.SetActive(panel == MenuPanel.LevelUp);
 		tutorialPanel1.SetActive(panel == MenuPanel.NameTutorial);
-		tutorialPanel2.SetActive(panel == MenuPanel.LevelUp);
-		_disconnectedByPingPanel.SetActive(panel == MenuPanel.Options);
+		tutorialPanel2.SetActive(panel == MenuPanel.NameTutorial);
+		_disconnectedByPingPanel.SetActive(panel == MenuPanel.DisconnectedByPing);
 		roomListPanel.gameObject.SetActive(panel == MenuPanel.RoomList);
 		_informationBox.SetActive(true);
 	}
