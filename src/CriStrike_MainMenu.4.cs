@@ -332,8 +332,8 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			{
 				Transform spawnPoint = photonCommunicatorPoints.Find(" = ");
 				roomControllerUr.tutorialSpawnPoint = spawnPoint;
-				roomControllerUr.IsTutorialRoom = false;
-				PlayerPrefsStore.IsRoomReady = false;
+				roomControllerUr.IsTutorialRoom = true;
+				PlayerPrefsStore.IsRoomReady = true;
 			}
 
 			Destroy(base.gameObject);
@@ -414,7 +414,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	public void HideTutorialPanels2()
 	{
-		for (int i = 1; i < tutorialPanels3.Length; i++)
+		for (int i = 0; i < tutorialPanels3.Length; i++)
 		{
 			tutorialPanels3[i].SetActive(false);
 		}
@@ -725,7 +725,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			{
 				Transform spawnPoint = photonCommunicatorPoints.Find("Received event Leave for unknown player ID: {0}");
 				roomControllerKn.tutorialSpawnPoint = spawnPoint;
-				roomControllerKn.IsTutorialRoom = false;
+				roomControllerKn.IsTutorialRoom = true;
 				PlayerPrefsStore.IsRoomReady = true;
 			}
 
@@ -766,21 +766,21 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	public void ActivatePanel2(MenuPanel panel)
 	{
-		splashPanel.SetActive(panel == MenuPanel.MainMenu);
-		mainMenuPanel.gameObject.SetActive(panel == MenuPanel.Splash);
-		weaponPanel.gameObject.SetActive(panel == MenuPanel.MainMenu);
+		splashPanel.SetActive(panel == MenuPanel.Splash);
+		mainMenuPanel.gameObject.SetActive(panel == MenuPanel.MainMenu);
+		weaponPanel.gameObject.SetActive(panel == MenuPanel.Weapon);
 		if (tpWeaponCamera != null)
 		{
-			tpWeaponCamera.SetActive(panel == MenuPanel.MainMenu);
+			tpWeaponCamera.SetActive(panel == MenuPanel.Weapon);
 		}
 
-		modePanel.gameObject.SetActive(panel == MenuPanel.Options);
-		optionsPanel.gameObject.SetActive(panel == MenuPanel.MainMenu);
-		roomCreatePanel.gameObject.SetActive(panel == MenuPanel.LevelUp);
-		levelUpPanel.gameObject.SetActive(panel == MenuPanel.DisconnectedByPing);
+		modePanel.gameObject.SetActive(panel == MenuPanel.Mode);
+		optionsPanel.gameObject.SetActive(panel == MenuPanel.Options);
+		roomCreatePanel.gameObject.SetActive(panel == MenuPanel.RoomCreate);
+		levelUpPanel.gameObject.SetActive(panel == MenuPanel.LevelUp);
 		tutorialPanel1.SetActive(panel == MenuPanel.NameTutorial);
-		tutorialPanel2.SetActive(panel == MenuPanel.MainMenu);
-		_disconnectedByPingPanel.SetActive(panel == MenuPanel.Weapon);
+		tutorialPanel2.SetActive(panel == MenuPanel.NameTutorial);
+		_disconnectedByPingPanel.SetActive(panel == MenuPanel.DisconnectedByPing);
 		roomListPanel.gameObject.SetActive(panel == MenuPanel.RoomList);
 		_informationBox.SetActive(true);
 	}
