@@ -34,7 +34,10 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         {
             NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.CurrentLabel);
         }
-        yield return null;
+        while (!NetworkClient2.IsReady2)
+        {
+            yield return null;
+        }
         currentPing = NetworkClient2.GetPing();
         // At most 25 polls; stops early once two or more entries arrive, otherwise keeps the last
         // list.
@@ -43,7 +46,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             entries = NetworkClient2.GetRoomList();
             if (entries.Length < 2)
             {
-                yield return new WaitForSeconds(421);
+                yield return null;
             }
             else
             {
