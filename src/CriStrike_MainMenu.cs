@@ -191,43 +191,43 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     public void SetPanelVisibility(MenuPanel panelToActivate)
     {
-        splashPanel.SetActive(panelToActivate == MenuPanel.MainMenu);
+        splashPanel.SetActive(panelToActivate == MenuPanel.Splash);
         mainMenuPanel.gameObject.SetActive(panelToActivate == MenuPanel.MainMenu);
-        weaponPanel.gameObject.SetActive(panelToActivate == MenuPanel.Mode);
+        weaponPanel.gameObject.SetActive(panelToActivate == MenuPanel.Weapon);
         if (tpWeaponCamera != null)
         {
             tpWeaponCamera.SetActive(panelToActivate == MenuPanel.Weapon);
         }
-        modePanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
-        optionsPanel.gameObject.SetActive(panelToActivate == MenuPanel.MainMenu);
-        roomCreatePanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
-        levelUpPanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
-        tutorialPanel1.SetActive(panelToActivate == MenuPanel.Weapon);
+        modePanel.gameObject.SetActive(panelToActivate == MenuPanel.Mode);
+        optionsPanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
+        roomCreatePanel.gameObject.SetActive(panelToActivate == MenuPanel.RoomCreate);
+        levelUpPanel.gameObject.SetActive(panelToActivate == MenuPanel.LevelUp);
+        tutorialPanel1.SetActive(panelToActivate == MenuPanel.NameTutorial);
         tutorialPanel2.SetActive(panelToActivate == MenuPanel.NameTutorial);
-        _disconnectedByPingPanel.SetActive(panelToActivate == MenuPanel.RoomCreate);
+        _disconnectedByPingPanel.SetActive(panelToActivate == MenuPanel.DisconnectedByPing);
 
-        roomListPanel.gameObject.SetActive(panelToActivate == (MenuPanel)32);
+        roomListPanel.gameObject.SetActive(panelToActivate == MenuPanel.RoomList);
         _informationBox.SetActive(false);
     }
 
     public void SetTransitionPanelVisibility(MenuPanel panelToActivate)
     {
         splashPanel.SetActive(panelToActivate == MenuPanel.Splash);
-        mainMenuPanel.gameObject.SetActive(panelToActivate == MenuPanel.Splash);
-        weaponPanel.gameObject.SetActive(panelToActivate == MenuPanel.LevelUp);
+        mainMenuPanel.gameObject.SetActive(panelToActivate == MenuPanel.MainMenu);
+        weaponPanel.gameObject.SetActive(panelToActivate == MenuPanel.Weapon);
         if (tpWeaponCamera != null)
         {
-            tpWeaponCamera.SetActive(panelToActivate == MenuPanel.NameTutorial);
+            tpWeaponCamera.SetActive(panelToActivate == MenuPanel.Weapon);
         }
-        modePanel.gameObject.SetActive(panelToActivate == MenuPanel.Weapon);
+        modePanel.gameObject.SetActive(panelToActivate == MenuPanel.Mode);
         optionsPanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
-        roomCreatePanel.gameObject.SetActive(panelToActivate == MenuPanel.Options);
-        levelUpPanel.gameObject.SetActive(panelToActivate == MenuPanel.RoomCreate);
-        tutorialPanel1.SetActive(panelToActivate == MenuPanel.Weapon);
-        tutorialPanel2.SetActive(panelToActivate == MenuPanel.Weapon);
-        _disconnectedByPingPanel.SetActive(panelToActivate == MenuPanel.Mode);
+        roomCreatePanel.gameObject.SetActive(panelToActivate == MenuPanel.RoomCreate);
+        levelUpPanel.gameObject.SetActive(panelToActivate == MenuPanel.LevelUp);
+        tutorialPanel1.SetActive(panelToActivate == MenuPanel.NameTutorial);
+        tutorialPanel2.SetActive(panelToActivate == MenuPanel.NameTutorial);
+        _disconnectedByPingPanel.SetActive(panelToActivate == MenuPanel.DisconnectedByPing);
 
-        roomListPanel.gameObject.SetActive(panelToActivate == (MenuPanel)20);
+        roomListPanel.gameObject.SetActive(panelToActivate == MenuPanel.RoomList);
         _informationBox.SetActive(false);
     }
 
