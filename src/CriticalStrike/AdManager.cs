@@ -171,7 +171,7 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.DefaultRoundActive;
             }
             else if (GameNetworkManager.Instance != null)
             {
@@ -240,7 +240,7 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.DefaultRoundActive;
             }
             else if (GameNetworkManager.Instance != null)
             {
