@@ -299,13 +299,25 @@ namespace DalroNix
             switch (Kind)
             {
                 case JsonKind.Array:
-                    return ArrayItems.GetHashCode();
+                    int arrayHash = 17;
+                    foreach (JsonValue item in ArrayItems)
+                    {
+                        arrayHash = unchecked(arrayHash * 31 + item.GetHashCode());
+                    }
+                    return arrayHash;
                 case JsonKind.Boolean:
                     return AsBoolean.GetHashCode();
                 case JsonKind.Null:
                     return 0;
                 case JsonKind.Object:
-                    return ObjectMembers.GetHashCode();
+                    // Order-independent, and built from values only so that it agrees with Equals
+                    // whatever key comparer the dictionaries use.
+                    int objectHash = ObjectMembers.Count;
+                    foreach (KeyValuePair<string, JsonValue> member in ObjectMembers)
+                    {
+                        objectHash = unchecked(objectHash + member.Value.GetHashCode());
+                    }
+                    return objectHash;
                 case JsonKind.String:
                     return AsString.GetHashCode();
                 // Picks the same field that NumbersEqual compares, so numbers that compare equal
