@@ -553,9 +553,12 @@ public class DefuseGameMode : GameModeBase
                 {
                     // If the planted reference is gone, the bomb is found by its "C4" tag instead.
                     var tempC4 = GameObject.FindGameObjectWithTag("C4");
-                    _defuseInfo[1] = tempC4.transform.position.x;
-                    _defuseInfo[2] = tempC4.transform.position.y;
-                    _defuseInfo[3] = tempC4.transform.position.z;
+                    if (tempC4 != null)
+                    {
+                        _defuseInfo[1] = tempC4.transform.position.x;
+                        _defuseInfo[2] = tempC4.transform.position.y;
+                        _defuseInfo[3] = tempC4.transform.position.z;
+                    }
                 }
             }
             // The holder and, after a plant, the bomb position are sent for the actor that raised
