@@ -46,7 +46,7 @@ public class DefuseUI : MonoBehaviour
         }
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         MessageBus.Unsubscribe<DefaultInstances>(OnActiveWeaponChanged);
         MessageBus.Unsubscribe<ResourceIndex>(ResetDefuseStatus);
