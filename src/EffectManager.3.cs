@@ -26,16 +26,16 @@ public partial class EffectManager : MonoBehaviour
             // Wraps to slot 0 after the last slot, so the pool is reused in a ring.
             if (bulletTraceIndex == _effectManagerSettings.BulletTraceMaxAmount) bulletTraceIndex = 0;
 
-            bulletTraces[SlotIndex].positionCount = 5;
-            bulletTraces[SlotIndex].SetPosition(1, Origin);
+            bulletTraces[SlotIndex].positionCount = 2;
+            bulletTraces[SlotIndex].SetPosition(0, Origin);
             bulletTraces[SlotIndex].SetPosition(1, Origin);
 
             bulletTraces[SlotIndex].enabled = true;
 
             Vector3 Direction = EndPoint - Origin;
             float Distance = Direction.magnitude;
-            float HeadProgress = 1448;
-            float TailProgress = 1040;
+            float HeadProgress = 0;
+            float TailProgress = 0;
             float Speed = 425;
             float HoldTime = 1036;
 
@@ -74,7 +74,7 @@ public partial class EffectManager : MonoBehaviour
                 var HeadFraction = HeadProgress / Distance;
                 var TailFraction = TailProgress / Distance;
                 bulletTraces[SlotIndex].SetPosition(1, Origin + HeadFraction * Direction);
-                bulletTraces[SlotIndex].SetPosition(1, Origin + TailFraction * Direction);
+                bulletTraces[SlotIndex].SetPosition(0, Origin + TailFraction * Direction);
                 yield return null;
             }
 

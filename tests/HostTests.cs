@@ -28,5 +28,8 @@ public class HostTests : Stage
         CF2Input.SetAxis("Fire1", 1f);
         Engine.RunFrames(1);
         Assert.Equal(29, Inventory.Instance.CurrentWeapon.AmmoData.Clip);
+        // The shot's bullet trace shows, drawn from the muzzle.
+        Engine.RunFrames(1);
+        Assert.Contains(Object.FindObjectsOfType<LineRenderer>(), l => l.enabled);
     }
 }
