@@ -102,12 +102,12 @@ public partial class EffectManager : MonoBehaviour
         }
         else if (hitboxType == HitboxType.Head)
         {
-            if (!_playerManager.godModeEnabled)
-            {
-                PhotonView photonView = PhotonView.Find(enemyViewId);
-                Player enemyPlayer = photonView.gameObject.GetComponent<PlayerEntity>().Player;
-                Player localPlayer = PhotonNetwork.player;
+            PhotonView photonView = PhotonView.Find(enemyViewId);
+            Player enemyPlayer = photonView.gameObject.GetComponent<PlayerEntity>().Player;
+            Player localPlayer = PhotonNetwork.player;
 
+            if (!_playerManager.godModeEnabled && ((enemyPlayer.teamClass == 0 && localPlayer.teamClass == 1) || (enemyPlayer.teamClass == 3 && localPlayer.teamClass == 2)))
+            {
                 // mp logic
                 int damageToDeal = (int)(damage * _effectManagerSettings.HeadshotMultiplier);
 
