@@ -46,7 +46,7 @@ namespace ExitGames.Client.DemoParticle
         /// Clears the manual flag and restarts the clock together.
         /// </summary>
         public void ResetTimer() { expiredFlag = false; startTime = Environment.TickCount; }
-        public bool IsExpiredNow() { return IsActiveNow() && (!expiredFlag && Environment.TickCount - startTime > GetTimeoutMs()); }
+        public bool IsExpiredNow() { return IsActiveNow() && (expiredFlag || Environment.TickCount - startTime > GetTimeoutMs()); }
         public bool IsActiveNow() { return IsEnabled; }
 
         public bool GetActiveStatus() { return IsEnabled; }
