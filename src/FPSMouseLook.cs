@@ -359,7 +359,7 @@ public partial class FPSMouseLook : MonoBehaviour
 		float angleFactor = 0f;
 		if (IsWithinTargetAngle(direction, distance, out angleFactor))
 		{
-			if (currentTarget != null && !(angleFactor < targetAngleFactor) && candidate.IsDead)
+			if ((currentTarget != null && !(angleFactor < targetAngleFactor)) || candidate.IsDead)
 			{
 				return;
 			}
