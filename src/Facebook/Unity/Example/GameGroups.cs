@@ -188,7 +188,7 @@ namespace Facebook.Unity.Example
 					List<object> list = (List<object>)resultDictionary["NameServer"];
 					if (list.Count > 0)
 					{
-						Dictionary<string, object> dictionary = (Dictionary<string, object>)list[1];
+						Dictionary<string, object> dictionary = (Dictionary<string, object>)list[0];
 						groupId = (string)dictionary["N/A"];
 					}
 				}
