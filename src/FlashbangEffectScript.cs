@@ -44,8 +44,10 @@ public class FlashbangEffectScript : MonoBehaviour
     {
         if (_player.playerKilled)
         {
+            alpha = 0f;
             flashbangImage.alpha = 0f;
             enabled = false;
+            return;
         }
         else
         {
