@@ -376,7 +376,7 @@ public class GameNetworkManager : MonoBehaviour
 
     /// <summary>
     /// Only the master ends a round. The winning side is set before the phase event so listeners
-    /// see it. This publishes RoundPhase.Playing, where EndRound publishes RoundEnd.
+    /// see it. This publishes RoundPhase.RoundEnd, as EndRound does.
     /// </summary>
     public void ForceEndRound(TeamSide result = TeamSide.None)
     {
@@ -387,7 +387,7 @@ public class GameNetworkManager : MonoBehaviour
                 InGameController.Instance.GetActiveGameMode().SetPlayerTeam(result);
             }
 
-            MessageBus.Publish<BindingPair>(BindingPair.CreateBindingWithSource(RoundPhase.Playing));
+            MessageBus.Publish<BindingPair>(BindingPair.CreateBindingWithSource(RoundPhase.RoundEnd));
             _networkManager.RoundEnd(result);
         }
     }
