@@ -119,7 +119,7 @@ public class Inventory : MonoBehaviour
         }
 
         // Switching sends the new weapon to the local player, so it runs only when one exists.
-        if (IsOnline())
+        if (IsOnline() && _weaponsDictionary.ContainsKey(evt.Weapon.SlotType))
         {
             SwitchWeaponTo(evt.Weapon.SlotType);
         }
