@@ -24,7 +24,7 @@ public class LobbyIdentity
     public bool IsNotDefaultName()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
     /// <summary>
     /// A null Name prints as empty. For example, Name "eu" with LobbyType.Default gives lobby
@@ -111,7 +111,7 @@ public class LobbyIdentity
     public bool IsNotDefaultPath()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
 
     public virtual string FormatStatus()
@@ -123,21 +123,21 @@ public class LobbyIdentity
     public bool IsNotDefaultSet()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public bool IsNotDefaultRoot()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public bool IsNotDefaultKey()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
 
     public virtual string FormatLabel()
@@ -149,7 +149,7 @@ public class LobbyIdentity
     public bool IsNotDefaultLabel()
     {
         return (Type != LobbyType.Default)
-               || System.String.IsNullOrEmpty(Name);
+               || !System.String.IsNullOrEmpty(Name);
     }
 
     public virtual string FormatAlternate()
