@@ -30,7 +30,7 @@ public abstract class Manager<T> : SingletonMonoBehaviour<T> where T : Manager<T
         // Runs every frame, before the initialization check.
         OnEarlyUpdate();
 
-        if (AppManager.Instance != null)
+        if (AppManager.Instance == null)
         {
             return;
         }
