@@ -89,8 +89,8 @@ public class ModePanel : MonoBehaviour {
     #region Lock & Unlock Notification for Game Mode
     public void Activate_UnlockGameModePanel(GameMode2 gameMode)
     {
-        // Also overwrites recentGameMode, which later random-map picks and analytics read.
-        recentGameMode = GetGameModeFromGameModeType(gameMode);
+        // Reads the tapped mode only; recentGameMode keeps the selected mode.
+        GameMode lockedGameMode = GetGameModeFromGameModeType(gameMode);
         unlockGameModePanel.SetActive(true);
         string gameModeString = "";
         if (gameMode == GameMode2.FreeForAll)
@@ -100,7 +100,7 @@ public class ModePanel : MonoBehaviour {
         else
             gameModeString = gameMode.ToString();
         text_levelLeft.text = gameModeString + LocalizationStrings.Instance.GamemodeUnlockText;
-        text_levelToUnlock.text = "" + recentGameMode.levelForUnlock;
+        text_levelToUnlock.text = "" + lockedGameMode.levelForUnlock;
     }
     #endregion
 
