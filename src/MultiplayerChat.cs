@@ -197,7 +197,7 @@ public class MultiplayerChat : Photon.MonoBehaviour
 		{
 			if (keyboard.done || keyboard.wasCanceled)
 			{
-				if (chatState != ChatState.None && keyboard.text != string.Empty) 
+				if (!keyboard.wasCanceled && chatState != ChatState.None && keyboard.text != string.Empty) 
 				{
 					//  Make it so that the message cannot exceed the width of the chat box
 					chatString = keyboard.text.Length > maxCharCount 
