@@ -215,7 +215,9 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void ConnectToGameAuto()
     {
-        ConnectToGame();
+        PlayerPrefsStore.IsShadowsOn = true;
+        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        PlayerPrefsStore.IsHintShown = true;
         if (_networkDiscovery.Initialize())
         {
             Debug.Log("initizaliton correct");
@@ -297,13 +299,13 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
         }
         Instance = this;
         _yourIP.text = "IP: " + Network.player.ipAddress;
-        // The broadcast callback is hooked up only when no NetworkDiscovery was assigned in the
-        // inspector.
+        // The broadcast callback is hooked up whether or not a NetworkDiscovery was assigned in
+        // the inspector.
         if (_networkDiscovery == null)
         {
             _networkDiscovery = GetComponent<NetworkDiscovery>();
-            _networkDiscovery.OnReceivedBroadCast = OnReceivedBroadcast;
         }
+        _networkDiscovery.OnReceivedBroadCast = OnReceivedBroadcast;
     }
 
     public void ChangePlayerSight(int slots, bool isVisible)

@@ -76,6 +76,8 @@ public class NetworkLanTests : Stage, System.IDisposable
 
         LanPanel().AutoJoin();
         Engine.RunFrames(40);
+        // The search starts no client until a host's broadcast gives its address.
+        Assert.Null(NetworkManagerHandlerUNET.Instance.client);
         LanPanel().MakeUNETFalse();
         Engine.RunFrames(3);
         Assert.False(NetworkServer.active);
