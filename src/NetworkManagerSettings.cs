@@ -27,7 +27,7 @@ public class NetworkManagerSettings : ScriptableObject
             return _playerNetworkHandler;
         }
     }
-    [HideInInspector]
+    [SerializeField]
     private GameObject _playerPrefab;
     private IPlayerControl _playerNetworkHandler;
     [Tooltip("We will send pings every this second and let other people know our pings")]
