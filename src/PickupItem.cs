@@ -63,7 +63,7 @@ public class PickupItem : Photon.MonoBehaviour, IViewSerializable
         {
             stream.SendNext(this.gameObject.transform.position);
         }
-        else
+        else if (!stream.isWriting)
         {
             Vector3 lastIncomingPosition = (Vector3)stream.ReceiveNext();
             this.gameObject.transform.position = lastIncomingPosition;
