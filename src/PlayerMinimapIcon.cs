@@ -100,7 +100,7 @@ public class PlayerMinimapIcon : MinimapIcon
     {
         if (IconImage.enabled)
         {
-            ResetPositionWorld(ParentTransform.position.x, ParentTransform.position.z);
+            ResetPositionWorld(ParentTransform.position.z, ParentTransform.position.x);
         }
     }
 
