@@ -303,7 +303,7 @@ public class PlayerPrefsStore
     {
         get
         {
-            return AiKillCount / AiDeathCount == 0f ? 1f : AiDeathCount;
+            return AiDeathCount == 0f ? 1f : AiKillCount / AiDeathCount;
         }
     }
 
