@@ -98,7 +98,7 @@ public class PlayerProfile : MonoBehaviour //Singleton
 
     public void DeductGoldFloorZero(int amount)
     {
-        Gold = (LoadBonusGold() - amount <= 0) ? (0) : (LoadGold() - amount);
+        Gold = (Gold - amount <= 0) ? (0) : (Gold - amount);
     }
 
     public int Gold
@@ -291,7 +291,7 @@ public class PlayerProfile : MonoBehaviour //Singleton
     }
     public void ReduceCashFloorOne(int amount)
     {
-        Cash = (Cash - amount <= 0) ? (1) : (LoadStartMoney() - amount);
+        Cash = (Cash - amount <= 0) ? (1) : (Cash - amount);
     }
     public void SubCash(int amount)
     {
