@@ -32,7 +32,7 @@ public class PlayerShooter : MonoBehaviour
     private void IncreaseSpread(bool isLocal)
     {
         float maxSpread = isLocal ? Inventory.Instance.CurrentWeapon.Spread : playerNetwork.WeaponView.CurrentWeaponData.Spread;
-        float rate = isLocal ? Inventory.Instance.CurrentWeapon.FireRate : playerNetwork.WeaponView.CurrentWeaponData.Spread;
+        float rate = isLocal ? Inventory.Instance.CurrentWeapon.FireRate : playerNetwork.WeaponView.CurrentWeaponData.FireRate;
 
         if (maxSpread > FireSpread)
         {
