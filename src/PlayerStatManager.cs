@@ -133,7 +133,7 @@ public class PlayerStatManager : MonoBehaviour
     /// </summary>
     public string GetWinnerPlayerByKillCount()
     {
-        return PlayersByKillCount.FindAll(_ => _.KillCount == 0).Count == PlayersByKillCount.Count ? string.Empty : PlayersByKillCount[0].Name;
+        return PlayersByKillCount == null || PlayersByKillCount.FindAll(_ => _.KillCount == 0).Count == PlayersByKillCount.Count ? string.Empty : PlayersByKillCount[0].Name;
     }
     
     /// <summary>
@@ -142,6 +142,10 @@ public class PlayerStatManager : MonoBehaviour
     public List<PlayerStats> GetOrderedTeamPlayers(TeamSide selectedTeam)
     {
         BelongsTeamPlayers.Clear();
+        if (PlayersByKillCount == null)
+        {
+            return BelongsTeamPlayers;
+        }
         for (int i = 0; i < PlayersByKillCount.Count; i++)
         {
             if (PlayersByKillCount[i].PlayerTeamValue == selectedTeam)
