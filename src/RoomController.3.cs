@@ -659,7 +659,7 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 		{
 			CandidateSpawns = teamASpawnPoints;
 		}
-		else if (team == 3)
+		else if (team == 3 || team == 4)
 		{
 			CandidateSpawns = teamBSpawnPoints;
 		}
