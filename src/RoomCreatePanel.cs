@@ -269,7 +269,7 @@ public class RoomCreatePanel : MonoBehaviour
 		RoomDescriptor[] allRooms = new RoomDescriptor[0];
 
 		// All ten attempts run in the same frame with no wait between them. If the list is still
-		// empty afterwards, no result is shown and the waiting message stays.
+		// empty afterwards, the room is reported as not found.
 		for (int i = 0; i < 10; i++)
 		{
 			allRooms = NetworkClient2.GetRoomList();
@@ -319,6 +319,10 @@ public class RoomCreatePanel : MonoBehaviour
 			{
 				ShowInformation(LocalizationStrings.Instance.RoomFoundButFull, Color.yellow);
 			}
+		}
+		else
+		{
+			ShowInformation(LocalizationStrings.Instance.RoomWasNotFoundByName, Color.red);
 		}
 	}
 
