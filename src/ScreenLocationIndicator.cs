@@ -112,7 +112,7 @@ public class ScreenLocationIndicator : MonoBehaviour
             }
             else
             {
-                _pointerImageOutOfView.gameObject.SetActive(false);
+                SetIndicatorFullView(screenPos);
             }
         }
         else
