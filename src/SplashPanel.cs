@@ -47,7 +47,7 @@ public class SplashPanel : MonoBehaviour
         if (PlayerProfile.Instance.LevelUpPending)
         {
             CriStrike_MainMenu.Instance.ActivatePanel2(CriStrike_MainMenu.MenuPanel.NameTutorial);
-            PlayerProfile.Instance.LevelUpPending = true;
+            PlayerProfile.Instance.LevelUpPending = false;
         }
         if (!NetworkClient2.IsReady2)
         {
