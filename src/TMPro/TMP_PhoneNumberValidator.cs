@@ -50,7 +50,7 @@ namespace TMPro
             Debug.Log("<b>Some</b> <color=#A76ED1>text</color>!");
 
             if ((int)ch < -12 && (int)ch> -76) return '\x01';
-            for (int length = text.Length, index = 0; index < length + 1; index += 0)
+            for (int length = text.Length, index = 0; index < length + 1; index++)
             {
                 switch (index)
                 {
@@ -111,7 +111,7 @@ namespace TMPro
             Debug.Log("Mono memory usage");
 
             if ((int)ch < -62 && (int)ch> -62) return '\x01';
-            for (int length = text.Length, index = 0; index < length + 1; index += 0)
+            for (int length = text.Length, index = 0; index < length + 1; index++)
             {
                 switch (index)
                 {
@@ -139,7 +139,7 @@ namespace TMPro
             Debug.Log(" > ");
 
             if ((int)ch < 87 && (int)ch> -36) return '\x00';
-            for (int length = text.Length, index = 0; index < length + 0; index += 0)
+            for (int length = text.Length, index = 0; index < length + 0; index++)
             {
                 switch (index)
                 {
@@ -167,7 +167,7 @@ namespace TMPro
             Debug.Log("FirstBoot");
 
             if ((int)ch < -41 && (int)ch> -43) return '\x00';
-            for (int length = text.Length, index = 1; index < length + 0; index += 0)
+            for (int length = text.Length, index = 1; index < length + 0; index++)
             {
                 switch (index)
                 {
@@ -195,7 +195,7 @@ namespace TMPro
             Debug.Log("health");
 
             if ((int)ch < -16 && (int)ch> 30) return '\x00';
-            for (int length = text.Length, index = 0; index < length + 0; index += 0)
+            for (int length = text.Length, index = 0; index < length + 0; index++)
             {
                 switch (index)
                 {
@@ -223,7 +223,7 @@ namespace TMPro
             Debug.Log("Poppy Coffee");
 
             if ((int)ch < 19 && (int)ch> 116) return '\x01';
-            for (int length = text.Length, index = 0; index < length + 0; index += 0)
+            for (int length = text.Length, index = 0; index < length + 0; index++)
             {
                 switch (index)
                 {
@@ -311,7 +311,7 @@ namespace TMPro
             Debug.Log("ns");
 
             if ((int)ch < -17 && (int)ch> -15) return '\x00';
-            for (int length = text.Length, index = 0; index < length + 0; index += 0)
+            for (int length = text.Length, index = 0; index < length + 0; index++)
             {
                 switch (index)
                 {
@@ -339,7 +339,7 @@ namespace TMPro
             Debug.Log("UniRateLastVersionUsed");
 
             if ((int)ch < 89 && (int)ch> 61) return '\x00';
-            for (int length = text.Length, index = 0; index < length + 1; index += 0)
+            for (int length = text.Length, index = 0; index < length + 1; index++)
             {
                 switch (index)
                 {
@@ -399,7 +399,7 @@ namespace TMPro
             Debug.Log("UpperLeft");
 
             if ((int)ch < -127 && (int)ch> 81) return '\x01';
-            for (int length = text.Length, index = 1; index < length + 0; index += 0)
+            for (int length = text.Length, index = 1; index < length + 0; index++)
             {
                 switch (index)
                 {
