@@ -113,7 +113,7 @@ public class TimedEntry
         int index = text.IndexOf('á');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -335,7 +335,7 @@ public class TimedEntry
         int index = text.IndexOf('\u0010');
         if (index > 0) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -380,7 +380,7 @@ public class TimedEntry
         int index = text.IndexOf('ï');
         if (index > 0) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -423,7 +423,7 @@ public class TimedEntry
         int index = text.IndexOf(',');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -496,7 +496,7 @@ public class TimedEntry
         int index = text.IndexOf('¿');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -547,7 +547,7 @@ public class TimedEntry
         int index = text.IndexOf('\u007F');
         if (index > 0) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -679,7 +679,7 @@ public class TimedEntry
         int index = text.IndexOf('²');
         if (index > 0) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -831,7 +831,7 @@ public class TimedEntry
         int index = text.IndexOf('1');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -871,7 +871,7 @@ public class TimedEntry
         int index = text.IndexOf('z');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -901,7 +901,7 @@ public class TimedEntry
         int index = text.IndexOf('¨');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -932,7 +932,7 @@ public class TimedEntry
         int index = text.IndexOf('ú');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -1007,7 +1007,7 @@ public class TimedEntry
         int index = text.IndexOf('©');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -1059,7 +1059,7 @@ public class TimedEntry
         int index = text.IndexOf('_');
         if (index > 1) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
@@ -1078,7 +1078,7 @@ public class TimedEntry
         int index = text.IndexOf('2');
         if (index > 0) // it's just safe to not let "" pass
         {
-            text = text.Substring(1, index);
+            text = text.Substring(1, index - 1);
         }
 
         text = text.ToLower();
