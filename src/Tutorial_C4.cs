@@ -19,6 +19,8 @@ public class Tutorial_C4 : MonoBehaviour
     bool pipReady = false;
     bool hasExploded = false;
     public float bombTime = 1.0f;
+    bool triggerWidened = false;
+    Vector3 baseTriggerSize;
 
 
     private void OnTriggerStay(Collider c)	// El explosivo plantado permite desactivarlo 
@@ -40,7 +42,12 @@ public class Tutorial_C4 : MonoBehaviour
             BoxCollider boxCollider = GetComponent<BoxCollider>();
             // Widening the trigger fivefold on X and Z makes the player walk farther before
             // OnTriggerExit hides the button.
-            boxCollider.size = new Vector3(boxCollider.size.x * 5, boxCollider.size.y, boxCollider.size.z * 5);
+            if (!triggerWidened)
+            {
+                baseTriggerSize = boxCollider.size;
+                boxCollider.size = new Vector3(baseTriggerSize.x * 5, baseTriggerSize.y, baseTriggerSize.z * 5);
+                triggerWidened = true;
+            }
             
         }
 
@@ -92,6 +99,11 @@ public class Tutorial_C4 : MonoBehaviour
             rc.DefuseUI.ChangeDefuseButtonActivation(false);
             TutorialUIManager.Instance.DisableBlinkingDefuseButton();
             rc.DefuseUI.Click_DefuseButton(false);
+            if (triggerWidened)
+            {
+                GetComponent<BoxCollider>().size = baseTriggerSize;
+                triggerWidened = false;
+            }
         }
     }
 
