@@ -69,6 +69,6 @@ public class Tutorial_Enemy : MonoBehaviour {
         bodyAnimator.PlayerKillAnimation(true);
         DisablePlayerTriggers();
         leftAreaDone.ActivateNexts();
-        this.enemyDead = false;
+        this.enemyDead = true;
     }
 }
