@@ -101,7 +101,7 @@ public class TPWeaponViewManager : MonoBehaviour {
 			// A skin index of -1 selects the weapon's default skin.
 			if (_skinIndex != -1) {
 				for (int i = 0; i < _currentWeaponViewRef.Renderers.Length; i++) {
-					WeaponSkinManager.Instance.GetSkin(_skinIndex).ApplyPropertyMaterialToSlot0(_currentWeaponViewRef.Renderers[i], CameraView.ThirdPerson);
+					WeaponSkinManager.Instance.GetSkin(_skinIndex)?.ApplyPropertyMaterialToSlot0(_currentWeaponViewRef.Renderers[i], CameraView.ThirdPerson);
 				}
 			}
 			else {

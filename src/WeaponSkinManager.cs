@@ -52,7 +52,7 @@ public class WeaponSkinManager : MonoBehaviour
         else
         {
             Debug.LogError("Requested id is not in the list! ID: " + ID);
-            return all[ID];
+            return default(WeaponSkinData);
         }
     }
 

@@ -159,7 +159,7 @@ public class WeaponViewManager : MonoBehaviour
                     {
                         curWeaponSkin = 30;
                     }
-                    WeaponSkinManager.Instance.GetSkin(curWeaponSkin).ApplyPropertyMaterialToSlot0(weaponComponent.MainRenderer, CameraView.FirstPerson);
+                    WeaponSkinManager.Instance.GetSkin(curWeaponSkin)?.ApplyPropertyMaterialToSlot0(weaponComponent.MainRenderer, CameraView.FirstPerson);
                     // Only weapons with a saved skin and a MainRenderer get an entry; the others
                     // give SkinIndex -1 when selected.
                     weaponViewSkins.Add(weaponComponent.WeaponInfo, curWeaponSkin);
