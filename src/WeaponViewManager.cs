@@ -129,6 +129,7 @@ public class WeaponViewManager : MonoBehaviour
     private void Start()
     {
         cachedTransform = transform;
+        weaponBasePosition = cachedTransform.localPosition;
         Instance = this;
 
         soundComp = cachedTransform.GetComponent<AudioSource>();
