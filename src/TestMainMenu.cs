@@ -87,9 +87,9 @@ public class TestMainMenu : Photon.MonoBehaviour
         int maxPlayers = 20;
         string gameMode = "FreeForAll";
         string specMode = "OPEN";
-        int roundDuration = 100;
-        float killLimit = 18000;
+        int killLimit = 100;
+        float roundDuration = 18000;
         Debug.Log("Test Room Created.");
-        StartCoroutine(CreateRoomRoutine(roomName, sceneName, maxPlayers, gameMode, specMode, killLimit, roundDuration));
+        StartCoroutine(CreateRoomRoutine(roomName, sceneName, maxPlayers, gameMode, specMode, roundDuration, killLimit));
     }
 }

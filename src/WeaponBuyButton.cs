@@ -44,7 +44,7 @@ public class WeaponBuyButton : MonoBehaviour
 
     public void SetBuyability(
         bool canBuy,
-        Color disabledColor
+        Color buttonColor
     )
     {
         // Only the price text changes with canBuy.
@@ -57,6 +57,6 @@ public class WeaponBuyButton : MonoBehaviour
             _costText.color = Color.red;
         }
         
-        Button.image.color = disabledColor;
+        Button.image.color = buttonColor;
     }
 }
