@@ -280,7 +280,7 @@ public class DefuseGameMode : GameModeBase
 
     void SelectRandomBombHolder()
     {
-        if (GameNetworkManager.Instance.IsRoundActive)
+        if (GameNetworkManager.Instance.IsMasterActive)
         {
             List<PlayerStats> players = PlayerStatManager.Instance.GetTeamPlayers(TeamSide.RedTeam);
             if (players.Count > 0)
@@ -537,7 +537,7 @@ public class DefuseGameMode : GameModeBase
 
     protected override void OnPlayerDeath(PositionNode message)
     {
-        if (GameNetworkManager.Instance.IsRoundActive)
+        if (GameNetworkManager.Instance.IsMasterActive)
         {
             _defuseInfo[0] = PlayerPrefsStore.KillStreak;
             if (PlayerPrefsStore.IsRankedMode)

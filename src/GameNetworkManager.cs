@@ -302,19 +302,19 @@ public class GameNetworkManager : MonoBehaviour
     {
         get { return _playerNetworkList; }
     }
-    public bool IsRoomHost
+    public bool IsInRoom
     {
         get { return _networkManager.IsInRoom; }
     }
 
-    public bool IsRoundActive
+    public bool IsMasterActive
     {
         get
         {
-            // With no handler assigned yet, this falls back to NetworkClient2.DefaultRoundActive
+            // With no handler assigned yet, this falls back to NetworkClient2.isMasterClient
             // instead of calling through null.
             if (_networkManager == null)
-                return NetworkClient2.DefaultRoundActive;
+                return NetworkClient2.isMasterClient;
             return _networkManager.IsMasterActive;
         }
     }
@@ -322,7 +322,7 @@ public class GameNetworkManager : MonoBehaviour
     public bool IsHostActive()
     {
         if (_networkManager == null)
-            return NetworkClient2.DefaultRoundActive;
+            return NetworkClient2.isMasterClient;
         return _networkManager.IsMasterActive;
     }
 
@@ -420,7 +420,7 @@ public class GameNetworkManager : MonoBehaviour
             return;
         PlayerStatManager.Instance.RefreshAllStatsMerged();
 
-        if (IsRoundActive && LocalActorId != playerID)
+        if (IsMasterActive && LocalActorId != playerID)
             _networkManager.DistributePlayerStats(playerID, PlayerStatManager.Instance.AllStatsInMerged, PlayerStatManager.Instance.TeamRoundScores);
     }
 

@@ -90,9 +90,9 @@ public class InGameController : MonoBehaviour
 
 	void Start()
     {
-        // With IsRoundActive, this client writes the shared ReferenceTime and GameState. Otherwise
+        // With IsMasterActive, this client writes the shared ReferenceTime and GameState. Otherwise
         // it reads them back and replays the stored phase.
-        if (GameNetworkManager.Instance.IsRoundActive)
+        if (GameNetworkManager.Instance.IsMasterActive)
         {
             // Enter this gamestate
             ReferenceTime = (float)GameNetworkManager.Instance.ServerTime;
@@ -166,7 +166,7 @@ public class InGameController : MonoBehaviour
 
     void OnGameStateChange(BindingPair info)
     {
-        if (GameNetworkManager.Instance.IsRoundActive)
+        if (GameNetworkManager.Instance.IsMasterActive)
         {
             GameNetworkManager.Instance.ClearSync();
             GameNetworkManager.Instance.SetSyncValue("GameState", (int)PlayerPrefsStore.ActiveProfile);
@@ -192,7 +192,7 @@ public class InGameController : MonoBehaviour
 				break;
 
 			case RoundPhase.Playing:
-				if (GameNetworkManager.Instance.IsRoundActive)
+				if (GameNetworkManager.Instance.IsMasterActive)
 				{
 					GameNetworkManager.Instance.ClearSync();
 					// Entering Playing restarts the round clock from the current server time for
@@ -236,7 +236,7 @@ public class InGameController : MonoBehaviour
 
             GameNetworkManager.Instance.FreezeStart((float)GameNetworkManager.Instance.ServerTime);
 
-            if (GameNetworkManager.Instance.IsRoundActive)
+            if (GameNetworkManager.Instance.IsMasterActive)
             {
                 customPlayerProperties.Clear();
                 GameNetworkManager.Instance.ClearSync();
@@ -346,7 +346,7 @@ public class InGameController : MonoBehaviour
     /// </summary>
     void BalanceTeams()
     {
-        if (GameNetworkManager.Instance.IsRoundActive && PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.FreeForAll && PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.TUTORIAL)
+        if (GameNetworkManager.Instance.IsMasterActive && PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.FreeForAll && PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.TUTORIAL)
         {
             List<PlayerStats> players;
             int blueCount = PlayerStatManager.Instance.GetTeamPlayers(TeamSide.BlueTeam).Count;

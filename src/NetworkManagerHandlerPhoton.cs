@@ -146,7 +146,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 
 	public void DistributeDefuseInfo(int playerId, bool isDefusing, float[] defuseData)
 	{
-		if (NetworkClient2.DefaultRoundActive)
+		if (NetworkClient2.isMasterClient)
 		{
 			base.View.RPC("RPC_DistributeDefuseInfo", NetworkPlayerRef.Find(playerId), new object[]
 			{
@@ -279,7 +279,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		NetworkClient2.PlayerName = PlayerProfile.Instance.PlayerName;
 		this.PlayerEvents.Endpoint(new NetworkPlayer(false, NetworkClient2.Player.IsMasterClient, NetworkClient2.Player.ID, NetworkClient2.Player.NickName, 0));
-		if (NetworkClient2.DefaultRoundActive)
+		if (NetworkClient2.isMasterClient)
 		{
 			if (this.PlayerEvents.Session != null)
 			{
@@ -349,7 +349,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 
 	public void DistributePlayerStats(int playerId, Dictionary<int, string> names, Dictionary<int, int> values)
 	{
-		if (NetworkClient2.DefaultRoundActive)
+		if (NetworkClient2.isMasterClient)
 		{
 			base.View.RPC("RPC_UpdatePlayerStatsForNewPlayer", NetworkPlayerRef.Find(playerId), new object[]
 			{
@@ -390,7 +390,7 @@ public class NetworkManagerHandlerPhoton : Photon.MonoBehaviour, INetworkHandler
 	{
 		get
 		{
-			return NetworkClient2.DefaultRoundActive;
+			return NetworkClient2.isMasterClient;
 		}
 	}
 

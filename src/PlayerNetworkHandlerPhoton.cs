@@ -100,7 +100,7 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     {
         get
         {
-            return NetworkClient2.DefaultRoundActive;
+            return NetworkClient2.isMasterClient;
         }
     }
     public bool IsAlive

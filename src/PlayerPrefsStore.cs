@@ -32,7 +32,7 @@ public class PlayerPrefsStore
 	public static RoomController CurrentRoom=null;
 	public static bool IsRoomReady =false;
 	public static int RoundIndex = 0;
-	public static float MasterVolume;
+	public static float DefaultFieldOfView;
 	public static float SfxVolume;
 
 

@@ -246,7 +246,7 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 	{
 		// During an active round, a paused app that cannot run in the background drops its
 		// connection.
-		if (GameNetworkManager.Instance.IsRoundActive && !NetworkClient2.RunInBackground)
+		if (GameNetworkManager.Instance.IsMasterActive && !NetworkClient2.RunInBackground)
 		{
 			GameNetworkManager.Instance.Disconnect();
 		}

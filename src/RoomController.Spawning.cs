@@ -461,7 +461,7 @@ public partial class RoomController : MonoBehaviour
 
     void DisconnectWhenInactive(bool force)
     {
-        if (GameNetworkManager.Instance.IsRoundActive)
+        if (GameNetworkManager.Instance.IsMasterActive)
             if (!NetworkClient2.HCPKBNDLFPN)
                 GameNetworkManager.Instance.Disconnect();
     }
@@ -475,23 +475,23 @@ public partial class RoomController : MonoBehaviour
 
     void SyncOptionalData()
     {
-        if (!GameNetworkManager.Instance.IsRoundActive)
+        if (!GameNetworkManager.Instance.IsMasterActive)
             InGameController.Instance.ReferenceTime = GameNetworkManager.Instance.GetSyncValue("Data (optional): ");
     }
 
     void SyncSceneValue()
     {
-        if (!GameNetworkManager.Instance.IsRoundActive)
+        if (!GameNetworkManager.Instance.IsMasterActive)
             InGameController.Instance.ReferenceTime = GameNetworkManager.Instance.GetSyncValue("curScn");
     }
 
     /// <summary>
-    /// ReferenceTime is taken from room properties only while no round is active, so a running
-    /// round keeps its clock.
+    /// ReferenceTime is taken from room properties only on a client that is not the master, so the
+    /// master keeps the clock it writes.
     /// </summary>
     void OnPhotonCustomRoomPropertiesChanged()
     {
-        if (!GameNetworkManager.Instance.IsRoundActive)
+        if (!GameNetworkManager.Instance.IsMasterActive)
             InGameController.Instance.ReferenceTime = GameNetworkManager.Instance.GetSyncValue("ReferenceTime");
     }
 

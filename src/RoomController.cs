@@ -658,7 +658,7 @@ public partial class RoomController : MonoBehaviour
     private void DisconnectIfInRoom(bool force)
     {
         // Disconnects only during an active round and while HCPKBNDLFPN is false.
-        if (GameNetworkManager.Instance.IsRoundActive && !NetworkClient2.HCPKBNDLFPN)
+        if (GameNetworkManager.Instance.IsMasterActive && !NetworkClient2.HCPKBNDLFPN)
         {
             GameNetworkManager.Instance.Disconnect();
         }

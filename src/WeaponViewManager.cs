@@ -134,7 +134,7 @@ public class WeaponViewManager : MonoBehaviour
 
         soundComp = cachedTransform.GetComponent<AudioSource>();
         // The normal field of view that Update eases back to when not aiming.
-        PlayerPrefsStore.MasterVolume = _mainCamera.fieldOfView;
+        PlayerPrefsStore.DefaultFieldOfView = _mainCamera.fieldOfView;
 
         fpsController = GameNetworkManager.Instance.LocalPlayer.fpsController;
 
@@ -192,7 +192,7 @@ public class WeaponViewManager : MonoBehaviour
             }
             else
             {
-                _mainCamera.fieldOfView = Mathf.Lerp(_mainCamera.fieldOfView, PlayerPrefsStore.MasterVolume, Time.deltaTime * 19);
+                _mainCamera.fieldOfView = Mathf.Lerp(_mainCamera.fieldOfView, PlayerPrefsStore.DefaultFieldOfView, Time.deltaTime * 19);
                 _weaponCamera.fieldOfView = _mainCamera.fieldOfView;
                 weaponViews[activeWeaponView].transform.localPosition = this.weaponOriginalPosition;
             }

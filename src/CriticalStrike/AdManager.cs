@@ -115,7 +115,7 @@ namespace CriticalStrike
             return pair.First == RoundPhase.RoundStart && pair.Second == RoundPhase.Playing;
         }
         /// <summary>
-        /// Shows nothing while a round is active. In offline mode with no GameNetworkManager,
+        /// Shows nothing on the master client. In offline mode with no GameNetworkManager,
         /// unlock stays false and nothing happens.
         /// </summary>
         public void ShowInterstitial()
@@ -123,11 +123,11 @@ namespace CriticalStrike
             bool unlock = false;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = !NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
-                unlock = !GameNetworkManager.Instance.IsRoundActive;
+                unlock = !GameNetworkManager.Instance.IsMasterActive;
             }
             if (unlock)
             {
@@ -148,11 +148,11 @@ namespace CriticalStrike
             bool unlock = false;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = !NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
-                unlock = !GameNetworkManager.Instance.IsRoundActive;
+                unlock = !GameNetworkManager.Instance.IsMasterActive;
             }
             if (unlock)
             {
@@ -171,11 +171,11 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = !NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
-                unlock = !GameNetworkManager.Instance.IsRoundActive;
+                unlock = !GameNetworkManager.Instance.IsMasterActive;
             }
             if (unlock)
             {
@@ -194,7 +194,7 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = !NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
@@ -217,11 +217,11 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = NetworkClient2.DefaultRoundActive;
+                unlock = NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
-                unlock = GameNetworkManager.Instance.IsRoundActive;
+                unlock = GameNetworkManager.Instance.IsMasterActive;
             }
             if (unlock)
             {
@@ -240,11 +240,11 @@ namespace CriticalStrike
             bool unlock = true;
             if (!PlayerPrefsStore.IsOfflineMode)
             {
-                unlock = !NetworkClient2.DefaultRoundActive;
+                unlock = !NetworkClient2.isMasterClient;
             }
             else if (GameNetworkManager.Instance != null)
             {
-                unlock = !GameNetworkManager.Instance.IsRoundActive;
+                unlock = !GameNetworkManager.Instance.IsMasterActive;
             }
             if (unlock)
             {

@@ -131,7 +131,7 @@ public static class NetworkClient2
     public static string Nickname { get => PlayerName; set => PlayerName = value; }
 
     /// <summary>PUN's isMasterClient: always offline; in a room this client, since bots run no scripts.</summary>
-    public static bool DefaultRoundActive => offline || Player.IsMasterClient;
+    public static bool isMasterClient => offline || Player.IsMasterClient;
 
     /// <summary>The measured round trip to the server in milliseconds.</summary>
     public static int GetPing() => networkingPeer.RoundTripTime + NetworkPeer.Latency;
@@ -220,7 +220,7 @@ public static class NetworkClient2
     public static void Destroy(GameObject target)
     {
         PhotonView view = target.GetComponent<PhotonView>();
-        if (view == null || !view.isMine && !DefaultRoundActive)
+        if (view == null || !view.isMine && !isMasterClient)
         {
             Debug.LogError("Failed to 'network-remove' GameObject. Client is neither owner nor master client: " + target);
             return;

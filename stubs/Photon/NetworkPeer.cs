@@ -430,7 +430,7 @@ public class NetworkPeer
             Debug.LogWarning("RPCs can only be sent in rooms. Call of \"" + method + "\" gets executed locally only, if at all.");
             return;
         }
-        bool local = player != null ? player.IsLocal : target != EventTarget.Others && target != EventTarget.OthersBuffered && (target != EventTarget.MasterClient || NetworkClient2.DefaultRoundActive);
+        bool local = player != null ? player.IsLocal : target != EventTarget.Others && target != EventTarget.OthersBuffered && (target != EventTarget.MasterClient || NetworkClient2.isMasterClient);
         if (!local)
         {
             return;

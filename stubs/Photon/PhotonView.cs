@@ -37,7 +37,7 @@ public class PhotonView : MonoBehaviour
     public NetworkPlayerRef DGINHGFGADC => NetworkPlayerRef.Find(ownerId);
 
     /// <summary>Mine when I own it, or when I am the master client and its owner is not in the room.</summary>
-    public bool isMine => ownerId == NetworkClient2.Player.ID || DGINHGFGADC == null && NetworkClient2.DefaultRoundActive;
+    public bool isMine => ownerId == NetworkClient2.Player.ID || DGINHGFGADC == null && NetworkClient2.isMasterClient;
     public bool IsMine => isMine;
     public bool AABDBOGCNFL => isMine;
 
