@@ -29,7 +29,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         PlayerPrefsStore.SelectedSkinName = SceneName;
         if (PlayerPrefsStore.IsHintShown)
         {
-            NetworkClient2.MAAJGLKNJLL();
+            NetworkClient2.DisconnectFromServer();
             PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(MatchName);
             NetworkManagerHandlerUNET.Instance.onlineScene = SceneName;
             NetworkManagerHandlerUNET.Instance.matchSize = (uint)MaxPlayers;
@@ -56,7 +56,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
                 // timeout and checks again every frame.
                 if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected)
                 {
-                    NetworkClient2.MACPBLDIICP(PlayerPrefsStore.CurrentLabel);
+                    NetworkClient2.ConnectToServer(PlayerPrefsStore.CurrentLabel);
                 }
             }
             yield return null;
@@ -64,10 +64,10 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         // Continue
         if (ShouldHost)
         {
-            NetworkClient2.MAAJGLKNJLL();
-            NetworkClient2.HCPKBNDLFPN = true;
+            NetworkClient2.DisconnectFromServer();
+            NetworkClient2.IsOffline = true;
         }
-        NetworkClient2.CJBGKFPOBKD = PlayerProfile.Instance.PlayerName;
+        NetworkClient2.LocalNickName = PlayerProfile.Instance.PlayerName;
         PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(MatchName);
         // Readiness is checked again because it can be lost during the half-second wait.
         if (NetworkClient2.IsReady2)
@@ -112,7 +112,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             options.Stage = (byte)MaxPlayers;
             options.Properties = properties;
             options.Names = propertyNames;
-            NetworkClient2.LPPIPENKBND(RoomName, options, null);
+            NetworkClient2.JoinOrCreate(RoomName, options, null);
         }
         else
         // Handle not being able to connect

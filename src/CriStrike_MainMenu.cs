@@ -233,11 +233,11 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     private void StartPlayerSession()
     {
-        NetworkClient2.PLPHKHELGIB = 2f;
+        NetworkClient2.BackgroundTimeoutSeconds = 2f;
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = false;
         playerName = PlayerProfile.Instance.LoadSavedText();
-        NetworkClient2.CJBGKFPOBKD = playerName;
+        NetworkClient2.LocalNickName = playerName;
         PlayerPrefs.SetInt("SwiftFox", PlayerPrefsStore.DeathStreak);
         if (!PlayerPrefs.HasKey("Auto scale"))
         {
@@ -257,11 +257,11 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
         if (!IsTutorialMode)
         {
-            NetworkClient2.MBMCHAMAFEG(typeof(CriStrike_MainMenu));
+            NetworkClient2.SetMessageTargetType(typeof(CriStrike_MainMenu));
         }
         else
         {
-            NetworkClient2.HCPKBNDLFPN = true;
+            NetworkClient2.IsOffline = true;
             string roomName = "Doz Killer" + UnityEngine.Random.Range(18, -44).ToString();
             SetNetworkSession(false);
             PlayerPrefsStore.CurrentGameMode.gameMode = GameMode2.TUTORIAL;
@@ -395,8 +395,8 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     private void LoadCompletedScene()
     {
-        NetworkClient2.IFEOIPFDGEK = false;
-        SceneManager.LoadScene((string)NetworkClient2.EBLIKAPELGB.OCIIMDPKPMP()["T:7Completed"]);
+        NetworkClient2.MessageQueueRunning = false;
+        SceneManager.LoadScene((string)NetworkClient2.JoinedRoom.GetRoomProperties()["T:7Completed"]);
     }
 
     /// <summary>
@@ -405,14 +405,14 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
     /// </summary>
     private void OnJoinedRoom()
     {
-        NetworkClient2.IFEOIPFDGEK = false;
-        SceneManager.LoadScene((string)NetworkClient2.EBLIKAPELGB.BDGOEGFPODD["MapName"]);
+        NetworkClient2.MessageQueueRunning = false;
+        SceneManager.LoadScene((string)NetworkClient2.JoinedRoom.customPropertiesField["MapName"]);
     }
 
     private void LoadStatsScene()
     {
-        NetworkClient2.IFEOIPFDGEK = true;
-        SceneManager.LoadScene((string)NetworkClient2.EBLIKAPELGB.BPEMEHDBEOJ()["Already Used Count: {0}\n"]);
+        NetworkClient2.MessageQueueRunning = true;
+        SceneManager.LoadScene((string)NetworkClient2.JoinedRoom.ReadCustomProperties()["Already Used Count: {0}\n"]);
     }
 
     /// <summary>
@@ -519,11 +519,11 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     private void SetupLobbyState()
     {
-        NetworkClient2.PLPHKHELGIB = 784f;
+        NetworkClient2.BackgroundTimeoutSeconds = 784f;
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
         playerName = PlayerProfile.Instance.PlayerName;
-        NetworkClient2.CJBGKFPOBKD = playerName;
+        NetworkClient2.LocalNickName = playerName;
         PlayerPrefs.SetInt("Error in RPC_KillPlayer. KillPlayer is null", PlayerPrefsStore.DeathStreak);
         if (!PlayerPrefs.HasKey("ReferenceTime"))
         {
@@ -543,11 +543,11 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
         if (!IsTutorialMode)
         {
-            NetworkClient2.MBMCHAMAFEG(typeof(CriStrike_MainMenu));
+            NetworkClient2.SetMessageTargetType(typeof(CriStrike_MainMenu));
         }
         else
         {
-            NetworkClient2.HCPKBNDLFPN = false;
+            NetworkClient2.IsOffline = false;
             string roomName = "_Intensity" + UnityEngine.Random.Range(-93, -43).ToString();
             SetNetworkSession(false);
             PlayerPrefsStore.CurrentGameMode.gameMode = GameMode2.TUTORIAL;

@@ -4,21 +4,21 @@ public class GameRoom : RoomDescriptor {
     private string[] propertiesListedInLobby;
     public bool IsOpen {
         get {
-            return ABNAEBFMNFJ;
+            return openField;
         }
         set {
             // Only logs: the change still goes ahead even outside that room.
-            if (!Equals(NetworkClient2.EBLIKAPELGB)) {
+            if (!Equals(NetworkClient2.JoinedRoom)) {
                 UnityEngine.Debug.LogWarning("Can't set open when not in that room.");
             }
-            // Sends only a real change and only while HCPKBNDLFPN is false; the local field is set
+            // Sends only a real change and only while IsOffline is false; the local field is set
             // either way.
-            if (value != ABNAEBFMNFJ && !NetworkClient2.HCPKBNDLFPN) {
+            if (value != openField && !NetworkClient2.IsOffline) {
                 Hashtable hashtable = new Hashtable();
                 hashtable.Add((byte)253, value);
-                NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, null, false);
+                NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, null, false);
             }
-            ABNAEBFMNFJ = value;
+            openField = value;
         }
     }
     [Obsolete("Please use PlayerCount (updated case for naming).")]
@@ -29,18 +29,18 @@ public class GameRoom : RoomDescriptor {
     }
     public bool IsVisible {
         get {
-            return GCIHNFGEMDA;
+            return visibleField;
         }
         set {
-            if (!Equals(NetworkClient2.EBLIKAPELGB)) {
+            if (!Equals(NetworkClient2.JoinedRoom)) {
                 UnityEngine.Debug.LogWarning("Can't set visible when not in that room.");
             }
-            if (value != GCIHNFGEMDA && !NetworkClient2.HCPKBNDLFPN) {
+            if (value != visibleField && !NetworkClient2.IsOffline) {
                 Hashtable hashtable = new Hashtable();
                 hashtable.Add((byte)254, value);
-                NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, null, false);
+                NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, null, false);
             }
-            GCIHNFGEMDA = value;
+            visibleField = value;
         }
     }
     [Obsolete("Please use IsVisible (updated case for naming).")]
@@ -54,15 +54,15 @@ public class GameRoom : RoomDescriptor {
     }
     public string Name {
         get {
-            return BILPNNKHFID;
+            return nameField;
         }
         internal set {
-            BILPNNKHFID = value;
+            nameField = value;
         }
     }
     public string[] ExpectedUsers {
         get {
-            return FPMKNPGINLF;
+            return expectedUsersField;
         }
     }
     [Obsolete("Please use ExpectedUsers (updated case for naming).")]
@@ -81,10 +81,10 @@ public class GameRoom : RoomDescriptor {
     }
     public int MaxPlayers {
         get {
-            return KPJHBJKFDJF;
+            return maxPlayersField;
         }
         set {
-            if (!Equals(NetworkClient2.EBLIKAPELGB)) {
+            if (!Equals(NetworkClient2.JoinedRoom)) {
                 UnityEngine.Debug.LogWarning("Can't set MaxPlayers when not in that room.");
             }
             // Stored as a byte, so larger values are capped: 300 logs a warning and becomes 255.
@@ -92,12 +92,12 @@ public class GameRoom : RoomDescriptor {
                 UnityEngine.Debug.LogWarning("Can't set Room.MaxPlayers to: " + value + ". Using max value: 255.");
                 value = 255;
             }
-            if (value != KPJHBJKFDJF && !NetworkClient2.HCPKBNDLFPN) {
+            if (value != maxPlayersField && !NetworkClient2.IsOffline) {
                 Hashtable hashtable = new Hashtable();
                 hashtable.Add((byte)255, (byte)value);
-                NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, null, false);
+                NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, null, false);
             }
-            KPJHBJKFDJF = (byte)value;
+            maxPlayersField = (byte)value;
         }
     }
     [Obsolete("Please use AutoCleanUp (updated case for naming).")]
@@ -110,10 +110,10 @@ public class GameRoom : RoomDescriptor {
         // Argument {4} is the player count and {3} the limit, so three players of eight prints
         // "3/8 players".
         return string.Format("Room: '{0}' {1},{2} {4}/{3} players.", new object[] {
-            BILPNNKHFID,
-            GCIHNFGEMDA ? "visible" : "hidden",
-            ABNAEBFMNFJ ? "open" : "closed",
-            KPJHBJKFDJF,
+            nameField,
+            visibleField ? "visible" : "hidden",
+            openField ? "open" : "closed",
+            maxPlayersField,
             PlayerCount
         });
     }
@@ -127,16 +127,16 @@ public class GameRoom : RoomDescriptor {
         hashtable[(byte)247] = newExpectedUsers;
         Hashtable hashtable2 = new Hashtable();
         hashtable2[(byte)247] = ExpectedUsers;
-        NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, hashtable2, false);
+        NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, hashtable2, false);
     }
     public string DescribeRoomFull() {
         return string.Format("Room: '{0}' {1},{2} {4}/{3} players.\ncustomProps: {5}", new object[] {
-            BILPNNKHFID,
-            GCIHNFGEMDA ? "visible" : "hidden",
-            ABNAEBFMNFJ ? "open" : "closed",
-            KPJHBJKFDJF,
+            nameField,
+            visibleField ? "visible" : "hidden",
+            openField ? "open" : "closed",
+            maxPlayersField,
             PlayerCount,
-            PhotonViewLookup.GGHDONFLDAL(BDGOEGFPODD)
+            PhotonViewLookup.ToStringFull(customPropertiesField)
         });
     }
     public void ClearExpectedUsers() {
@@ -145,15 +145,15 @@ public class GameRoom : RoomDescriptor {
         hashtable[(byte)247] = new string[0];
         Hashtable hashtable2 = new Hashtable();
         hashtable2[(byte)247] = ExpectedUsers;
-        NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, hashtable2, false);
+        NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, hashtable2, false);
     }
     public bool AutoCleanUp {
         get {
-            return LJGEOJOHKIP;
+            return autoCleanUpField;
         }
     }
     /// <summary>
-    /// A null propertiesToSet returns without sending or changing anything. When HCPKBNDLFPN is
+    /// A null propertiesToSet returns without sending or changing anything. When IsOffline is
     /// set, or no expected values are given, the local properties are merged and listeners called
     /// right away; with expected values while online, neither happens here.
     /// </summary>
@@ -161,25 +161,25 @@ public class GameRoom : RoomDescriptor {
         if (propertiesToSet == null) {
             return;
         }
-        Hashtable hashtable = PhotonViewLookup.EOIBDMLKOEC(propertiesToSet);
-        Hashtable hashtable2 = PhotonViewLookup.EOIBDMLKOEC(expectedValues);
-        // Tested after EOIBDMLKOEC runs, so both a null and an empty expectedValues count as
+        Hashtable hashtable = PhotonViewLookup.StripToStringKeys(propertiesToSet);
+        Hashtable hashtable2 = PhotonViewLookup.StripToStringKeys(expectedValues);
+        // Tested after StripToStringKeys runs, so both a null and an empty expectedValues count as
         // unconditional.
         bool flag = hashtable2 == null || hashtable2.Count == 0;
-        if (NetworkClient2.HCPKBNDLFPN || flag) {
-            PhotonViewLookup.ANCILCEGNDL(BDGOEGFPODD, hashtable);
-            PhotonViewLookup.DBGJPGNBDCD(BDGOEGFPODD);
+        if (NetworkClient2.IsOffline || flag) {
+            PhotonViewLookup.Merge(customPropertiesField, hashtable);
+            PhotonViewLookup.StripKeysWithNullValues(customPropertiesField);
         }
-        // When HCPKBNDLFPN is set, nothing is sent and the local merge above is the only change.
-        if (!NetworkClient2.HCPKBNDLFPN) {
-            NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, hashtable2, webForward);
+        // When IsOffline is set, nothing is sent and the local merge above is the only change.
+        if (!NetworkClient2.IsOffline) {
+            NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, hashtable2, webForward);
         }
-        if (NetworkClient2.HCPKBNDLFPN || flag) {
+        if (NetworkClient2.IsOffline || flag) {
             CallbackEvent callbackEvent = CallbackEvent.OnPhotonCustomRoomPropertiesChanged;
             object[] obj = new object[] {
                 hashtable
             };
-            NetworkPeer.OJIDFEDBPKG(callbackEvent, obj);
+            NetworkPeer.BroadcastMonoMessage(callbackEvent, obj);
         }
     }
     public void SetPropertiesListedSynced(string[] propsListedInLobby) {
@@ -187,15 +187,15 @@ public class GameRoom : RoomDescriptor {
         hashtable[(byte)250] = propsListedInLobby;
         // Sent without expected values; the local list is replaced right after, whatever the send
         // does.
-        NetworkClient2.JBKPCHMOMJC.ODJJNOJAPKE(hashtable, null, false);
+        NetworkClient2.Peer.OpSetPropertiesOfRoom(hashtable, null, false);
         PropertiesListedInLobby = propsListedInLobby;
     }
     protected internal int MasterClientId {
         get {
-            return HNBDDNHHFHL;
+            return masterClientIdField;
         }
         set {
-            HNBDDNHHFHL = value;
+            masterClientIdField = value;
         }
     }
     [Obsolete("Please use Name (updated case for naming).")]
@@ -230,19 +230,19 @@ public class GameRoom : RoomDescriptor {
         if (options == null) {
             options = new RoomOptions();
         }
-        GCIHNFGEMDA = options.IsBroadcasting;
-        ABNAEBFMNFJ = options.IsPublishing;
-        KPJHBJKFDJF = options.Stage;
+        visibleField = options.IsBroadcasting;
+        openField = options.IsPublishing;
+        maxPlayersField = options.Stage;
         // Always false for rooms built here.
-        LJGEOJOHKIP = false;
-        PPBGLHNEGPM(options.Properties);
+        autoCleanUpField = false;
+        InternalCacheProperties(options.Properties);
         PropertiesListedInLobby = options.Names;
     }
     public int PlayerCount {
         get {
-            // Zero when FNFNHFGMCMP is null.
-            if (NetworkClient2.FNFNHFGMCMP != null) {
-                return NetworkClient2.FNFNHFGMCMP.Length;
+            // Zero when playerList is null.
+            if (NetworkClient2.playerList != null) {
+                return NetworkClient2.playerList.Length;
             }
             return 0;
         }

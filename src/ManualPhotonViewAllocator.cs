@@ -15,7 +15,7 @@ public class ManualPhotonViewAllocator : MonoBehaviour
             return;
         }
 
-        int num = NetworkClient2.BHMHKKMGBDO();
+        int num = NetworkClient2.AllocateLocalViewID();
         // Buffered to all, so players who join later also run InstantiateRpc and create their
         // copy.
         photonView.RPC("InstantiateRpc", EventTarget.AllBuffered, new object[]

@@ -46,7 +46,7 @@ public class PickupItemSimple : Photon.MonoBehaviour
 
         // The delay counts from send time, so late receivers hide the item for less: with a 2.0 s
         // delay and 0.5 s lag, it respawns in 1.5 s.
-        double timeSinceShot = NetworkClient2.LNDOOIDKHFL - info.SentTime;
+        double timeSinceShot = NetworkClient2.ServerTimeSeconds - info.SentTime;
         float timeUntilRespawn = this.SecondsBeforeRespawn - (float)timeSinceShot;
 
         // If the message arrived after the delay had passed, the item stays visible.

@@ -133,12 +133,12 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     {
         get
         {
-            return this.View.DGINHGFGADC.KPDLADFDFLB;
+            return this.View.DGINHGFGADC.DisplayName;
         }
     }
     private void Awake()
     {
-        this.Score = this.View.DGINHGFGADC.KEHNIFAKOBE;
+        this.Score = this.View.DGINHGFGADC.ActorNumber;
         this.WeaponTransform = base.transform;
     }
     private void Start()
@@ -156,7 +156,7 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     private void InterpolateRemote()
     {
         this._distanceToLatest = Vector3.Distance(this.WeaponTransform.position, this._snapshots[0].Position);
-        double now = NetworkClient2.LNDOOIDKHFL;
+        double now = NetworkClient2.ServerTimeSeconds;
         double renderTime = now - 0.37;
         if (this._snapshots[0].Timestamp > renderTime)
         {

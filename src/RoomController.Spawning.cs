@@ -462,14 +462,14 @@ public partial class RoomController : MonoBehaviour
     void DisconnectWhenInactive(bool force)
     {
         if (GameNetworkManager.Instance.IsMasterActive)
-            if (!NetworkClient2.HCPKBNDLFPN)
+            if (!NetworkClient2.IsOffline)
                 GameNetworkManager.Instance.Disconnect();
     }
 
     void DisconnectWhenNotReady(bool force)
     {
         if (GameNetworkManager.Instance.IsHostActive())
-            if (!NetworkClient2.HCPKBNDLFPN)
+            if (!NetworkClient2.IsOffline)
                 GameNetworkManager.Instance.Disconnect();
     }
 

@@ -146,7 +146,7 @@ public partial class RoomController : MonoBehaviour
                 transform = PickSpawnPoint(num);
             }
 
-            // The first spawn creates the networked player, calls MKPCBNPAMMN(100) and starts
+            // The first spawn creates the networked player, sets its health to 100 and starts
             // SpawnProtectionRoutine. Later spawns reuse the same object, moving it and calling
             // OnPlayerSpawn, so that setup runs only once per player object.
             if (ourPlayer == null)
@@ -657,8 +657,8 @@ public partial class RoomController : MonoBehaviour
 
     private void DisconnectIfInRoom(bool force)
     {
-        // Disconnects only during an active round and while HCPKBNDLFPN is false.
-        if (GameNetworkManager.Instance.IsMasterActive && !NetworkClient2.HCPKBNDLFPN)
+        // Disconnects only during an active round and while IsOffline is false.
+        if (GameNetworkManager.Instance.IsMasterActive && !NetworkClient2.IsOffline)
         {
             GameNetworkManager.Instance.Disconnect();
         }

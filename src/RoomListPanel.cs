@@ -31,21 +31,21 @@ public class RoomListPanel : MonoBehaviour {
         selectedRoomIndex = -1;
 
         // This loop leaves the ready state before the reconnect loop below, so the list is never
-        // read on the existing connection. MAAJGLKNJLL is skipped on frames where the state is
+        // read on the existing connection. DisconnectFromServer is skipped on frames where the state is
         // already Disconnecting.
         while (NetworkClient2.IsReady2) {
             if (NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting) {
-                NetworkClient2.MAAJGLKNJLL();
+                NetworkClient2.DisconnectFromServer();
             }
             yield return null;
         }
 
         //Wait for us to connect before updating the room list
         while (!NetworkClient2.IsReady2) {
-            // MACPBLDIICP is called only when the state is none of these four phases, so it is not
+            // ConnectToServer is called only when the state is none of these four phases, so it is not
             // reissued every frame while an attempt is under way.
             if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected) {
-                NetworkClient2.MACPBLDIICP(PlayerPrefsStore.CurrentLabel);
+                NetworkClient2.ConnectToServer(PlayerPrefsStore.CurrentLabel);
             }
             yield return null;
         }
@@ -53,13 +53,13 @@ public class RoomListPanel : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
 
         //Get ping
-        ping = NetworkClient2.IGGALIDDLOK();
+        ping = NetworkClient2.GetCurrentPing();
 
         //Wait until we have a list of rooms
         for (int i = 0; i < 10; i++) {
             // At most 10 reads 0.1 s apart (about 1 s). An empty server still ends the refresh
             // with an empty array.
-            rooms = NetworkClient2.DNECPPFOMPC();
+            rooms = NetworkClient2.GetVisibleRooms();
             if (rooms.Length > 0)
                 break;
             yield return new WaitForSeconds(0.1f);
@@ -80,7 +80,7 @@ public class RoomListPanel : MonoBehaviour {
             for (int i = 0; i < rooms.Length; i++) {
 
                 //Check if name matches
-                if (rooms[i].LIIPHMBBLPO == searchRoomName && rooms[i].JEPOKKLNOEN < rooms[i].BMOCCMKFKKL) {
+                if (rooms[i].RoomName == searchRoomName && rooms[i].CurrentPlayerCount < rooms[i].MaxPlayerCount) {
                     //Connect, as room was found and is not full AND name matches.
                     found = 1;
 
@@ -92,16 +92,16 @@ public class RoomListPanel : MonoBehaviour {
 
                     //CONNECT!
                     StartCoroutine(CriStrike_MainMenu.Instance.JoinOrCreateRoom(
-                        rooms[i].LIIPHMBBLPO,                //Room ID
-                        (string)rooms[i].BDGOEGFPODD["MapName"],      //Map Name
-                        rooms[i].BMOCCMKFKKL,                //Max. Players
-                        (string)rooms[i].BDGOEGFPODD["GameMode"],     //Game Mode
-                        (string)rooms[i].BDGOEGFPODD["SpecMode"],     //Spec. Mode
-                        (float)rooms[i].BDGOEGFPODD["RoundDuration"], //Round Duration
-                        rooms[i].BDGOEGFPODD["KillLimit"] != null ? (int)rooms[i].BDGOEGFPODD["KillLimit"] : -1 //Kill Limit
+                        rooms[i].RoomName,                //Room ID
+                        (string)rooms[i].customPropertiesField["MapName"],      //Map Name
+                        rooms[i].MaxPlayerCount,                //Max. Players
+                        (string)rooms[i].customPropertiesField["GameMode"],     //Game Mode
+                        (string)rooms[i].customPropertiesField["SpecMode"],     //Spec. Mode
+                        (float)rooms[i].customPropertiesField["RoundDuration"], //Round Duration
+                        rooms[i].customPropertiesField["KillLimit"] != null ? (int)rooms[i].customPropertiesField["KillLimit"] : -1 //Kill Limit
                         ));
                     break;
-                } else if (rooms[i].LIIPHMBBLPO == searchRoomName && rooms[i].JEPOKKLNOEN >= rooms[i].BMOCCMKFKKL) {
+                } else if (rooms[i].RoomName == searchRoomName && rooms[i].CurrentPlayerCount >= rooms[i].MaxPlayerCount) {
                     found = 2;
                     break;
                 } else {
@@ -141,19 +141,19 @@ public class RoomListPanel : MonoBehaviour {
             for (int i = 0; i < rooms.Length; i++) {
                 // Rooms whose SpecMode is "OPEN", and rooms with locked or unknown modes, get no
                 // list item.
-                if ((string)rooms[i].BDGOEGFPODD["SpecMode"] != "OPEN" && IsGameModeUnlocked((string)rooms[i].BDGOEGFPODD["GameMode"])) {
+                if ((string)rooms[i].customPropertiesField["SpecMode"] != "OPEN" && IsGameModeUnlocked((string)rooms[i].customPropertiesField["GameMode"])) {
                     GameObject g = Instantiate(roomListPrefab, roomListParent);
-                    (g.GetComponent<RoomListItem>()).SetRoomNameText(rooms[i].LIIPHMBBLPO);
-                    (g.GetComponent<RoomListItem>()).SetGameModeText((string)rooms[i].BDGOEGFPODD["GameMode"]);
-                    (g.GetComponent<RoomListItem>()).SetPlayersText(rooms[i].JEPOKKLNOEN.ToString() + " / " + rooms[i].BMOCCMKFKKL.ToString());
-                    (g.GetComponent<RoomListItem>()).SetMapText((string)rooms[i].BDGOEGFPODD["MapName"]);
+                    (g.GetComponent<RoomListItem>()).SetRoomNameText(rooms[i].RoomName);
+                    (g.GetComponent<RoomListItem>()).SetGameModeText((string)rooms[i].customPropertiesField["GameMode"]);
+                    (g.GetComponent<RoomListItem>()).SetPlayersText(rooms[i].CurrentPlayerCount.ToString() + " / " + rooms[i].MaxPlayerCount.ToString());
+                    (g.GetComponent<RoomListItem>()).SetMapText((string)rooms[i].customPropertiesField["MapName"]);
                     (g.GetComponent<RoomListItem>()).SetPingText(ping.ToString());
                     // i indexes the full array, so names skip numbers where rooms were filtered
                     // out.
                     g.name = "Room " + i; //Roomname
 
                     //Deactivate Button if room is full
-                    if (rooms[i].JEPOKKLNOEN == rooms[i].BMOCCMKFKKL) {
+                    if (rooms[i].CurrentPlayerCount == rooms[i].MaxPlayerCount) {
                         (g.GetComponent<RoomListItem>()).DeactivateJoinButton();
                     }
                 }
@@ -207,7 +207,7 @@ public class RoomListPanel : MonoBehaviour {
         for (int i = 0; i < 10; i++) {
             // Retries run in the same frame without waiting, so they give the list no time to
             // arrive.
-            rooms = NetworkClient2.DNECPPFOMPC();
+            rooms = NetworkClient2.GetVisibleRooms();
             if (rooms.Length > 0)
                 break;
         }
@@ -215,26 +215,26 @@ public class RoomListPanel : MonoBehaviour {
         // rooms was just re-read, so the index is looked up again by name; the first match wins.
         selectedRoomIndex = -1;
         for (int i = 0; i < rooms.Length; i++) {
-            if (rooms[i].LIIPHMBBLPO == roomName) {
+            if (rooms[i].RoomName == roomName) {
                 selectedRoomIndex = i;
                 break;
             }
         }
         if (selectedRoomIndex != -1) {
             //Set map for connection
-            MessageBus.Publish<TextHolder>(TextHolder.CreateWithTag((string)rooms[selectedRoomIndex].BDGOEGFPODD["MapName"]));
+            MessageBus.Publish<TextHolder>(TextHolder.CreateWithTag((string)rooms[selectedRoomIndex].customPropertiesField["MapName"]));
             CriStrike_MainMenu.Instance.ActiveLoadingPanel((string)LocalizationStrings.Instance.ConnectingPleaseWait, Color.white);
             // For example, a DeathStreak of 5 stores 10.
             PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.DeathStreak * 2);
             PlayerPrefsStore.IsHintShown = false;
             StartCoroutine(CriStrike_MainMenu.Instance.JoinOrCreateRoom(
-                rooms[selectedRoomIndex].LIIPHMBBLPO,                //Room ID
-                (string)rooms[selectedRoomIndex].BDGOEGFPODD["MapName"],      //Map Name
-                rooms[selectedRoomIndex].BMOCCMKFKKL,                //Max. Players
-                (string)rooms[selectedRoomIndex].BDGOEGFPODD["GameMode"],     //Game Mode
-                (string)rooms[selectedRoomIndex].BDGOEGFPODD["SpecMode"],     //Spec. Mode
-                (float)rooms[selectedRoomIndex].BDGOEGFPODD["RoundDuration"], //Round Duration
-                rooms[selectedRoomIndex].BDGOEGFPODD["KillLimit"] != null ? (int)rooms[selectedRoomIndex].BDGOEGFPODD["KillLimit"] : -1 //Kill Limit
+                rooms[selectedRoomIndex].RoomName,                //Room ID
+                (string)rooms[selectedRoomIndex].customPropertiesField["MapName"],      //Map Name
+                rooms[selectedRoomIndex].MaxPlayerCount,                //Max. Players
+                (string)rooms[selectedRoomIndex].customPropertiesField["GameMode"],     //Game Mode
+                (string)rooms[selectedRoomIndex].customPropertiesField["SpecMode"],     //Spec. Mode
+                (float)rooms[selectedRoomIndex].customPropertiesField["RoundDuration"], //Round Duration
+                rooms[selectedRoomIndex].customPropertiesField["KillLimit"] != null ? (int)rooms[selectedRoomIndex].customPropertiesField["KillLimit"] : -1 //Kill Limit
             ));
         }
     }
@@ -295,7 +295,7 @@ public class RoomListPanel : MonoBehaviour {
     private int GetTotalPlayers() {
         int players = 0;
         for (int i = 0; i < rooms.Length; i++) {
-            players += rooms[i].JEPOKKLNOEN;
+            players += rooms[i].CurrentPlayerCount;
         }
         return players;
     }

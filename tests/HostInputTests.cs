@@ -53,7 +53,7 @@ public class HostInputTests : Stage
     {
         Match("BotRoom", "TeamDeathmatch");
         Host.Run("bot Zed", "call Scoreboard.ChangeActivationAuto");
-        Assert.Contains(NetworkClient2.FNFNHFGMCMP, p => p.NickName == "Zed");
+        Assert.Contains(NetworkClient2.playerList, p => p.NickName == "Zed");
         string log = Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Select(t => t.text).Aggregate("", (a, b) => a + b);
         Assert.Contains("Zed", log);
         Assert.Contains("<color=#000000>" + PlayerProfile.Instance.PlayerName + "</color>JoinedRoom", log);

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 public static class NetworkClient2
 {
     public static readonly NetworkPeer networkingPeer = new NetworkPeer();
-    public static NetworkPeer JBKPCHMOMJC => networkingPeer;
+    public static NetworkPeer Peer => networkingPeer;
 
     /// <summary>The prefabs that Instantiate finds by name (PUN loads them from Resources); the host registers them.</summary>
     public static readonly Dictionary<string, GameObject> PrefabCache = new Dictionary<string, GameObject>();
@@ -20,7 +20,7 @@ public static class NetworkClient2
 
     /// <summary>Seconds in the background after which the connection is dropped.</summary>
     public static float BackgroundTimeout = 60f;
-    public static float PLPHKHELGIB { get => BackgroundTimeout; set => BackgroundTimeout = value; }
+    public static float BackgroundTimeoutSeconds { get => BackgroundTimeout; set => BackgroundTimeout = value; }
     public static float DefaultTimeout { get => BackgroundTimeout; set => BackgroundTimeout = value; }
     public static float StartupValue { get => BackgroundTimeout; set => BackgroundTimeout = value; }
 
@@ -29,7 +29,7 @@ public static class NetworkClient2
 
     public static bool isMessageQueueRunning = true;
     public static bool IsMessageQueueRunning { get => isMessageQueueRunning; set => isMessageQueueRunning = value; }
-    public static bool IFEOIPFDGEK { get => isMessageQueueRunning; set => isMessageQueueRunning = value; }
+    public static bool MessageQueueRunning { get => isMessageQueueRunning; set => isMessageQueueRunning = value; }
     public static bool InstructToStopMonitor { get => isMessageQueueRunning; set => isMessageQueueRunning = value; }
     public static bool IsLoadingScene { get => isMessageQueueRunning; set => isMessageQueueRunning = value; }
 
@@ -60,7 +60,7 @@ public static class NetworkClient2
         }
     }
     public static bool OfflineMode { get => offlineMode; set => offlineMode = value; }
-    public static bool HCPKBNDLFPN { get => offlineMode; set => offlineMode = value; }
+    public static bool IsOffline { get => offlineMode; set => offlineMode = value; }
     public static bool AutoConnect { get => offlineMode; set => offlineMode = value; }
     public static bool RunInBackground { get => offlineMode; set => offlineMode = value; }
 
@@ -98,7 +98,7 @@ public static class NetworkClient2
         }
         return networkingPeer.Connect();
     }
-    public static bool MACPBLDIICP(string gameVersion) => ConnectUsingSettings(gameVersion);
+    public static bool ConnectToServer(string gameVersion) => ConnectUsingSettings(gameVersion);
     public static bool Connect(string gameVersion) => ConnectUsingSettings(gameVersion);
 
     /// <summary>Messages go to the objects that hold a script of this type (all scripts by default).</summary>
@@ -107,7 +107,7 @@ public static class NetworkClient2
         NetworkPeer.TargetType = type ?? typeof(MonoBehaviour);
     }
     public static void Connect(Type type) => CacheSendMonoMessageTargets(type);
-    public static void MBMCHAMAFEG(Type type) => CacheSendMonoMessageTargets(type);
+    public static void SetMessageTargetType(Type type) => CacheSendMonoMessageTargets(type);
     public static void RegisterListener(Type type) => CacheSendMonoMessageTargets(type);
 
     public static void Disconnect()
@@ -121,13 +121,13 @@ public static class NetworkClient2
         }
         networkingPeer.Disconnect();
     }
-    public static void MAAJGLKNJLL() => Disconnect();
+    public static void DisconnectFromServer() => Disconnect();
 
     public static NetworkPlayerRef Player => networkingPeer.LocalPlayer;
-    public static NetworkPlayerRef[] FNFNHFGMCMP => networkingPeer.Players;
+    public static NetworkPlayerRef[] playerList => networkingPeer.Players;
 
     public static string PlayerName { get => Player.NickName; set => Player.NickName = value; }
-    public static string CJBGKFPOBKD { get => PlayerName; set => PlayerName = value; }
+    public static string LocalNickName { get => PlayerName; set => PlayerName = value; }
     public static string Nickname { get => PlayerName; set => PlayerName = value; }
 
     /// <summary>PUN's isMasterClient: always offline; in a room this client, since bots run no scripts.</summary>
@@ -135,7 +135,7 @@ public static class NetworkClient2
 
     /// <summary>The measured round trip to the server in milliseconds.</summary>
     public static int GetPing() => networkingPeer.RoundTripTime + NetworkPeer.Latency;
-    public static int IGGALIDDLOK() => GetPing();
+    public static int GetCurrentPing() => GetPing();
 
     /// <summary>Players in rooms and on the master server.</summary>
     public static int ServerStatistics => networkingPeer.PlayersOnline;
@@ -143,18 +143,18 @@ public static class NetworkClient2
     /// <summary>The server's time in seconds.</summary>
     public static double time => (uint)NetworkPeer.ServerTime / 1000.0;
     public static double Time => time;
-    public static double LNDOOIDKHFL => time;
+    public static double ServerTimeSeconds => time;
 
     /// <summary>The visible rooms of the server (none offline or when not connected).</summary>
     public static RoomDescriptor[] GetRoomList() => offline || !IsReady2 ? new RoomDescriptor[0] : networkingPeer.RoomList;
-    public static RoomDescriptor[] DNECPPFOMPC() => GetRoomList();
+    public static RoomDescriptor[] GetVisibleRooms() => GetRoomList();
 
     public static bool JoinRoom(string roomName) => networkingPeer.EnterRoom(roomName, null, false, true);
     public static bool JoinOrCreateRoom(string roomName, RoomOptions options, LobbyIdentity lobby) => networkingPeer.EnterRoom(roomName, options, true, true);
 
     /// <summary>PUN's JoinOrCreateRoom under its scrambled name: the menu's JoinOrCreateRoom routine calls it
     /// both for a new room and for a room picked from the list.</summary>
-    public static bool LPPIPENKBND(string roomName, RoomOptions options, LobbyIdentity lobby) => JoinOrCreateRoom(roomName, options, lobby);
+    public static bool JoinOrCreate(string roomName, RoomOptions options, LobbyIdentity lobby) => JoinOrCreateRoom(roomName, options, lobby);
 
     public static bool LeaveRoom() => networkingPeer.LeaveRoom();
     public static bool OnPlayCanceled() => LeaveRoom();
@@ -163,11 +163,11 @@ public static class NetworkClient2
     public static GameRoom Room => networkingPeer.Room;
     public static GameRoom CurrentRoom => Room;
     public static GameRoom Instance => Room;
-    public static GameRoom EBLIKAPELGB => Room;
+    public static GameRoom JoinedRoom => Room;
     public static bool InRoom => Room != null;
 
     /// <summary>A view id of my own, not used by a view yet (PUN's AllocateViewID).</summary>
-    public static int BHMHKKMGBDO() => AllocateViewID(Player);
+    public static int AllocateLocalViewID() => AllocateViewID(Player);
 
     static int AllocateViewID(NetworkPlayerRef owner)
     {

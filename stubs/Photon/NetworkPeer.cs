@@ -214,7 +214,7 @@ public class NetworkPeer
         }
         State = PeerState.Joining;
         Hashtable props = new Hashtable { { (byte)255, (byte)room.MaxPlayers }, { (byte)254, room.IsVisible }, { (byte)253, room.IsOpen }, { (byte)250, room.PropertiesListedInLobby } };
-        PhotonViewLookup.ANCILCEGNDL(props, room.CustomProperties);
+        PhotonViewLookup.Merge(props, room.CustomProperties);
         Send(() =>
         {
             ServerRoom r = rooms.Find(x => x.Name == name);
@@ -238,7 +238,7 @@ public class NetworkPeer
             Answer(() =>
             {
                 Room = created ? room : new GameRoom(name, null);
-                Room.PPBGLHNEGPM(current);
+                Room.InternalCacheProperties(current);
                 State = PeerState.Joined;
                 if (created)
                 {
@@ -283,7 +283,7 @@ public class NetworkPeer
     /// Sets properties of the room the client is in. With expected values the server changes them
     /// only when every expected value is the current one, and then tells the client too.
     /// </summary>
-    public void ODJJNOJAPKE(Hashtable props, Hashtable expected, bool webForward)
+    public void OpSetPropertiesOfRoom(Hashtable props, Hashtable expected, bool webForward)
     {
         Send(() =>
         {
@@ -292,13 +292,13 @@ public class NetworkPeer
             {
                 return;
             }
-            PhotonViewLookup.ANCILCEGNDL(r.Props, props);
-            PhotonViewLookup.DBGJPGNBDCD(r.Props);
+            PhotonViewLookup.Merge(r.Props, props);
+            PhotonViewLookup.StripKeysWithNullValues(r.Props);
             if (expected != null && expected.Count > 0)
             {
                 Answer(() =>
                 {
-                    Room.PPBGLHNEGPM(props);
+                    Room.InternalCacheProperties(props);
                     SendMonoMessage(CallbackEvent.OnPhotonCustomRoomPropertiesChanged, props);
                 });
             }
@@ -314,7 +314,7 @@ public class NetworkPeer
             throw new InvalidOperationException("A room named '" + name + "' exists.");
         }
         Hashtable props = new Hashtable { { (byte)255, (byte)maxPlayers }, { (byte)254, true }, { (byte)253, true } };
-        PhotonViewLookup.ANCILCEGNDL(props, properties);
+        PhotonViewLookup.Merge(props, properties);
         rooms.Add(new ServerRoom { Name = name, Props = props });
         for (int i = 1; i <= players; i++)
         {
@@ -397,7 +397,7 @@ public class NetworkPeer
     static Hashtable Export(ServerRoom r)
     {
         Hashtable props = new Hashtable { { (byte)252, (byte)r.Players.Count }, { (byte)248, Master(r).ID } };
-        PhotonViewLookup.ANCILCEGNDL(props, r.Props);
+        PhotonViewLookup.Merge(props, r.Props);
         return props;
     }
 
@@ -525,5 +525,5 @@ public class NetworkPeer
         }
     }
 
-    public static void OJIDFEDBPKG(CallbackEvent message, params object[] parameters) => SendMonoMessage(message, parameters);
+    public static void BroadcastMonoMessage(CallbackEvent message, params object[] parameters) => SendMonoMessage(message, parameters);
 }

@@ -147,10 +147,10 @@ public static class PhotonViewLookup
     public static PhotonView FDLDBLMAADJ(GameObject go) => Get(go);
 
     /// <summary>The table with key and value types, for logs.</summary>
-    public static string GGHDONFLDAL(Hashtable table) => SupportClass.DictionaryToString(table);
+    public static string ToStringFull(Hashtable table) => SupportClass.DictionaryToString(table);
 
     /// <summary>A new table with only the string keys of the original (empty for null).</summary>
-    public static Hashtable EOIBDMLKOEC(Hashtable original)
+    public static Hashtable StripToStringKeys(Hashtable original)
     {
         Hashtable target = new Hashtable();
         foreach (KeyValuePair<object, object> entry in original ?? target)
@@ -164,7 +164,7 @@ public static class PhotonViewLookup
     }
 
     /// <summary>Copies every entry of add into target.</summary>
-    public static void ANCILCEGNDL(Hashtable target, Hashtable add)
+    public static void Merge(Hashtable target, Hashtable add)
     {
         if (add == null || target.Equals(add))
         {
@@ -177,7 +177,7 @@ public static class PhotonViewLookup
     }
 
     /// <summary>Removes the keys whose value is null.</summary>
-    public static void DBGJPGNBDCD(Hashtable table)
+    public static void StripKeysWithNullValues(Hashtable table)
     {
         foreach (object key in table.Where(e => e.Value == null).Select(e => e.Key).ToList())
         {

@@ -6,20 +6,20 @@ using ExitGames.Client.Photon;
 
 public class RoomDescriptor
 {
-    protected bool ABNAEBFMNFJ = true;   // open
-    protected bool GCIHNFGEMDA = true;   // visible
-    protected bool LJGEOJOHKIP;          // clean up a leaving player's objects
-    protected string BILPNNKHFID;        // name
-    protected string[] FPMKNPGINLF;      // expected users
-    protected byte KPJHBJKFDJF;          // max players, 0 for no limit
-    protected int HNBDDNHHFHL;           // master client's actor number
-    public Hashtable BDGOEGFPODD = new Hashtable();   // custom (string-keyed) properties
+    protected bool openField = true;   // open
+    protected bool visibleField = true;   // visible
+    protected bool autoCleanUpField;          // clean up a leaving player's objects
+    protected string nameField;        // name
+    protected string[] expectedUsersField;      // expected users
+    protected byte maxPlayersField;          // max players, 0 for no limit
+    protected int masterClientIdField;           // master client's actor number
+    public Hashtable customPropertiesField = new Hashtable();   // custom (string-keyed) properties
     int playerCount;
 
     public RoomDescriptor(string roomName, Hashtable properties)
     {
-        PPBGLHNEGPM(properties);
-        BILPNNKHFID = roomName;
+        InternalCacheProperties(properties);
+        nameField = roomName;
     }
 
     /// <summary>
@@ -27,45 +27,45 @@ public class RoomDescriptor
     /// 253 open, 252 player count, 248 master client and 247 expected users, and every string key
     /// as a custom property (a null value removes it).
     /// </summary>
-    protected internal void PPBGLHNEGPM(Hashtable props)
+    protected internal void InternalCacheProperties(Hashtable props)
     {
-        if (props == null || props.Count == 0 || BDGOEGFPODD.Equals(props))
+        if (props == null || props.Count == 0 || customPropertiesField.Equals(props))
         {
             return;
         }
-        if (props.ContainsKey((byte)255)) KPJHBJKFDJF = (byte)props[(byte)255];
-        if (props.ContainsKey((byte)254)) GCIHNFGEMDA = (bool)props[(byte)254];
-        if (props.ContainsKey((byte)253)) ABNAEBFMNFJ = (bool)props[(byte)253];
+        if (props.ContainsKey((byte)255)) maxPlayersField = (byte)props[(byte)255];
+        if (props.ContainsKey((byte)254)) visibleField = (bool)props[(byte)254];
+        if (props.ContainsKey((byte)253)) openField = (bool)props[(byte)253];
         if (props.ContainsKey((byte)252)) playerCount = (byte)props[(byte)252];
-        if (props.ContainsKey((byte)248)) HNBDDNHHFHL = (int)props[(byte)248];
-        if (props.ContainsKey((byte)247)) FPMKNPGINLF = (string[])props[(byte)247];
-        PhotonViewLookup.ANCILCEGNDL(BDGOEGFPODD, PhotonViewLookup.EOIBDMLKOEC(props));
-        PhotonViewLookup.DBGJPGNBDCD(BDGOEGFPODD);
+        if (props.ContainsKey((byte)248)) masterClientIdField = (int)props[(byte)248];
+        if (props.ContainsKey((byte)247)) expectedUsersField = (string[])props[(byte)247];
+        PhotonViewLookup.Merge(customPropertiesField, PhotonViewLookup.StripToStringKeys(props));
+        PhotonViewLookup.StripKeysWithNullValues(customPropertiesField);
     }
 
-    public string Name => BILPNNKHFID;
-    public string LIIPHMBBLPO => Name;
+    public string Name => nameField;
+    public string RoomName => Name;
     public int PlayerCount => playerCount;
-    public int JEPOKKLNOEN => PlayerCount;
-    public int MaxPlayers => KPJHBJKFDJF;
+    public int CurrentPlayerCount => PlayerCount;
+    public int MaxPlayers => maxPlayersField;
     public int MAXPLAYERS => MaxPlayers;
-    public int BMOCCMKFKKL => MaxPlayers;
-    public Hashtable CustomProperties => BDGOEGFPODD;
+    public int MaxPlayerCount => MaxPlayers;
+    public Hashtable CustomProperties => customPropertiesField;
     public Hashtable GetCustomProperties() => CustomProperties;
-    public Hashtable OCIIMDPKPMP() => CustomProperties;
-    public Hashtable BPEMEHDBEOJ() => CustomProperties;
+    public Hashtable GetRoomProperties() => CustomProperties;
+    public Hashtable ReadCustomProperties() => CustomProperties;
     public Hashtable GetPlayerProperties() => CustomProperties;
 
     /// <summary>Rooms are the same room when their names are equal.</summary>
     public override bool Equals(object other)
     {
         RoomDescriptor room = other as RoomDescriptor;
-        return room != null && room.BILPNNKHFID == BILPNNKHFID;
+        return room != null && room.nameField == nameField;
     }
 
     public override int GetHashCode()
     {
-        return (BILPNNKHFID ?? "").GetHashCode();
+        return (nameField ?? "").GetHashCode();
     }
 }
 
@@ -82,14 +82,14 @@ public class NetworkPlayerRef
 
     /// <summary>The actor number in the room; -1 outside rooms.</summary>
     public int ID { get; internal set; } = -1;
-    public int KEHNIFAKOBE => ID;
-    public string KPDLADFDFLB => NickName;
+    public int ActorNumber => ID;
+    public string DisplayName => NickName;
     public bool IsMasterClient => NetworkClient2.networkingPeer.IsMaster(this);
 
     /// <summary>The player with this actor number in the current room, or null.</summary>
     public static NetworkPlayerRef Find(int id)
     {
-        return NetworkClient2.FNFNHFGMCMP.FirstOrDefault(p => p.ID == id);
+        return NetworkClient2.playerList.FirstOrDefault(p => p.ID == id);
     }
 
     /// <summary>
@@ -102,9 +102,9 @@ public class NetworkPlayerRef
         {
             return;
         }
-        Hashtable changed = PhotonViewLookup.EOIBDMLKOEC(props);
-        PhotonViewLookup.ANCILCEGNDL(CustomProperties, changed);
-        PhotonViewLookup.DBGJPGNBDCD(CustomProperties);
+        Hashtable changed = PhotonViewLookup.StripToStringKeys(props);
+        PhotonViewLookup.Merge(CustomProperties, changed);
+        PhotonViewLookup.StripKeysWithNullValues(CustomProperties);
         NetworkPeer.SendMonoMessage(CallbackEvent.OnPhotonPlayerPropertiesChanged, this, changed);
     }
 
