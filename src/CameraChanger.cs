@@ -13,9 +13,9 @@ public class CameraChanger : MonoBehaviour {
     {
     }
 
-    public void ChangeTarget(Transform KMNPNLHKLPE)
+    public void ChangeTarget(Transform newTarget)
     {
-        target = KMNPNLHKLPE;
+        target = newTarget;
     }
 
     private void Start()

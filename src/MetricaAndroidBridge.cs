@@ -32,7 +32,7 @@ public class MetricaAndroidBridge : MetricaBase
     public override void SetLocation(YandexAppMetricaConfig.Coordinates coordinates)
     {
         if (metricaClass != null)
-            metricaClass.CallStatic("setLocation", ParameterConverter.OIKFCDPACMM(coordinates));
+            metricaClass.CallStatic("setLocation", ParameterConverter.ToAndroidLocation(coordinates));
 
     }
 
@@ -48,7 +48,7 @@ public class MetricaAndroidBridge : MetricaBase
             AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
             // The SDK's activate takes the running Unity activity; the config is converted against
             // the same Java class so it matches the SDK being called.
-            metricaClass.CallStatic("activate", activity, ParameterConverter.DDADLHLKDBL(config, metricaClass));
+            metricaClass.CallStatic("activate", activity, ParameterConverter.ToAndroidConfig(config, metricaClass));
         };
     }
 

@@ -7,20 +7,20 @@ namespace CodeStage.AdvancedFPSCounter
 {
     public class AFPSCounter : MonoBehaviour
     {
-        public static AFPSCounter BAJBEGAPFPC { get; private set; }
+        public static AFPSCounter Instance { get; private set; }
 
         public readonly FPSCounterData fpsCounter = new FPSCounterData();
 
         void Awake()
         {
-            BAJBEGAPFPC = this;
+            Instance = this;
         }
     }
 
     public class FPSCounterData
     {
         /// <summary>Takes the last camera render time, in milliseconds (nothing shows it here).</summary>
-        public void FBLADIMDJJP(float milliseconds)
+        public void AddRenderTime(float milliseconds)
         {
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class ParameterConverter
 {
-    public static AndroidJavaObject OIKFCDPACMM(YandexAppMetricaConfig.Coordinates coordinates)
+    public static AndroidJavaObject ToAndroidLocation(YandexAppMetricaConfig.Coordinates coordinates)
     {
         AndroidJavaObject location = new AndroidJavaObject("android.location.Location", "");
         location.Call("setLatitude", coordinates.Latitude);
@@ -11,7 +11,7 @@ public static class ParameterConverter
         return location;
     }
 
-    public static AndroidJavaObject DDADLHLKDBL(YandexAppMetricaConfig config, AndroidJavaClass metricaClass)
+    public static AndroidJavaObject ToAndroidConfig(YandexAppMetricaConfig config, AndroidJavaClass metricaClass)
     {
         return new AndroidJavaObject("com.yandex.metrica.YandexMetricaConfig", config.ApiKey);
     }

@@ -6,32 +6,32 @@ namespace Facebook.Unity.Example
 {
     internal class ConsoleBase : MonoBehaviour
     {
-        protected static int FDFLILKMINN = 700;
-        protected static int JKECPEFHNEJ = 760;
+        protected static int MainWindowWidth = 700;
+        protected static int MainWindowFullWidth = 760;
 
-        protected Vector2 NJLBJEJAACC { get; set; }
+        protected Vector2 ScrollPosition { get; set; }
 
-        protected GUIStyle LENCPBKGDMN { get; set; }
+        protected GUIStyle TextStyle { get; set; }
 
         /// <summary>Goes back a menu; nothing opened one here, so there is none to go back to.</summary>
-        protected void POPDGDOCMOA()
+        protected void GoBack()
         {
         }
 
-        protected bool KHAJABJDLFA(string label) => GUILayout.Button(label);
-        protected bool AABAODNLBLD(string label) => GUILayout.Button(label);
-        protected bool LLFFELPMDGL(string label) => GUILayout.Button(label);
-        protected bool FJCOHICBDOL(string label) => GUILayout.Button(label);
-        protected bool CIFOFMDAOCH(string label) => GUILayout.Button(label);
-        protected bool BCFODCGDGNI(string label) => GUILayout.Button(label);
-        protected void CLNCHOOHENL(string label, ref string text) => Field(label, ref text);
-        protected void GIHACFHAMKL(string label, ref string text) => Field(label, ref text);
-        protected void NFELJJGCLOM(string label, ref string text) => Field(label, ref text);
-        protected void ICIEJCFADMC(string label, ref string text) => Field(label, ref text);
-        protected void CKPFLLOAGNM(string label, ref string text) => Field(label, ref text);
-        protected void BOGJENODNFK(string label, ref string text) => Field(label, ref text);
-        protected void NCMBOLDEICE(string label, ref string text) => Field(label, ref text);
-        protected void BLDEGFNJPFI(string label, ref string text) => Field(label, ref text);
+        protected bool Button(string label) => GUILayout.Button(label);
+        protected bool Button2(string label) => GUILayout.Button(label);
+        protected bool Button3(string label) => GUILayout.Button(label);
+        protected bool Button4(string label) => GUILayout.Button(label);
+        protected bool Button5(string label) => GUILayout.Button(label);
+        protected bool Button6(string label) => GUILayout.Button(label);
+        protected void LabelAndTextField2(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField3(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField4(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField5(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField6(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField7(string label, ref string text) => Field(label, ref text);
+        protected void LabelAndTextField8(string label, ref string text) => Field(label, ref text);
 
         private static void Field(string label, ref string text)
         {
@@ -43,7 +43,7 @@ namespace Facebook.Unity.Example
     internal abstract class MenuBase : ConsoleBase
     {
         /// <summary>The last response text shown by the menu.</summary>
-        protected string LHDGMEFGBOI { get; set; }
+        protected string LastResponse { get; set; }
 
         protected abstract void DrawGroupActionsMenu();
         protected abstract void DrawGroupInfoMenu();
@@ -51,14 +51,14 @@ namespace Facebook.Unity.Example
         protected abstract void DrawConnectionMenu();
         protected abstract void DrawServerStatusMenu();
 
-        protected void HDCIHLPDKCJ(IGraphResult result)
+        protected void HandleResult(IGraphResult result)
         {
-            LHDGMEFGBOI = string.IsNullOrEmpty(result.Error) ? result.RawResult : "Error Response:\n" + result.Error;
-            Debug.Log(LHDGMEFGBOI);
+            LastResponse = string.IsNullOrEmpty(result.Error) ? result.RawResult : "Error Response:\n" + result.Error;
+            Debug.Log(LastResponse);
         }
 
-        protected void HKCJPKNOCLK(string message) => Debug.Log(message);
-        protected void DMPDCKMKNII(string message) => Debug.Log(message);
-        protected void PCIHHIODOFO(string message) => Debug.Log(message);
+        protected void LogResponse(string message) => Debug.Log(message);
+        protected void LogResponse2(string message) => Debug.Log(message);
+        protected void LogResponse3(string message) => Debug.Log(message);
     }
 }

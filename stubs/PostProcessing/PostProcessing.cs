@@ -50,7 +50,7 @@ namespace UnityEngine.PostProcessing
     {
         public static bool isLinearColorSpace { get; set; }
 
-        public static void EFALBOMHANK(Object obj)
+        public static void Destroy(Object obj)
         {
             Object.Destroy(obj);
         }

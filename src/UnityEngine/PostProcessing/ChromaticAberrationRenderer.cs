@@ -72,7 +72,7 @@ namespace UnityEngine.PostProcessing
 
         public override void Release()
         {
-            ColorSpaceState.EFALBOMHANK(spectrumTexture);
+            ColorSpaceState.Destroy(spectrumTexture);
             // Clearing the field makes the next Render build a new lookup rather than
             // reuse the released one.
             spectrumTexture = null;

@@ -18,7 +18,7 @@ namespace CodeStage.AdvancedFPSCounter.Utils
 		/// </summary>
 		private void OnPostRender()
 		{
-			if (!inProgress || (Object)AFPSCounter.BAJBEGAPFPC == (Object)null)
+			if (!inProgress || (Object)AFPSCounter.Instance == (Object)null)
 			{
 				return;
 			}
@@ -27,7 +27,7 @@ namespace CodeStage.AdvancedFPSCounter.Utils
 			// renderTime held the start timestamp and now becomes elapsed seconds, e.g. 0.004 s,
 			// which is passed on as 4 ms.
 			renderTime = Time.realtimeSinceStartup - renderTime;
-			AFPSCounter.BAJBEGAPFPC.fpsCounter.FBLADIMDJJP(renderTime * 1000f);
+			AFPSCounter.Instance.fpsCounter.AddRenderTime(renderTime * 1000f);
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace CodeStage.AdvancedFPSCounter.Utils
 		{
 			// An open measurement keeps its first start time, and nothing is timed while no
 			// counter exists.
-			if (inProgress || (Object)AFPSCounter.BAJBEGAPFPC == (Object)null)
+			if (inProgress || (Object)AFPSCounter.Instance == (Object)null)
 			{
 				return;
 			}

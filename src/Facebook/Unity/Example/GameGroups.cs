@@ -21,14 +21,14 @@ namespace Facebook.Unity.Example
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary["Illegal view ID:"] = "Hot Key modifiers:";
-			FB.API(groupId + "Using constructor for new PingNativeStatic()", HttpMethod.POST, HDCIHLPDKCJ, dictionary);
+			FB.API(groupId + "Using constructor for new PingNativeStatic()", HttpMethod.POST, HandleResult, dictionary);
 		}
 
 		private void HandleAppInfoResult(IGraphResult result)
 		{
 			if (!string.IsNullOrEmpty(result.RawResult))
 			{
-				HKCJPKNOCLK(result.RawResult);
+				LogResponse(result.RawResult);
 				IDictionary<string, object> resultDictionary = result.ResultDictionary;
 				if (resultDictionary.ContainsKey("Map Click"))
 				{
@@ -42,7 +42,7 @@ namespace Facebook.Unity.Example
 			}
 			if (!string.IsNullOrEmpty(result.Error))
 			{
-				DMPDCKMKNII(result.Error);
+				LogResponse2(result.Error);
 			}
 		}
 
@@ -50,7 +50,7 @@ namespace Facebook.Unity.Example
 		{
 			// Lists the user's groups, filtered by the app id passed as the parent query
 			// parameter. For app id 123 the path is "/me/groups?parent=123".
-			FB.API("/me/groups?parent=" + FB.AppId, HttpMethod.GET, HDCIHLPDKCJ, null);
+			FB.API("/me/groups?parent=" + FB.AppId, HttpMethod.GET, HandleResult, null);
 		}
 
 		private void IdlePacketAction()
@@ -59,12 +59,12 @@ namespace Facebook.Unity.Example
 
 		private void GetSelectedLanguages()
 		{
-			FB.API("SelectedLanguages" + FB.AppId, HttpMethod.GET, HDCIHLPDKCJ, null);
+			FB.API("SelectedLanguages" + FB.AppId, HttpMethod.GET, HandleResult, null);
 		}
 
 		private void GetPointerRequest()
 		{
-			FB.API("OnPointerExit()" + FB.AppId, HttpMethod.GET, HDCIHLPDKCJ, null);
+			FB.API("OnPointerExit()" + FB.AppId, HttpMethod.GET, HandleResult, null);
 		}
 
 		private void PostTutorialRequest()
@@ -80,7 +80,7 @@ namespace Facebook.Unity.Example
 		{
 			if (!string.IsNullOrEmpty(result.RawResult))
 			{
-				LHDGMEFGBOI = result.RawResult;
+				LastResponse = result.RawResult;
 				IDictionary<string, object> resultDictionary = result.ResultDictionary;
 				// A reply without "data", such as an error body, skips parsing. Only the text
 				// shown changes.
@@ -98,37 +98,37 @@ namespace Facebook.Unity.Example
 			// replaces the raw text.
 			if (!string.IsNullOrEmpty(result.Error))
 			{
-				LHDGMEFGBOI = result.Error;
+				LastResponse = result.Error;
 			}
 		}
 
 		protected override void DrawGroupActionsMenu()
 		{
-			CLNCHOOHENL("showISDemandOnlyInterstitial", ref groupName);
-			GIHACFHAMKL("WindyGod", ref groupDescription);
-			NFELJJGCLOM("The new master starts a new round, cause we didn't start yet.", ref groupPrivacy);
-			if (KHAJABJDLFA("isInterstitialPlacementCapped"))
+			LabelAndTextField2("showISDemandOnlyInterstitial", ref groupName);
+			LabelAndTextField3("WindyGod", ref groupDescription);
+			LabelAndTextField4("The new master starts a new round, cause we didn't start yet.", ref groupPrivacy);
+			if (Button("isInterstitialPlacementCapped"))
 			{
 				IdleStatusAction();
 			}
-			GIHACFHAMKL("activate", ref groupId);
+			LabelAndTextField3("activate", ref groupId);
 			bool enabled = GUI.enabled;
 			GUI.enabled = (enabled && !string.IsNullOrEmpty(groupId));
-			if (AABAODNLBLD("NameTutorial"))
+			if (Button2("NameTutorial"))
 			{
 				CallJoinGroupDialog();
 			}
 			GUI.enabled = (!enabled || FB.IsLoggedIn);
-			if (LLFFELPMDGL("TeamBSpawn"))
+			if (Button3("TeamBSpawn"))
 			{
 				PostTutorialRequest();
 			}
-			if (LLFFELPMDGL("Channel "))
+			if (Button3("Channel "))
 			{
 				GetSelectedLanguages();
 			}
 			GUI.enabled = (!enabled || !string.IsNullOrEmpty(groupId));
-			if (LLFFELPMDGL("Line spacing"))
+			if (Button3("Line spacing"))
 			{
 				PostGroupViewRequest();
 			}
@@ -141,31 +141,31 @@ namespace Facebook.Unity.Example
 
 		protected override void DrawGroupInfoMenu()
 		{
-			CKPFLLOAGNM("Registered PhotonView: ", ref groupName);
-			CLNCHOOHENL("d2", ref groupDescription);
-			NFELJJGCLOM("ReferenceTime", ref groupPrivacy);
-			if (AABAODNLBLD("Action"))
+			LabelAndTextField5("Registered PhotonView: ", ref groupName);
+			LabelAndTextField2("d2", ref groupDescription);
+			LabelAndTextField4("ReferenceTime", ref groupPrivacy);
+			if (Button2("Action"))
 			{
 				IdleInfoAction();
 			}
-			ICIEJCFADMC(" MS]", ref groupId);
+			LabelAndTextField(" MS]", ref groupId);
 			bool enabled = GUI.enabled;
 			GUI.enabled = (!enabled || !string.IsNullOrEmpty(groupId));
-			if (LLFFELPMDGL("_Histogram"))
+			if (Button3("_Histogram"))
 			{
 				CallJoinGroupDialog();
 			}
 			GUI.enabled = (!enabled || FB.IsLoggedIn);
-			if (CIFOFMDAOCH("UpperRight"))
+			if (Button5("UpperRight"))
 			{
 				PostAppInfoRequest();
 			}
-			if (LLFFELPMDGL("Couldn't call DestroyAll() as only the master client is allowed to call this."))
+			if (Button3("Couldn't call DestroyAll() as only the master client is allowed to call this."))
 			{
 				PostMemoryRequest();
 			}
 			GUI.enabled = (enabled && !string.IsNullOrEmpty(groupId));
-			if (FJCOHICBDOL("<color=#{0}>AVG: "))
+			if (Button4("<color=#{0}>AVG: "))
 			{
 				GetGroupLobbyInfo();
 			}
@@ -174,14 +174,14 @@ namespace Facebook.Unity.Example
 
 		private void PostMemoryRequest()
 		{
-			FB.API("MEM ALLOC: " + FB.AppId, HttpMethod.POST, HDCIHLPDKCJ, null);
+			FB.API("MEM ALLOC: " + FB.AppId, HttpMethod.POST, HandleResult, null);
 		}
 
 		private void HandleAdClicksResult(IGraphResult result)
 		{
 			if (!string.IsNullOrEmpty(result.RawResult))
 			{
-				PCIHHIODOFO(result.RawResult);
+				LogResponse3(result.RawResult);
 				IDictionary<string, object> resultDictionary = result.ResultDictionary;
 				if (resultDictionary.ContainsKey("Initialize Broadcast"))
 				{
@@ -195,7 +195,7 @@ namespace Facebook.Unity.Example
 			}
 			if (!string.IsNullOrEmpty(result.Error))
 			{
-				PCIHHIODOFO(result.Error);
+				LogResponse3(result.Error);
 			}
 		}
 
@@ -221,14 +221,14 @@ namespace Facebook.Unity.Example
 			dictionary["message"] = "herp derp a post";
 			// Path is "<groupId>/feed". For group id 456 it is "456/feed", and the message goes in
 			// the POST parameters.
-			FB.API(groupId + "/feed", HttpMethod.POST, HDCIHLPDKCJ, dictionary);
+			FB.API(groupId + "/feed", HttpMethod.POST, HandleResult, dictionary);
 		}
 
 		private void HandleTutorialResult(IGraphResult result)
 		{
 			if (!string.IsNullOrEmpty(result.RawResult))
 			{
-				DMPDCKMKNII(result.RawResult);
+				LogResponse2(result.RawResult);
 				IDictionary<string, object> resultDictionary = result.ResultDictionary;
 				if (resultDictionary.ContainsKey(">"))
 				{
@@ -242,7 +242,7 @@ namespace Facebook.Unity.Example
 			}
 			if (!string.IsNullOrEmpty(result.Error))
 			{
-				HKCJPKNOCLK(result.Error);
+				LogResponse(result.Error);
 			}
 		}
 
@@ -250,38 +250,38 @@ namespace Facebook.Unity.Example
 		{
 			// These fields are bound by ref, so edits persist from frame to frame. They also feed
 			// the dialog and request calls below.
-			ICIEJCFADMC("Group Name", ref groupName);
-			ICIEJCFADMC("Group Description", ref groupDescription);
-			ICIEJCFADMC("Group Privacy", ref groupPrivacy);
-			if (KHAJABJDLFA("Call Create Group Dialog"))
+			LabelAndTextField("Group Name", ref groupName);
+			LabelAndTextField("Group Description", ref groupDescription);
+			LabelAndTextField("Group Privacy", ref groupPrivacy);
+			if (Button("Call Create Group Dialog"))
 			{
 				CallCreateGroupDialog();
 			}
-			ICIEJCFADMC("Group To Join", ref groupId);
+			LabelAndTextField("Group To Join", ref groupId);
 			// Saves the caller's GUI.enabled so the greying below applies only to these buttons.
 			// It is restored on exit so later controls are not affected.
 			bool enabled = GUI.enabled;
 			// Joining needs a target id. The button stays disabled while groupId is empty. ANDing
 			// with the saved state keeps it disabled if the whole menu already was.
 			GUI.enabled = (enabled && !string.IsNullOrEmpty(groupId));
-			if (KHAJABJDLFA("Call Join Group Dialog"))
+			if (Button("Call Join Group Dialog"))
 			{
 				CallJoinGroupDialog();
 			}
 			// Both Graph reads act for the logged-in user, so they are disabled until login.
 			GUI.enabled = (enabled && FB.IsLoggedIn);
-			if (KHAJABJDLFA("Get All App Managed Groups"))
+			if (Button("Get All App Managed Groups"))
 			{
 				GetAllAppManagedGroups();
 			}
-			if (KHAJABJDLFA("Get Gamer Groups Logged in User Belongs to"))
+			if (Button("Get Gamer Groups Logged in User Belongs to"))
 			{
 				GetGamerGroups();
 			}
 			// The post path is built from groupId. With an empty id it would be just "/feed", so
 			// the button waits for an id.
 			GUI.enabled = (enabled && !string.IsNullOrEmpty(groupId));
-			if (KHAJABJDLFA("Make Group Post As User"))
+			if (Button("Make Group Post As User"))
 			{
 				MakeGroupPost();
 			}
@@ -306,14 +306,14 @@ namespace Facebook.Unity.Example
 
 		private void GetRenderRequest()
 		{
-			FB.API("<color=#{0}>REN: " + FB.AppId, HttpMethod.GET, HDCIHLPDKCJ, null);
+			FB.API("<color=#{0}>REN: " + FB.AppId, HttpMethod.GET, HandleResult, null);
 		}
 
 		private void PostGroupOwnershipRequest()
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary["isOfferwallAvailable"] = "false";
-			FB.API(groupId + "Ev OwnershipRequest ", HttpMethod.POST, HDCIHLPDKCJ, dictionary);
+			FB.API(groupId + "Ev OwnershipRequest ", HttpMethod.POST, HandleResult, dictionary);
 		}
 
 		private void IdleInfoAction()
@@ -327,31 +327,31 @@ namespace Facebook.Unity.Example
 		protected override void DrawConnectionMenu()
 		{
 			bool value = true;
-			BOGJENODNFK("<not connected>", ref groupName);
-			GIHACFHAMKL("GameMode", ref groupDescription);
-			NCMBOLDEICE("OpAuthenticate()", ref groupPrivacy);
-			if (FJCOHICBDOL("Refresh Access Token"))
+			LabelAndTextField6("<not connected>", ref groupName);
+			LabelAndTextField3("GameMode", ref groupDescription);
+			LabelAndTextField7("OpAuthenticate()", ref groupPrivacy);
+			if (Button4("Refresh Access Token"))
 			{
 				CallCreateGroupDialog();
 			}
-			BLDEGFNJPFI("). ", ref groupId);
+			LabelAndTextField8("). ", ref groupId);
 			bool enabled = GUI.enabled;
 			GUI.enabled = (enabled && string.IsNullOrEmpty(groupId) == value);
-			if (BCFODCGDGNI("PoolObjectParent"))
+			if (Button6("PoolObjectParent"))
 			{
 				IdleConnectionAction();
 			}
 			GUI.enabled = (!enabled || FB.IsLoggedIn);
-			if (CIFOFMDAOCH("CmdDamagePlayerWithID"))
+			if (Button5("CmdDamagePlayerWithID"))
 			{
 				GetAppAdClicks();
 			}
-			if (AABAODNLBLD("RPC_PlayerReload"))
+			if (Button2("RPC_PlayerReload"))
 			{
 				GetPointerRequest();
 			}
 			GUI.enabled = (enabled && !string.IsNullOrEmpty(groupId));
-			if (FJCOHICBDOL("Turkish"))
+			if (Button4("Turkish"))
 			{
 				MakeGroupPost();
 			}
@@ -360,31 +360,31 @@ namespace Facebook.Unity.Example
 
 		protected override void DrawServerStatusMenu()
 		{
-			GIHACFHAMKL("X2", ref groupName);
-			BLDEGFNJPFI("Join failed on GameServer. Changing back to MasterServer. Msg: ", ref groupDescription);
-			NFELJJGCLOM("PlayTutorial", ref groupPrivacy);
-			if (FJCOHICBDOL(":"))
+			LabelAndTextField3("X2", ref groupName);
+			LabelAndTextField8("Join failed on GameServer. Changing back to MasterServer. Msg: ", ref groupDescription);
+			LabelAndTextField4("PlayTutorial", ref groupPrivacy);
+			if (Button4(":"))
 			{
 				IdleStatusAction();
 			}
-			NFELJJGCLOM("Zesty Dragon", ref groupId);
+			LabelAndTextField4("Zesty Dragon", ref groupId);
 			bool enabled = GUI.enabled;
 			GUI.enabled = (!enabled || !string.IsNullOrEmpty(groupId));
-			if (BCFODCGDGNI("Skipping packet for "))
+			if (Button6("Skipping packet for "))
 			{
 				IdlePacketAction();
 			}
 			GUI.enabled = (!enabled || FB.IsLoggedIn);
-			if (FJCOHICBDOL("Death"))
+			if (Button4("Death"))
 			{
 				GetAllAppManagedGroups();
 			}
-			if (AABAODNLBLD("Call ConnectToNameServer to ping available regions."))
+			if (Button2("Call ConnectToNameServer to ping available regions."))
 			{
 				GetRenderRequest();
 			}
 			GUI.enabled = (!enabled || !string.IsNullOrEmpty(groupId));
-			if (LLFFELPMDGL(" ∆ "))
+			if (Button3(" ∆ "))
 			{
 				PostGroupOwnershipRequest();
 			}
@@ -399,7 +399,7 @@ namespace Facebook.Unity.Example
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary["LightInOut"] = "RoundEnd";
-			FB.API(groupId + "Local lobby player is null", HttpMethod.GET, HDCIHLPDKCJ, dictionary);
+			FB.API(groupId + "Local lobby player is null", HttpMethod.GET, HandleResult, dictionary);
 		}
 
 		private void GetAppAdClicks()

@@ -13,27 +13,27 @@ namespace Facebook.Unity.Example
     protected void OnGUI()
     {
       GUILayout.BeginVertical(new GUILayoutOption[0]);
-      if (KHAJABJDLFA("Back"))
+      if (Button("Back"))
       {
-        POPDGDOCMOA();
+        GoBack();
       }
       // Only the first touch, while it is moving, shifts the vertical scroll offset, so a drag
       // scrolls the log.
       if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
       {
-        Vector2 vector = this.NJLBJEJAACC;
+        Vector2 vector = this.ScrollPosition;
         vector.y += Input.GetTouch(0).deltaPosition.y;
-        this.NJLBJEJAACC = vector;
+        this.ScrollPosition = vector;
       }
-      this.NJLBJEJAACC = GUILayout.BeginScrollView(this.NJLBJEJAACC, new GUILayoutOption[]
+      this.ScrollPosition = GUILayout.BeginScrollView(this.ScrollPosition, new GUILayoutOption[]
 			{
-				GUILayout.MinWidth((float)ConsoleBase.FDFLILKMINN)
+				GUILayout.MinWidth((float)ConsoleBase.MainWindowWidth)
 			});
       string[] logLines = logs.ToArray<string>();
-      GUIStyle textStyle = this.LENCPBKGDMN;
+      GUIStyle textStyle = this.TextStyle;
       GUILayoutOption[] options = new GUILayoutOption[2];
       options[0] = GUILayout.ExpandHeight(true);
-      options[1] = GUILayout.MaxWidth((float)ConsoleBase.JKECPEFHNEJ);
+      options[1] = GUILayout.MaxWidth((float)ConsoleBase.MainWindowFullWidth);
       GUILayout.TextArea(string.Join("\n", logLines), textStyle, options);
       GUILayout.EndScrollView();
       GUILayout.EndVertical();
