@@ -38,7 +38,7 @@ public class CullArea : MonoBehaviour
     public List<byte> GetActiveCells(Vector3 position)
     {
         List<byte> activeCells = new List<byte>(0);
-        this.Hierarchy.EOJOOBOMMFD.NBGIGLAPBJG(activeCells, YIsUpAxis, position);
+        this.Hierarchy.RootNode.GetActiveCells(activeCells, YIsUpAxis, position);
         return activeCells;
     }
 
@@ -78,7 +78,7 @@ public class CullArea : MonoBehaviour
 
         // The root takes the first id. The recursion below runs inside the loop, so ids go
         // depth-first. E.g. one level of 2x2 gives root 1 and children 2 to 5.
-        CellNode rootNode = new CellNode(idCounter++, CellNode.EAMHEGDODPL.Root, null);
+        CellNode rootNode = new CellNode(idCounter++, CellNode.ENodeType.Root, null);
         if (YIsUpAxis)
         {
             // Center and Size are overwritten from the transform, and the local scale is used as
@@ -86,11 +86,11 @@ public class CullArea : MonoBehaviour
             Center = new Vector2(transform.position.x, transform.position.y);
             Size = new Vector2(transform.localScale.x, transform.localScale.y);
 
-            rootNode.KPILLBNLNJO = new Vector3(Center.x, Center.y, 0);
-            rootNode.GGHIGKMPFJL = new Vector3(Size.x, Size.y, 0);
-            rootNode.HLFCLAMJPBH = new Vector3(Center.x - Size.x/2,
+            rootNode.Center = new Vector3(Center.x, Center.y, 0);
+            rootNode.Size = new Vector3(Size.x, Size.y, 0);
+            rootNode.TopLeft = new Vector3(Center.x - Size.x/2,
                 Center.y - Size.y/2, 0);
-            rootNode.MJGHHLIKIGH = new Vector3(Center.x + Size.x/2,
+            rootNode.BottomRight = new Vector3(Center.x + Size.x/2,
                 Center.y + Size.y/2, 0);
         }
         else
@@ -98,11 +98,11 @@ public class CullArea : MonoBehaviour
             Center = new Vector2(transform.position.x, transform.position.z);
             Size = new Vector2(transform.localScale.x, transform.localScale.z);
 
-            rootNode.KPILLBNLNJO = new Vector3(Center.x, 0, Center.y);
-            rootNode.GGHIGKMPFJL = new Vector3(Size.x, 0, Size.y);
-            rootNode.HLFCLAMJPBH = new Vector3(Center.x - Size.x/2, 0,
+            rootNode.Center = new Vector3(Center.x, 0, Center.y);
+            rootNode.Size = new Vector3(Size.x, 0, Size.y);
+            rootNode.TopLeft = new Vector3(Center.x - Size.x/2, 0,
                 Center.y - Size.y/2);
-            rootNode.MJGHHLIKIGH = new Vector3(Center.x + Size.x/2, 0,
+            rootNode.BottomRight = new Vector3(Center.x + Size.x/2, 0,
                 Center.y + Size.y/2);
         }
 
@@ -143,8 +143,8 @@ public class CullArea : MonoBehaviour
 
         int num1 = (int) Subdivisions[cellLevelInHierarchy - 1].x;
         int num2 = (int) Subdivisions[cellLevelInHierarchy - 1].y;
-        var originalWidth = parent.KPILLBNLNJO.x - parent.GGHIGKMPFJL.x/2;
-        float width = parent.GGHIGKMPFJL.x/num1;
+        var originalWidth = parent.Center.x - parent.Size.x/2;
+        float width = parent.Size.x/num1;
 
         for (int k = 0; k < num1; k++)
         {
@@ -157,39 +157,39 @@ public class CullArea : MonoBehaviour
                 // Cells at the deepest level are leaves, and all others are inner nodes.
                 CellNode childNode = new CellNode(idCounter++,
                     NumberOfSubdivisions == cellLevelInHierarchy
-                        ? CellNode.EAMHEGDODPL.Leaf
-                        : CellNode.EAMHEGDODPL.Node, parent);
+                        ? CellNode.ENodeType.Leaf
+                        : CellNode.ENodeType.Node, parent);
 
                 if (YIsUpAxis)
                 {
                     // Based in YIsUp
-                    float originalHeight = parent.KPILLBNLNJO.y - parent.GGHIGKMPFJL.y/2;
-                    float height = parent.GGHIGKMPFJL.y/num2;
+                    float originalHeight = parent.Center.y - parent.Size.y/2;
+                    float height = parent.Size.y/num2;
                     float center2 = originalHeight + m*height + height/2;
 
-                    childNode.KPILLBNLNJO = new Vector3(center1, center2, 0);
-                    childNode.GGHIGKMPFJL = new Vector3(width, height, 0);
-                    childNode.HLFCLAMJPBH = new Vector3(center1 - width/2,
+                    childNode.Center = new Vector3(center1, center2, 0);
+                    childNode.Size = new Vector3(width, height, 0);
+                    childNode.TopLeft = new Vector3(center1 - width/2,
                         center2 - height/2, 0);
-                    childNode.MJGHHLIKIGH = new Vector3(center1 + width/2,
+                    childNode.BottomRight = new Vector3(center1 + width/2,
                         center2 + height/2, 0);
                 }
                 else
                 {
                     // Based in YIsDown
-                    float originalDepth = parent.KPILLBNLNJO.z - parent.GGHIGKMPFJL.z/2;
-                    float depth = parent.GGHIGKMPFJL.z/num2;
+                    float originalDepth = parent.Center.z - parent.Size.z/2;
+                    float depth = parent.Size.z/num2;
                     float center2 = originalDepth + m*depth + depth/2;
 
-                    childNode.KPILLBNLNJO = new Vector3(center1, 0, center2);
-                    childNode.GGHIGKMPFJL = new Vector3(width, 0, depth);
-                    childNode.HLFCLAMJPBH = new Vector3(center1 - width/2, 0,
+                    childNode.Center = new Vector3(center1, 0, center2);
+                    childNode.Size = new Vector3(width, 0, depth);
+                    childNode.TopLeft = new Vector3(center1 - width/2, 0,
                         center2 - depth/2);
-                    childNode.MJGHHLIKIGH = new Vector3(center1 + width/2, 0,
+                    childNode.BottomRight = new Vector3(center1 + width/2, 0,
                         center2 + depth/2);
                 }
 
-                parent.OFMFKNFAMEB(childNode);
+                parent.AddChild(childNode);
                 CreateChildCells(childNode, cellLevelInHierarchy + 1);
             }
         }
@@ -197,9 +197,9 @@ public class CullArea : MonoBehaviour
 
     private void DrawCells()
     {
-        if (this.Hierarchy != null && this.Hierarchy.EOJOOBOMMFD != null)
+        if (this.Hierarchy != null && this.Hierarchy.RootNode != null)
         {
-            this.Hierarchy.EOJOOBOMMFD.HEJBBIENAHO();
+            this.Hierarchy.RootNode.Draw();
         }
         else
         {

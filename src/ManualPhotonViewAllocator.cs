@@ -7,7 +7,7 @@ public class ManualPhotonViewAllocator : MonoBehaviour
 
     public void AllocateManualPhotonView()
     {
-        PhotonView photonView = PhotonViewLookup.FDLDBLMAADJ(base.gameObject);
+        PhotonView photonView = PhotonViewLookup.GetPhotonView(base.gameObject);
         if (photonView == null)
         {
             // Nothing is sent, so no player creates a copy.
@@ -29,7 +29,7 @@ public class ManualPhotonViewAllocator : MonoBehaviour
     {
         // Places the copy 5 units above the last clicked point.
         GameObject gameObject = Instantiate(this.Prefab, InputToEvent.inputHitPos + new Vector3(0f, 5f, 0f), Quaternion.identity);
-        PhotonView photonView = PhotonViewLookup.FDLDBLMAADJ(gameObject);
+        PhotonView photonView = PhotonViewLookup.GetPhotonView(gameObject);
         photonView.INDLFLAJAPE = PhotonViewID;
         OnClickDestroy component = gameObject.GetComponent<OnClickDestroy>();
         component.DestroyByRpc = true;

@@ -15,7 +15,7 @@ public class PickupItemSimple : Photon.MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         PhotonView view = other.GetComponent<PhotonView>();
-        if (this.PickupOnCollide && view != null && view.AABDBOGCNFL)
+        if (this.PickupOnCollide && view != null && view.AmController)
         {
             this.Pickup();
         }
@@ -38,7 +38,7 @@ public class PickupItemSimple : Photon.MonoBehaviour
         // Cleared on every client when the pickup arrives, so the next pickup can be sent.
         this.SentPickup = false;
 
-        if (!ObjectActivity.AEMAGKFGCIB(this.gameObject))
+        if (!ObjectActivity.IsActiveInHierarchy(this.gameObject))
         {
             Debug.Log("Ignored PU RPC, cause item is inactive. " + this.gameObject);
             return;

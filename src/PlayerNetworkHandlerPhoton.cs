@@ -111,7 +111,7 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
             {
                 return false;
             }
-            if (this.View.DGINHGFGADC == null)
+            if (this.View.Owner == null)
             {
                 return false;
             }
@@ -126,19 +126,19 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
             {
                 return false;
             }
-            return this.View.AABDBOGCNFL;
+            return this.View.AmController;
         }
     }
     public string PlayerName2
     {
         get
         {
-            return this.View.DGINHGFGADC.DisplayName;
+            return this.View.Owner.DisplayName;
         }
     }
     private void Awake()
     {
-        this.Score = this.View.DGINHGFGADC.ActorNumber;
+        this.Score = this.View.Owner.ActorNumber;
         this.WeaponTransform = base.transform;
     }
     private void Start()
@@ -190,11 +190,11 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     }
 
     [Rpc]
-    private void RPC_KillPlayer(int FAEFCNAEFOC, int OKGOGNKBJAP)
+    private void RPC_KillPlayer(int attackerId, int encodedInfo)
     {
         if (this.Team.Turn != null)
         {
-            this.Team.Turn(FAEFCNAEFOC, OKGOGNKBJAP);
+            this.Team.Turn(attackerId, encodedInfo);
             return;
         }
         Debug.LogError("Error in RPC_KillPlayer. KillPlayer is null");
@@ -212,22 +212,22 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     }
     
     [Rpc]
-    private void RPC_ReceiveDamage(int OKGOGNKBJAP)
+    private void RPC_ReceiveDamage(int encodedInfo)
     {
         if (this.Team.Chat != null)
         {
-            this.Team.Chat(OKGOGNKBJAP);
+            this.Team.Chat(encodedInfo);
             return;
         }
         Debug.LogError("Error in RPC_ReceiveDamage. ReceiveDamage is null");
     }
 
     [Rpc]
-    private void RPC_DamagePlayer(int FAEFCNAEFOC, int OKGOGNKBJAP)
+    private void RPC_DamagePlayer(int attackerId, int encodedInfo)
     {
         if (this.Team.Scores != null)
         {
-            this.Team.Scores(FAEFCNAEFOC, OKGOGNKBJAP);
+            this.Team.Scores(attackerId, encodedInfo);
         }
         else
         {
@@ -253,20 +253,20 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
         this.View.RPC("RPC_PlayerFire", EventTarget.Others, new object[0]);
     }
 
-    public void ReceiveDamage(int OKGOGNKBJAP)
+    public void ReceiveDamage(int encodedInfo)
     {
         this.View.RPC("RPC_ReceiveDamage", EventTarget.All, new object[]
         {
-            OKGOGNKBJAP
+            encodedInfo
         });
     }
 
-    public void DamagePlayer(int FAEFCNAEFOC, int OKGOGNKBJAP)
+    public void DamagePlayer(int attackerId, int encodedInfo)
     {
         this.View.RPC("RPC_DamagePlayer", EventTarget.MasterClient, new object[]
         {
-            FAEFCNAEFOC,
-            OKGOGNKBJAP
+            attackerId,
+            encodedInfo
         });
     }
 
@@ -275,12 +275,12 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
         this.View.RPC("RPC_PlayerReload", EventTarget.Others, new object[0]);
     }
 
-    public void KillPlayer(int FAEFCNAEFOC, int OKGOGNKBJAP)
+    public void KillPlayer(int attackerId, int encodedInfo)
     {
         this.View.RPC("RPC_KillPlayer", EventTarget.All, new object[]
         {
-            FAEFCNAEFOC,
-            OKGOGNKBJAP
+            attackerId,
+            encodedInfo
         });
     }
 
@@ -306,17 +306,17 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
     {
     }
     
-    public void ChangeWeapon(int FHDINEBDHKF, int DONHNAPNNJB)
+    public void ChangeWeapon(int weaponId, int skinId)
     {
         this.View.RPC("RPC_ChangeWeapon", EventTarget.Others, new object[]
         {
-            FHDINEBDHKF,
-            DONHNAPNNJB
+            weaponId,
+            skinId
         });
     }
 
     [Rpc]
-    private void RPC_ChangeWeapon(int FHDINEBDHKF, int DONHNAPNNJB)
+    private void RPC_ChangeWeapon(int weaponId, int skinId)
     {
         if (this.Team == null)
         {
@@ -324,7 +324,7 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
         }
         if (this.Team.Team != null)
         {
-            this.Team.Team(FHDINEBDHKF, DONHNAPNNJB);
+            this.Team.Team(weaponId, skinId);
         }
         else
         {
@@ -338,20 +338,20 @@ public class PlayerNetworkHandlerPhoton : Photon.MonoBehaviour, IPlayerControl, 
         {
             return;
         }
-        if (streamo.AGJCOPALPJP)
+        if (streamo.IsWriting)
         {
             if (!this.WeaponTransform)
             {
                 return;
             }
-            streamo.CFMBIOFHADB(this.WeaponTransform.position);
-            streamo.CFMBIOFHADB(this.CameraTransform.position + this.CameraTransform.forward * 100f);
-            streamo.CFMBIOFHADB(this._fpsController.movementState);
+            streamo.Write(this.WeaponTransform.position);
+            streamo.Write(this.CameraTransform.position + this.CameraTransform.forward * 100f);
+            streamo.Write(this._fpsController.movementState);
             return;
         }
-        this._receivedPosition = (Vector3)streamo.FHAHCOBOHKO();
-        this.SpawnPosition = (Vector3)streamo.FHAHCOBOHKO();
-        this._remoteMovementState = (int)streamo.FHAHCOBOHKO();
+        this._receivedPosition = (Vector3)streamo.Read();
+        this.SpawnPosition = (Vector3)streamo.Read();
+        this._remoteMovementState = (int)streamo.Read();
         for (int I = this._snapshots.Length - 1; I >= 1; I--)
         {
             this._snapshots[I] = this._snapshots[I - 1];

@@ -11,19 +11,19 @@ public class ScoreboardListItem : MonoBehaviour
     public Text killText;
     public Text deathsText;
     public Text pingText;
-    public void SetPlayerNameText(string HGKNMJEDFGH) {
-        playerNameText.text = HGKNMJEDFGH;
+    public void SetPlayerNameText(string text) {
+        playerNameText.text = text;
     }
     public ScoreboardListItem()
     {
     }
-    public void SetDeathsText(string HGKNMJEDFGH) {
-        deathsText.text = HGKNMJEDFGH;
+    public void SetDeathsText(string text) {
+        deathsText.text = text;
     }
-    public void SetPingText(string HGKNMJEDFGH) {
-        pingText.text = HGKNMJEDFGH;
+    public void SetPingText(string text) {
+        pingText.text = text;
     }
-    public void SetKillText(string HGKNMJEDFGH) {
-        killText.text = HGKNMJEDFGH;
+    public void SetKillText(string text) {
+        killText.text = text;
     }
 }

@@ -7,16 +7,16 @@ public class CellHierarchy
 {
     public CellHierarchy(CellNode root)
     {
-        EOJOOBOMMFD = root;
+        RootNode = root;
     }
 
     /// <summary>The root cell.</summary>
-    public CellNode EOJOOBOMMFD { get; private set; }
+    public CellNode RootNode { get; private set; }
 }
 
 public class CellNode
 {
-    public enum EAMHEGDODPL
+    public enum ENodeType
     {
         Root,
         Node,
@@ -24,15 +24,15 @@ public class CellNode
     }
 
     public readonly byte Id;
-    public readonly EAMHEGDODPL NodeType;
+    public readonly ENodeType NodeType;
     public readonly CellNode Parent;
     public readonly List<CellNode> Children = new List<CellNode>();
-    public Vector3 KPILLBNLNJO;   // centre
-    public Vector3 GGHIGKMPFJL;   // size
-    public Vector3 HLFCLAMJPBH;   // top left (lowest corner)
-    public Vector3 MJGHHLIKIGH;   // bottom right (highest corner)
+    public Vector3 Center;   // centre
+    public Vector3 Size;   // size
+    public Vector3 TopLeft;   // top left (lowest corner)
+    public Vector3 BottomRight;   // bottom right (highest corner)
 
-    public CellNode(byte id, EAMHEGDODPL nodeType, CellNode parent)
+    public CellNode(byte id, ENodeType nodeType, CellNode parent)
     {
         Id = id;
         NodeType = nodeType;
@@ -40,13 +40,13 @@ public class CellNode
     }
 
     /// <summary>Adds a child cell.</summary>
-    public void OFMFKNFAMEB(CellNode child)
+    public void AddChild(CellNode child)
     {
         Children.Add(child);
     }
 
     /// <summary>Draws the cells as gizmos, which the stand-in engine doesn't show.</summary>
-    public void HEJBBIENAHO()
+    public void Draw()
     {
     }
 
@@ -54,19 +54,19 @@ public class CellNode
     /// Collects the leaf cells near the position: the one holding it first, after its parents'
     /// ids, and the nearby ones at the end.
     /// </summary>
-    public void NBGIGLAPBJG(List<byte> activeCells, bool yIsUpAxis, Vector3 position)
+    public void GetActiveCells(List<byte> activeCells, bool yIsUpAxis, Vector3 position)
     {
-        if (NodeType != EAMHEGDODPL.Leaf)
+        if (NodeType != ENodeType.Leaf)
         {
-            Children.ForEach(c => c.NBGIGLAPBJG(activeCells, yIsUpAxis, position));
+            Children.ForEach(c => c.GetActiveCells(activeCells, yIsUpAxis, position));
             return;
         }
-        float reach = (GGHIGKMPFJL.x + GGHIGKMPFJL.y + GGHIGKMPFJL.z) / 2f;
-        if (Vector3.Distance(position, KPILLBNLNJO) > reach)
+        float reach = (Size.x + Size.y + Size.z) / 2f;
+        if (Vector3.Distance(position, Center) > reach)
         {
             return;
         }
-        bool inside = position.x >= HLFCLAMJPBH.x && position.x <= MJGHHLIKIGH.x && (yIsUpAxis ? position.y >= HLFCLAMJPBH.y && position.y <= MJGHHLIKIGH.y : position.z >= HLFCLAMJPBH.z && position.z <= MJGHHLIKIGH.z);
+        bool inside = position.x >= TopLeft.x && position.x <= BottomRight.x && (yIsUpAxis ? position.y >= TopLeft.y && position.y <= BottomRight.y : position.z >= TopLeft.z && position.z <= BottomRight.z);
         if (!inside)
         {
             activeCells.Add(Id);

@@ -367,7 +367,7 @@ public class NetworkPeer
     /// <summary>A bot's client sends its view's update: the view's scripts read these values, sent now.</summary>
     public void Serialize(PhotonView view, params object[] values)
     {
-        SerializeView(view, new PhotonSerializeStream(values), view.DGINHGFGADC);
+        SerializeView(view, new PhotonSerializeStream(values), view.Owner);
     }
 
     static ServerRoom RoomOf(NetworkPlayerRef player)

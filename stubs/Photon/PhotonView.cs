@@ -34,12 +34,12 @@ public class PhotonView : MonoBehaviour
     /// <summary>Ids are owner * 1000 + a number, so ids below 1000 belong to the scene.</summary>
     public int ownerId => id / 1000;
     public bool isSceneView => ownerId == 0;
-    public NetworkPlayerRef DGINHGFGADC => NetworkPlayerRef.Find(ownerId);
+    public NetworkPlayerRef Owner => NetworkPlayerRef.Find(ownerId);
 
     /// <summary>Mine when I own it, or when I am the master client and its owner is not in the room.</summary>
-    public bool isMine => ownerId == NetworkClient2.Player.ID || DGINHGFGADC == null && NetworkClient2.isMasterClient;
+    public bool isMine => ownerId == NetworkClient2.Player.ID || Owner == null && NetworkClient2.isMasterClient;
     public bool IsMine => isMine;
-    public bool AABDBOGCNFL => isMine;
+    public bool AmController => isMine;
 
     public static PhotonView Get(Component component)
     {
@@ -108,7 +108,7 @@ public class PhotonSerializeStream
     }
 
     public bool isWriting { get; private set; }
-    public bool AGJCOPALPJP => isWriting;
+    public bool IsWriting => isWriting;
 
     public void SendNext(object value)
     {
@@ -120,7 +120,7 @@ public class PhotonSerializeStream
         data.Add(value);
     }
 
-    public void CFMBIOFHADB(object value) => SendNext(value);
+    public void Write(object value) => SendNext(value);
 
     public object ReceiveNext()
     {
@@ -132,7 +132,7 @@ public class PhotonSerializeStream
         return data[read++];
     }
 
-    public object FHAHCOBOHKO() => ReceiveNext();
+    public object Read() => ReceiveNext();
 }
 
 /// <summary>Marks a method that RPCs may call.</summary>
@@ -144,7 +144,7 @@ public class RpcAttribute : Attribute
 public static class PhotonViewLookup
 {
     public static PhotonView Get(GameObject go) => go.GetComponent<PhotonView>();
-    public static PhotonView FDLDBLMAADJ(GameObject go) => Get(go);
+    public static PhotonView GetPhotonView(GameObject go) => Get(go);
 
     /// <summary>The table with key and value types, for logs.</summary>
     public static string ToStringFull(Hashtable table) => SupportClass.DictionaryToString(table);
@@ -189,7 +189,7 @@ public static class PhotonViewLookup
 public static class ObjectActivity
 {
     public static bool GetActive(GameObject target) => target.activeInHierarchy;
-    public static bool AEMAGKFGCIB(GameObject target) => GetActive(target);
+    public static bool IsActiveInHierarchy(GameObject target) => GetActive(target);
 }
 
 /// <summary>PUN's demo script: the allocator marks the copy it makes to be destroyed by RPC (no click reaches it here).</summary>
