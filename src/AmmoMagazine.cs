@@ -181,7 +181,7 @@ public class AmmoMagazine
             }
             case RoomFillMode.One:
             {
-                if (this.GetClipAmount() != this.clipCapacity && this.GetReserveCapacity() > 0)
+                if (this.GetClipAmount() != this.clipCapacity && this.GetReserveLeft() > 0)
                 {
                     this.Clip += 1;
                     this.SetReserve07(this.GetReserve() - 1);
@@ -459,7 +459,7 @@ public class AmmoMagazine
         this.SetReserve01(this.reserveCapacity);
     }
 
-    public int GetReserveCapacity()
+    public int GetReserveLeft()
     {
         return this.reserve;
     }
@@ -950,7 +950,7 @@ public class AmmoMagazine
             // Same shortfall as in Reload. A clip already at capacity gives 0, so any reserve,
             // even zero, takes the fill branch and a message is still published.
             int num = this.clipCapacity - this.GetClipLevel();
-            if (this.GetReserveCapacity() >= num)
+            if (this.GetReserveLeft() >= num)
             {
                 this.SetClip06(this.clipCapacity);
                 this.SetReserve11(this.GetReserveOnHand() - num);

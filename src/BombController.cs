@@ -41,7 +41,7 @@ public class BombController : Photon.MonoBehaviour {
 
 		View.Group = 166;
 
-		PlayerPrefsStore.KillStreak = -1;
+		PlayerPrefsStore.BombHolderId = -1;
 
 		GetComponent<AudioSource>().PlayOneShot(bombpl);
 

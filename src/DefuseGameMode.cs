@@ -11,7 +11,7 @@ public class DefuseGameMode : GameModeBase
 
     /// <summary>
     /// Layout: [0] is the bomb holder's actor id, and [1] to [3] are the x, y, z of the bomb. The
-    /// position slots are written only once IsRankedMode is set.
+    /// position slots are written only once IsBombPlanted is set.
     /// </summary>
     private float[] _defuseInfo = new float[4];
 
@@ -114,10 +114,10 @@ public class DefuseGameMode : GameModeBase
 
         _tempPlayer = GameNetworkManager.Instance.FindPlayerByActorID(message.Id.Value);
         // Actor of new player is bomb holder
-        if (_tempPlayer.PlayerId == PlayerPrefsStore.KillStreak)
+        if (_tempPlayer.PlayerId == PlayerPrefsStore.BombHolderId)
         {
             // If new player is yourself
-            if (GameNetworkManager.Instance.LocalActorId == PlayerPrefsStore.KillStreak)
+            if (GameNetworkManager.Instance.LocalActorId == PlayerPrefsStore.BombHolderId)
             {
                 // Give bomb to yourself
                 Inventory.Instance.InitializeBomb();
@@ -143,7 +143,7 @@ public class DefuseGameMode : GameModeBase
         if (_currentRound == 0)
             InGameDollarManager.Instance.AddDollar(DollarReason.FirstRound);
 
-        PlayerPrefsStore.IsRankedMode = false;
+        PlayerPrefsStore.IsBombPlanted = false;
         _roundWinner = TeamSide.None;
         // A holder is chosen before spawning, so each round starts with a fresh holder or -1.
         SelectRandomBombHolder();
@@ -198,7 +198,7 @@ public class DefuseGameMode : GameModeBase
             Destroy(_plantedBombReference);
 
         // Time out
-        if (_roundWinner == TeamSide.None && !PlayerPrefsStore.IsRankedMode)
+        if (_roundWinner == TeamSide.None && !PlayerPrefsStore.IsBombPlanted)
         {
             // With no winner and no plant, the timeout goes to BlueTeam. After a plant, the round
             // is left to the defuse or explosion handlers.
@@ -223,7 +223,7 @@ public class DefuseGameMode : GameModeBase
     {
         // Set on every plant and cleared in DisableRoomSpawning. It decides whether a timeout or a
         // red wipe-out ends the round.
-        PlayerPrefsStore.IsRankedMode = true;
+        PlayerPrefsStore.IsBombPlanted = true;
         var planter = GameNetworkManager.Instance.FindPlayerByActorID(message.Identifier.Value);
         // Plant request was from you
         if (message.Identifier.Value == GameNetworkManager.Instance.LocalActorId)
@@ -288,15 +288,15 @@ public class DefuseGameMode : GameModeBase
                 // Unity's integer Range excludes the maximum, so 5 red players give an index from
                 // 0 to 4.
                 int index = UnityEngine.Random.Range(0, players.Count);
-                PlayerPrefsStore.KillStreak = players[index].ActorId;
+                PlayerPrefsStore.BombHolderId = players[index].ActorId;
             }
             else
             {
                 // -1 means no one holds the bomb when the red team is empty. It is sent to
                 // SetC4Owner the same way as a real id.
-                PlayerPrefsStore.KillStreak = -1;
+                PlayerPrefsStore.BombHolderId = -1;
             }
-            GameNetworkManager.Instance.SetC4Owner(PlayerPrefsStore.KillStreak);
+            GameNetworkManager.Instance.SetC4Owner(PlayerPrefsStore.BombHolderId);
         }
     }
 
@@ -434,7 +434,7 @@ public class DefuseGameMode : GameModeBase
     protected override void OnPlayerSpawn(TokenNode message)
     {
         // if Die player is bomb holder
-        if (message.CurrentToken.Start == PlayerPrefsStore.KillStreak)
+        if (message.CurrentToken.Start == PlayerPrefsStore.BombHolderId)
         {
             // Remove bomb from him
             DropBombBackpack();
@@ -449,7 +449,7 @@ public class DefuseGameMode : GameModeBase
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.RedTeam);
                 }
-                else if (!PlayerPrefsStore.IsRankedMode)
+                else if (!PlayerPrefsStore.IsBombPlanted)
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.BlueTeam);
                 }
@@ -490,7 +490,7 @@ public class DefuseGameMode : GameModeBase
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.RedTeam);
                 }
-                else if (!PlayerPrefsStore.IsRankedMode)
+                else if (!PlayerPrefsStore.IsBombPlanted)
                 {
                     GameNetworkManager.Instance.EndRound(TeamSide.BlueTeam);
                 }
@@ -498,7 +498,7 @@ public class DefuseGameMode : GameModeBase
             }
         }
 
-        if (message.Payload.EndIndex == PlayerPrefsStore.KillStreak)
+        if (message.Payload.EndIndex == PlayerPrefsStore.BombHolderId)
         {
             DropBombBackpack();
         }
@@ -539,8 +539,8 @@ public class DefuseGameMode : GameModeBase
     {
         if (GameNetworkManager.Instance.IsMasterActive)
         {
-            _defuseInfo[0] = PlayerPrefsStore.KillStreak;
-            if (PlayerPrefsStore.IsRankedMode)
+            _defuseInfo[0] = PlayerPrefsStore.BombHolderId;
+            if (PlayerPrefsStore.IsBombPlanted)
             {
                 // Search for C4 in the scene
                 if (_plantedBombReference != null)
@@ -563,7 +563,7 @@ public class DefuseGameMode : GameModeBase
             }
             // The holder and, after a plant, the bomb position are sent for the actor that raised
             // this event.
-            GameNetworkManager.Instance.DistributeDefuseInfo(message.CurrentPosition.Offset, PlayerPrefsStore.IsRankedMode, _defuseInfo);
+            GameNetworkManager.Instance.DistributeDefuseInfo(message.CurrentPosition.Offset, PlayerPrefsStore.IsBombPlanted, _defuseInfo);
         }
     }
 
@@ -591,7 +591,7 @@ public class DefuseGameMode : GameModeBase
 
         Inventory.Instance.RemoveBomb();
         // No bomb holder currently
-        PlayerPrefsStore.KillStreak = -1;
+        PlayerPrefsStore.BombHolderId = -1;
         if (RoomController.Instance.ourPlayer)
         {
             Inventory.Instance.SwitchWeaponTo(WeaponSlot.Primary);
@@ -603,7 +603,7 @@ public class DefuseGameMode : GameModeBase
 
     void DropBombBackpack()
     {
-        PlayerNetwork droppedPlayer = GameNetworkManager.Instance.FindPlayerByActorID(PlayerPrefsStore.KillStreak);
+        PlayerNetwork droppedPlayer = GameNetworkManager.Instance.FindPlayerByActorID(PlayerPrefsStore.BombHolderId);
         // If player exists
         if (droppedPlayer)
         {
@@ -615,7 +615,7 @@ public class DefuseGameMode : GameModeBase
         }
 
         // No bomb holder currently
-        PlayerPrefsStore.KillStreak = -1;
+        PlayerPrefsStore.BombHolderId = -1;
     }
 
     public override void SetPlayerTeam(TeamSide winnerTeam)

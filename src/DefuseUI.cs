@@ -101,7 +101,7 @@ public class DefuseUI : MonoBehaviour
             // Only team 1 can defuse. Planting is limited to team 2 in Click_PlantButton.
             if (GameNetworkManager.Instance.LocalPlayerTeam == 1)
             {
-                if (!PlayerPrefsStore.IsRankedMode)
+                if (!PlayerPrefsStore.IsBombPlanted)
                     return;
 
                 LoadingUI_ChangeActivation(true);
@@ -201,9 +201,9 @@ public class DefuseUI : MonoBehaviour
 
         if (con)
         {
-            if (GameNetworkManager.Instance.LocalActorId == PlayerPrefsStore.KillStreak && GameNetworkManager.Instance.LocalPlayerTeam == 2)
+            if (GameNetworkManager.Instance.LocalActorId == PlayerPrefsStore.BombHolderId && GameNetworkManager.Instance.LocalPlayerTeam == 2)
             {
-                if (!PlayerPrefsStore.IsRankedMode)
+                if (!PlayerPrefsStore.IsBombPlanted)
                 {
                     if (Inventory.Instance.CurrentWeapon.SlotType == WeaponSlot.Special && Inventory.Instance.CanFire())
                     {

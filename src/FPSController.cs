@@ -144,14 +144,14 @@ public class FPSController : MonoBehaviour
 		{
 			if (other.CompareTag("A") || other.CompareTag("B"))
 			{
-				if (GameNetworkManager.Instance.LocalPlayerTeam == 2 && !PlayerPrefsStore.IsRankedMode && PlayerPrefsStore.KillStreak == GameNetworkManager.Instance.LocalActorId)
+				if (GameNetworkManager.Instance.LocalPlayerTeam == 2 && !PlayerPrefsStore.IsBombPlanted && PlayerPrefsStore.BombHolderId == GameNetworkManager.Instance.LocalActorId)
 				{
 					RoomController.Instance.RoomHud.ActivateButtons(7, true);
 					canPlant = true;
 				}
 			}
 		}
-		if (playerNetwork.IsLocal && other.CompareTag("C4") && GameNetworkManager.Instance.LocalPlayerTeam == 1 && PlayerPrefsStore.IsRankedMode)
+		if (playerNetwork.IsLocal && other.CompareTag("C4") && GameNetworkManager.Instance.LocalPlayerTeam == 1 && PlayerPrefsStore.IsBombPlanted)
 		{
 			RoomController.Instance.RoomHud.ActivateButtons(8, true);
 			canDefuse = true;

@@ -584,13 +584,13 @@ public class GameNetworkManager : MonoBehaviour
     }
 
     /// <summary>
-    /// KillStreak holds the current carrier's actor id. The local player is equipped only once
+    /// BombHolderId holds the current carrier's actor id. The local player is equipped only once
     /// ourPlayer exists, and the bomb text shows for 5 seconds. Other players are only marked as
     /// carrying.
     /// </summary>
     private void Receiver_SetC4Owner(int playerID)
     {
-        PlayerPrefsStore.KillStreak = playerID;
+        PlayerPrefsStore.BombHolderId = playerID;
         if (playerID == LocalActorId)
         {
             if (RoomController.Instance.ourPlayer != null)
@@ -620,11 +620,11 @@ public class GameNetworkManager : MonoBehaviour
 
         // The float is cast to int, which truncates toward zero, so the id must arrive as a whole
         // number.
-        PlayerPrefsStore.KillStreak = (int)centerCircle[0];
+        PlayerPrefsStore.BombHolderId = (int)centerCircle[0];
 
-        if (PlayerPrefsStore.KillStreak != -1)
+        if (PlayerPrefsStore.BombHolderId != -1)
         {
-            PlayerNetwork targetPlayer = FindPlayerByActorID(PlayerPrefsStore.KillStreak);
+            PlayerNetwork targetPlayer = FindPlayerByActorID(PlayerPrefsStore.BombHolderId);
             if (targetPlayer != null)
             {
                 targetPlayer.ChangeBombActivation(true);

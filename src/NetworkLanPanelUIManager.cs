@@ -17,8 +17,8 @@ public class NetworkLanPanelUIManager : MonoBehaviour {
     {
         NetworkManagerHandlerUNET.Instance.CreateGame ();
  // All three buttons report under "LAN"; only the Action value tells them apart.
- var olloldcabeg = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Host Click" } };
-        AppMetrica.Instance.ReportEvent ("LAN",olloldcabeg);
+ var parameters = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Host Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",parameters);
     } 
 
     [SerializeField] GameObject _loadingPanel;
@@ -41,14 +41,14 @@ public class NetworkLanPanelUIManager : MonoBehaviour {
         // Destroy is deferred to the end of the frame, so the disconnect and report below still run.
         Destroy(transform.root.gameObject);
         NetworkManagerHandlerUNET.Instance.Disconnect();
- var lgikojheabb = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Back Click" } };
-        AppMetrica.Instance.ReportEvent ("LAN",lgikojheabb);
+ var parameters = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Back Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",parameters);
     }
 
     public void AutoJoin()
     {
         NetworkManagerHandlerUNET.Instance.ConnectToGameAuto();
- var kgkpfddaobc = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Auto Join Click" } };
-        AppMetrica.Instance.ReportEvent ("LAN",kgkpfddaobc);
+ var parameters = new Dictionary<string, object> { { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer }, { "Action", "Auto Join Click" } };
+        AppMetrica.Instance.ReportEvent ("LAN",parameters);
     }
 }

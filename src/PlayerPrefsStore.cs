@@ -23,11 +23,11 @@ public class PlayerPrefsStore
 	public static bool IsGraphicsHigh = false;
 	public static bool IsShadowsOn = true;
 	public static string SelectedSkinName = "Apple";
-	public static bool IsRankedMode = false;
+	public static bool IsBombPlanted = false;
 	public static bool IsPremiumUnlocked = true;
 
 
-	public static int KillStreak = 0;
+	public static int BombHolderId = 0;
 	public static int DeathStreak = 0;
 	public static RoomController CurrentRoom=null;
 	public static bool IsRoomReady =false;

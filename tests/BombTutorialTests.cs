@@ -119,7 +119,7 @@ public class BombTutorialTests : Stage
         RoomController room = RoomController.Instance;
         room.RoomHud.Click_PauseMenu_TeroristButton();
         Engine.RunFrames(300);
-        Assert.Equal(("PoolDay", RoundPhase.Playing, GameNetworkManager.Instance.LocalActorId), (SceneManager.GetActiveScene().name, PlayerPrefsStore.ActiveProfile, PlayerPrefsStore.KillStreak));
+        Assert.Equal(("PoolDay", RoundPhase.Playing, GameNetworkManager.Instance.LocalActorId), (SceneManager.GetActiveScene().name, PlayerPrefsStore.ActiveProfile, PlayerPrefsStore.BombHolderId));
         int cash = InGameDollarManager.Instance.DollarBalance;
         // From the Terrorists' spawn to bomb site A.
         Transform player = room.ourPlayer.transform;

@@ -290,6 +290,6 @@ public class NetworkLanTests : Stage, System.IDisposable
         GameNetworkManager.Instance.SetPackageOwner(7, "Package");
         Engine.RunFrame();
         Assert.Null(GameObject.Find("Package"));
-        Assert.Equal(7, PlayerPrefsStore.KillStreak);
+        Assert.Equal(7, PlayerPrefsStore.BombHolderId);
     }
 }
