@@ -244,21 +244,21 @@ public class AIGameMode : GameModeBase
     {
         base.DeinitializeMode();
         GetSpawnManagerFive().ClearHealthScripts();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
     }
 
     public override void DeinitializeMode()
     {
         base.DeinitializeMode();
         AISpawnManager.ClearHealthScripts();
-        PlayerPrefsStore.IsGraphicsHigh = false;
+        PlayerPrefsStore.IsAiModeActive = false;
     }
 
     public void DeactivateModeSpawns()
     {
         base.DeinitializeMode();
         GetSpawnManagerSix().ClearHealthScripts();
-        PlayerPrefsStore.IsGraphicsHigh = false;
+        PlayerPrefsStore.IsAiModeActive = false;
     }
 
     public void RequestEnterRoomNow()
@@ -284,7 +284,7 @@ public class AIGameMode : GameModeBase
     {
         base.InitializeMode();
         AISpawnManager.ClearAndSetInstance();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
         _aiSpawned = false;
     }
 
@@ -397,8 +397,8 @@ public class AIGameMode : GameModeBase
             RoomController.Instance.RoomHud.ActivateButtons(10, true);
             RoomController.Instance.PrepareRespawn();
             // The flag is set before initialization, so a repeated join event cannot initialize
-            // the counts a second time. Nothing is initialized while IsRoomReady is set.
-            if (!_aiSpawned && !PlayerPrefsStore.IsRoomReady)
+            // the counts a second time. Nothing is initialized while IsTutorialActive is set.
+            if (!_aiSpawned && !PlayerPrefsStore.IsTutorialActive)
             {
                 _aiSpawned = true;
                 AISpawnManager.Instance.InitializeSpawnCountsByTeam(AISpawnSettings, (int)data.CurrentPayload.Kind);
@@ -412,7 +412,7 @@ public class AIGameMode : GameModeBase
         {
             RoomController.GetCurrentInstance().RoomHud.ActivateButtons(50, true);
             RoomController.Instance.RestartCoroutines();
-            if (!_aiSpawned && !PlayerPrefsStore.IsRoomReady)
+            if (!_aiSpawned && !PlayerPrefsStore.IsTutorialActive)
             {
                 _aiSpawned = false;
                 AISpawnManager.Instance.InitializeSpawnCountsByTeam(AISpawnSettings, (int)data.PayloadCopy().Kind);
@@ -732,7 +732,7 @@ public class AIGameMode : GameModeBase
     {
         base.DeinitializeMode();
         AISpawnManager.ClearHealthScripts();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
     }
 
     public void OnModeSuspend()
@@ -748,7 +748,7 @@ public class AIGameMode : GameModeBase
     {
         base.InitializeMode();
         GetSpawnManagerFour().ClearAndSetInstance();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
         _aiSpawned = false;
     }
 
@@ -774,7 +774,7 @@ public class AIGameMode : GameModeBase
     {
         base.InitializeMode();
         GetSpawnManagerThree().ClearAndSetInstance();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
         _aiSpawned = false;
     }
 
@@ -838,7 +838,7 @@ public class AIGameMode : GameModeBase
     {
         base.InitializeMode();
         GetSpawnManagerInstance().ClearAndSetInstance();
-        PlayerPrefsStore.IsGraphicsHigh = true;
+        PlayerPrefsStore.IsAiModeActive = true;
         _aiSpawned = false;
     }
 

@@ -130,7 +130,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.Instance.RoomHud.ActivateButtons(10, true);
             }
@@ -264,13 +264,13 @@ public class BasicGameMode : GameModeBase
     {
         if (node.PayloadCopy().Id == GameNetworkManager.Instance.LocalActorId)
         {
-            // The HUD buttons are touched only while the room is not yet ready.
-            if (!PlayerPrefsStore.IsRoomReady)
+            // The HUD buttons are touched only outside the tutorial.
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetRoomInstance().RoomHud.ActivateButtons(10, true);
             }
 
-            // Runs for the local actor whether or not the room is ready.
+            // Runs for the local actor in the tutorial or not.
             RoomController.Instance.CollectGarbageAndLogStats();
         }
     }
@@ -484,7 +484,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetRoomInstance().RoomHud.ActivateButtons(10, true);
             }
@@ -600,7 +600,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetInstance2().RoomHud.ActivateButtons(10, true);
             }
@@ -825,7 +825,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetInstance().RoomHud.ActivateButtons(10, true);
             }
@@ -967,7 +967,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetRoomInstance().RoomHud.ActivateButtons(-71, true);
             }
@@ -1015,7 +1015,7 @@ public class BasicGameMode : GameModeBase
     {
         if (node.PayloadCache().Id == GameNetworkManager.Instance.LocalActorId)
         {
-            if (!PlayerPrefsStore.IsRoomReady)
+            if (!PlayerPrefsStore.IsTutorialActive)
             {
                 RoomController.GetInstance().RoomHud.ActivateButtons(2, false);
             }

@@ -12,7 +12,7 @@ public class BindingPair : EventBase
     private RoundPhase secondPhase;
 
     /// <summary>
-    /// Each call advances the shared setting, so calls chain. For example, with ActiveProfile at A,
+    /// Each call advances the shared setting, so calls chain. For example, with CurrentRoundPhase at A,
     /// calling with B yields (A, B) and leaves B active. A following call with C then yields (B,
     /// C).
     /// </summary>
@@ -24,8 +24,8 @@ public class BindingPair : EventBase
         // The old phase must be read before the next statement overwrites the shared setting.
         // Swapping the two steps would make First equal Second. Passing the phase that is already
         // active yields a pair with both fields equal.
-        binding.InitializeValue(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeValue(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -108,16 +108,16 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingWithSource(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeShared(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeShared(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
     public static BindingPair CreateBindingFromValue(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeShared(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeShared(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -218,16 +218,16 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingCopy(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeDirect(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeDirect(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
     public static BindingPair CreateBindingPaired(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializePaired(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializePaired(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -249,8 +249,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingChained(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeShared(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeShared(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -273,8 +273,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingMerged(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeMerged(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeMerged(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -298,8 +298,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingLinked(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeValue(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeValue(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -322,8 +322,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingDeferred(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeDeferred(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeDeferred(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -361,8 +361,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingIndexed(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeDirect(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeDirect(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 
@@ -379,8 +379,8 @@ public class BindingPair : EventBase
     public static BindingPair CreateBindingDefault(RoundPhase covernote)
     {
         BindingPair binding = ObjectPool<BindingPair>.Rent();
-        binding.InitializeDefault(validator: PlayerPrefsStore.ActiveProfile, covernote: covernote);
-        PlayerPrefsStore.ActiveProfile = covernote;
+        binding.InitializeDefault(validator: PlayerPrefsStore.CurrentRoundPhase, covernote: covernote);
+        PlayerPrefsStore.CurrentRoundPhase = covernote;
         return binding;
     }
 }

@@ -160,7 +160,7 @@ public class BombController : Photon.MonoBehaviour {
 
 	void OnGameStateChanged (BindingPair obj)
 	{
-		if (PlayerPrefsStore.ActiveProfile != RoundPhase.Playing) {
+		if (PlayerPrefsStore.CurrentRoundPhase != RoundPhase.Playing) {
 			// This removes only this component. OnDestroy then drops both subscriptions.
 			Destroy (this);
 		}

@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 {
     /// <summary>
-    /// Starts a match: hosts through UNET when IsHintShown is set, otherwise waits for
+    /// Starts a match: hosts through UNET when IsUnetSession is set, otherwise waits for
     /// NetworkClient2 and opens a room where HitBoxTag, Latency and Level become SpecMode,
     /// RoundDuration and KillLimit.
     /// </summary>
@@ -19,15 +19,15 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         bool ShouldHost = false;
         // On a first run with hints enabled, the requested match is replaced by an AI match on
         // PoolDay. selectedMapName still keeps the map that was asked for.
-        if (PlayerPrefsStore.ShouldShowHints && !IsTutorialMode && !PlayerPrefsStore.IsHintShown)
+        if (PlayerPrefsStore.ShouldShowHints && !IsTutorialMode && !PlayerPrefsStore.IsUnetSession)
         {
             MatchName = "AiPractice";
             SceneName = "PoolDay";
             ShouldHost = true;
             PlayerPrefsStore.IsAiEverPlayed = true;
         }
-        PlayerPrefsStore.SelectedSkinName = SceneName;
-        if (PlayerPrefsStore.IsHintShown)
+        PlayerPrefsStore.MatchSceneName = SceneName;
+        if (PlayerPrefsStore.IsUnetSession)
         {
             NetworkClient2.DisconnectFromServer();
             PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(MatchName);
@@ -35,12 +35,12 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
             NetworkManagerHandlerUNET.Instance.matchSize = (uint)MaxPlayers;
             NetworkManagerHandlerUNET.Instance.matchName = MatchName;
             NetworkManagerHandlerUNET.Instance.StartHost(NetworkManagerHandlerUNET.Instance.matchInfo);
-            PlayerPrefsStore.IsHintShown = true;
+            PlayerPrefsStore.IsUnetSession = true;
             yield break;
         }
         // The flag is cleared before the online path, so the next call also goes online unless
         // something sets it again.
-        PlayerPrefsStore.IsHintShown = false;
+        PlayerPrefsStore.IsUnetSession = false;
         while (true)
         {
             // Wait until connected.
@@ -56,7 +56,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
                 // timeout and checks again every frame.
                 if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected)
                 {
-                    NetworkClient2.ConnectToServer(PlayerPrefsStore.CurrentLabel);
+                    NetworkClient2.ConnectToServer(PlayerPrefsStore.GameVersion);
                 }
             }
             yield return null;

@@ -32,7 +32,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         }
         if (NetworkClient2.ConnectionState != ConnectionPhase.ConnectedToMaster && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connecting)
         {
-            NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.GameVersion);
         }
         while (!NetworkClient2.IsReady2)
         {

@@ -20,7 +20,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
         playerName = PlayerProfile.Instance.PlayerName;
         NetworkClient2.PlayerName = playerName;
-        PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.DeathStreak);
+        PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.StartingCash);
 
         // Written only on first launch, so later system-language changes are ignored. Unlisted
         // languages get index 0, the same as English.

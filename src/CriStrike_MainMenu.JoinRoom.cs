@@ -19,7 +19,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			// Connect only when no attempt is under way or already established, so polling each
 			// frame does not restart a pending connection.
 			if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected) {
-				NetworkClient2.ConnectUsingSettings (PlayerPrefsStore.CurrentLabel);
+				NetworkClient2.ConnectUsingSettings (PlayerPrefsStore.GameVersion);
 			}
 			yield return null;
 		}

@@ -28,7 +28,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             // Connects only from phases that are not already connecting, connected or
             // disconnecting, so this per-frame loop does not reissue the call.
             if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected)
-                NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.CurrentLabel);
+                NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.GameVersion);
 
             yield return null;
         }

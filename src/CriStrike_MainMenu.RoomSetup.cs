@@ -98,9 +98,9 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
         if (!IsTutorialMode)
         {
-            // IsHintShown is the same flag IsNetworkSession reads, so a network session always
+            // IsUnetSession is the same flag IsNetworkSession reads, so a network session always
             // replaces the chosen map name here.
-            if (PlayerPrefsStore.IsHintShown)
+            if (PlayerPrefsStore.IsUnetSession)
             {
                 selectedMapName = "Electric Player";
             }
@@ -213,7 +213,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             Transform tutorialSpawn = gameControllers.Find("Trash Sling");
             rc.tutorialSpawnPoint = tutorialSpawn;
             rc.IsTutorialRoom = true;
-            PlayerPrefsStore.IsRoomReady = false;
+            PlayerPrefsStore.IsTutorialActive = false;
         }
 
 		// The menu object removes itself once the room is built. This is reached only for build
@@ -250,7 +250,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         var minimap = rc.GetComponent<MinimapManager>();
         if (!IsTutorialMode)
         {
-            if (PlayerPrefsStore.IsHintShown)
+            if (PlayerPrefsStore.IsUnetSession)
             {
                 selectedMapName = "curScn";
             }
@@ -296,7 +296,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         {
             rc.tutorialSpawnPoint = gameControllers.Find("Test Title");
             rc.IsTutorialRoom = true;
-            PlayerPrefsStore.IsRoomReady = false;
+            PlayerPrefsStore.IsTutorialActive = false;
             Destroy (gameObject);
             return;
         }
@@ -391,7 +391,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         }
         else
         {
-            if (PlayerPrefsStore.IsHintShown)
+            if (PlayerPrefsStore.IsUnetSession)
             {
                 selectedMapName = " ";
             }
@@ -424,7 +424,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
         {
             rc.tutorialSpawnPoint = gameControllers.Find("Logged FB.AppEvent");
             rc.IsTutorialRoom = true;
-            PlayerPrefsStore.IsRoomReady = false;
+            PlayerPrefsStore.IsTutorialActive = false;
         }
         else
         {
@@ -648,22 +648,22 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
     }
 
 	/// <summary>
-	/// The network-session state is the IsHintShown stored flag. SetNetworkSession writes the same
+	/// The network-session state is the IsUnetSession stored flag. SetNetworkSession writes the same
 	/// flag that both getters read.
 	/// </summary>
 	public bool IsNetworkSession()
 	{
-		return PlayerPrefsStore.IsHintShown;
+		return PlayerPrefsStore.IsUnetSession;
 	}
 
 	public bool IsNetworkSessionActive()
 	{
-		return PlayerPrefsStore.IsHintShown;
+		return PlayerPrefsStore.IsUnetSession;
 	}
 
 	public void SetNetworkSession(bool activate)
 	{
-		PlayerPrefsStore.IsHintShown = activate;
+		PlayerPrefsStore.IsUnetSession = activate;
 	}
 
 	#endregion

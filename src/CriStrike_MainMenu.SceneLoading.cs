@@ -24,7 +24,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		playerName = PlayerProfile.Instance.LoadPlayerString();
 			NetworkClient2.PlayerName = playerName;
 
-		PlayerPrefs.SetInt("Get App Link", PlayerPrefsStore.DeathStreak);
+		PlayerPrefs.SetInt("Get App Link", PlayerPrefsStore.StartingCash);
 
 		if (!PlayerPrefs.HasKey("AI_IsEverPlayed"))
 		{
@@ -214,7 +214,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			if (!IsTutorialMode)
 			{
 			
-				if (PlayerPrefsStore.IsHintShown)
+				if (PlayerPrefsStore.IsUnetSession)
 				{
 					selectedMapName = "Add param";
 				}
@@ -333,7 +333,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				Transform spawnPoint = photonCommunicatorPoints.Find(" = ");
 				roomControllerUr.tutorialSpawnPoint = spawnPoint;
 				roomControllerUr.IsTutorialRoom = true;
-				PlayerPrefsStore.IsRoomReady = true;
+				PlayerPrefsStore.IsTutorialActive = true;
 			}
 
 			Destroy(base.gameObject);
@@ -451,7 +451,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			if (!IsTutorialMode)
 			{
 
-				if (PlayerPrefsStore.IsHintShown)
+				if (PlayerPrefsStore.IsUnetSession)
 				{
 					selectedMapName = "PoolDay";
 				}
@@ -498,7 +498,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 			if (!IsTutorialMode)
 			{
-				PlayerPrefsStore.IsRoomReady = false;
+				PlayerPrefsStore.IsTutorialActive = false;
 				if (PlayerPrefsStore.CurrentGameMode.gameMode != GameMode2.DEFUSE)
 				{
 
@@ -570,7 +570,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				Transform spawnPoint = photonCommunicatorPoints.Find("SpawnPoint");
 				roomControllerRm.tutorialSpawnPoint = spawnPoint;
 				roomControllerRm.IsTutorialRoom = true;
-				PlayerPrefsStore.IsRoomReady = true;
+				PlayerPrefsStore.IsTutorialActive = true;
 				PlayerPrefs.SetInt("FirstBoot", 0);
 			}
 
@@ -608,7 +608,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			//1.97 no mini map in tutorial
 			if (!IsTutorialMode)
 			{
-				if (PlayerPrefsStore.IsHintShown)
+				if (PlayerPrefsStore.IsUnetSession)
 				{
 					selectedMapName = "!";
 				}
@@ -726,7 +726,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				Transform spawnPoint = photonCommunicatorPoints.Find("Received event Leave for unknown player ID: {0}");
 				roomControllerKn.tutorialSpawnPoint = spawnPoint;
 				roomControllerKn.IsTutorialRoom = true;
-				PlayerPrefsStore.IsRoomReady = true;
+				PlayerPrefsStore.IsTutorialActive = true;
 			}
 
 			Destroy(base.gameObject);

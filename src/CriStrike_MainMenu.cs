@@ -47,18 +47,18 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
     [SerializeField] private GameObject _informationBox;
 
     /// <summary>
-    /// Tutorial completion is stored in the same preference as the hint flag. GetTutorialCompleted
-    /// and IsTutorialCompleted both read it too.
+    /// Stored in the same flag as PlayerPrefsStore.IsUnetSession. GetTutorialCompleted and
+    /// IsTutorialCompleted both read it too.
     /// </summary>
     public bool TutorialCompleted
     {
         get
         {
-            return PlayerPrefsStore.IsHintShown;
+            return PlayerPrefsStore.IsUnetSession;
         }
         set
         {
-            PlayerPrefsStore.IsHintShown = value;
+            PlayerPrefsStore.IsUnetSession = value;
         }
     }
 
@@ -71,12 +71,12 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
     public bool GetTutorialCompleted()
     {
-        return PlayerPrefsStore.IsHintShown;
+        return PlayerPrefsStore.IsUnetSession;
     }
 
     public bool IsTutorialCompleted()
     {
-        return PlayerPrefsStore.IsHintShown;
+        return PlayerPrefsStore.IsUnetSession;
     }
 
     /// <summary>
@@ -238,7 +238,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         Cursor.visible = false;
         playerName = PlayerProfile.Instance.LoadSavedText();
         NetworkClient2.LocalNickName = playerName;
-        PlayerPrefs.SetInt("SwiftFox", PlayerPrefsStore.DeathStreak);
+        PlayerPrefs.SetInt("SwiftFox", PlayerPrefsStore.StartingCash);
         if (!PlayerPrefs.HasKey("Auto scale"))
         {
             PlayerPrefs.SetInt("MaxicanChoncho", GetSelectedLanguageIndex());
@@ -524,7 +524,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
         Cursor.visible = true;
         playerName = PlayerProfile.Instance.PlayerName;
         NetworkClient2.LocalNickName = playerName;
-        PlayerPrefs.SetInt("Error in RPC_KillPlayer. KillPlayer is null", PlayerPrefsStore.DeathStreak);
+        PlayerPrefs.SetInt("Error in RPC_KillPlayer. KillPlayer is null", PlayerPrefsStore.StartingCash);
         if (!PlayerPrefs.HasKey("ReferenceTime"))
         {
             PlayerPrefs.SetInt("Guillotine", GetSelectedLanguageIndex());

@@ -325,13 +325,13 @@ public class DefuseGameMode : GameModeBase
         }
         else if (playerCount == 1)
         {
-            if (PlayerPrefsStore.ActiveProfile == RoundPhase.WarmUp)
+            if (PlayerPrefsStore.CurrentRoundPhase == RoundPhase.WarmUp)
                 MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.EnterRoom));
             else
                 MessageBus.Publish<BindingPair>(BindingPair.CreateBindingIndexed(RoundPhase.RoundEnd));
         }
 
-        if (PlayerPrefsStore.ActiveProfile == RoundPhase.Playing)
+        if (PlayerPrefsStore.CurrentRoundPhase == RoundPhase.Playing)
         {
             if (message.CurrentPayload.Id == GameNetworkManager.Instance.LocalActorId)
             {
@@ -361,7 +361,7 @@ public class DefuseGameMode : GameModeBase
         // Update score panel
         RoomController.Instance.RoomHud.UpdateRoundScorePanel(PlayerStatManager.Instance.GetTeamRoundScore(1), PlayerStatManager.Instance.GetTeamRoundScore(2));
 
-        if (_currentRound == 0 && PlayerPrefsStore.ActiveProfile != RoundPhase.RoundStart)
+        if (_currentRound == 0 && PlayerPrefsStore.CurrentRoundPhase != RoundPhase.RoundStart)
             InGameDollarManager.Instance.AddDollar(DollarReason.FirstRound);
     }
 

@@ -289,10 +289,10 @@ public class FPSController : MonoBehaviour
 			{
 				walkSpeed = 6.75f;
 			}
-			if (PlayerPrefsStore.IsLeftHanded)
+			if (PlayerPrefsStore.IsMoveInputEnabled)
 			{
-				inputX = PlayerPrefsStore.TouchStartPosition.x;
-				inputY = PlayerPrefsStore.TouchStartPosition.y;
+				inputX = PlayerPrefsStore.MoveInput.x;
+				inputY = PlayerPrefsStore.MoveInput.y;
 			}
 			// With the default speeds (runSpeed 11, walkSpeed 6.75) this test is false, so
 			// movementState 1 needs runSpeed set below walkSpeed.
@@ -358,7 +358,7 @@ public class FPSController : MonoBehaviour
 					}
 					// When set, this flag toggles crouch once and is then cleared. The player only
 					// stands up if CanStandUp finds headroom.
-					if (PlayerPrefsStore.IsTutorialDone)
+					if (PlayerPrefsStore.IsCrouchToggleRequested)
 					{
 						if (!isCrouching)
 						{
@@ -372,7 +372,7 @@ public class FPSController : MonoBehaviour
 						}
 						StopCoroutine(CrouchTransition());
 						StartCoroutine(CrouchTransition());
-						PlayerPrefsStore.IsTutorialDone = false;
+						PlayerPrefsStore.IsCrouchToggleRequested = false;
 					}
 					if (isCrouching)
 					{
@@ -381,7 +381,7 @@ public class FPSController : MonoBehaviour
 					}
 					// When set, this flag stands the player up if crouched, otherwise starts a
 					// jump. It is cleared so it acts once.
-					if (PlayerPrefsStore.IsVibrationOn)
+					if (PlayerPrefsStore.IsJumpRequested)
 					{
 						if (isCrouching)
 						{
@@ -398,7 +398,7 @@ public class FPSController : MonoBehaviour
 						{
 							moveDirection.y = jumpSpeed;
 						}
-						PlayerPrefsStore.IsVibrationOn = false;
+						PlayerPrefsStore.IsJumpRequested = false;
 					}
 				}
 				else

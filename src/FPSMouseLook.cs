@@ -62,7 +62,7 @@ public partial class FPSMouseLook : MonoBehaviour
 	{
 		if (axes == MouseAxis.MouseX)
 		{
-			rotationX += PlayerPrefsStore.TouchEndPosition.x * PlayerPrefsStore.HudScaleX;
+			rotationX += PlayerPrefsStore.LookInput.x * PlayerPrefsStore.LookSensitivity;
 			rotationX = ClampAngle(rotationX, minimumX, maximumX);
 			// Aim assist runs before the rotation is built, so its x addition applies this same
 			// frame.
@@ -73,7 +73,7 @@ public partial class FPSMouseLook : MonoBehaviour
 
 		if (axes == MouseAxis.MouseY)
 		{
-			rotationY += PlayerPrefsStore.TouchEndPosition.y * PlayerPrefsStore.HudScaleX;
+			rotationY += PlayerPrefsStore.LookInput.y * PlayerPrefsStore.LookSensitivity;
 			rotationY = ClampAngle(rotationY, minimumY, maximumY);
 			Quaternion angleAxis = Quaternion.AngleAxis(-rotationY, Vector3.right);
 			transform.localRotation = originalRotation * angleAxis;
@@ -81,8 +81,8 @@ public partial class FPSMouseLook : MonoBehaviour
 
 		if (axes == MouseAxis.MouseOrbit && isOrbitReady && target)
 		{
-			rotationX += PlayerPrefsStore.TouchEndPosition.x * PlayerPrefsStore.HudScaleX;
-			rotationY += PlayerPrefsStore.TouchEndPosition.y * PlayerPrefsStore.HudScaleX;
+			rotationX += PlayerPrefsStore.LookInput.x * PlayerPrefsStore.LookSensitivity;
+			rotationY += PlayerPrefsStore.LookInput.y * PlayerPrefsStore.LookSensitivity;
 			rotationX = ClampAngle(rotationX, minimumX, maximumX);
 			rotationY = ClampAngle(rotationY, minimumY, maximumY);
 			Quaternion rotation = Quaternion.Euler(rotationY, rotationX, 0f);

@@ -135,7 +135,7 @@ public class GameLogManager : MonoBehaviour
     #region HELPERS
     private void Logger(string logText)
     {
-        if (PlayerPrefsStore.IsRoomReady)
+        if (PlayerPrefsStore.IsTutorialActive)
         {
             return;
         }

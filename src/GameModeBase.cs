@@ -123,7 +123,7 @@ public abstract class GameModeBase : ScriptableObject
         {
             { "Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer },
             { "Game Mode", modeName == string.Empty ? GameModeName : modeName },
-            { "Map",  PlayerPrefsStore.SelectedSkinName },
+            { "Map",  PlayerPrefsStore.MatchSceneName },
             { "Room Player Count", PlayerStatManager.Instance.PlayerCount },
             { "Mode Play Count", ++GameModeCount },
             { "Kill", PlayerStatManager.Instance.LocalPlayer.KillCount },

@@ -33,7 +33,7 @@ public class GameNetworkManager : MonoBehaviour
     /// </summary>
     private void Awake ()
     {
-        if (PlayerPrefsStore.IsHintShown)
+        if (PlayerPrefsStore.IsUnetSession)
             DedicatedActive();
         else
             LocalActive();
@@ -416,7 +416,7 @@ public class GameNetworkManager : MonoBehaviour
     /// </summary>
     public void DistributePlayerStats(int playerID)
     {
-        if (PlayerPrefsStore.IsHintShown)
+        if (PlayerPrefsStore.IsUnetSession)
             return;
         PlayerStatManager.Instance.RefreshAllStatsMerged();
 

@@ -77,9 +77,9 @@ public class Grenade : MonoBehaviour
 			distance,
 			2
 		};
-		// Team check applies in deathmatch, defuse or a ready room; otherwise every player in
+		// Team check applies in deathmatch, defuse or the tutorial; otherwise every player in
 		// range is damaged.
-		bool flag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.IsRoomReady;
+		bool flag = PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TeamDeathmatch || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.DEFUSE || PlayerPrefsStore.IsTutorialActive;
 		if (flag)
 		{
 			bool flag2 = this.ownerTeam != component.TeamIndex;
@@ -103,7 +103,7 @@ public class Grenade : MonoBehaviour
 	{
 		this.cachedTransform = base.transform;
 		this.Body = base.GetComponent<Rigidbody>();
-		this.roomReady = PlayerPrefsStore.IsRoomReady;
+		this.roomReady = PlayerPrefsStore.IsTutorialActive;
 		// Invoked by name, so renaming KMMMLOEGFPI stops the mesh from hiding after 2.7 s without
 		// any error.
 		base.Invoke("KMMMLOEGFPI", 2.7f);

@@ -96,7 +96,7 @@ public class InGameController : MonoBehaviour
         {
             // Enter this gamestate
             ReferenceTime = (float)GameNetworkManager.Instance.ServerTime;
-            PlayerPrefsStore.ActiveProfile = RoundPhase.EnterRoom;
+            PlayerPrefsStore.CurrentRoundPhase = RoundPhase.EnterRoom;
             GameNetworkManager.Instance.ClearSync();
             GameNetworkManager.Instance.SetSyncValue("ReferenceTime", (float)GameNetworkManager.Instance.ServerTime);
             GameNetworkManager.Instance.SetSyncValue("GameState", 0f);
@@ -119,13 +119,13 @@ public class InGameController : MonoBehaviour
 
     void UpdateRoundTimer()
     {
-        // The round clock is not updated at all while the room is ready.
-        if (PlayerPrefsStore.IsRoomReady)
+        // The round clock is not updated at all during the tutorial.
+        if (PlayerPrefsStore.IsTutorialActive)
         {
             return;
         }
 
-        if (PlayerPrefsStore.ActiveProfile == RoundPhase.Playing && !mRoundTimerStopped)
+        if (PlayerPrefsStore.CurrentRoundPhase == RoundPhase.Playing && !mRoundTimerStopped)
         {
             // Elapsed server time is rounded to tenths before subtracting. For example, a duration
             // of 120 with 35.27 s elapsed gives 84.7 remaining, which CeilToInt turns into 85,
@@ -169,7 +169,7 @@ public class InGameController : MonoBehaviour
         if (GameNetworkManager.Instance.IsMasterActive)
         {
             GameNetworkManager.Instance.ClearSync();
-            GameNetworkManager.Instance.SetSyncValue("GameState", (int)PlayerPrefsStore.ActiveProfile);
+            GameNetworkManager.Instance.SetSyncValue("GameState", (int)PlayerPrefsStore.CurrentRoundPhase);
             GameNetworkManager.Instance.StartSync();
         }
 
@@ -290,7 +290,7 @@ public class InGameController : MonoBehaviour
     {
         // Playing is entered only if the phase is still RoundStart. Otherwise RoundWasStarting is
         // set so the next SetRoundStart can finish the freeze.
-        if (PlayerPrefsStore.ActiveProfile == RoundPhase.RoundStart)
+        if (PlayerPrefsStore.CurrentRoundPhase == RoundPhase.RoundStart)
         {
             // Button 0 comes back only with a current weapon that is not in the Special slot.
             if (Inventory.Instance.CurrentWeapon != null && Inventory.Instance.CurrentWeapon.SlotType != WeaponSlot.Special) RoomController.Instance.RoomHud.ActivateButtons(0, true);

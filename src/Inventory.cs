@@ -127,7 +127,7 @@ public class Inventory : MonoBehaviour
 
     void OnFire(Envelope evt)
     {
-        if (evt.Body.IsActive && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsRoomReady)
+        if (evt.Body.IsActive && !CurrentWeapon.Unlimited && !PlayerPrefsStore.IsTutorialActive)
         {
             DeductAmmo();
         }
@@ -233,7 +233,7 @@ public class Inventory : MonoBehaviour
         }
         else
         {
-            SwitchWeaponTo(PlayerPrefsStore.IsRoomReady == true ? WeaponSlot.Secondary : WeaponSlot.Primary);
+            SwitchWeaponTo(PlayerPrefsStore.IsTutorialActive == true ? WeaponSlot.Secondary : WeaponSlot.Primary);
         }
 
     }

@@ -234,7 +234,7 @@ public class ModePanel : MonoBehaviour {
             if (room != null)
             {
                 // Set only when joining an existing room.
-                PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.DeathStreak * 2);
+                PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.StartingCash * 2);
                 StartCoroutine(CriStrike_MainMenu.Instance.JoinRoom(room));
             }
             else
@@ -271,7 +271,7 @@ public class ModePanel : MonoBehaviour {
         // These two maps get 10 slots; every other map gets 8.
         if (mapName == "Dust2" || mapName == "Italy")
             maxPlayers = 10;
-        PlayerPrefsStore.IsHintShown = false;
+        PlayerPrefsStore.IsUnetSession = false;
         // A kill limit is sent only for FreeForAll; other modes get -1.
         StartCoroutine(CriStrike_MainMenu.Instance.JoinOrCreateRoom(roomName, CriStrike_MainMenu.Instance.availableMaps[recentMapIndex].mapName, maxPlayers, gameMode.Name,
             CriStrike_MainMenu.Instance.specRoom[specIndex], gameMode.roundDuration,

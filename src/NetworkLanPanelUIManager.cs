@@ -26,11 +26,11 @@ public class NetworkLanPanelUIManager : MonoBehaviour {
     void OnEnable()
     {
         isConnected = false;
-        if (PlayerPrefsStore.IsShadowsOn)
+        if (PlayerPrefsStore.IsLanStatsResetPending)
         {
             // Clearing the flag means the stats reset runs once each time it is set, not on every
             // enable.
-            PlayerPrefsStore.IsShadowsOn = false;
+            PlayerPrefsStore.IsLanStatsResetPending = false;
             NetworkServer.ResetConnectionStats();
         }
     }

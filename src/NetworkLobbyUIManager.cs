@@ -35,7 +35,7 @@ public class NetworkLobbyUIManager : MonoBehaviour
     {
         _lobbyPanel.SetActive(true);
 
-        PlayerPrefsStore.IsHintShown = true;
+        PlayerPrefsStore.IsUnetSession = true;
     }
 
     public void HideLobbyUI()
@@ -48,7 +48,7 @@ public class NetworkLobbyUIManager : MonoBehaviour
 
     public void MakeUNETFalse()
     {
-        PlayerPrefsStore.IsHintShown = false;
+        PlayerPrefsStore.IsUnetSession = false;
     }
 
     /// <summary>

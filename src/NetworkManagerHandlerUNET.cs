@@ -71,9 +71,9 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void CreateGame()
     {
-        PlayerPrefsStore.IsShadowsOn = true;
+        PlayerPrefsStore.IsLanStatsResetPending = true;
         CriStrike_MainMenu.Instance.TutorialCompleted = true;
-        PlayerPrefsStore.IsHintShown = true;
+        PlayerPrefsStore.IsUnetSession = true;
         StartHost();
     }
 
@@ -139,9 +139,9 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void ConnectToGame()
     {
-        PlayerPrefsStore.IsShadowsOn = true;
+        PlayerPrefsStore.IsLanStatsResetPending = true;
         CriStrike_MainMenu.Instance.TutorialCompleted = true;
-        PlayerPrefsStore.IsHintShown = true;
+        PlayerPrefsStore.IsUnetSession = true;
 
         networkAddress = _ipTest.text;
         StartClient();
@@ -215,9 +215,9 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void ConnectToGameAuto()
     {
-        PlayerPrefsStore.IsShadowsOn = true;
+        PlayerPrefsStore.IsLanStatsResetPending = true;
         CriStrike_MainMenu.Instance.TutorialCompleted = true;
-        PlayerPrefsStore.IsHintShown = true;
+        PlayerPrefsStore.IsUnetSession = true;
         if (_networkDiscovery.Initialize())
         {
             Debug.Log("initizaliton correct");
@@ -230,7 +230,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
             }
         }
 
-        PlayerPrefsStore.IsShadowsOn = true;
+        PlayerPrefsStore.IsLanStatsResetPending = true;
     }
 
     public void StopBroadCast()
@@ -365,7 +365,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
 
     public void Disconnect()
     {
-        PlayerPrefsStore.IsHintShown = false;
+        PlayerPrefsStore.IsUnetSession = false;
         if (conn != null)
         {
             conn.Dispose();

@@ -177,8 +177,8 @@ public class OptionsPanel : MonoBehaviour
     public void Change_Options_TouchSpeed()
     {
         touchSpeedFloat = sldr_touchSpeed.value;
-        PlayerPrefsStore.HudScaleX = touchSpeedFloat;
-        PlayerPrefsStore.HudOffsetY = touchSpeedFloat;
+        PlayerPrefsStore.LookSensitivity = touchSpeedFloat;
+        PlayerPrefsStore.BaseLookSensitivity = touchSpeedFloat;
 
         PlayerPrefs.SetFloat("MouseSensitivity", touchSpeedFloat);
     }
@@ -214,8 +214,8 @@ public class OptionsPanel : MonoBehaviour
         InitializeQuality(qualityInt);
 
         touchSpeedFloat = PlayerPrefs.HasKey("MouseSensitivity") ? PlayerPrefs.GetFloat("MouseSensitivity") : 0.4f;
-        PlayerPrefsStore.HudScaleX = (touchSpeedFloat);
-        PlayerPrefsStore.HudOffsetY = (touchSpeedFloat);
+        PlayerPrefsStore.LookSensitivity = (touchSpeedFloat);
+        PlayerPrefsStore.BaseLookSensitivity = (touchSpeedFloat);
         InitializeTouchSpeed(touchSpeedFloat);
 
         // The slider is given the value read back from the source rather than the raw saved value.

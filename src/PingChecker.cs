@@ -20,7 +20,7 @@ public class PingChecker : MonoBehaviour
 	{
 		// This uses the same condition as the guard in StartChecking, so checking stops only where
 		// it could have been started.
-		if (!PlayerPrefsStore.IsRoomReady && !PlayerPrefsStore.IsGraphicsHigh)
+		if (!PlayerPrefsStore.IsTutorialActive && !PlayerPrefsStore.IsAiModeActive)
 		{
 			isNetworkCheckingActive = false;
 			if(_corutine != null)
@@ -68,7 +68,7 @@ public class PingChecker : MonoBehaviour
 	
 	private void StartChecking()
 	{
-		if (PlayerPrefsStore.IsRoomReady || PlayerPrefsStore.IsGraphicsHigh)
+		if (PlayerPrefsStore.IsTutorialActive || PlayerPrefsStore.IsAiModeActive)
 			return;
 
 		if(_settings == null)

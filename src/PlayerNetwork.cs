@@ -281,7 +281,7 @@ public class PlayerNetwork : MonoBehaviour
             PlayerPrefsStore.CurrentRoom.otherPlayers.Add(this);
         }
 
-        if (!PlayerPrefsStore.IsHintShown)
+        if (!PlayerPrefsStore.IsUnetSession)
         {
             RespawnPlayer();
         }
@@ -424,7 +424,7 @@ public class PlayerNetwork : MonoBehaviour
             }
         }
 
-        if (PlayerPrefsStore.IsGraphicsHigh)
+        if (PlayerPrefsStore.IsAiModeActive)
         {
             StartInvulnerability();
         }
@@ -439,7 +439,7 @@ public class PlayerNetwork : MonoBehaviour
     IEnumerator PGCIKICKDGB()
     {
         yield return new WaitForSeconds(5f);
-        PlayerPrefsStore.IsLeftHanded = true;
+        PlayerPrefsStore.IsMoveInputEnabled = true;
     }
 
     IEnumerator RespawnProtectionRoutine()

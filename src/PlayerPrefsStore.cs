@@ -3,34 +3,34 @@ using UnityEngine;
 
 public class PlayerPrefsStore
 {
-	public static RoundPhase ActiveProfile =RoundPhase.PlayerNotSelected;
-	public static string CurrentLabel ="";
-	public static Vector2 TouchStartPosition = new Vector2(0.0f, 60.0f);
-	public static Vector2 TouchEndPosition = new Vector2(60.0f, 0.0f);
+	public static RoundPhase CurrentRoundPhase =RoundPhase.PlayerNotSelected;
+	public static string GameVersion ="";
+	public static Vector2 MoveInput = new Vector2(0.0f, 60.0f);
+	public static Vector2 LookInput = new Vector2(60.0f, 0.0f);
 	public static int SelectedModeIndex = 50;
 	public static bool IsMenuOpen = false;
 	public static bool IsOfflineMode = false;
 	public static bool IsSoundMuted = false;
 	public static bool IsMusicOn = false;
-	public static bool IsVibrationOn = false;
-	public static bool IsTutorialDone = false;
+	public static bool IsJumpRequested = false;
+	public static bool IsCrouchToggleRequested = false;
 	public static bool IsPaused = false;
 	public static bool IsFirstLaunch =true;
-	public static bool IsLeftHanded=false;
-	public static bool IsAutoAim = false;
+	public static bool IsMoveInputEnabled=false;
+	public static bool IsSpawnShieldActive = false;
 
-	public static bool IsHintShown = false;
-	public static bool IsGraphicsHigh = false;
-	public static bool IsShadowsOn = true;
-	public static string SelectedSkinName = "Apple";
+	public static bool IsUnetSession = false;
+	public static bool IsAiModeActive = false;
+	public static bool IsLanStatsResetPending = true;
+	public static string MatchSceneName = "Apple";
 	public static bool IsBombPlanted = false;
 	public static bool IsPremiumUnlocked = true;
 
 
 	public static int BombHolderId = 0;
-	public static int DeathStreak = 0;
+	public static int StartingCash = 0;
 	public static RoomController CurrentRoom=null;
-	public static bool IsRoomReady =false;
+	public static bool IsTutorialActive =false;
 	public static int RoundIndex = 0;
 	public static float DefaultFieldOfView;
 	public static float SfxVolume;
@@ -175,10 +175,10 @@ public class PlayerPrefsStore
 	public static GUIStyle FooterStyle=null;
 	public static GUIStyle WindowStyle=null;
 
-	public static float HudScaleX = 0.0f;
-	public static float HudScaleY = 0.0f;
-	public static float HudOffsetX = 1.0f;
-	public static float HudOffsetY = 1.0f;
+	public static float LookSensitivity = 0.0f;
+	public static float ScopeLookSensitivity = 0.0f;
+	public static float AimLookSensitivity = 1.0f;
+	public static float BaseLookSensitivity = 1.0f;
 
 
 	/// <summary>

@@ -236,7 +236,7 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 	public void Click_SpawnPlayerButton()
 	{
 		// Spawning needs both an interactable button and the Playing phase.
-		if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.ActiveProfile == RoundPhase.Playing)
+		if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.CurrentRoundPhase == RoundPhase.Playing)
 		{
 			DoSpawn(false);
 		}
@@ -408,7 +408,7 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 	/// <summary> Client spawn process begin </summary>
 	public void TryEnterRoom()
 	{
-		if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.ActiveProfile == RoundPhase.EnterRoom)
+		if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.CurrentRoundPhase == RoundPhase.EnterRoom)
 		{
 			EnterSpawnScreen();
 		}

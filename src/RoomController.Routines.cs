@@ -101,7 +101,7 @@ public partial class RoomController : MonoBehaviour
       // 1, 0 one second apart, then clears after about 3 seconds.
       if (Owner.timeToShield > 0)
       {
-        PlayerPrefsStore.IsAutoAim = true;
+        PlayerPrefsStore.IsSpawnShieldActive = true;
         Owner.timeToShield--;
         Owner.RoomHud.UpdateText_ShieldTimer(Owner.timeToShield.ToString());
         CurrentValue = new WaitForSeconds(1f);
@@ -114,10 +114,10 @@ public partial class RoomController : MonoBehaviour
       }
       else
       {
-        // Clearing the text and auto-aim here pairs with setting them while the shield counts
+        // Clearing the text and the shield flag here pairs with setting them while the shield counts
         // down.
         Owner.RoomHud.UpdateText_ShieldTimer(string.Empty);
-        PlayerPrefsStore.IsAutoAim = false;
+        PlayerPrefsStore.IsSpawnShieldActive = false;
         State = -1;
       }
       return false;

@@ -579,7 +579,7 @@ public partial class RoomController : MonoBehaviour
     /// </summary>
     public void SpawnIfRoundEnded()
     {
-        if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.ActiveProfile == RoundPhase.RoundEnd)
+        if (RoomHud.SpawnButton.interactable && PlayerPrefsStore.CurrentRoundPhase == RoundPhase.RoundEnd)
             EnterSpawnScreen(false);
     }
 

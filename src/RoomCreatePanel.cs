@@ -72,14 +72,14 @@ public class RoomCreatePanel : MonoBehaviour
 	// Room setup
 	public void Click_CreateRoom_Create()
 	{
-		PlayerPrefsStore.IsHintShown = false;
+		PlayerPrefsStore.IsUnetSession = false;
 		SoundManager.Instance.PlayClickSound();
 		roomName = GetRoomName();
 
 		CriStrike_MainMenu.Instance.ActiveLoadingPanel(LocalizationStrings.Instance.ConnectingPleaseWait, Color.white);
 
-		PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.DeathStreak);
-		PlayerPrefsStore.IsHintShown = false;
+		PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.StartingCash);
+		PlayerPrefsStore.IsUnetSession = false;
 
 		// gameModeCount holds an index into availableGameModes taken from gameModeIDs, not a
 		// count. A kill limit is sent only for FreeForAll; every other mode gets -1.
@@ -290,7 +290,7 @@ public class RoomCreatePanel : MonoBehaviour
 					type = 1;
 					ShowInformation(LocalizationStrings.Instance.ConnectingPleaseWait, Color.green);
 					CriStrike_MainMenu.Instance.ActiveLoadingPanel(LocalizationStrings.Instance.ConnectingPleaseWait, Color.green);
-					PlayerPrefsStore.IsHintShown = false;
+					PlayerPrefsStore.IsUnetSession = false;
 
 					// The room's own custom properties are passed back so that joining uses its
 					// existing settings. A missing KillLimit becomes -1.

@@ -45,7 +45,7 @@ public class RoomListPanel : MonoBehaviour {
             // ConnectToServer is called only when the state is none of these four phases, so it is not
             // reissued every frame while an attempt is under way.
             if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected) {
-                NetworkClient2.ConnectToServer(PlayerPrefsStore.CurrentLabel);
+                NetworkClient2.ConnectToServer(PlayerPrefsStore.GameVersion);
             }
             yield return null;
         }
@@ -224,9 +224,9 @@ public class RoomListPanel : MonoBehaviour {
             //Set map for connection
             MessageBus.Publish<TextHolder>(TextHolder.CreateWithTag((string)rooms[selectedRoomIndex].customPropertiesField["MapName"]));
             CriStrike_MainMenu.Instance.ActiveLoadingPanel((string)LocalizationStrings.Instance.ConnectingPleaseWait, Color.white);
-            // For example, a DeathStreak of 5 stores 10.
-            PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.DeathStreak * 2);
-            PlayerPrefsStore.IsHintShown = false;
+            // For example, a StartingCash of 5 stores 10.
+            PlayerPrefs.SetInt("StartMoney", PlayerPrefsStore.StartingCash * 2);
+            PlayerPrefsStore.IsUnetSession = false;
             StartCoroutine(CriStrike_MainMenu.Instance.JoinOrCreateRoom(
                 rooms[selectedRoomIndex].RoomName,                //Room ID
                 (string)rooms[selectedRoomIndex].customPropertiesField["MapName"],      //Map Name

@@ -147,8 +147,8 @@ public class RoomUI : MonoBehaviour {
     // frame.
     if (isPausePanelOpen) { UpdatePausePanelButtons(); }
 
-    // Each frame, the movement axes go to TouchStartPosition and the look axes to
-    // TouchEndPosition.
+    // Each frame, the movement axes go to MoveInput and the look axes to
+    // LookInput.
     UpdateMovement();
     UpdateRotation();
     DoFireMobile();
@@ -156,7 +156,7 @@ public class RoomUI : MonoBehaviour {
 
 
   public void Press_CrounchButton() {
-    PlayerPrefsStore.IsTutorialDone = true;
+    PlayerPrefsStore.IsCrouchToggleRequested = true;
   }
 
   public void Press_FireButton(bool buttonState) {
@@ -166,7 +166,7 @@ public class RoomUI : MonoBehaviour {
 
   public void Press_JumpButton() {
     // A jump press only has an effect while the controller is grounded.
-    if (rc.ourPlayer.fpsController.isGrounded) { PlayerPrefsStore.IsVibrationOn = true; }
+    if (rc.ourPlayer.fpsController.isGrounded) { PlayerPrefsStore.IsJumpRequested = true; }
   }
 
   public void Press_GrenadeButton() {
@@ -204,7 +204,7 @@ public class RoomUI : MonoBehaviour {
 
   public void Press_ReloadButton() {
     WeaponViewManager.Instance.StartReload();
-    if (PlayerPrefsStore.IsRoomReady) {
+    if (PlayerPrefsStore.IsTutorialActive) {
       // The tutorial only advances to the reload step when it is waiting on HitWithSecondary.
       if (Tutorial_Manager.Instance.CurrentTrigger == Tutorial_Manager.TriggerType.HitWithSecondary) {
         Tutorial_Manager.Instance.TriggerControl(Tutorial_Manager.TriggerType.WeaponReloadStarted);
@@ -315,7 +315,7 @@ public class RoomUI : MonoBehaviour {
     	Dictionary<string, object> eventParams = new Dictionary<string, object>() {
 						{"Is Experienced Player", PlayerPrefsStore.IsExperiencedPlayer} ,
 						{"Game Mode", InGameController.Instance.CurrentGameMode.GameModeName} ,
-						{"Map", PlayerPrefsStore.SelectedSkinName} ,
+						{"Map", PlayerPrefsStore.MatchSceneName} ,
 						{"Leave Time", InGameController.Instance.CurrentGameMode.RoundDuration - InGameController.Instance.RoundTimeRemaining} ,
 						{"User Ping", PlayerStatManager.Instance.LocalPlayer.Ping} ,
 						{"User Kill", PlayerStatManager.Instance.LocalPlayer.KillCount} ,
@@ -346,12 +346,12 @@ public class RoomUI : MonoBehaviour {
 
   #region MobileControls
   void UpdateRotation() {
-    PlayerPrefsStore.TouchEndPosition.x = CF2Input.GetAxis("Mouse X");
-    PlayerPrefsStore.TouchEndPosition.y = CF2Input.GetAxis("Mouse Y");
+    PlayerPrefsStore.LookInput.x = CF2Input.GetAxis("Mouse X");
+    PlayerPrefsStore.LookInput.y = CF2Input.GetAxis("Mouse Y");
   }
   void UpdateMovement() {
-    PlayerPrefsStore.TouchStartPosition.x = CF2Input.GetAxis("Horizontal");
-    PlayerPrefsStore.TouchStartPosition.y = CF2Input.GetAxis("Vertical");
+    PlayerPrefsStore.MoveInput.x = CF2Input.GetAxis("Horizontal");
+    PlayerPrefsStore.MoveInput.y = CF2Input.GetAxis("Vertical");
   }
 
   void DoFireMobile() {
@@ -444,21 +444,21 @@ public class RoomUI : MonoBehaviour {
     // No local player means the buttons are left as they are.
     if (rc.ourPlayer != null) {
       // Special-slot weapons never show the fire button. Other weapons show it only while the
-      // player is alive, IsRoomReady is false and the round is not at RoundEnd.
+      // player is alive, IsTutorialActive is false and the round is not at RoundEnd.
       if (e.Weapon.SlotType == WeaponSlot.Special) {
         fireButton.SetActive(false);
 
       }
       else if (e.Weapon.SlotType != WeaponSlot.Special
-      && !rc.ourPlayer.playerKilled && PlayerPrefsStore.IsRoomReady == false) {
-        fireButton.SetActive(PlayerPrefsStore.ActiveProfile == RoundPhase.RoundEnd ? false : true);
+      && !rc.ourPlayer.playerKilled && PlayerPrefsStore.IsTutorialActive == false) {
+        fireButton.SetActive(PlayerPrefsStore.CurrentRoundPhase == RoundPhase.RoundEnd ? false : true);
       }
 
       // The aim button only shows for Scope or CameraOnly weapons, while the player is alive and
       // outside RoundEnd.
       if ((e.Weapon.AimType == ScopeMode.Scope ||
         e.Weapon.AimType == ScopeMode.CameraOnly) && !rc.ourPlayer.playerKilled) {
-        aimButton.SetActive(PlayerPrefsStore.ActiveProfile == RoundPhase.RoundEnd ? false : true);
+        aimButton.SetActive(PlayerPrefsStore.CurrentRoundPhase == RoundPhase.RoundEnd ? false : true);
       }
       else {
         aimButton.SetActive(false);
@@ -687,7 +687,7 @@ public class RoomUI : MonoBehaviour {
 
   public void ChangeFreezeTimerActivation(bool state) {
     // The freeze timer can never be shown during the Playing phase.
-    if (PlayerPrefsStore.ActiveProfile == RoundPhase.Playing) {
+    if (PlayerPrefsStore.CurrentRoundPhase == RoundPhase.Playing) {
       state = false;
     }
     _freezeTimePanel.SetActive(state);
@@ -750,9 +750,9 @@ public class RoomUI : MonoBehaviour {
   void EnableZoom(BoolFlag evt) {
     // The scope overlay only appears for Scope weapons, and only while zoom is on.
     sniperScope.gameObject.SetActive(Inventory.Instance.CurrentWeapon.AimType == ScopeMode.Scope ? evt.Value : false);
-    float zoomFov = Inventory.Instance.CurrentWeapon.AimType == ScopeMode.Scope ? PlayerPrefsStore.HudScaleY : PlayerPrefsStore.HudOffsetX;
-    // With zoom off, HudScaleX falls back to HudOffsetY.
-    PlayerPrefsStore.HudScaleX = (evt.Value) ? zoomFov : PlayerPrefsStore.HudOffsetY;
+    float zoomSensitivity = Inventory.Instance.CurrentWeapon.AimType == ScopeMode.Scope ? PlayerPrefsStore.ScopeLookSensitivity : PlayerPrefsStore.AimLookSensitivity;
+    // With zoom off, LookSensitivity falls back to BaseLookSensitivity.
+    PlayerPrefsStore.LookSensitivity = (evt.Value) ? zoomSensitivity : PlayerPrefsStore.BaseLookSensitivity;
   }
 
   /// <summary>

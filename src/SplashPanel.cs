@@ -20,7 +20,7 @@ public class SplashPanel : MonoBehaviour
         // a second connection.
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         // Runs last, after any connect attempt.
         CriStrike_MainMenu.Instance.CheckPingDisconnectAndShowSplash();
@@ -36,7 +36,7 @@ public class SplashPanel : MonoBehaviour
         }
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         CriStrike_MainMenu.Instance.HandleDisconnectByPing();
     }
@@ -51,7 +51,7 @@ public class SplashPanel : MonoBehaviour
         }
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         CriStrike_MainMenu.Instance.OpenRoomCreatePanel();
     }
@@ -66,7 +66,7 @@ public class SplashPanel : MonoBehaviour
         }
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }
@@ -81,7 +81,7 @@ public class SplashPanel : MonoBehaviour
         }
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }
@@ -96,7 +96,7 @@ public class SplashPanel : MonoBehaviour
         }
         if (!NetworkClient2.IsReady2)
         {
-            NetworkClient2.Connect(PlayerPrefsStore.CurrentLabel);
+            NetworkClient2.Connect(PlayerPrefsStore.GameVersion);
         }
         CriStrike_MainMenu.Instance.CheckIfDisconnectedByPing();
     }

@@ -21,7 +21,7 @@ public class TestMainMenu : Photon.MonoBehaviour
             // not restarted; the check repeats every frame until IsReady2 is true.
             if (NetworkClient2.ConnectionState != ConnectionPhase.InitializingApplication && NetworkClient2.ConnectionState != ConnectionPhase.Connecting && NetworkClient2.ConnectionState != ConnectionPhase.Disconnecting && NetworkClient2.ConnectionState != ConnectionPhase.Connected)
             {
-                NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.CurrentLabel);
+                NetworkClient2.ConnectUsingSettings(PlayerPrefsStore.GameVersion);
             }
             yield return null;
         }

@@ -87,9 +87,9 @@ public class TestNextWeapon : MonoBehaviour
 			_roomController = FindObjectOfType<RoomController>();
 		// If lookPad has no SuperTouchZone, _lookPad stays null.
 		_lookPad = _roomController.RoomHud.lookPad.GetComponent<ControlFreak2.SuperTouchZone>();
-		    // The slider and label start from HudScaleX, the same value OnSliderValueChanged
+		    // The slider and label start from LookSensitivity, the same value OnSliderValueChanged
 		    // writes.
-		    sensitivitySlider.value = PlayerPrefsStore.HudScaleX;
+		    sensitivitySlider.value = PlayerPrefsStore.LookSensitivity;
         sensitivityValue.text = "" + sensitivitySlider.value;
     }
 
@@ -101,8 +101,8 @@ public class TestNextWeapon : MonoBehaviour
     // Обработчик изменения значения слайдера
     public void OnSliderValueChanged()
     {
-        // Записываем значение слайдера в PlayerPrefsStore.HudScaleX
-        PlayerPrefsStore.HudScaleX = sensitivitySlider.value;
+        // Записываем значение слайдера в PlayerPrefsStore.LookSensitivity
+        PlayerPrefsStore.LookSensitivity = sensitivitySlider.value;
         sensitivityValue.text = "" + sensitivitySlider.value;
 
         
@@ -112,7 +112,7 @@ public class TestNextWeapon : MonoBehaviour
     private void OnDestroy()
     {
         // Ваш код, который должен быть выполнен при закрытии игры или уничтожении объекта TestNextWeapon
-        PlayerPrefs.SetFloat("MouseSensitivity", PlayerPrefsStore.HudScaleX);
+        PlayerPrefs.SetFloat("MouseSensitivity", PlayerPrefsStore.LookSensitivity);
         Debug.Log("OnDestroy Called");
     }
 }

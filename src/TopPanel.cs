@@ -90,7 +90,7 @@ public class TopPanel : MonoBehaviour {
 		{
 			CriStrike_MainMenu.Instance.ActivatePanel (CriStrike_MainMenu.MenuPanel.MainMenu);
 			PlayerPrefs.SetInt ("NameTutorial", 0);
-			PlayerPrefsStore.IsRoomReady = false;
+			PlayerPrefsStore.IsTutorialActive = false;
 
 			if (PlayerPrefs.GetInt ("PlayTutorial") == 1)
 			{

@@ -156,7 +156,7 @@ public class WeaponViewManager : MonoBehaviour
                 if (PlayerPrefs.HasKey("Skin_" + weaponComponent.WeaponInfo.name) && weaponComponent.MainRenderer)
                 {
                     int curWeaponSkin = PlayerPrefs.GetInt("Skin_" + weaponComponent.WeaponInfo.name);
-                    if (PlayerPrefsStore.IsRoomReady && weaponComponent.WeaponInfo.SlotType == WeaponSlot.Primary)
+                    if (PlayerPrefsStore.IsTutorialActive && weaponComponent.WeaponInfo.SlotType == WeaponSlot.Primary)
                     {
                         curWeaponSkin = 30;
                     }

@@ -119,7 +119,7 @@ public class BombTutorialTests : Stage
         RoomController room = RoomController.Instance;
         room.RoomHud.Click_PauseMenu_TeroristButton();
         Engine.RunFrames(300);
-        Assert.Equal(("PoolDay", RoundPhase.Playing, GameNetworkManager.Instance.LocalActorId), (SceneManager.GetActiveScene().name, PlayerPrefsStore.ActiveProfile, PlayerPrefsStore.BombHolderId));
+        Assert.Equal(("PoolDay", RoundPhase.Playing, GameNetworkManager.Instance.LocalActorId), (SceneManager.GetActiveScene().name, PlayerPrefsStore.CurrentRoundPhase, PlayerPrefsStore.BombHolderId));
         int cash = InGameDollarManager.Instance.DollarBalance;
         // From the Terrorists' spawn to bomb site A.
         Transform player = room.ourPlayer.transform;
@@ -147,7 +147,7 @@ public class BombTutorialTests : Stage
             "call RoomListPanel.Click_RoomListItem_JoinRoom Bombsite", "frames 60", "call RoomUI.Click_PauseMenu_CounterButton", "frames 150",
             "bot Zed", "team Zed RedTeam", "frames 450", "plant Zed A");
         RoomController room = RoomController.Instance;
-        Assert.True(GameObject.FindWithTag("C4") != null && PlayerPrefsStore.ActiveProfile == RoundPhase.Playing);
+        Assert.True(GameObject.FindWithTag("C4") != null && PlayerPrefsStore.CurrentRoundPhase == RoundPhase.Playing);
         int cash = InGameDollarManager.Instance.DollarBalance;
         // The Counter-Terrorist walks to site A until the bomb's trigger shows him the defuse button, and holds it.
         Transform player = room.ourPlayer.transform;

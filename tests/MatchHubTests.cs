@@ -20,12 +20,12 @@ public class MatchHubTests : Stage
         Action<BindingPair> record = p => phases.Add(p.Second);
         MessageBus.Subscribe(record);
         Match();
-        Assert.Equal(RoundPhase.Playing, PlayerPrefsStore.ActiveProfile);
+        Assert.Equal(RoundPhase.Playing, PlayerPrefsStore.CurrentRoundPhase);
         Assert.True(Hud.jumpButton.activeSelf);
         Engine.RunFrames(30);
         Assert.Equal("1:58", Hud.roundTimeText.text);
         Engine.RunFrames((int)(119f / Time.deltaTime));
-        Assert.Equal(RoundPhase.RoundEnd, PlayerPrefsStore.ActiveProfile);
+        Assert.Equal(RoundPhase.RoundEnd, PlayerPrefsStore.CurrentRoundPhase);
         Engine.RunFrames((int)(5f / Time.deltaTime));
         MessageBus.Unsubscribe(record);
         Assert.Equal(new[] { RoundPhase.EnterRoom, RoundPhase.RoundStart, RoundPhase.Playing, RoundPhase.RoundEnd, RoundPhase.RoundStart }, phases.Take(5));

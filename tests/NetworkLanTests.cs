@@ -223,7 +223,7 @@ public class NetworkLanTests : Stage, System.IDisposable
 
             Vector3 from = RoomController.Instance.ourPlayer.transform.position;
             Vector3 to = GameNetworkManager.Instance.PlayerList.First(p => !p.IsLocal).transform.position;
-            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI) / PlayerPrefsStore.HudScaleX);
+            CF2Input.SetAxis("Mouse X", (float)(System.Math.Atan2(to.x - from.x, to.z - from.z) * 180.0 / System.Math.PI) / PlayerPrefsStore.LookSensitivity);
             Engine.RunFrames(1);
             CF2Input.SetAxis("Mouse X", 0f);
             CF2Input.SetAxis("Fire1", 1f);

@@ -81,7 +81,7 @@ public class PlayerTests : Stage
     {
         float yaw = me.transform.eulerAngles.y;
         CF2Input.SetAxis("Mouse X", 1f);
-        PlayerPrefsStore.HudScaleX = 2;
+        PlayerPrefsStore.LookSensitivity = 2;
         Engine.RunFrames(10);
         CF2Input.SetAxis("Mouse X", 0f);
         Assert.Equal(yaw + 20f, me.transform.eulerAngles.y, 1);
