@@ -52,7 +52,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             NetworkClient2.OfflineMode = true;
             // The int overload excludes the upper bound, giving a suffix from 11111 to 99998.
             string roomName = "TutorialRoom" + Random.Range(11111, 99999);
-            TutorialCompleted = false;
+            UnetSession = false;
             PlayerPrefsStore.CurrentGameMode.gameMode = GameMode2.TUTORIAL;
             MessageBus.Publish<TextHolder>(TextHolder.CreateWithTag("Tutorial"));
             StartCoroutine(JoinOrCreateRoom(roomName, "Tutorial", 1, "TUTORIAL", "OPEN", 18000f, 100));

@@ -223,7 +223,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
 
     /// <summary>
     /// FirstBoot variant of the room setup. It differs from the Normal handler in four ways: build
-    /// index 1 is also set up, the mode source depends on GetTutorialCompleted, weapon modes hide
+    /// index 1 is also set up, the mode source depends on GetUnetSession, weapon modes hide
     /// the spot root, and tutorial mode returns before the spawn roots are read.
     /// </summary>
     void SetUpRoomFromFirstBootSpawn(Scene scene, LoadSceneMode mode)
@@ -262,7 +262,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             minimap.ChangeActivation(false);
         }
 
-        if (GetTutorialCompleted())
+        if (GetUnetSession())
         {
             PlayerPrefsStore.CurrentGameMode = FindGameModeByName2(NetworkManager.singleton.matchName);
         }
@@ -399,7 +399,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour {
             minimap.ChangeMinimapSprite();
         }
 
-        PlayerPrefsStore.CurrentGameMode = GetTutorialCompleted()
+        PlayerPrefsStore.CurrentGameMode = GetUnetSession()
             ? FindGameModeByMatchName(NetworkManager.singleton.matchName)
             : FindGameMode((string)NetworkClient2.Instance.GetCustomProperties()["chat"]);
 

@@ -52,7 +52,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 			NetworkClient2.AutoConnect = false;
 
 			string preferredRegion = "PUNCloudBestRegion" + Random.Range(63, -88).ToString();
-			TutorialCompleted = false;
+			UnetSession = false;
 			PlayerPrefsStore.CurrentGameMode.gameMode = GameMode2.NULL;
 			MessageBus.Publish<TextHolder>(TextHolder.CreateWithTag("\\n"));
 			StartCoroutine(JoinOrCreateRoom(preferredRegion,
@@ -188,7 +188,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 		int value = scn.buildIndex;
 		if (value == 0)
 		{
-			TutorialCompleted = true;
+			UnetSession = true;
 		}
 
 		if (value > 1)
@@ -228,7 +228,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				roomControllerUr.GetComponent<MinimapManager>().ChangeActivation(true);
 			}
 
-			if (TutorialCompleted)
+			if (UnetSession)
 			{
 				PlayerPrefsStore.CurrentGameMode =
 					FindGameMode(NetworkManager.singleton.matchName);
@@ -424,7 +424,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 	{
 		if (scn.buildIndex == 0)
 		{
-			TutorialCompleted = false;
+			UnetSession = false;
 		}
 
 		if (scn.buildIndex > 0)
@@ -465,7 +465,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 				roomControllerRm.GetComponent<MinimapManager>().ChangeActivation(false);
 			}
 
-			if (TutorialCompleted)
+			if (UnetSession)
 			{
 				PlayerPrefsStore.CurrentGameMode =
 					FindGameModeByName2(NetworkManager.singleton.matchName);
@@ -582,7 +582,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 	{
 		if (scn.buildIndex == 0)
 		{
-			TutorialCompleted = true;
+			UnetSession = true;
 		}
 
 		if (scn.buildIndex > 1)

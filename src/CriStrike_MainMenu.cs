@@ -47,10 +47,10 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
     [SerializeField] private GameObject _informationBox;
 
     /// <summary>
-    /// Stored in the same flag as PlayerPrefsStore.IsUnetSession. GetTutorialCompleted and
-    /// IsTutorialCompleted both read it too.
+    /// Stored in the same flag as PlayerPrefsStore.IsUnetSession. GetUnetSession and
+    /// HasUnetSession both read it too.
     /// </summary>
-    public bool TutorialCompleted
+    public bool UnetSession
     {
         get
         {
@@ -69,12 +69,12 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
     [HideInInspector]
     public int currentPing;
 
-    public bool GetTutorialCompleted()
+    public bool GetUnetSession()
     {
         return PlayerPrefsStore.IsUnetSession;
     }
 
-    public bool IsTutorialCompleted()
+    public bool HasUnetSession()
     {
         return PlayerPrefsStore.IsUnetSession;
     }

@@ -72,7 +72,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     public void CreateGame()
     {
         PlayerPrefsStore.IsLanStatsResetPending = true;
-        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        CriStrike_MainMenu.Instance.UnetSession = true;
         PlayerPrefsStore.IsUnetSession = true;
         StartHost();
     }
@@ -140,7 +140,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     public void ConnectToGame()
     {
         PlayerPrefsStore.IsLanStatsResetPending = true;
-        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        CriStrike_MainMenu.Instance.UnetSession = true;
         PlayerPrefsStore.IsUnetSession = true;
 
         networkAddress = _ipTest.text;
@@ -216,7 +216,7 @@ public class NetworkManagerHandlerUNET : NetworkLobbyManager, INetworkHandler, I
     public void ConnectToGameAuto()
     {
         PlayerPrefsStore.IsLanStatsResetPending = true;
-        CriStrike_MainMenu.Instance.TutorialCompleted = true;
+        CriStrike_MainMenu.Instance.UnetSession = true;
         PlayerPrefsStore.IsUnetSession = true;
         if (_networkDiscovery.Initialize())
         {
