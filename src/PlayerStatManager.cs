@@ -133,7 +133,8 @@ public class PlayerStatManager : MonoBehaviour
     /// </summary>
     public string GetWinnerPlayerByKillCount()
     {
-        return PlayersByKillCount == null || PlayersByKillCount.FindAll(_ => _.KillCount == 0).Count == PlayersByKillCount.Count ? string.Empty : PlayersByKillCount[0].Name;
+        List<PlayerStats> players = PlayersByKillCount;
+        return players == null || players.FindAll(_ => _.KillCount == 0).Count == players.Count ? string.Empty : players[0].Name;
     }
     
     /// <summary>
@@ -142,15 +143,16 @@ public class PlayerStatManager : MonoBehaviour
     public List<PlayerStats> GetOrderedTeamPlayers(TeamSide selectedTeam)
     {
         BelongsTeamPlayers.Clear();
-        if (PlayersByKillCount == null)
+        List<PlayerStats> players = PlayersByKillCount;
+        if (players == null)
         {
             return BelongsTeamPlayers;
         }
-        for (int i = 0; i < PlayersByKillCount.Count; i++)
+        for (int i = 0; i < players.Count; i++)
         {
-            if (PlayersByKillCount[i].PlayerTeamValue == selectedTeam)
+            if (players[i].PlayerTeamValue == selectedTeam)
             {
-                BelongsTeamPlayers.Add(PlayersByKillCount[i]);
+                BelongsTeamPlayers.Add(players[i]);
             }
         }
 
