@@ -9,12 +9,16 @@ using UnityEngine.UI;
 public class BasicGameMode : GameModeBase
 {
     /// <summary>
-    /// Shared by every instance and by all four scheduling methods, and assigned only while null.
-    /// Nothing here sets it back to null. So whichever scheduler runs first fixes the publisher for
-    /// all later calls. For example, after ResetRound has run, ScheduleDelayedRoundStart still
-    /// publishes through PublishRoundStart, and the reverse also holds.
+    /// Shared by every instance and by the scheduling methods that publish the deferred round
+    /// start, and assigned only while null.
     /// </summary>
     private static System.Action delayedAction;
+
+    /// <summary>
+    /// The same cache for ResetRound and ScheduleRoundStartNow, which publish through
+    /// PublishRoundStart, so neither variant takes the other's publisher.
+    /// </summary>
+    private static System.Action roundStartAction;
 
     public void OnModeSetup(TeamSide side)
     {
@@ -189,14 +193,14 @@ public class BasicGameMode : GameModeBase
     {
         InGameController inGameController = InGameController.Instance;
         // Cached so that repeated rounds reuse one delegate.
-        if (delayedAction == null)
+        if (roundStartAction == null)
         {
-            delayedAction = PublishRoundStart;
+            roundStartAction = PublishRoundStart;
         }
 
         // The round-start message goes out only after DelayBetweenRounds has passed. The delay is
         // run against the current InGameController.
-        DelayedActionRunner.MakeDelay(inGameController, delayedAction, DelayBetweenRounds);
+        DelayedActionRunner.MakeDelay(inGameController, roundStartAction, DelayBetweenRounds);
     }
 
     public override void EndRound()
@@ -785,12 +789,12 @@ public class BasicGameMode : GameModeBase
     public void ScheduleRoundStartNow()
     {
         InGameController inGameController = InGameController.Instance;
-        if (delayedAction == null)
+        if (roundStartAction == null)
         {
-            delayedAction = PublishRoundStart;
+            roundStartAction = PublishRoundStart;
         }
 
-        DelayedActionRunner.MakeDelay(inGameController, delayedAction, DelayBetweenRounds);
+        DelayedActionRunner.MakeDelay(inGameController, roundStartAction, DelayBetweenRounds);
     }
 
     protected void ShowBuyMenuForRifleModes(PositionNode node)
