@@ -253,7 +253,7 @@ public partial class RoomController : MonoBehaviour
         // The delegate is cached in a field, so each later call reuses it instead of creating a
         // new one from the method group.
         if (NotOverlappedFilter == null)
-            NotOverlappedFilter = IsOverlapped;
+            NotOverlappedFilter = IsNotOverlapped;
         OverlapFreeSpawns = CandidateSpawns.Where(NotOverlappedFilter).ToList();
 
         // Narrows the candidates only when at least one passes the filter. An empty result leaves
@@ -266,7 +266,7 @@ public partial class RoomController : MonoBehaviour
             if (FreeForAllSpawnFilter == null)
                 FreeForAllSpawnFilter = IsFreeForAllSpawn;
             FilteredSpawns = CandidateSpawns.FindAll(FreeForAllSpawnFilter);
-            return FilteredSpawns[UnityEngine.Random.Range(1, FilteredSpawns.Count - 1)].PointTransform;
+            return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count - 1)].PointTransform;
         }
         else
         {
@@ -293,7 +293,7 @@ public partial class RoomController : MonoBehaviour
                 // Fewest enemies first, and ties go to more friends. Example: (enemies, friends)
                 // of (2,0), (1,0), (1,3) sorts to (1,3), (1,0), (2,0).
                 SortedSpawns = CandidateSpawns.OrderBy(EnemyOrderKey).ThenByDescending(FriendOrderKey).ToList();
-                return SortedSpawns[1].PointTransform;
+                return SortedSpawns[0].PointTransform;
             }
         }
     }
