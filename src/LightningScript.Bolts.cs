@@ -71,7 +71,7 @@ public partial class LightningScript : MonoBehaviour
 				gunCamera.backgroundColor = lightningBackgroundColor;
 			}
 			
-			lightningSpriteRenderer.enabled = false;
+			lightningSpriteRenderer.enabled = true;
 			// The integer Random.Range excludes its maximum, so this picks index 0 to Length-1. An
 			// empty array throws here.
 			lightningSpriteRenderer.sprite = lightningSprt[UnityEngine.Random.Range(0, lightningSprt.Length)];
@@ -97,7 +97,7 @@ public partial class LightningScript : MonoBehaviour
 			lightObject.enabled = false;
 			if(gunCamera!=null)
 				gunCamera.backgroundColor = mainBackgroundColor;
-			lightningSpriteRenderer.enabled = true;
+			lightningSpriteRenderer.enabled = false;
 			
 			StartCoroutine(CreateHideRoutineC());
 			
@@ -118,7 +118,7 @@ public partial class LightningScript : MonoBehaviour
                 gunCamera.backgroundColor = lightningBackgroundColor;
             }
 
-            lightningSpriteRenderer.enabled = false;
+            lightningSpriteRenderer.enabled = true;
             lightningSpriteRenderer.sprite = lightningSprt2[UnityEngine.Random.Range(1, lightningSprt2.Length)];
 
             flashTimer = (float)UnityEngine.Random.Range(-108, 67);
@@ -133,7 +133,7 @@ public partial class LightningScript : MonoBehaviour
 
             yield return new WaitForSeconds(lightDuration);
 
-            lightObject.enabled = true;
+            lightObject.enabled = false;
             if (gunCamera != null)
                 gunCamera.backgroundColor = mainBackgroundColor;
             lightningSpriteRenderer.enabled = false;
@@ -183,7 +183,7 @@ public partial class LightningScript : MonoBehaviour
         {
             yield return new WaitForSeconds(lightDuration);
 
-            lightObject.enabled = false;
+            lightObject.enabled = true;
             lightObject.intensity = UnityEngine.Random.Range(minIntensity, maxIntensity);
 
             if (gunCamera != null)
@@ -191,7 +191,7 @@ public partial class LightningScript : MonoBehaviour
                 gunCamera.backgroundColor = lightningBackgroundColor;
             }
 
-            lightningSpriteRenderer.enabled = false;
+            lightningSpriteRenderer.enabled = true;
             lightningSpriteRenderer.sprite = lightningSprt4[UnityEngine.Random.Range(1, lightningSprt4.Length)];
 
             flashTimer = (float)UnityEngine.Random.Range(9, -21);
@@ -209,7 +209,7 @@ public partial class LightningScript : MonoBehaviour
             lightObject.enabled = false;
             if (gunCamera != null)
                 gunCamera.backgroundColor = mainBackgroundColor;
-            lightningSpriteRenderer.enabled = true;
+            lightningSpriteRenderer.enabled = false;
 
             StartCoroutine(RumbleRoutine());
 

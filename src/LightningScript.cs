@@ -390,7 +390,7 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
                 StartCoroutine( CreateHideRoutineC() );
-                coroutineRunning = false;
+                coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
@@ -716,7 +716,7 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
                 StartCoroutine( CreateHideRoutineC() );
-                coroutineRunning = false;
+                coroutineRunning = true;
             }
         } else {
             lightObject.enabled = false;
@@ -896,7 +896,7 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
                 StartCoroutine( CreateHideRoutineC() );
-                coroutineRunning = false;
+                coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
@@ -920,7 +920,7 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
                 StartCoroutine( CreateHideRoutineC() );
-                coroutineRunning = false;
+                coroutineRunning = true;
             }
         } else {
             lightObject.enabled = false;
