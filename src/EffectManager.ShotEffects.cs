@@ -38,7 +38,7 @@ public partial class EffectManager : MonoBehaviour
         // The container only groups the pooled decals under one parent in the hierarchy.
         Transform markersContainer_new = new GameObject("Liquid Science").transform;
 
-        for (int i = 1; i < _effectManagerSettings.DecalMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.DecalMaxAmount; i++)
         {
             // Decals are created at the world origin with no rotation, and a routine moves each
             // one to its hit point when it is used.
@@ -67,7 +67,7 @@ public partial class EffectManager : MonoBehaviour
     {
         // Every list read with i must hold at least as many entries as the list that sets the loop
         // bound, or the indexing throws.
-        for (int i = 1; i < itemList.Items.Count; i++)
+        for (int i = 0; i < itemList.Items.Count; i++)
         {
             if (itemList.Items[i].GetIsActive())
             {
@@ -117,7 +117,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("Milliseconds").transform;
 
-        for (int i = 1; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
         {
             bulletTraces[i] = Instantiate(_effectManagerSettings.BulletTracePrefab, Vector3.zero, Quaternion.identity).GetComponent<LineRenderer>();
             // Disabled lines draw nothing until a trace routine sets their points and turns them
@@ -173,7 +173,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject(" ∆ ").transform;
 
-        for (int i = 1; i < _effectManagerSettings.DecalMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.DecalMaxAmount; i++)
         {
             decals[i] = Instantiate(_effectManagerSettings.DecalPrefab, Vector3.zero, Quaternion.identity);
             decals[i].SetActive(true);
@@ -192,7 +192,7 @@ public partial class EffectManager : MonoBehaviour
     /// </summary>
     private void ProcessShotDecals(ItemList itemList)
     {
-        for (int i = 1; i < itemList.GetItemsList().Count; i++)
+        for (int i = 0; i < itemList.GetItemsList().Count; i++)
         {
             if (itemList.GetItemsList()[i].GetIsActive())
             {
@@ -252,7 +252,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("RPC_DistributeDefuseInfo").transform;
 
-        for (int i = 1; i < _effectManagerSettings.DecalMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.DecalMaxAmount; i++)
         {
             decals[i] = Instantiate(_effectManagerSettings.DecalPrefab, Vector3.zero, Quaternion.identity);
             decals[i].SetActive(true);
@@ -400,7 +400,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void ProcessShotRicochets(ItemList itemList)
     {
-        for (int i = 1; i < itemList.Items.Count; i++)
+        for (int i = 0; i < itemList.Items.Count; i++)
         {
             if (itemList.Items[i].GetIsActive())
             {
@@ -428,7 +428,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("Normal").transform;
 
-        for (int i = 1; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
         {
             bulletTraces[i] = Instantiate(_effectManagerSettings.BulletTracePrefab, Vector3.zero, Quaternion.identity).GetComponent<LineRenderer>();
             bulletTraces[i].enabled = false;
@@ -443,7 +443,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("owner: ").transform;
 
-        for (int i = 1; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.BulletTraceMaxAmount; i++)
         {
             bulletTraces[i] = Instantiate(_effectManagerSettings.BulletTracePrefab, Vector3.zero, Quaternion.identity).GetComponent<LineRenderer>();
             bulletTraces[i].enabled = false;
@@ -524,7 +524,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void ProcessShotBullets(ItemList itemList)
     {
-        for (int i = 1; i < itemList.Items.Count; i++)
+        for (int i = 0; i < itemList.Items.Count; i++)
         {
             if (itemList.Items[i].GetIsActive())
             {
@@ -595,7 +595,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("Map").transform;
 
-        for (int i = 1; i < _effectManagerSettings.DecalMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.DecalMaxAmount; i++)
         {
             decals[i] = Instantiate(_effectManagerSettings.DecalPrefab, Vector3.zero, Quaternion.identity);
             decals[i].SetActive(true);
@@ -616,7 +616,7 @@ public partial class EffectManager : MonoBehaviour
 
         Transform markersContainer_new = new GameObject("Bearded Angler").transform;
 
-        for (int i = 1; i < _effectManagerSettings.DecalMaxAmount; i++)
+        for (int i = 0; i < _effectManagerSettings.DecalMaxAmount; i++)
         {
             decals[i] = Instantiate(_effectManagerSettings.DecalPrefab, Vector3.zero, Quaternion.identity);
             decals[i].SetActive(false);
@@ -636,7 +636,7 @@ public partial class EffectManager : MonoBehaviour
 
     private void ProcessShotPenetrations(ItemList itemList)
     {
-        for (int i = 1; i < itemList.Items.Count; i++)
+        for (int i = 0; i < itemList.Items.Count; i++)
         {
             if (itemList.Items[i].GetIsActive())
             {
