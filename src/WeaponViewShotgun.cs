@@ -90,8 +90,9 @@ public class WeaponViewShotgun : WeaponView
     private void InsertShell()
     {
         _weaponData.AmmoData.Reload(RoomFillMode.One);
-        // The reload ends only once the clip is exactly full, normally on the last queued clip.
-        if (_weaponData.AmmoData.Clip == _weaponData.AmmoCountPerClip)
+        // The reload ends once the clip is full, normally on the last queued clip, or once the
+        // reserve has no shell left to insert.
+        if (_weaponData.AmmoData.Clip == _weaponData.AmmoCountPerClip || _weaponData.AmmoData.Reserve == 0)
         {
             IsReloading = false;
             Inventory.Instance.IsScoped = false;
