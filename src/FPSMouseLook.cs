@@ -75,6 +75,8 @@ public partial class FPSMouseLook : MonoBehaviour
 		{
 			rotationY += PlayerPrefsStore.LookInput.y * PlayerPrefsStore.LookSensitivity;
 			rotationY = ClampAngle(rotationY, minimumY, maximumY);
+			// The pitch object takes its own aim assist, whose y addition applies this same frame.
+			ApplyAimAssist();
 			Quaternion angleAxis = Quaternion.AngleAxis(-rotationY, Vector3.right);
 			transform.localRotation = originalRotation * angleAxis;
 		}
