@@ -627,7 +627,11 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 		if (PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.FreeForAll || PlayerPrefsStore.CurrentGameMode.gameMode == GameMode2.TUTORIAL)
 		{
 			FilteredSpawns = CandidateSpawns.FindAll(HasNoNearbyEnemies2);
-			return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count - 1)].PointTransform;
+			if (FilteredSpawns.Count == 0)
+			{
+				FilteredSpawns = CandidateSpawns.ToList();
+			}
+			return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count)].PointTransform;
 		}
 		// Prefer enemy-free points, most friends first. If none is enemy-free, sort by fewest
 		// enemies, then most friends. Example: C (1 enemy, 3 friends) beats D (2 enemies, 5
@@ -672,7 +676,11 @@ public partial class RoomController : UnityEngine.MonoBehaviour
 		{
 			FilteredSpawns = CandidateSpawns.FindAll(IsFreeForAllSpawn);
 			// The int overload of Random.Range excludes its upper bound, so indices 0..Count-1 are
-			// reachable. An empty FilteredSpawns makes the index throw.
+			// reachable. With no enemy-free point, every candidate may be picked.
+			if (FilteredSpawns.Count == 0)
+			{
+				FilteredSpawns = CandidateSpawns.ToList();
+			}
 			return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count - 0)].PointTransform;
 		}
 		// Same ordering as PickSpawnPoint: enemy-free points with the most friends, otherwise the

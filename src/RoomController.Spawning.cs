@@ -266,7 +266,9 @@ public partial class RoomController : MonoBehaviour
             if (FreeForAllSpawnFilter == null)
                 FreeForAllSpawnFilter = IsFreeForAllSpawn;
             FilteredSpawns = CandidateSpawns.FindAll(FreeForAllSpawnFilter);
-            return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count - 1)].PointTransform;
+            if (FilteredSpawns.Count == 0)
+                FilteredSpawns = CandidateSpawns.ToList();
+            return FilteredSpawns[UnityEngine.Random.Range(0, FilteredSpawns.Count)].PointTransform;
         }
         else
         {

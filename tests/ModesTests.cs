@@ -60,4 +60,19 @@ public class ModesTests : Stage
         Assert.True(ai.gameObject.activeSelf);
         Assert.Contains(room.teamBSpawnPoints, p => p.transform.position == ai.transform.position);
     }
+
+    [Fact]
+    public void AFreeForAllPlayerSpawnsOnAPointEvenWhenEveryPointHasAnEnemyNear()
+    {
+        RoomController room = EnterMatch("FreeForAll");
+        room.RoomHud.Click_PauseMenu_CounterButton();
+        Engine.RunFrames(100);
+        SpawnPoint[] points = room.teamASpawnPoints.Concat(room.teamBSpawnPoints).ToArray();
+        for (int i = 0; i < points.Length; i++)
+        {
+            GameNetworkManager.Instance.AllTransformList[900 + i] = new GameObject("Enemy") { transform = { position = points[i].transform.position } }.transform;
+        }
+        room.Click_SpawnPlayerButton();
+        Assert.Contains(points, p => p.transform.position == room.ourPlayer.transform.position);
+    }
 }
