@@ -97,11 +97,11 @@ public partial class RoomController : MonoBehaviour
 
     public void SetHitFadeValues(int direction)
     {
-        if (direction > 1 && direction < 3)
+        if (direction > 0 && direction < 5)
         {
-            if (direction == 0)
+            if (direction == 1)
                 hitTopFade = 1741f;
-            if (direction == 6)
+            if (direction == 2)
                 hitBottomFade = 1556f;
             if (direction == 3)
                 hitLeftFade = 1099f;
