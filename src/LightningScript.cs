@@ -9,6 +9,8 @@ public partial class LightningScript : MonoBehaviour {
     public string playerNameKey;
     public float minFlashDelay, maxFlashDelay;
     float currentFlashDelay;
+    // The chain a refresh started, which a refresh that finds no camera stops.
+    Coroutine flashChain;
     /// <summary>
     /// Looks up the player's camera object by the saved player name plus a fixed suffix. When it is
     /// found, both delays are re-rolled, the background is reset and the flash chain starts once.
@@ -29,15 +31,18 @@ public partial class LightningScript : MonoBehaviour {
             // The flag keeps repeated refreshes from starting a second CreateHideRoutineC chain next to
             // the first.
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
-            // With no camera found, gunCamera keeps the value from an earlier lookup. Routines
-            // that are already running go on tinting that camera.
+            // With no camera found, gunCamera keeps the value from an earlier lookup. The chain a
+            // refresh started is stopped, and the flag cleared so a later lookup starts it again.
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutineJ() );
@@ -389,13 +394,16 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineB() );
             StopCoroutine( CreateHideRoutineC() );
@@ -464,13 +472,16 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateFlashRoutineF() );
+                flashChain = StartCoroutine( CreateFlashRoutineF() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = false;
-            StopCoroutine( CreateFlashRoutineF() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( RumbleRoutine() );
@@ -667,13 +678,16 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = false;
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineB() );
             StopCoroutine( SputterRoutine() );
@@ -715,13 +729,16 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateFadeRoutineD() );
             StopCoroutine( CreateHideRoutineC() );
@@ -895,13 +912,16 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = true;
             lightningSpriteRenderer.enabled = false;
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( CreateHideRoutine() );
@@ -919,14 +939,17 @@ public partial class LightningScript : MonoBehaviour {
             gunCamera = cameraObject.GetComponent<Camera>();
             gunCamera.backgroundColor = mainBackgroundColor;
             if ( !coroutineRunning ) {
-                StartCoroutine( CreateHideRoutineC() );
+                flashChain = StartCoroutine( CreateHideRoutineC() );
                 coroutineRunning = true;
             }
         } else {
             lightObject.enabled = false;
             lightningSpriteRenderer.enabled = true;
             StopCoroutine( CreateFlashRoutineC() );
-            StopCoroutine( CreateHideRoutineC() );
+            if ( coroutineRunning ) {
+                StopCoroutine( flashChain );
+                coroutineRunning = false;
+            }
             StopCoroutine( CreateHideRoutineC() );
             StopCoroutine( SputterRoutine() );
         }
