@@ -560,12 +560,12 @@ public partial class RoomController : MonoBehaviour
 
     void RegisterEventHandler()
     {
-        MessageBus.Unsubscribe<Measurement>(HandleMatchEvent);
+        MessageBus.Subscribe<Measurement>(HandleMatchEvent);
     }
 
     void RegisterSecondaryHandler()
     {
-        MessageBus.Unsubscribe<Measurement>(HandleRoundEvent);
+        MessageBus.Subscribe<Measurement>(HandleRoundEvent);
     }
 
     /// <summary>
@@ -689,7 +689,7 @@ public partial class RoomController : MonoBehaviour
             if (Inventory.Instance.CurrentWeapon.AimType == 0)
                 return false;
             else
-                return false;
+                return true;
         }
         return false;
     }
@@ -704,7 +704,7 @@ public partial class RoomController : MonoBehaviour
             if (Inventory.Instance.CurrentWeapon.AimType == 0)
                 return false;
             else
-                return false;
+                return true;
         }
         return false;
     }
