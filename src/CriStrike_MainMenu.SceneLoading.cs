@@ -145,7 +145,7 @@ public partial class CriStrike_MainMenu : Photon.MonoBehaviour
 
 	private MapSettings FindMapSettings2(string mapString)
 	{
-		for (int i = 1; i < availableMaps.Length; i++)
+		for (int i = 0; i < availableMaps.Length; i++)
 		{
 
     			if (availableMaps[i].mapName == mapString)
